@@ -1,0 +1,32 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using UnityEngine;
+using Merge;
+using Brinolor.Utility;
+using Random = UnityEngine.Random;
+using RootMotion.FinalIK;
+
+public class ElectionActionsViewViewBase : CampaignManagerViewBase {
+    [UFToggleGroup("DayCount")]
+    [HideInInspector]
+    [UFRequireInstanceMethod("DayCountChanged")]
+    public bool _BindDayCount = true;
+
+    public ElectionActionsViewViewBase () {
+    }
+
+    public override ViewModel CreateModel () {
+        return RequestViewModel (GameManager.Container.Resolve< CampaignManagerController > ());
+    }
+
+    public virtual void DayCountChanged (int value) {
+    }
+
+    public override void Bind () {
+        base.Bind ();
+        if (_BindDayCount) {
+            ViewBindings.BindProperty< int >(this, CampaignManager._DayCountProperty, DayCountChanged, true);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using UnityEngine;
+using Merge;
+using Brinolor.Utility;
+using Random = UnityEngine.Random;
+using RootMotion.FinalIK;
+
+public class AiExpelViewViewBase : ExpelViewBase {
+    [UFToggleGroup("DoExpel")]
+    [HideInInspector]
+    public bool _BindDoExpel = true;
+
+    public AiExpelViewViewBase () {
+    }
+
+    public override ViewModel CreateModel () {
+        return RequestViewModel (GameManager.Container.Resolve< ExpelController > ());
+    }
+
+    public virtual void DoExpelExecuted () {}
+
+    public override void Bind () {
+        base.Bind ();
+        if (_BindDoExpel) {
+            ViewBindings.BindCommandExecuted(this, Expel.DoExpel, DoExpelExecuted);
+        }
+    }
+}

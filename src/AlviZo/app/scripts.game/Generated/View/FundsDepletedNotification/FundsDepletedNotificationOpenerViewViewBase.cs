@@ -1,0 +1,21 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using UnityEngine;
+using Merge;
+using Brinolor.Utility;
+using Random = UnityEngine.Random;
+using RootMotion.FinalIK;
+
+public class FundsDepletedNotificationOpenerViewViewBase : FundsDepletedNotificationViewBase {
+    public FundsDepletedNotificationOpenerViewViewBase () {
+    }
+
+    public override ViewModel CreateModel () {
+        return RequestViewModel (GameManager.Container.Resolve< FundsDepletedNotificationController > ());
+    }
+
+    public override void Bind () {
+        base.Bind ();
+    }
+}

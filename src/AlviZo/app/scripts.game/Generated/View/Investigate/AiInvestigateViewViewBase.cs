@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using UnityEngine;
+using Merge;
+using Brinolor.Utility;
+using Random = UnityEngine.Random;
+using RootMotion.FinalIK;
+
+public class AiInvestigateViewViewBase : InvestigateViewBase {
+    [UFToggleGroup("DoInvestigate")]
+    [HideInInspector]
+    public bool _BindDoInvestigate = true;
+
+    public AiInvestigateViewViewBase () {
+    }
+
+    public override ViewModel CreateModel () {
+        return RequestViewModel (GameManager.Container.Resolve< InvestigateController > ());
+    }
+
+    public virtual void DoInvestigateExecuted () {}
+
+    public override void Bind () {
+        base.Bind ();
+        if (_BindDoInvestigate) {
+            ViewBindings.BindCommandExecuted(this, Investigate.DoInvestigate, DoInvestigateExecuted);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+using UnityEngine;
+using Merge;
+using Brinolor.Utility;
+using Random = UnityEngine.Random;
+using RootMotion.FinalIK;
+
+public class ReportActionResolverViewViewBase : ReportViewBase {
+    public ReportActionResolverViewViewBase () {
+    }
+
+    public override ViewModel CreateModel () {
+        return RequestViewModel (GameManager.Container.Resolve< ReportController > ());
+    }
+
+    public override void Bind () {
+        base.Bind ();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game
+{
+	public abstract class EventDisplayAction
+	{
+		public abstract void Execute (EventsSystemViewModel eventsSystem);
+	}
+}

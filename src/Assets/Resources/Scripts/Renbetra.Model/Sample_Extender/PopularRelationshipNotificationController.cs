@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PopularRelationshipNotificationController : PopularRelationshipNotificationControllerBase
+{
+    public PopularRelationshipNotificationController()
+    {
+    }
+
+    public override void InitializePopularRelationshipNotification(PopularRelationshipNotificationViewModel popularRelationshipNotification)
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ReputationDecayController : ReputationDecayControllerBase
+{
+    public ReputationDecayController()
+    {
+    }
+
+    public override void InitializeReputationDecay(ReputationDecayViewModel reputationDecay)
+    {
+    }
+}

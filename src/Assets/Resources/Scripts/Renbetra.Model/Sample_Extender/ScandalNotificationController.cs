@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ScandalNotificationController : ScandalNotificationControllerBase
+{
+    public ScandalNotificationController()
+    {
+    }
+
+    public override void InitializeScandalNotification(ScandalNotificationViewModel scandalNotification)
+    {
+    }
+}

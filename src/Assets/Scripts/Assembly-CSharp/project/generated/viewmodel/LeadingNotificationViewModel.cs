@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+
+public class LeadingNotificationViewModel : LeadingNotificationViewModelBase
+{
+		private NotificationCenterViewModel _ParentNotificationCenter;
+	
+	// constructors
+
+	public LeadingNotificationViewModel(LeadingNotificationControllerBase controller, bool initialize = true) : base(controller, initialize) { }
+	
+	public LeadingNotificationViewModel() : base() { }
+
+	// properties
+
+	public virtual P<string> DistrictIdProperty
+	{
+		get { return _DistrictIdProperty; }
+	}
+	
+	public virtual string DistrictId
+	{
+		get { return _DistrictIdProperty.Value; }
+		set { _DistrictIdProperty.Value = value; }
+	}
+	
+	public virtual P<string> CandidateIdProperty
+	{
+		get { return _CandidateIdProperty; }
+	}
+	
+	public virtual string CandidateId
+	{
+		get { return _CandidateIdProperty.Value; }
+		set { _CandidateIdProperty.Value = value; }
+	}
+	
+	public virtual P<int> PreviousReputationProperty
+	{
+		get { return _PreviousReputationProperty; }
+	}
+	
+	public virtual int PreviousReputation
+	{
+		get { return _PreviousReputationProperty.Value; }
+		set { _PreviousReputationProperty.Value = value; }
+	}
+	
+	public virtual NotificationCenterViewModel ParentNotificationCenter
+	{
+		get { return _ParentNotificationCenter; }
+		set { _ParentNotificationCenter = value; }
+	}
+	
+	// methods
+
+	protected override void WireCommands(Controller controller)
+	{
+		
+	}
+
+	// serialization methods
+	public override void Write(ISerializerStream stream)
+	{
+		base.Write(stream);
+		stream.SerializeString("DistrictId", DistrictId);
+		stream.SerializeString("CandidateId", CandidateId);
+		stream.SerializeInt("PreviousReputation", PreviousReputation);
+	}
+
+	public override void Read(ISerializerStream stream)
+	{
+		base.Read(stream);
+		DistrictId = stream.DeserializeString("DistrictId");
+		CandidateId = stream.DeserializeString("CandidateId");
+		PreviousReputation = stream.DeserializeInt("PreviousReputation");
+	}
+	
+	public override void Unbind()
+	{
+		base.Unbind();
+	}
+	
+	//Fill lists of properties
+	protected override void FillProperties(List<ViewModelPropertyInfo> list)
+	{
+		base.FillProperties(list);
+		list.Add(new ViewModelPropertyInfo(_DistrictIdProperty, false, false, false, false));
+		list.Add(new ViewModelPropertyInfo(_CandidateIdProperty, false, false, false, false));
+		list.Add(new ViewModelPropertyInfo(_PreviousReputationProperty, false, false, false, false));
+	}
+
+	//fill lists of commands
+	protected override void FillCommands(List<ViewModelCommandInfo> list)
+	{
+		base.FillCommands(list);
+	}
+}

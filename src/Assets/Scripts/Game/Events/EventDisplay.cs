@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Game
+{
+	internal abstract class EventDisplay : MonoBehaviour
+	{
+		public abstract void UpdateDisplay();
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityValidation;
+
+public class EnemyActionNotificationOpenerViewViewBase : EnemyActionNotificationViewBase
+{
+	
+
+	public override ViewModel CreateModel()
+	{
+		return base.RequestViewModel(GameManager.Container.Resolve<EnemyActionNotificationController>());
+	}
+
+
+
+	public override void Bind()
+	{
+		base.Bind();
+
+	}
+
+
+}

@@ -1,0 +1,4 @@
+public class PenaltyController : PenaltyControllerBase
+{
+    public override void InitializePenalty(PenaltyViewModel penalty){}
+}

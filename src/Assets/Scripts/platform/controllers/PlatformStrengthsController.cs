@@ -1,0 +1,4 @@
+public class PlatformStrengthsController : PlatformStrengthsControllerBase
+{
+    public override void InitializePlatformStrengths(PlatformStrengthsViewModel platformStrengths){}
+}

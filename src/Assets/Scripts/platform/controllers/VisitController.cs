@@ -1,0 +1,4 @@
+public class VisitController : VisitControllerBase
+{
+	public override void InitializeVisit(VisitViewModel visit){}
+}

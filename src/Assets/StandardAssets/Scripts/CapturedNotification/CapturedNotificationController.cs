@@ -1,0 +1,9 @@
+using Common;
+using Game;
+
+public class CapturedNotificationController : CapturedNotificationControllerBase
+{    
+    public override void InitializeCapturedNotification(CapturedNotificationViewModel capturedNotification)
+    {
+    }
+}

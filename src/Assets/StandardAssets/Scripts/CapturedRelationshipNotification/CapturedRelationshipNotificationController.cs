@@ -1,0 +1,8 @@
+using Common;
+
+public class CapturedRelationshipNotificationController : CapturedRelationshipNotificationControllerBase
+{
+    public override void InitializeCapturedRelationshipNotification(CapturedRelationshipNotificationViewModel capturedRelationshipNotification)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Common;
+
+public class DistrictAcquisitionNotificationController : DistrictAcquisitionNotificationControllerBase
+{    
+    public override void InitializeDistrictAcquisitionNotification(DistrictAcquisitionNotificationViewModel districtAcquisitionNotification)
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Common;
+using Game;
+
+public class EnemyActionNotificationController : EnemyActionNotificationControllerBase
+{
+    public override void InitializeEnemyActionNotification(EnemyActionNotificationViewModel enemyActionNotification)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Common;
+
+public class FundsDepletedNotificationController : FundsDepletedNotificationControllerBase
+{
+    public override void InitializeFundsDepletedNotification(FundsDepletedNotificationViewModel fundsDepletedNotification)
+    {
+    }
+}

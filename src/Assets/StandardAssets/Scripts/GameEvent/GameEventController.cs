@@ -1,0 +1,8 @@
+using Common;
+
+public class GameEventController : GameEventControllerBase
+{
+	public override void InitializeGameEvent(GameEventViewModel gameEvent)
+    {
+	}
+}

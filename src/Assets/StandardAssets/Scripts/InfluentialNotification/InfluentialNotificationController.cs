@@ -1,0 +1,8 @@
+using Common;
+
+public class InfluentialNotificationController : InfluentialNotificationControllerBase
+{    
+    public override void InitializeInfluentialNotification(InfluentialNotificationViewModel influentialNotification)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Common;
+
+public class InfluentialRelationshipNotificationController : InfluentialRelationshipNotificationControllerBase
+{
+    public override void InitializeInfluentialRelationshipNotification(InfluentialRelationshipNotificationViewModel influentialRelationshipNotification)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Common;
+
+public class LeadingNotificationController : LeadingNotificationControllerBase
+{    
+    public override void InitializeLeadingNotification(LeadingNotificationViewModel leadingNotification)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Common;
+
+public class LostSupportNotificationController : LostSupportNotificationControllerBase
+{    
+    public override void InitializeLostSupportNotification(LostSupportNotificationViewModel lostSupportNotification)
+    {
+    }
+}

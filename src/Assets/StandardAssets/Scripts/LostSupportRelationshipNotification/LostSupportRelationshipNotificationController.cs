@@ -1,0 +1,8 @@
+using Common;
+
+public class LostSupportRelationshipNotificationController : LostSupportRelationshipNotificationControllerBase
+{
+    public override void InitializeLostSupportRelationshipNotification(LostSupportRelationshipNotificationViewModel lostSupportRelationshipNotification)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class AchievementNotificationController : AchievementNotificationControllerBase
+{
+    public override void InitializeAchievementNotification(AchievementNotificationViewModel achievementNotification)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CampaignActionResolverViewViewBase : SortieViewBase {
+    public override ViewModel CreateModel() {
+        return RequestViewModel(GameManager.Container.Resolve<SortieController>());
+    }
+
+    public override void Bind() {
+        base.Bind();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ThreatenActionResolverViewViewBase : TerrorizeViewBase {
+    public override ViewModel CreateModel() {
+        return RequestViewModel(GameManager.Container.Resolve<TerrorizeController>());
+    }
+
+    public override void Bind() {
+        base.Bind();
+    }
+}

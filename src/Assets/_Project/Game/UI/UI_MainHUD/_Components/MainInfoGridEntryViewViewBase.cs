@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MainInfoGridEntryViewViewBase : DistrictViewBase {
+    public override ViewModel CreateModel() {
+        return RequestViewModel(GameManager.Container.Resolve<DistrictController>());
+    }
+
+    public override void Bind() {
+        base.Bind();
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class CandidateSetupViewViewBase : CandidatesManagerViewBase {
+    [UFToggleGroup("InitializeCandidates"), HideInInspector]
+    public bool _BindInitializeCandidates = true;
+    [UFToggleGroup("CandidateForSetup"), HideInInspector]
+    public bool _BindCandidateForSetup = true;
+    [UFToggleGroup("AddCandidateForSetupBonus"), HideInInspector]
+    public bool _BindAddCandidateForSetupBonus = true;
+
+    public override ViewModel CreateModel() {
+        return RequestViewModel(GameManager.Container.Resolve<CandidatesManagerController>());
+    }
+
+    public virtual void InitializeCandidatesExecuted() {}
+
+    public virtual void CandidateForSetupChanged(CandidateViewModel value) {}
+
+    public virtual void AddCandidateForSetupBonusExecuted() {}
+
+    public override void Bind() {
+        base.Bind();
+
+        if (_BindInitializeCandidates) {
+            this.BindCommandExecuted(CandidatesManager.InitializeCandidates, InitializeCandidatesExecuted);
+        }
+
+        if (_BindCandidateForSetup) {
+            this.BindProperty(CandidatesManager._CandidateForSetupProperty, CandidateForSetupChanged, true);
+        }
+
+        if (_BindAddCandidateForSetupBonus) {
+            this.BindCommandExecuted(CandidatesManager.AddCandidateForSetupBonus, AddCandidateForSetupBonusExecuted);
+        }
+    }
+}

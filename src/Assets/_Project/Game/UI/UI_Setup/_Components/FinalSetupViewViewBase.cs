@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FinalSetupViewViewBase : ModelCenterViewBase {
+    public override ViewModel CreateModel() {
+        return RequestViewModel(GameManager.Container.Resolve<ModelCenterController>());
+    }
+
+    public override void Bind() {
+        base.Bind();
+    }
+}

@@ -1,0 +1,6 @@
+public class Cost
+{
+	public int Min;
+	public int Max;
+	public int Days;
+}

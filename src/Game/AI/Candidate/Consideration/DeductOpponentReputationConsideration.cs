@@ -1,0 +1,41 @@
+using UnityEngine;
+using System;
+using UtilityBrain;
+
+namespace Game {
+	internal sealed class DeductOpponentReputationConsideration : EventChoiceConsideration {
+		private static readonly Type ACTION_TYPE = typeof(DeductOpponentReputation);
+		public DeductOpponentReputationConsideration() {
+		}
+
+		public override void ComputeUtilities(Option option) {
+			base.ComputeUtilities(option);
+			CandidateViewModel candidate = option.GetParameter("Candidate") as CandidateViewModel;
+			EventData eventData = option.GetParameter("EventData") as EventData;
+			EventChoiceViewModel eventChoice = option.GetParameter("EventChoiceViewModel") as EventChoiceViewModel;
+			EventChoiceData choiceData = eventData.GetChoice(eventChoice.ChoiceId);
+			EventActionData actionData = choiceData.GetAction(ACTION_TYPE.FullName);
+			if (actionData == null) {
+				return;
+			}
+			string districtId = ResolveString(eventData, actionData, "districtId");
+			DistrictViewModel district = CoreUtils.GetDistrictViewModel(districtId);
+
+			ReputationViewModel reputation = district.FindReputation(candidate.Opponent.Identifier);
+			if (reputation.Value == 0) {
+				Bonus = 0;
+				Multiplier = 1.0f / district.Population; //Set the lowest multiplier
+				return;
+			}
+
+			int amount = ResolveInt(eventData, actionData, "amount");
+			if (reputation.Value - amount < 0) {
+				amount = reputation.Value;
+			}
+
+			Bonus++;
+			Multiplier = (float)amount / district.Population;
+
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using Common.Dialog;
+using Common.Injection;
+using Common.Localization;
+using Common.Scene;
+using Common.Signal;
+
+namespace Game
+{
+	/// <summary>
+	/// This is the context for running the game.
+	/// </summary>
+	public class GameContext
+	{
+		public GameContext ()
+		{
+
+		}
+	}
+}

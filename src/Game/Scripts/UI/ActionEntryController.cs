@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ActionEntryController : ActionEntryControllerBase
+{
+    public override void InitializeActionEntry(ActionEntryViewModel actionEntry)
+    {
+    }
+}

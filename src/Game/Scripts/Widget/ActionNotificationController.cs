@@ -1,0 +1,9 @@
+using Common.Signal;
+using UnityEngine;
+
+public class ActionNotificationController : ActionNotificationControllerBase
+{
+    public override void InitializeActionNotification(ActionNotificationViewModel actionNotification)
+    {
+    }
+}

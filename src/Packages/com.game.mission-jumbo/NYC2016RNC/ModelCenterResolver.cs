@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Common;
+
+public class ModelCenterResolver : ModelCenterResolverViewBase
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using Common;
+
+public class ModelCenterView : ModelCenterViewViewBase
+{
+}

@@ -1,0 +1,6 @@
+using Common;
+using Common.Signal;
+
+public class MoralCompassAchievementResolverView : MoralCompassAchievementResolverViewViewBase
+{
+}

@@ -1,0 +1,141 @@
+using Steamworks;
+using System;
+using System.Text;
+using UnityEngine;
+
+
+
+//
+// The SteamManager provides a base implementation of Steamworks.NET on which you can build upon.
+// It handles the basics of starting up and shutting down the SteamAPI for use.
+//
+[DisallowMultipleComponent]
+internal class SteamManager : MonoBehaviour {
+	private static SteamManager s_instance;
+	
+	private static bool s_EverInialized;
+
+	private bool m_bInitialized = false;
+	private SteamAPIWarningMessageHook_t m_SteamAPIWarningMessageHook;
+
+	private static Game.BoolGameVariable STEAM_ENABLED = new Game.BoolGameVariable( "SteamEnabled");
+
+	private static SteamManager Instance {
+		get {
+			return s_instance ?? new GameObject("SteamManager").AddComponent<SteamManager>();
+		}
+	}
+
+	public static bool Initialized {
+		get {
+			return Instance.m_bInitialized;
+		}
+	}
+
+	private static void SteamAPIDebugTextHook(int nSeverity, StringBuilder pchDebugText) {
+		Debug.LogError("Steam error: " + pchDebugText);
+	}
+
+	void Awake() {
+		if (s_instance != null) {
+			Destroy(gameObject);
+			return;
+		}
+
+		s_instance = this;
+
+		if( !STEAM_ENABLED.Value)
+			return;
+
+		if(s_EverInialized) {
+			// This is almost always an error.
+			// The most common case where this happens is when SteamManager gets destroyed because of Application.Quit(),
+			// and then some Steamworks code in some other OnDestroy gets called afterwards, creating a new SteamManager.
+			// You should never call Steamworks functions in OnDestroy, always prefer OnDisable if possible.
+			throw new Exception("Tried to Initialize the SteamAPI twice in one session!");
+		}
+
+		DontDestroyOnLoad(gameObject);
+
+		if (!Packsize.Test()) {
+			Debug.LogError("[Steamworks.NET] Packsize Test returned false, the wrong version of Steamworks.NET is being run in this platform.", this);
+		}
+
+		if (!DllCheck.Test()) {
+			Debug.LogError("[Steamworks.NET] DllCheck Test returned false, One or more of the Steamworks binaries seems to be the wrong version.", this);
+		}
+
+		try {
+			// If Steam is not running or the game wasn't started through Steam, SteamAPI_RestartAppIfNecessary starts the 
+			// Steam client and also launches this game again if the User owns it. This can act as a rudimentary form of DRM.
+			if (SteamAPI.RestartAppIfNecessary(new AppId_t(458630))) {
+				Application.Quit();
+				return;
+			}
+		}
+		catch (DllNotFoundException e) { // We catch this exception here, as it will be the first occurence of it.
+			Debug.LogError("[Steamworks.NET] Could not load [lib]steam_api.dll/so/dylib. It's likely not in the correct location. Refer to the README for more details.\n" + e, this);
+
+			Application.Quit();
+			return;
+		}
+
+		// Initializes the Steamworks API.
+		// If this returns false then this indicates one of the following conditions:
+		// [*] The Steam client isn't running. A running Steam client is required to provide implementations of the various Steamworks interfaces.
+		// [*] The Steam client couldn't determine the App ID of game. If you're running your application from the executable or debugger directly then you must have a [code-inline]steam_appid.txt[/code-inline] in your game directory next to the executable, with your app ID in it and nothing else. Steam will look for this file in the current working directory. If you are running your executable from a different directory you may need to relocate the [code-inline]steam_appid.txt[/code-inline] file.
+		// [*] Your application is not running under the same OS user context as the Steam client, such as a different user or administration access level.
+		// [*] Ensure that you own a license for the App ID on the currently active Steam account. Your game must show up in your Steam library.
+		// [*] Your App ID is not completely set up, i.e. in Release State: Unavailable, or it's missing default packages.
+		// Valve's documentation for this is located here:
+		// https://partner.steamgames.com/doc/sdk/api#initialization_and_shutdown
+		m_bInitialized = SteamAPI.Init();
+		if (!m_bInitialized) {
+			Debug.LogError("[Steamworks.NET] SteamAPI_Init() failed. Refer to Valve's documentation or the comment above this line for more information.", this);
+
+			return;
+		}
+
+		s_EverInialized = true;
+	}
+
+	// This should only ever get called on first load and after an Assembly reload, You should never Disable the Steamworks Manager yourself.
+	void OnEnable() {
+		if (s_instance == null) {
+			s_instance = this;
+		}
+
+		if (!m_bInitialized)
+			return;
+
+		if (m_SteamAPIWarningMessageHook == null) {
+			// Set up our callback to receive warning messages from Steam.
+			// You must launch with "-debug_steamapi" in the launch args to receive warnings.
+			m_SteamAPIWarningMessageHook = new SteamAPIWarningMessageHook_t(SteamAPIDebugTextHook);
+			SteamClient.SetWarningMessageHook(m_SteamAPIWarningMessageHook);
+		}
+	}
+
+	// OnApplicationQuit gets called too early to shutdown the SteamAPI.
+	// Because the SteamManager should be persistent and never disabled or destroyed we can shutdown the SteamAPI here.
+	// Thus it is not recommended to perform any Steamworks work in other OnDestroy functions as the order of execution can not be garenteed upon Shutdown. Prefer OnDisable().
+	void OnDestroy() {
+		if (s_instance != this)
+			return;
+
+		s_instance = null;
+
+		if (!m_bInitialized)
+			return;
+
+		SteamAPI.Shutdown();
+	}
+
+	void Update() {
+		if (!m_bInitialized)
+			return;
+
+		// Run Steam client callbacks
+		SteamAPI.RunCallbacks();
+	}
+}

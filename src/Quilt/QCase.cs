@@ -1,0 +1,7 @@
+using Game.Common.Utils;
+
+namespace Game {
+    interface QCase {
+        void Process(CandidateViewModel candidate, DistrictViewModel district, QTaskGeneratorMap generatorMap, SimpleList<ITask> resolvedTasks);
+    }
+}

@@ -1,0 +1,6 @@
+public class DistrictIssuePlatformStrengthController : DistrictIssuePlatformStrengthControllerBase
+{
+    public override void InitializeDistrictIssuePlatformStrength(DistrictIssuePlatformStrengthViewModel districtIssuePlatformStrength)
+    {
+    }
+}

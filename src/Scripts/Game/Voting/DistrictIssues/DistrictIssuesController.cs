@@ -1,0 +1,6 @@
+public class DistrictIssuesController : DistrictIssuesControllerBase
+{
+    public override void InitializeDistrictIssues(DistrictIssuesViewModel districtIssues)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class IssueController : IssueControllerBase
+{
+    public override void InitializeIssue(IssueViewModel issue)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class KapitanRelationshipController : KapitanRelationshipControllerBase
+{
+    public override void InitializeKapitanRelationship(KapitanRelationshipViewModel kapitanRelationship)
+    {
+    }
+}

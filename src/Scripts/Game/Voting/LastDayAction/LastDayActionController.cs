@@ -1,0 +1,6 @@
+public class LastDayActionController : LastDayActionControllerBase
+{
+    public override void InitializeLastDayAction(LastDayActionViewModel lastDayAction)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class ActionCountController : ActionCountControllerBase
+{
+    public override void InitializeActionCount(ActionCountViewModel actionCount)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Game {
+    public enum VerticalAnchor {
+        Top, Middle, Bottom
+    }
+}

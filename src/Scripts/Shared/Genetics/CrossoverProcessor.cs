@@ -1,0 +1,5 @@
+namespace MultiFrameGeneticAlgorithm {
+    public interface CrossoverProcessor {
+        void Crossover(Individual a, Individual b);
+    }
+}

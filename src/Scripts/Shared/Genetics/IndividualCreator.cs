@@ -1,0 +1,6 @@
+namespace MultiFrameGeneticAlgorithm {
+    public interface IndividualCreator {
+        Individual Create();
+        Individual Clone(Individual individual);
+    }
+}

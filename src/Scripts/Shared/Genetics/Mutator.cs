@@ -1,0 +1,5 @@
+namespace MultiFrameGeneticAlgorithm {
+    public interface Mutator {
+        void Mutate(Individual individual);
+    }
+}

@@ -1,0 +1,6 @@
+namespace MultiFrameGeneticAlgorithm {
+    public interface Selector {
+        void Prepare(Population population);
+        Individual Select(Population population);
+    }
+}

@@ -1,0 +1,5 @@
+namespace JalnoRix.AStar {
+    public interface GoalIdentifier<T> {
+        bool IsGoal(T position);
+    }
+}

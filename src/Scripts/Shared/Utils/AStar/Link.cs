@@ -1,0 +1,6 @@
+namespace JalnoRix.AStar {
+    public interface Link {
+        float GetDistance();
+        bool IsReachable();
+    }
+}

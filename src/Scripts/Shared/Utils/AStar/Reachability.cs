@@ -1,0 +1,5 @@
+namespace JalnoRix.AStar {
+    public interface Reachability<T> {
+        bool IsReachable(T position);
+    }
+}

@@ -1,0 +1,44 @@
+using Common;
+using Common.Query;
+using Common.Signal;
+
+namespace Game {
+	[Group("District")]
+	class CommitScandal : EventAction {
+		[TextHint("The district where the scandal would be committed. Note that a districtID is used here. Not the name.")]
+		public NamedString districtId { get; set; }
+
+		public CommitScandal() {
+		}
+
+		public override bool CanExecute(out string reason) {
+			reason = null;
+			return true;
+		}
+
+		public override void Execute() {
+			Assertion.AssertNotEmpty (districtId.Value, "districtId");
+			DistrictViewModel district = CoreUtils.GetDistrictViewModel (districtId.Value);
+			ScandalViewModel scandal = district.FindScandal (CurrentCandidate.Identifier);
+			int previousValue = scandal.DisplayCount;
+			scandal.Commit ();
+			if (!CurrentCandidate.IsAiControlled()) {
+				Common.Signal.Signal signal = GameSignals.EVENT_SCANDAL_CHANGED;
+				signal.ClearParameters ();
+				signal.AddParameter ("ScandalViewModel", scandal);
+				signal.AddParameter ("PreviousValue", previousValue);
+				signal.AddParameter ("CurrentValue", scandal.DisplayCount);
+				signal.Dispatch ();
+			}
+		}
+
+		public override string GenerateEffectLabel() {
+			int managerIndex = CurrentCandidate.ManagerIndex;
+			string reason = "AddScandalToYou";
+			string icon = string.Format ("candidate{0}_scandal", CurrentCandidate.ManagerIndex + 1);
+			return string.Format ("<a name =\"{0}\"><quad class=\"{1}\"></a>+1", reason, icon);
+		}
+
+	}
+
+}

@@ -1,0 +1,25 @@
+using Game.Meta;
+using Common;
+using UnityEngine;
+
+namespace Game {
+    internal class EitherBailiwickConsideration : TaskConsiderationAdapter {
+
+        public EitherBailiwickConsideration() { }
+
+        public override void ComputeUtilities(PossibleAssignment assignment) {
+            Clear();
+            CandidateViewModel candidate = assignment.Actor.Staff.ParentCandidate;
+            DistrictViewModel district = (DistrictViewModel)assignment.Task.GetParameter("District");
+            if (district.IsBailiwick(candidate.Identifier) ||
+                district.IsBailiwick(candidate.Opponent.Identifier)) {
+
+                return;
+            }
+            Rank = -20;
+            Multiplier = 0.0001f;
+        }
+
+    }
+
+} // namespace Game

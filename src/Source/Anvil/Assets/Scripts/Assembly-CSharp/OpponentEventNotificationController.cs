@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class OpponentEventNotificationController : OpponentEventNotificationControllerBase
+{
+    public override void InitializeOpponentEventNotification(OpponentEventNotificationViewModel opponentEventNotification)
+    {
+	
+    }
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ElectionDayViewViewBase : LastDaySettingsViewBase
+{
+	
+	[UFToggleGroup("Player")]
+	[HideInInspector]
+	public bool _BindPlayer = true;
+	
+	[UFToggleGroup("AI")]
+	[HideInInspector]
+	public bool _BindAI = true;
+	
+	[UFToggleGroup("Districts")]
+	[HideInInspector]
+	public bool _BindDistricts = true;
+	
+	[UFToggleGroup("TallyVotes")]
+	[HideInInspector]
+	public bool _BindTallyVotes = true;
+
+	public override ViewModel CreateModel()
+	{
+		return base.RequestViewModel(GameManager.Container.Resolve<LastDaySettingsController>());
+	}
+	
+	public virtual void PlayerChanged(CandidateViewModel value)
+	{
+	}
+	
+	public virtual void AIChanged(CandidateViewModel value)
+	{
+	}
+	
+	public virtual void DistrictsAdded(DistrictViewModel item)
+	{
+	}
+	
+	public virtual void DistrictsRemoved(DistrictViewModel item)
+	{
+	}
+	
+	public virtual void TallyVotesExecuted()
+	{
+	}
+	
+	public override void Bind ()
+	{
+		base.Bind ();
+		if (this._BindPlayer) {
+			this.BindProperty(LastDaySettings._PlayerProperty, PlayerChanged, true);
+		}
+		if (this._BindAI) {
+			this.BindProperty(LastDaySettings._AIProperty, AIChanged, true);
+		}
+		if (this._BindDistricts) {
+			this.BindCollection(LastDaySettings._DistrictsProperty, DistrictsAdded, DistrictsRemoved);
+		}
+		if (this._BindTallyVotes) {
+			this.BindCommandExecuted(LastDaySettings.TallyVotes, TallyVotesExecuted);
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StaffSelectorViewViewBase : StaffSelectionManagerViewBase
+{
+	
+	[UFToggleGroup("SelectedStaff")]
+	[HideInInspector]
+	public bool _BindSelectedStaff = true;
+	
+	[UFToggleGroup("SelectStaff")]
+	[HideInInspector]
+	public bool _BindSelectStaff = true;
+	
+	[UFToggleGroup("SelectStaffSilently")]
+	[HideInInspector]
+	public bool _BindSelectStaffSilently = true;
+
+	public override ViewModel CreateModel()
+	{
+		return base.RequestViewModel(GameManager.Container.Resolve<StaffSelectionManagerController>());
+	}
+	
+	public virtual void SelectedStaffChanged(StaffViewModel value)
+	{
+	}
+	
+	public virtual void SelectStaffExecuted()
+	{
+	}
+	
+	public virtual void SelectStaffSilentlyExecuted()
+	{
+	}
+	
+	public override void Bind ()
+	{
+		base.Bind ();
+		if (this._BindSelectedStaff) {
+			this.BindProperty(StaffSelectionManager._SelectedStaffProperty, SelectedStaffChanged, true);
+		}
+		if (this._BindSelectStaff) {
+			this.BindCommandExecuted(StaffSelectionManager.SelectStaff, SelectStaffExecuted);
+		}
+		if (this._BindSelectStaffSilently) {
+			this.BindCommandExecuted(StaffSelectionManager.SelectStaffSilently, SelectStaffSilentlyExecuted);
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[DiagramInfoAttribute("PartyAnimals")]
+public class LostSupportRelationshipNotificationViewModelBase : ViewModel
+{
+    public P<string> _PatronIdentifierProperty;
+
+    public P<int> _PreviousInfluenceProperty;
+
+    public LostSupportRelationshipNotificationViewModelBase(LostSupportRelationshipNotificationControllerBase controller, bool initialize = true)
+        : base((Controller)controller, initialize)
+    {
+    }
+
+    public LostSupportRelationshipNotificationViewModelBase()
+        : base()
+    {
+    }
+
+    public override void Bind()
+    {
+        base.Bind();
+        this._PatronIdentifierProperty = new P<string>((ViewModel)this, "PatronIdentifier");
+        this._PreviousInfluenceProperty = new P<int>((ViewModel)this, "PreviousInfluence");
+    }
+}

@@ -1,0 +1,5 @@
+namespace Velnotra {
+    public interface Database {
+        Connection RequestConnection();
+    }
+}

@@ -1,0 +1,5 @@
+namespace Velnotra {
+    public interface Transaction {
+        void Execute(Connection conn);
+    }
+}

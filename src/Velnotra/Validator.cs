@@ -1,0 +1,5 @@
+namespace Velnotra {
+    public interface Validator {
+        void Validate();
+    }
+}
