@@ -1,5 +1,4 @@
 using Game;
-using strange.extensions.context.api;
 
 public class StaffActionController : StaffActionControllerBase
 {

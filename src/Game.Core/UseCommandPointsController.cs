@@ -1,4 +1,3 @@
-using strange.extensions.context.api;
 
 public class UseCommandPointsController : UseCommandPointsControllerBase
 {

@@ -1,6 +1,5 @@
 using Game;
 using Common.Query;
-using strange.extensions.context.api;
 
 public class ReportController : ReportControllerBase
 {

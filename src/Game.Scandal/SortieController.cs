@@ -1,8 +1,6 @@
 using UnityEngine;
 using Game;
 using Common.Query;
-using strange.extensions.context.api;
-using strange.extensions.command.api;
 
 public class SortieController : SortieControllerBase
 {

@@ -1,8 +1,6 @@
 using Game;
 using UnityEngine;
 using Common.Query;
-using strange.extensions.context.api;
-using strange.extensions.command.api;
 
 public class TerrorizeController : TerrorizeControllerBase
 {

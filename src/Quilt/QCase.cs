@@ -1,4 +1,4 @@
-using Game.Common.Utils;
+using Common.Utils;
 
 namespace Game {
     interface QCase {

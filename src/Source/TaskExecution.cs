@@ -1,6 +1,5 @@
 using Common.Signal;
 using Common.Utils;
-using Common.Rand;
 using UnityEngine;
 using UnityEngine.Assertions;
 using Common.Fsm;

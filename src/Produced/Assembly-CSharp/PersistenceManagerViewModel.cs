@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 
-using ModelShark;
-using StateshipObjects;
-using CollectionExtensions;
 
 public class PersistenceManagerViewModel : PersistenceManagerViewModelBase
 {

@@ -3,9 +3,6 @@ using System.Linq;
 using System.Collections.Specialized;
 using System.Linq.Expressions;
 
-using ModelShark;
-using StateshipObjects;
-using CollectionExtensions;
 
 public class PopularNotificationViewModel : PopularNotificationViewModelBase
 {

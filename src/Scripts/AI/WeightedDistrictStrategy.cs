@@ -1,5 +1,4 @@
 using Common.Utils;
-using Common.Variable;
 using UnityEngine;
 using UtilityBrain;
 

@@ -1,4 +1,3 @@
-using Invert.Common;
 using System;
 using System.Collections.Generic;
 using Invert.StateMachine;

@@ -268,7 +268,7 @@ public class DistrictController : DistrictControllerBase
         }
     }
 
-    public void IncreaseReputation(DistrictViewModel district, string candidateId, int increaseValue, bool isSilent)
+    public void IncreaseReputation(DistrictViewModel district, string candidateId, int increaseValue, bool isSilent = false)
     {
         ReputationViewModel reputation = district.FindReputation(candidateId);
         ReputationViewModel opponentReputation = district.FindOpponentReputation(candidateId);
@@ -302,7 +302,7 @@ public class DistrictController : DistrictControllerBase
         }
     }
 
-    public void DecreaseReputation(DistrictViewModel district, string candidateId, int decreaseValue, bool isSilent)
+    public void DecreaseReputation(DistrictViewModel district, string candidateId, int decreaseValue, bool isSilent = false)
     {
         ReputationViewModel reputation = district.FindReputation(candidateId);
         if (isSilent)

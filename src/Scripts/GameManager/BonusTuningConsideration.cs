@@ -2,7 +2,7 @@ using Common;
 
 namespace Game
 {
-    public class BonusTuningConsideration : TaskConsiderationAdapter
+    public class BonusTuningConsideration : TaskConsiderationAdapter, UtilityBrain.IConsideration
     {
         public BonusTuningConsideration()
         {
@@ -21,6 +21,12 @@ namespace Game
         }
 
         public override void ComputeUtilities(PossibleAssignment assignment)
+        {
+            Clear();
+            Bonus = bonusToSet.Value;
+        }
+
+        public void ComputeUtilities(UtilityBrain.Option option)
         {
             Clear();
             Bonus = bonusToSet.Value;

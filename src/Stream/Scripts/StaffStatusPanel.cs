@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Glow;
 using Common.Signal;
 
 namespace Game {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.Context;
 using Common.Query;
 using UnityEngine;
 

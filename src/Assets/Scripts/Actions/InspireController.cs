@@ -1,6 +1,5 @@
 using Common;
 using Common.Query;
-using Common.StateMachine;
 using Game;
 
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Common.Fsm;
-using Common.Perform;
 using Common.Query;
 using Common;
 using UnityEngine;

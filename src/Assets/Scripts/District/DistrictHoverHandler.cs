@@ -3,7 +3,6 @@ using UnityEngine;
 
 using Common.Fsm;
 using Common.Query;
-using Common.Perform;
 
 
 namespace Game {

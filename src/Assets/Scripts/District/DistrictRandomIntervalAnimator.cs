@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Common.Signal;
-using Common.UI;
 using Common.Fsm;
 
 namespace Game {

@@ -1,4 +1,3 @@
-using Common.Perform;
 using Common.Signal;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Common.Injection;
 using Common.Signal;
 using UnityEngine;
 using Common.Query;

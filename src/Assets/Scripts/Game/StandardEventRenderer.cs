@@ -1,8 +1,5 @@
-using Common.Localization;
-using Common.Simulation;
 using UnityEngine;
 using System.Text;
-using Common.Injection;
 using System;
 using Common.Signal;
 using System.Linq;

@@ -8,7 +8,6 @@ using Mono.Data.Sqlite;
 using System.IO;
 using Common.Query;
 using Steamworks;
-using Game.Popups;
 using System.Collections.Generic;
 using Common.Signal;
 

@@ -118,13 +118,13 @@ public class QuickPlayView : QuickPlayViewViewBase
 
 		if(!string.IsNullOrEmpty(ModelCenter.DistrictsManager.SelectedDistrictSet))
 		{
-			Scene scene = SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
+			Scene scene = UnityEngine.SceneManagement.SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
 			if(scene.isLoaded)
 			{
-				SceneManager.UnloadSceneAsync(scene);
+				UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(scene);
 			}
 		}
-		SceneManager.UnloadSceneAsync("TitleMockGame");
+		UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync("TitleMockGame");
 
 		GameSignals.BEGIN_SETUP.Dispatch();
 		GameSignals.CLOSE_TITLE_SCREEN.Dispatch();
@@ -161,7 +161,7 @@ public class QuickPlayView : QuickPlayViewViewBase
 		// Grab the local district from the district set.
 		{
 			int index = UnityEngine.Random.Range(0, districtSet.Count);
-			DistrictStaticData districtStatic = districtSet.GetAt(index);
+			DistrictData districtStatic = districtSet.GetAt(index);
 			ExecuteSetCandidateForSetupStartingDistrict(districtStatic.Id);
 		}
 

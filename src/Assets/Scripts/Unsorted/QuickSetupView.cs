@@ -49,10 +49,10 @@ public class QuickSetupView : QuickSetupViewViewBase
 		ExecuteReset();
 		if(!string.IsNullOrEmpty(ModelCenter.DistrictsManager.SelectedDistrictSet))
 		{
-			Scene scene = SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
+			Scene scene = UnityEngine.SceneManagement.SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
 			if(scene.isLoaded)
 			{
-				SceneManager.UnloadSceneAsync(scene);
+				UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(scene);
 			}
 		}
 		GameSignals.BEGIN_SETUP.Dispatch();

@@ -59,18 +59,18 @@ public class LoadSetupView : LoadSetupViewViewBase
 
 		if (!string.IsNullOrEmpty(ModelCenter.DistrictsManager.SelectedDistrictSet))
 		{
-			var scene = SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
+			var scene = UnityEngine.SceneManagement.SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
 
 			if (scene.isLoaded)
 			{
-				SceneManager.UnloadSceneAsync(ModelCenter.DistrictsManager.SelectedDistrictSet);
+				UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(ModelCenter.DistrictsManager.SelectedDistrictSet);
 			}
 		}
 
-		var titleMockScene = SceneManager.GetSceneByName("TitleMockGame");
+		var titleMockScene = UnityEngine.SceneManagement.SceneManager.GetSceneByName("TitleMockGame");
 		if (titleMockScene.isLoaded)
 		{
-			SceneManager.UnloadSceneAsync(titleMockScene);
+			UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(titleMockScene);
 		}
 
 		GameSignals.BEGIN_SETUP.Dispatch();

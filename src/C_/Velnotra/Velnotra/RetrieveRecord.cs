@@ -1,3 +1,4 @@
+using Common;
 using System.Text;
 using System.Collections.Generic;
 

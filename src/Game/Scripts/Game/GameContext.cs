@@ -1,7 +1,3 @@
-using Common.Dialog;
-using Common.Injection;
-using Common.Localization;
-using Common.Scene;
 using Common.Signal;
 
 namespace Game

@@ -1,7 +1,6 @@
 using Common.Utils;
 using Common.Query;
 using Common.Signal;
-using Common.Variable;
 using Delver;
 
 namespace Game

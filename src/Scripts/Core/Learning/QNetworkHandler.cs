@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Common.AnomalousConditions;
 using Common.Query;
 using Common.Signal;
-using Common.Variable;
 using Delver;
 using UnityEngine;
 

@@ -280,7 +280,7 @@ public class LoadPanelView : LoadPanelViewViewBase
 		showSignal.ClearParameters();
 		showSignal.AddParameter("Title", LocalizationCenter.GetTranslation(MODAL_DELETE_TITLE));
 		showSignal.AddParameter("Message", LocalizationCenter.GetTranslation(MODAL_DELETE_MESSAGE));
-		showSignal.AddParameter("ModalChoice1", GameSignals.DELETE_SAVE.Name);
+		showSignal.AddParameter("ModalChoice1", GameSignals.DELETE_LOAD.Name);
 		showSignal.AddParameter("ModalChoice2", GameSignals.CLOSE_MODAL_MESSAGE.Name);
 		showSignal.Dispatch();
 	}

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Game.Meta;
 using Common;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Game.Meta;
 using Common;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Common;
-using Game.Meta;
 using UnityEngine;
 
 namespace Game {

@@ -5,9 +5,7 @@ using Candlelight.UI;
 using Common;
 using Common.Query;
 using Common.Signal;
-using Common.Extensions;
 using Common.Utils;
-using Game.Controller;
 
 using System;
 

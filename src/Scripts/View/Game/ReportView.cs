@@ -4,9 +4,6 @@ using UnityEngine;
 using Common.Signal;
 using Common.Query;
 using Common.Utils;
-using Common.Extensions;
-using Game.Controller;
-using Game.Service;
 
 using System;
 

@@ -38,7 +38,7 @@ namespace Game {
 	            CandidateViewModel candidate = Settle.Staff.ParentCandidate;
 	            ScandalViewModel scandal = Settle.District.FindScandal(candidate.Identifier);
             
-	            ExecuteSetBudget(Controller.SettleController.CalculateSettlePrice(scandal.DisplayCount));
+	            ExecuteSetBudget(SettleController.CalculateSettlePrice(scandal.DisplayCount));
             
 	            scandalDisplay.UpdateDisplay(scandal);
             }

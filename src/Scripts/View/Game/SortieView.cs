@@ -8,7 +8,6 @@ using Common.Signal;
 using Common.Query;
 
 using System;
-using Common.Extensions;
 
 namespace Game {
 	/// <summary>
@@ -160,7 +159,7 @@ namespace Game {
             DistrictViewModel district = Sortie.District;
 
             for (int i = 0; i < district.Concerns.Count; ++i) {
-                float bestCase = Controller.SortieController.ComputeVoterPriceMultiplierReduction(
+                float bestCase = SortieController.ComputeVoterPriceMultiplierReduction(
                     district,
                     candidate,
                     district.Concerns[i].Name

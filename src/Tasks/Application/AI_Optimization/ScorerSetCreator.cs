@@ -1,5 +1,4 @@
 using Common.Query;
-using Common.Utils.Assertions;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

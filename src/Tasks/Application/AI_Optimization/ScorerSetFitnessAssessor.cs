@@ -1,5 +1,4 @@
 using Common.Logger;
-using Common.Utils.Assertions;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

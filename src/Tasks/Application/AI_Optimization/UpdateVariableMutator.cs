@@ -1,7 +1,5 @@
 using System;
 using Common;
-using Common.Utils.Assertions;
-using Common.Utils.Reflection;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Common;
 using Common.Query;
-using Common.Utils.Assertions;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

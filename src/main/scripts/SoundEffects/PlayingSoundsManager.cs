@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Common.Utils;
+using Common.Fsm;
 using UnityEngine;
 
 namespace Game

@@ -1,6 +1,4 @@
 using System;
-using CoreSystems;
-using UFrame;
 using UnityEngine;
 
 [DiagramInfo("PartyAnimals")]

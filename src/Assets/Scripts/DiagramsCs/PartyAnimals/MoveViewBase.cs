@@ -1,6 +1,4 @@
 using System;
-using CoreSystems;
-using UFrame;
 
 [DiagramInfo("PartyAnimals")]
 public abstract class MoveViewBase : StaffActionViewBase

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 using Common.Signal;
 using Game;
-using strange.extensions.implicitBind;
 using System.Collections.Generic;
 
 public class CampaignView : CampaignViewViewBase

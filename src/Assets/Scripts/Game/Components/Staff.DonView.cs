@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Common.Query;
 using Common.Signal;
 using Game;
-using strange.extensions.implicitBind;
 
 public class DonView : DonViewViewBase
 {

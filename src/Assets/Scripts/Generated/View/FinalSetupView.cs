@@ -126,7 +126,7 @@ public class FinalSetupView : FinalSetupViewViewBase
         ExecuteSetupCandidateStaff(ModelCenter.CandidatesManager.Candidate1);
 
         Assertion.AssertNotEmpty(ModelCenter.DistrictsManager.SelectedDistrictSet);
-        SceneManager.LoadScene(ModelCenter.DistrictsManager.SelectedDistrictSet, LoadSceneMode.Additive);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(ModelCenter.DistrictsManager.SelectedDistrictSet, LoadSceneMode.Additive);
 
         StartCoroutine(DoSetupAfterMapLoaded());
     }

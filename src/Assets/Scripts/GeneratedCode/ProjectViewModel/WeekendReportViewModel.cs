@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
-using Common.Serialization;
-using Common.Validation;
-using Game.Validation;
-using Pipeline;
-using Velnotra.Dispatch;
 using Velnotra;
 
 public class WeekendReportViewModel : WeekendReportViewModelBase

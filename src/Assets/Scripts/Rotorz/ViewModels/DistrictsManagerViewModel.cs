@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
-using Rotorz.ViewModels;
-using Rotorz.Serialization;
-using Rotorz.ViewModels.Serialization;
-using Rotorz.Base;
 using UnityEngine;
 
 public class DistrictsManagerViewModel : DistrictsManagerViewModelBase

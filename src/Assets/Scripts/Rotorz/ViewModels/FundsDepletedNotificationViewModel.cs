@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using Rotorz.ViewModels;
-using Rotorz.Serialization;
-using Rotorz.ViewModels.Serialization;
-using Rotorz.Base;
 using UnityEngine;
 
 public class FundsDepletedNotificationViewModel : FundsDepletedNotificationViewModelBase

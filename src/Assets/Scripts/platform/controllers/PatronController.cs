@@ -1,9 +1,6 @@
 using System.Linq;
 using Game;
 using UnityEngine;
-using strange.extensions.injector.api;
-using Common.State;
-using strange.extensions.mediation.api;
 
 
 public class PatronController : PatronControllerBase

@@ -1,7 +1,6 @@
 using System.Linq;
 using Game;
 using UnityEngine;
-using strange.extensions.injector.api;
 
 
 public class ReputationController : ReputationControllerBase

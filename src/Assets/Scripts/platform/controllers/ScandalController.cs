@@ -1,8 +1,5 @@
 using Game;
 using UnityEngine;
-using strange.extensions.injector.api;
-using Common.State;
-using strange.extensions.mediation.api;
 using Common.Query;
 
 

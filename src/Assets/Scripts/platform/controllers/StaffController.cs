@@ -1,5 +1,4 @@
 using Game;
-using strange.extensions.injector.api;
 
 public class StaffController : StaffControllerBase
 {

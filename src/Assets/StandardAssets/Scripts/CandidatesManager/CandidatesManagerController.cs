@@ -2,11 +2,8 @@ using System.ComponentModel;
 using UnityEngine;
 using Common;
 using Common.Query;
-using Common.Robotlegs;
 using Common.Logger;
-using Common.UI;
 using Common.Utils;
-using Common.Extensions;
 using Game;
 
 public class CandidatesManagerController : CandidatesManagerControllerBase

@@ -1,4 +1,3 @@
-using Common.Localization;
 using Common.Query;
 using System;
 using UnityEngine;

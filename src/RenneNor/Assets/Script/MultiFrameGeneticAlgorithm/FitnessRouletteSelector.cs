@@ -25,7 +25,7 @@ namespace MultiFrameGeneticAlgorithm
 		    for( int i = 0; i < population.Count; ++i )
 		    {
 			    Individual individual = population.GetAt( i );
-			    float tempFitness = Common.Utils.Comparison.TolerantEquals( individual.Fitness, 0f ) ? 0.001f : individual.Fitness;
+			    float tempFitness = Common.Comparison.TolerantEquals( individual.Fitness, 0f ) ? 0.001f : individual.Fitness;
 			    roulette.Add( individual, tempFitness / totalFitness );
 		    }
 	    }

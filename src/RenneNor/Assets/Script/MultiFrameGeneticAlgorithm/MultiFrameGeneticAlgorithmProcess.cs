@@ -172,7 +172,7 @@ namespace MultiFrameGeneticAlgorithm
 			    mutator.Mutate( indiv1 );
 			    mutator.Mutate( indiv2 );
 
-			    if( Common.Utils.Comparison.TolerantLesserThanOrEquals( Random.value, crossoverProbability ) )
+			    if( Common.Comparison.TolerantLesserThanOrEquals( Random.value, crossoverProbability ) )
 			    {
 				    Assertion.Assert( indiv1 != indiv2 );
                     crossoverProcessor.Crossover( indiv1, indiv2 );

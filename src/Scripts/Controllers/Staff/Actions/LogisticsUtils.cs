@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-using Common.Formula;
-using Common.Serialization;
 
 namespace Game {
     

@@ -1,5 +1,3 @@
-using UFCoreEngine.Attributes;
-using UFSharedLib.DiagramModel;
 
 [DiagramInfo("PartyAnimals")]
 public abstract class ReputationViewBase : ViewBase

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using strange.extensions.mediation.api;
 
 /**
  * <summary>The ViewModel for ActionCount that extends the automatically

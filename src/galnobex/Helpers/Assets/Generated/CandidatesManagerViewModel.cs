@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using UnityEngine;
-using StrangeIoC.scripts.serialization.json;
 
 #region Usings
 

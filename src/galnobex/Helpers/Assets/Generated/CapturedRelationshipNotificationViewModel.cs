@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using StrangeIoC.scripts.serialization.json;
 
 #region Usings
 

@@ -26,7 +26,7 @@ namespace Game
 			string avatarId = entry.GetParameter("AvatarId");
 			int relationshipValue = entry.GetParameterAsInt("CurrentValue");
 
-			patronDisplay.UpdateDisplay(patronType, avatarId, relationshipValue, hideIcon: true);
+			patronDisplay.UpdateDisplay(patronType, avatarId, relationshipValue, true);
 
 			int relationshipChange = entry.GetParameterAsInt("RelationshipChange");
 

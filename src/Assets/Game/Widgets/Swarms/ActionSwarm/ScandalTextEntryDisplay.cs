@@ -26,7 +26,7 @@ namespace Game
 			CandidateViewModel candidate = candidateManager.FindCandidate(candidateId);
 			Color color = GameTheme.ResolveThemeColor(candidate);
 
-			scandalDisplay.UpdateDisplay(color, count);
+			scandalDisplay.UpdateDisplay(color, count, false);
 		}
 	}
 }

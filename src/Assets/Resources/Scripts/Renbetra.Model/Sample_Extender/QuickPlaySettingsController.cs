@@ -1,6 +1,5 @@
 using System;
 using Common.Signal;
-using Common.UI.Localization;
 using UnityEngine;
 
 public class QuickPlaySettingsController : QuickPlaySettingsControllerBase

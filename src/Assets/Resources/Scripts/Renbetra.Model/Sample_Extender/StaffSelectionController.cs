@@ -1,10 +1,7 @@
 using Common;
 using Common.Query;
 using Common.Signal;
-using Common.UI.Localization;
-using TweenWithData;
 using UnityEngine;
-using Common.UI.QualityCheck;
 using System;
 
 public class StaffSelectionController : StaffSelectionControllerBase

@@ -1,11 +1,6 @@
 using Common;
-using Common.Structs;
-using Common.UI;
 using Common.Utils;
 using System;
-using strange.extensions.pool.api;
-namespace Game.Achievement
-{
     public class AchievementCenterViewModel : AchievementCenterViewModelBase
     {
         public AchievementCenterViewModel(AchievementCenterControllerBase controller, bool initialize = true) : base(controller, initialize)
@@ -100,4 +95,3 @@ namespace Game.Achievement
         }
         
     }
-}

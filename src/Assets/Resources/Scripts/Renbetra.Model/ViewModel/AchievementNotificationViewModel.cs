@@ -1,11 +1,6 @@
 using Common;
-using Common.Structs;
-using Common.UI;
 using Common.Utils;
 using System;
-using strange.extensions.pool.api;
-namespace Game.Achievement
-{
     public class AchievementNotificationViewModel : AchievementNotificationViewModelBase
     {
         private NotificationCenterViewModel _ParentNotificationCenter;
@@ -73,4 +68,3 @@ namespace Game.Achievement
         }
         #endregion
     }
-}

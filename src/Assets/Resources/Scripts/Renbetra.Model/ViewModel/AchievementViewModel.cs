@@ -1,15 +1,9 @@
 using System;
 using Common;
 using Common.Signal;
-using Common.Structs;
-using Common.UI;
 using Common.Utils;
 using Game;
-using strange.extensions.pool.api;
-using Game.Player;
 
-namespace Game.Achievement
-{
     public class AchievementViewModel : AchievementViewModelBase
     {
         private AchievementCenterViewModel _ParentAchievementCenter;
@@ -184,4 +178,3 @@ namespace Game.Achievement
         }
         #endregion
     }
-}

@@ -1,12 +1,7 @@
 using Common;
-using Common.Structs;
-using Common.UI;
 using Common.Utils;
 using System;
-using strange.extensions.pool.api;
 
-namespace Game.Notification
-{
     public class ActionEntryViewModel : ActionEntryViewModelBase
     {
         private NotificationCenterViewModel _ParentNotificationCenter;
@@ -72,7 +67,7 @@ namespace Game.Notification
             set { _DistrictIdProperty.Value = value; }
         }
 
-        public virtual ModelCollection<Common.UI.Localization.ParameterViewModel> Parameters
+        public virtual ModelCollection<ParameterViewModel> Parameters
         {
             get { return _ParametersProperty; }
         }
@@ -97,7 +92,7 @@ namespace Game.Notification
             stream.SerializeString("DistrictId", DistrictId);
             if (stream.DeepSerialize)
             {
-                stream.SerializeArray<Common.UI.Localization.ParameterViewModel>("Parameters", Parameters);
+                stream.SerializeArray<ParameterViewModel>("Parameters", Parameters);
             }
         }
         
@@ -110,7 +105,7 @@ namespace Game.Notification
             if (stream.DeepSerialize)
             {
                 Parameters.Clear();
-                Parameters.AddRange(stream.DeserializeObjectArray<Common.UI.Localization.ParameterViewModel>("Parameters"));
+                Parameters.AddRange(stream.DeserializeObjectArray<ParameterViewModel>("Parameters"));
             }
         }
         #endregion
@@ -139,11 +134,10 @@ namespace Game.Notification
 
         protected override void ParametersCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
         {
-            foreach (Common.UI.Localization.ParameterViewModel instance in System.Linq.Enumerable.OfType<Common.UI.Localization.ParameterViewModel>(args.NewItems))
+            foreach (ParameterViewModel instance in System.Linq.Enumerable.OfType<ParameterViewModel>(args.NewItems))
             {
                 instance.ParentActionEntry = this;
             }
         }
         
     }
-}

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityValidation;
 
 public class QuickPlaySettingsResolverViewViewBase : QuickPlaySettingsViewBase
 {

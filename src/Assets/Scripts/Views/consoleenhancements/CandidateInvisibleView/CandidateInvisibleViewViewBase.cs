@@ -1,5 +1,4 @@
 using UnityEngine;
-using UFrame;
 
 public class CandidateInvisibleViewViewBase : CandidateViewBase
 {

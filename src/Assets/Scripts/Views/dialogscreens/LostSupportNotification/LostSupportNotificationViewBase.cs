@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UFrame;
 
 [DiagramInfo("PartyAnimals")]
 public abstract class LostSupportNotificationViewBase : ViewBase

@@ -333,7 +333,7 @@ public static class CoreUtils {
 	/// </summary>
 	/// <returns>The candidate view model, null if unavailable.</returns>
 	/// <param name="candidateId">Candidate identifier.</param>
-	public static CandidateViewModel GetCandidateViewModel(string candidateId) {
+	public static CandidateViewModel GetCandidateViewModel(this string candidateId) {
 		IQueryRequest request = QuerySystem.Start("GetCandidateViewModel");
 		request.AddParameter("CandidateId", candidateId);
 		return QuerySystem.Complete<CandidateViewModel>(request);

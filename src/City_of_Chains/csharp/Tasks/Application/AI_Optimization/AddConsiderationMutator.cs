@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Common.Query;
-using Common.Utils.Assertions;
-using Common.Utils.Comparison;
-using Common.Utils.Reflection;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

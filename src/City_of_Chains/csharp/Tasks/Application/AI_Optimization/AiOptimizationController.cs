@@ -2,7 +2,6 @@ using System.Collections;
 using Common.Query;
 using Common.Signal;
 using Common.Utils;
-using Common.Utils.Assertions;
 using UnityEngine;
 
 namespace Game

@@ -1,7 +1,5 @@
 using Common.Logger;
 using Common.Query;
-using Common.Utils.Assertions;
-using Common.Utils.Comparison;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System;
 using Common.Logger;
 using Common.Query;
-using Common.Utils.Assertions;
-using Common.Utils.Comparison;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

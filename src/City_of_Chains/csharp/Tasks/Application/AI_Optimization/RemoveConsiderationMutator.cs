@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Common.Utils.Comparison;
 using MultiFrameGeneticAlgorithm;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
-using Common.Localization;
 using Common.Signal;
-using Common.Signal.Parameters;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -6,7 +6,6 @@ using Common.Signal;
 using UnityEngine;
 using Common.Query;
 using Game;
-using Common.Extensions;
 
 public class StaffTokenView : StaffTokenViewViewBase
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
-using SimpleMVVM;
 using Game;
 using Common;
-using Common.Extensions;
 using Common.Query;
 
 public class UndecidedOverlayView : UndecidedOverlayViewViewBase

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Perf;
 using Common.Query;
 using Game;
 using Common;

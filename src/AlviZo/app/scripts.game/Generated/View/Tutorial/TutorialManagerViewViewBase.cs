@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using UnityEngine;
-using Merge;
-using Brinolor.Utility;
 using Random = UnityEngine.Random;
-using RootMotion.FinalIK;
 
 public class TutorialManagerViewViewBase : TutorialManagerViewBase {
     [UFToggleGroup("Open")]

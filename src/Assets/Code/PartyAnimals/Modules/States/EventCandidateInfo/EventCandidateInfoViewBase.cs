@@ -1,5 +1,4 @@
 using UnityEngine;
-using PartyAnimals;
 
 /// <summary>
 /// Please use EventCandidateInfoView instead.

@@ -1,12 +1,6 @@
-using strange.extensions.command.impl;
-using strange.extensions.context.api;
-using strange.extensions.dispatcher.eventdispatcher.api;
-using strange.extensions.mediation.impl;
 using Invert.StateMachine;
 using System.Collections.Generic;
-using HedgehogTeam.EasyTouch;
 using UnityEngine;
-using HutongGames.Extensions;
 using Invert;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Common;
-using Common.Receiver;
 using Common.Signal;
 
 namespace Game {

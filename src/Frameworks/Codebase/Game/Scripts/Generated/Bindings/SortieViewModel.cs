@@ -1,32 +1,11 @@
 using System.Collections.Generic;
 
-using Common.Command;
-using Common.Mvcs.Command;
-using Common.Mvcs.View;
-using Common.MVCS.Signal;
-using Common.ObservableDataBindings;
-using Common.Property;
-using Common.Reflection;
 using Common.Query;
-using Common.Result;
-using Common.Serializer;
 using Common.Signal;
-using Common.Start;
-using Common.Util;
 
 using UnityEngine;
 
 using Game;
-using Game.Bundles;
-using Game.Commands;
-using Game.Common.Tutorial;
-using Game.Core;
-using Game.Data;
-using Game.Models;
-using Game.Core.ModelsView;
-using Game.Core.DataLayer;
-using Game.Core.DataLayer.Tables;
-using Common.Mvcs.Mediation;
 
 public class SortieViewModel : SortieViewModelBase
 {

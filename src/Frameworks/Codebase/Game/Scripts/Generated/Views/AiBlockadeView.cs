@@ -3,24 +3,9 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-using Common.Mvcs.Command;
-using Common.Mvcs.View;
-using Common.Util;
-using Common.MVCS.Signal;
-using Common.ObservableDataBindings;
-using Common.Property;
 using Common.Query;
 using Game;
-using Game.Bundles;
 
-using Game.Common.Tutorial;
-using Game.Core;
-using Game.Data;
-using Game.Models;
-using Game.Core.ModelsView;
-using Game.Core.DataLayer;
-using Game.Core.DataLayer.Tables;
-using Common.Mvcs.Mediation;
 
 
 
@@ -78,7 +63,7 @@ using Common.Mvcs.Mediation;
             base.DoBlockadeExecuted();
             var request = Common.Query.QuerySystem.Start("ResolveStaffTokenView");
             request.AddParameter("StaffViewModel", Blockade.Staff);
-            var token = Common.Query.QuerySystem.Complete<Game.StaffTokenView>(request);
+            var token = Common.Query.QuerySystem.Complete<StaffTokenView>(request);
             BlockadeView.DoBlockadeExecuted(Blockade, token);
         }
     }

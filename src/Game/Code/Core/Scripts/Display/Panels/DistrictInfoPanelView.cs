@@ -1,4 +1,5 @@
 using Common;
+using Common.Signal;
 using Game;
 using System;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Game.Services;
 using UnityEngine;
 using UnityEngine.UI;
 

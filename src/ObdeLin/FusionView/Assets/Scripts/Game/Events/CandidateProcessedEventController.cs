@@ -1,6 +1,5 @@
 using Common;
 using UnityEngine;
-using SimpleMVVM;
 
 public class CandidateProcessedEventController : CandidateProcessedEventControllerBase
 {

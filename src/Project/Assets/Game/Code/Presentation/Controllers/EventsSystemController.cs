@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Game;
-using GameLogic;
 using UnityEngine;
 
 public class EventsSystemController : EventsSystemControllerBase

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GameLogic;
 
 public class EventCandidateInfoViewModel : EventCandidateInfoViewModelBase
 {

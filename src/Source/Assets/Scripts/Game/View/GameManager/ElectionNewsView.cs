@@ -5,7 +5,6 @@ using Common.Signal;
 using Common.Query;
 using Game;
 using System.Collections.Generic;
-using Common.Localization;
 using UnityEngine.UI;
 
 public class ElectionNewsView : ElectionNewsViewViewBase
@@ -195,7 +194,7 @@ public class ElectionNewsView : ElectionNewsViewViewBase
     winnerAvatar.UpdateDisplay(candidate1);
     loserAvatar.UpdateDisplay(candidate2);
 
-    if (ModelCenter.SetupMode == GameSetupMode.SinglePlayer)
+    if (ModelCenter.SetupMode == SetupMode.SinglePlayer)
     {
       UpdateSinglePlayerHeadline(candidate1, candidate2, winner);
     }
@@ -412,7 +411,7 @@ public class ElectionNewsView : ElectionNewsViewViewBase
   {
     GameSignals.CLOSE_ELECTION_PANEL.Dispatch();
     
-    if (ModelCenter.SetupMode == GameSetupMode.SinglePlayer)
+    if (ModelCenter.SetupMode == SetupMode.SinglePlayer)
     {
       GameSignals.OPEN_MORAL_COMPASS.Dispatch();
     }

@@ -1,6 +1,4 @@
-using Candlelight.View;
 using Common;
-using Common.Extensions;
 using UnityEngine.UI;
 
 namespace Game

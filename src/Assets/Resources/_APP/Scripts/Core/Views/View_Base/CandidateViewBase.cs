@@ -1,8 +1,6 @@
-using Invert.MVC;
 using System;
 using UnityEngine.UI;
 using UnityEngine;
-using Invert.IOC;
 
 [DiagramInfo("PartyAnimals")]
 public abstract class CandidateViewBase : ViewBase

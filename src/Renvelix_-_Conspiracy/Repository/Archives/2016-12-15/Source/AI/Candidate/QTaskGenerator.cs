@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Renvelix;
+using Delver;
 using UnityEngine;
 using Common.Query;
 using Common.Utils;

@@ -1,4 +1,4 @@
-using Renvelix;
+using Delver;
 using System;
 
 namespace Game

@@ -1,7 +1,7 @@
 using System.Collections;
 using Common.Utils;
 using Velnotra.Mono;
-using Renvelix;
+using Delver;
 using UnityEngine;
 using System.Text;
 

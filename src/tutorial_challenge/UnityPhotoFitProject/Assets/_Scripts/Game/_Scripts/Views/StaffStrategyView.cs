@@ -46,7 +46,7 @@ public class StaffStrategyView : StaffStrategyViewViewBase
 
         StaffStrategyData data = entries[index];
 
-        staffDisplay.UpdateDisplay(data.StaffType);
+        staffDisplay.UpdateDisplay(data.StaffType, 0);
         strategyText.text = data.LocalizedText;
 
         showedIndex = index;

@@ -84,14 +84,14 @@ public class TitleScreenView : TitleScreenViewViewBase
 
         if (!string.IsNullOrEmpty(ModelCenter.DistrictsManager.SelectedDistrictSet))
         {
-            Scene scene = SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
+            Scene scene = UnityEngine.SceneManagement.SceneManager.GetSceneByName(ModelCenter.DistrictsManager.SelectedDistrictSet);
             if (scene.isLoaded)
             {
-                SceneManager.UnloadSceneAsync(scene);
+                UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(scene);
             }
         }
 
-        SceneManager.UnloadSceneAsync(MOCK_GAME_SCENE);
+        UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(MOCK_GAME_SCENE);
 
         GameSignals.BEGIN_SETUP.Dispatch();
         GameSignals.CLEAR_SETUP_PANELS.Dispatch();
@@ -101,7 +101,7 @@ public class TitleScreenView : TitleScreenViewViewBase
     private void OnOpen(ISignalParameters parameters)
     {
         inputCover.Deactivate();
-        SceneManager.LoadScene(MOCK_GAME_SCENE, LoadSceneMode.Additive);
+        UnityEngine.SceneManagement.SceneManager.LoadScene(MOCK_GAME_SCENE, LoadSceneMode.Additive);
     }
 
     private void ApplyInputCover(ISignalParameters parameters)

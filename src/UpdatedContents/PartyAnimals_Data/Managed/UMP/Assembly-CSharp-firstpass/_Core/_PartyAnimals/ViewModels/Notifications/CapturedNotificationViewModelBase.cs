@@ -28,7 +28,7 @@ public class CapturedNotificationViewModelBase : ViewModel
         this._DistrictIdProperty = new P<string>((ViewModel)this, "DistrictId");
         this._PreviousReputationProperty = new P<int>((ViewModel)this, "PreviousReputation");
         this._RelationshipsProperty = new ModelCollection<CapturedRelationshipNotificationViewModel>((ViewModel)this, "Relationships");
-        ((System.Collections.ObjectModel.ObservableCollection<CapturedRelationshipNotificationViewModel>)this._RelationshipsProperty).CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.RelationshipsCollectionChanged);
+        this._RelationshipsProperty.CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.RelationshipsCollectionChanged);
     }
 
     protected virtual void RelationshipsCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)

@@ -28,7 +28,7 @@ public class InfluentialNotificationViewModelBase : ViewModel
         this._CandidateIdProperty = new P<string>((ViewModel)this, "CandidateId");
         this._PreviousReputationProperty = new P<int>((ViewModel)this, "PreviousReputation");
         this._RelationshipsProperty = new ModelCollection<InfluentialRelationshipNotificationViewModel>((ViewModel)this, "Relationships");
-        ((System.Collections.ObjectModel.ObservableCollection<InfluentialRelationshipNotificationViewModel>)this._RelationshipsProperty).CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.RelationshipsCollectionChanged);
+        this._RelationshipsProperty.CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.RelationshipsCollectionChanged);
     }
 
     protected virtual void RelationshipsCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)

@@ -21,7 +21,7 @@ public class AchievementCenterViewModelBase : ViewModel
     {
         base.Bind();
         this._AchievementsProperty = new ModelCollection<AchievementViewModel>((ViewModel)this, "Achievements");
-        ((System.Collections.ObjectModel.ObservableCollection<AchievementViewModel>)this._AchievementsProperty).CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.AchievementsCollectionChanged);
+        this._AchievementsProperty.CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.AchievementsCollectionChanged);
     }
 
     protected virtual void AchievementsCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)

@@ -28,7 +28,7 @@ public class ActionEntryViewModelBase : ViewModel
         this._ActionNameProperty = new P<string>((ViewModel)this, "ActionName");
         this._DistrictIdProperty = new P<string>((ViewModel)this, "DistrictId");
         this._ParametersProperty = new ModelCollection<ParameterViewModel>((ViewModel)this, "Parameters");
-        ((System.Collections.ObjectModel.ObservableCollection<ParameterViewModel>)this._ParametersProperty).CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.ParametersCollectionChanged);
+        this._ParametersProperty.CollectionChanged += new System.Collections.ObjectModel.NotifyCollectionChangedEventHandler(this.ParametersCollectionChanged);
     }
 
     protected virtual void ParametersCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs args)

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+
+namespace Game
+{
+    /// <summary>
+    /// The opponent's staff (not the opponent candidate) that stand in a district, seen from a candidate.
+    /// </summary>
+    public class StaffInDistrictInfo
+    {
+        private readonly List<StaffViewModel> opponentStaffList = new List<StaffViewModel>();
+
+        public void ChangePerspective(CandidateViewModel candidate, string districtId)
+        {
+            opponentStaffList.Clear();
+
+            CandidateViewModel opponent = candidate.Opponent;
+            for (int i = 0; i < opponent.StaffList.Count; i++)
+            {
+                StaffViewModel staff = opponent.StaffList[i];
+                if (staff.Type == StaffType.Candidate)
+                {
+                    continue;
+                }
+
+                if (districtId.Equals(staff.CurrentDistrict))
+                {
+                    opponentStaffList.Add(staff);
+                }
+            }
+        }
+
+        public int OpponentStaffCount
+        {
+            get { return opponentStaffList.Count; }
+        }
+
+        public StaffViewModel GetOpponentStaffAt(int index)
+        {
+            return opponentStaffList[index];
+        }
+    }
+}

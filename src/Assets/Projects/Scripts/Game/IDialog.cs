@@ -1,0 +1,11 @@
+namespace Game
+{
+    public interface IDialog
+    {
+        int DialogId { get; }
+
+        void Open();
+
+        void Close();
+    }
+}

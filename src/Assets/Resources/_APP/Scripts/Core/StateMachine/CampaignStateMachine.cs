@@ -1,0 +1,6 @@
+public class CampaignStateMachine : CampaignStateMachineBase
+{
+    public CampaignStateMachine(ViewModel vm, string propertyName) : base(vm, propertyName)
+    {
+    }
+}

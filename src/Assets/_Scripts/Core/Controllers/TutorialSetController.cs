@@ -1,0 +1,6 @@
+public class TutorialSetController : TutorialSetControllerBase
+{
+	public override void InitializeTutorialSet(TutorialSetViewModel tutorialSet)
+	{
+	}
+}

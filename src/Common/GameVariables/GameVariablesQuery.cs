@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using Common;
+using Common.Xml;
+using UnityEngine;
+
+namespace Game {
+	/// <summary>
+	/// Reads the game's tuning variables from StreamingAssets/GameVariables.xml (loaded on first use):
+	/// <![CDATA[<GameVariables><Variable name="NumberOfDays" value="30" /> ...</GameVariables>]]>
+	/// Asking for a variable the file doesn't have is an error.
+	/// </summary>
+	public static class GameVariablesQuery {
+		public const string FILE_NAME = "GameVariables.xml";
+
+		private const string VARIABLE = "Variable";
+		private const string NAME = "name";
+		private const string VALUE = "value";
+
+		private static Dictionary<string, string> variables;
+
+		public static string Get(string name) {
+			Dictionary<string, string> map = GetVariables();
+			string value;
+			Assertion.Assert(map.TryGetValue(name, out value), "Game variable not found in " + FILE_NAME + ": " + name);
+			return value;
+		}
+
+		public static int GetInt(string name) {
+			return int.Parse(Get(name), NumberStyles.Integer, CultureInfo.InvariantCulture);
+		}
+
+		public static float GetFloat(string name) {
+			return float.Parse(Get(name), NumberStyles.Float, CultureInfo.InvariantCulture);
+		}
+
+		public static bool GetBool(string name) {
+			return bool.Parse(Get(name));
+		}
+
+		private static Dictionary<string, string> GetVariables() {
+			if(variables == null) {
+				variables = Load(Path.Combine(Application.streamingAssetsPath, FILE_NAME));
+			}
+			return variables;
+		}
+
+		private static Dictionary<string, string> Load(string path) {
+			SimpleXmlNode root = new SimpleXmlReader().Read(File.ReadAllText(path));
+			Dictionary<string, string> map = new Dictionary<string, string>();
+			Collect(root, map);
+			return map;
+		}
+
+		private static void Collect(SimpleXmlNode node, Dictionary<string, string> map) {
+			for(int i = 0; i < node.Children.Count; ++i) {
+				SimpleXmlNode child = node.Children[i];
+				if(VARIABLE.Equals(child.TagName)) {
+					map[child.GetAttribute(NAME)] = child.GetAttribute(VALUE).Trim();
+				} else {
+					Collect(child, map);
+				}
+			}
+		}
+	}
+}

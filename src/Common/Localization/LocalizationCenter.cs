@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.IO;
+using Common.Xml;
+using UnityEngine;
+
+namespace Game {
+	/// <summary>
+	/// Translates term ids into the texts the game shows, from StreamingAssets/Terms.xml (loaded on first use):
+	/// <![CDATA[<Terms><Term key="Days">days</Term> ...</Terms>]]>
+	/// A term the file doesn't have translates to its own id.
+	/// </summary>
+	public static class LocalizationCenter {
+		public const string FILE_NAME = "Terms.xml";
+
+		private const string TERM = "Term";
+		private const string KEY = "key";
+
+		private static Dictionary<string, string> terms;
+
+		public static string GetTranslation(string termId) {
+			if(termId == null) {
+				return null;
+			}
+
+			string text;
+			if(GetTerms().TryGetValue(termId, out text)) {
+				return text;
+			}
+			return termId;
+		}
+
+		private static Dictionary<string, string> GetTerms() {
+			if(terms == null) {
+				terms = Load(Path.Combine(Application.streamingAssetsPath, FILE_NAME));
+			}
+			return terms;
+		}
+
+		private static Dictionary<string, string> Load(string path) {
+			SimpleXmlNode root = new SimpleXmlReader().Read(File.ReadAllText(path));
+			Dictionary<string, string> map = new Dictionary<string, string>();
+			Collect(root, map);
+			return map;
+		}
+
+		private static void Collect(SimpleXmlNode node, Dictionary<string, string> map) {
+			for(int i = 0; i < node.Children.Count; ++i) {
+				SimpleXmlNode child = node.Children[i];
+				if(TERM.Equals(child.TagName)) {
+					map[child.GetAttribute(KEY)] = child.Content;
+				} else {
+					Collect(child, map);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,85 @@
+using System;
+using UnityEngine;
+
+namespace Common {
+	/// <summary>
+	/// The named variables of an event, action, condition or consideration, by kind.
+	/// </summary>
+	[Serializable]
+	public class NamedValueLibrary {
+		[SerializeField]
+		private NamedStringMap strings = new NamedStringMap();
+
+		[SerializeField]
+		private NamedIntMap integers = new NamedIntMap();
+
+		[SerializeField]
+		private NamedFloatMap floats = new NamedFloatMap();
+
+		public NamedStringMap Strings {
+			get { return this.strings; }
+		}
+
+		public NamedIntMap Integers {
+			get { return this.integers; }
+		}
+
+		public NamedFloatMap Floats {
+			get { return this.floats; }
+		}
+
+		/// <summary>
+		/// Whether a property of this type can hold a named value of the library.
+		/// </summary>
+		public static bool IsSupported(Type type) {
+			for(int i = 0; i < NamedValueType.ALL_TYPES.Length; ++i) {
+				if(NamedValueType.ALL_TYPES[i].ValueClass == type) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public NamedValue Get(string name, NamedValueType type) {
+			if(type == NamedValueType.STRING) {
+				return this.strings.Get(name);
+			}
+			if(type == NamedValueType.INT) {
+				return this.integers.Get(name);
+			}
+			if(type == NamedValueType.FLOAT) {
+				return this.floats.Get(name);
+			}
+			return null;
+		}
+
+		public void Add(NamedValue value) {
+			if(value is NamedString) {
+				this.strings.Add((NamedString)value);
+			} else if(value is NamedInt) {
+				this.integers.Add((NamedInt)value);
+			} else if(value is NamedFloat) {
+				this.floats.Add((NamedFloat)value);
+			}
+		}
+
+		public int Count {
+			get { return this.strings.Count + this.integers.Count + this.floats.Count; }
+		}
+
+		public void Clear() {
+			this.strings.Clear();
+			this.integers.Clear();
+			this.floats.Clear();
+		}
+
+		/// <summary>
+		/// Adds copies of all the variables to the other library.
+		/// </summary>
+		public void CopyTo(NamedValueLibrary other) {
+			this.strings.CopyTo(other.strings);
+			this.integers.CopyTo(other.integers);
+			this.floats.CopyTo(other.floats);
+		}
+	}
+}

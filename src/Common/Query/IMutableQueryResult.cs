@@ -1,0 +1,8 @@
+namespace Common.Query {
+	/// <summary>
+	/// Where a resolver puts the answer of a query.
+	/// </summary>
+	public interface IMutableQueryResult {
+		void Set(object value);
+	}
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Common.Signal {
+	/// <summary>
+	/// Keeps the listeners a component adds and removes them all when the component is destroyed.
+	/// </summary>
+	public class SignalIntegrityHandler : MonoBehaviour {
+		private struct Entry {
+			public Signal signal;
+			public Signal.SignalListener listener;
+		}
+
+		private readonly List<Entry> entries = new List<Entry>();
+
+		public void Add(Signal signal, Signal.SignalListener listener) {
+			signal.AddListener(listener);
+
+			Entry entry;
+			entry.signal = signal;
+			entry.listener = listener;
+			this.entries.Add(entry);
+		}
+
+		public void RemoveAll() {
+			for(int i = 0; i < this.entries.Count; ++i) {
+				this.entries[i].signal.RemoveListener(this.entries[i].listener);
+			}
+			this.entries.Clear();
+		}
+
+		private void OnDestroy() {
+			RemoveAll();
+		}
+	}
+}

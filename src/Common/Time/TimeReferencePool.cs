@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+
+namespace Common.Time {
+	/// <summary>
+	/// Holds the named time references (e.g. "WorldTime", "SystemTime").
+	/// </summary>
+	public class TimeReferencePool {
+		private static TimeReferencePool instance;
+
+		public static TimeReferencePool GetInstance() {
+			if(instance == null) {
+				instance = new TimeReferencePool();
+			}
+			return instance;
+		}
+
+		private readonly Dictionary<string, TimeReference> map = new Dictionary<string, TimeReference>();
+		private readonly TimeReference defaultReference = new TimeReference("Default");
+
+		public TimeReference Add(string name) {
+			TimeReference timeReference;
+			if(!this.map.TryGetValue(name, out timeReference)) {
+				timeReference = new TimeReference(name);
+				this.map[name] = timeReference;
+			}
+			return timeReference;
+		}
+
+		/// <summary>
+		/// Returns the named reference; one not added yet is created with scale 1.
+		/// </summary>
+		public TimeReference Get(string name) {
+			if(string.IsNullOrEmpty(name)) {
+				return this.defaultReference;
+			}
+			return Add(name);
+		}
+
+		public TimeReference GetDefault() {
+			return this.defaultReference;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Game
+{
+    public interface IHtnCostResolver
+    {
+        float ResolveCost();
+    }
+}

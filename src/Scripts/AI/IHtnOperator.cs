@@ -1,0 +1,7 @@
+namespace Game
+{
+    public interface IHtnOperator
+    {
+        void Execute();
+    }
+}

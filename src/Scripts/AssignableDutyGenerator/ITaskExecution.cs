@@ -1,0 +1,7 @@
+namespace Game
+{
+    public interface ITaskExecution
+    {
+        void Execute(TaskActor actor);
+    }
+}

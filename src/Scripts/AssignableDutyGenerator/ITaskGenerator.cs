@@ -1,0 +1,7 @@
+namespace Game
+{
+    public interface ITaskGenerator
+    {
+        void Generate(TaskList taskList);
+    }
+}

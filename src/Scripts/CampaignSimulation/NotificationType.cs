@@ -1,0 +1,4 @@
+public enum NotificationType {
+    Action = 0,
+    Event = 1
+}

@@ -1,0 +1,7 @@
+namespace Game
+{
+    public interface IStartOfTurnProcess
+    {
+        void Execute(CandidateViewModel candidate);
+    }
+}

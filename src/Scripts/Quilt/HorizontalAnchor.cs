@@ -1,0 +1,5 @@
+namespace Game {
+    public enum HorizontalAnchor {
+        Left, Center, Right
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+
+namespace UtilityBrain {
+    /// <summary>
+    /// The considerations that score the options of one kind.
+    /// </summary>
+    public class ConsiderationSet {
+        private readonly string id;
+        private readonly List<IConsideration> considerations = new List<IConsideration>();
+
+        public ConsiderationSet(string id) {
+            this.id = id;
+        }
+
+        public string Id {
+            get { return id; }
+        }
+
+        public void Add(IConsideration consideration) {
+            considerations.Add(consideration);
+        }
+
+        /// <summary>
+        /// Scores the option: the highest rank, and the summed bonuses times every multiplier as weight.
+        /// A multiplier of zero or less rules the option out (weight 0).
+        /// </summary>
+        public void Evaluate(Option option) {
+            int rank = 0;
+            float bonus = 0;
+            float multiplier = 1;
+            for (int i = 0; i < considerations.Count; i++) {
+                IConsideration consideration = considerations[i];
+                consideration.ComputeUtilities(option);
+
+                if (consideration.Multiplier <= 0) {
+                    option.SetUtilityValues(0, 0);
+                    return;
+                }
+
+                if (consideration.Rank > rank) {
+                    rank = consideration.Rank;
+                }
+                bonus += consideration.Bonus;
+                multiplier *= consideration.Multiplier;
+            }
+
+            option.SetUtilityValues(rank, bonus * multiplier);
+        }
+    }
+}

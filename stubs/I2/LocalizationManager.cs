@@ -1,0 +1,46 @@
+// Stand-in for I2 Localization (I2.Loc): term translations, read from the same terms file as the game's LocalizationCenter
+// (<streaming assets>/Terms.xml: <Terms><Term key="Events/Foo">text</Term>...</Terms>, Term elements at any depth).
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using UnityEngine;
+
+namespace I2.Loc {
+	public static class LocalizationManager {
+		private const string TERMS_FILE = "Terms.xml";
+
+		private static readonly object gate = new object();
+		private static Dictionary<string, string> terms;
+
+		// The translation of the term, or null when the terms file does not have it.
+		public static string GetTermTranslation(string Term) {
+			if (Term == null) return null;
+			string value;
+			return Terms.TryGetValue(Term, out value) ? value : null;
+		}
+
+		private static Dictionary<string, string> Terms {
+			get {
+				lock (gate) {
+					if (terms == null) terms = Load(Path.Combine(Application.streamingAssetsPath, TERMS_FILE));
+					return terms;
+				}
+			}
+		}
+
+		private static Dictionary<string, string> Load(string path) {
+			Dictionary<string, string> loaded = new Dictionary<string, string>();
+			if (!File.Exists(path)) {
+				Debug.LogWarning("I2 Localization: no terms file at " + path);
+				return loaded;
+			}
+			XmlDocument document = new XmlDocument();
+			document.Load(path);
+			foreach (XmlNode node in document.GetElementsByTagName("Term")) {
+				XmlElement term = (XmlElement)node;
+				loaded[term.GetAttribute("key")] = term.InnerText;
+			}
+			return loaded;
+		}
+	}
+}

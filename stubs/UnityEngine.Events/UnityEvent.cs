@@ -1,0 +1,40 @@
+// Stand-in for Unity (UnityEngine.Events): UnityAction delegates and UnityEvent lists of listeners.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events {
+	public delegate void UnityAction();
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	// Listeners run in the order they were added; a listener added or removed during Invoke takes effect on the next Invoke.
+	public abstract class UnityEventBase {
+		public abstract void RemoveAllListeners();
+	}
+
+	public class UnityEvent : UnityEventBase {
+		private readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+		public override void RemoveAllListeners() { listeners.Clear(); }
+
+		public void Invoke() {
+			foreach (UnityAction call in listeners.ToArray()) {
+				call();
+			}
+		}
+	}
+
+	public class UnityEvent<T0> : UnityEventBase {
+		private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+		public override void RemoveAllListeners() { listeners.Clear(); }
+
+		public void Invoke(T0 arg0) {
+			foreach (UnityAction<T0> call in listeners.ToArray()) {
+				call(arg0);
+			}
+		}
+	}
+}

@@ -1,0 +1,29 @@
+// Stand-in for Unity (UnityEngine): GUI, GUILayout, Gizmos and Cursor. Headless nothing is drawn: the calls keep
+// only the state the game sets.
+namespace UnityEngine {
+	public static class GUI {
+		static Color tint = Color.white;
+		public static Color color { get { return tint; } set { tint = value; } }
+	}
+
+	public static class GUILayout {
+		public static void BeginVertical() { }
+		public static void EndVertical() { }
+		public static void Label(string text) { }
+	}
+
+	public static class Gizmos {
+		static Color tint = Color.white;
+		public static Color color { get { return tint; } set { tint = value; } }
+		public static void DrawWireCube(Vector3 center, Vector3 size) { }
+	}
+
+	public enum CursorMode {
+		Auto = 0,
+		ForceSoftware = 1
+	}
+
+	public static class Cursor {
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
+	}
+}
