@@ -2,6 +2,7 @@
 // themselves, and JsonStream, a stream backed by a JSON document (System.Text.Json).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -29,13 +30,16 @@ public interface ISerializerStream {
 
 // Writing: new JsonStream(), let view models Write to it, then ToJson(). Reading: new JsonStream(json), then
 // DeserializeObject... Each view model is a JSON object with "$type" (the class) and "$id"; a view model met again is
-// written as {"$ref": id}. Read view models are made by the controller registered for their type in Container (so
-// their commands are wired), or with their parameterless constructor when no controller makes that type.
+// written as {"$ref": id}, which may be read before its definition. Read view models are made by the controller
+// registered for their type in Container (so their commands are wired), or with their parameterless constructor when
+// no controller makes that type. A game loaded in steps reads parts of the document found by a path (names of view
+// model fields from the top, e.g. "ModelCenter", "DistrictsManager") with ReadInto and ReadArray.
 public class JsonStream : ISerializerStream {
 	readonly JsonObject root;
 	readonly Stack<JsonObject> current = new Stack<JsonObject>();
 	readonly Dictionary<ViewModel, int> writtenIds = new Dictionary<ViewModel, int>(ReferenceEqualityComparer.Instance);
 	readonly Dictionary<int, ViewModel> readById = new Dictionary<int, ViewModel>();
+	readonly Dictionary<int, JsonObject> savedById = new Dictionary<int, JsonObject>();
 	static readonly Dictionary<string, Type> typeByName = new Dictionary<string, Type>();
 
 	public JsonStream() {
@@ -47,6 +51,7 @@ public class JsonStream : ISerializerStream {
 	public JsonStream(string json) {
 		root = JsonNode.Parse(json) as JsonObject;
 		if (root == null) throw new FormatException("JsonStream: the text is not a JSON object");
+		IndexSaved(root);
 		current.Push(root);
 		DeepSerialize = true;
 	}
@@ -120,27 +125,73 @@ public class JsonStream : ISerializerStream {
 	}
 
 	ViewModel ReadViewModel(JsonNode node, Type expected) {
-		JsonObject obj = node as JsonObject;
-		if (obj == null) return null;
-		JsonNode refNode;
-		if (obj.TryGetPropertyValue("$ref", out refNode)) {
-			ViewModel known;
-			int refId = refNode.GetValue<int>();
-			if (!readById.TryGetValue(refId, out known)) throw new FormatException("JsonStream: unknown view model reference " + refId);
-			return known;
-		}
+		JsonObject saved = Definition(node);
+		if (saved == null) return null;
+		ViewModel known;
+		if (readById.TryGetValue(saved["$id"].GetValue<int>(), out known)) return known;
 		JsonNode typeNode;
-		Type type = obj.TryGetPropertyValue("$type", out typeNode) ? FindType(typeNode.GetValue<string>()) : null;
-		ViewModel viewModel = CreateViewModel(type ?? expected);
-		JsonNode idNode;
-		if (obj.TryGetPropertyValue("$id", out idNode)) readById[idNode.GetValue<int>()] = viewModel;
-		current.Push(obj);
+		Type type = saved.TryGetPropertyValue("$type", out typeNode) ? FindType(typeNode.GetValue<string>()) : null;
+		return ReadInto(CreateViewModel(type ?? expected), saved);
+	}
+
+	// Reads the saved view model into viewModel; references to it then resolve to viewModel.
+	ViewModel ReadInto(ViewModel viewModel, JsonObject saved) {
+		readById[saved["$id"].GetValue<int>()] = viewModel;
+		current.Push(saved);
 		try {
 			viewModel.Read(this);
 		} finally {
 			current.Pop();
 		}
 		return viewModel;
+	}
+
+	// Reads the saved view model at path into an existing one (references to it then resolve to it).
+	public void ReadInto(ViewModel existing, params string[] path) {
+		JsonObject saved = Definition(At(path));
+		if (saved != null) ReadInto(existing, saved);
+	}
+
+	// The view models of the saved array at path; a saved one with the Identifier of one of existing (may be null) is
+	// read into that one, the others are made new.
+	public List<T> ReadArray<T>(IEnumerable<T> existing, params string[] path) where T : ViewModel {
+		var list = new List<T>();
+		JsonArray array = At(path) as JsonArray;
+		if (array == null) return list;
+		foreach (JsonNode item in array) {
+			JsonObject saved = Definition(item);
+			string identifier = saved == null ? null : (string)saved["Identifier"];
+			T match = existing == null || identifier == null ? null : existing.FirstOrDefault(e => e.Identifier == identifier);
+			list.Add(match != null ? (T)ReadInto(match, saved) : (T)ReadViewModel(saved, typeof(T)));
+		}
+		return list;
+	}
+
+	JsonNode At(string[] path) {
+		JsonNode node = root;
+		foreach (string name in path) {
+			JsonObject obj = Definition(node);
+			node = obj == null ? null : obj[name];
+		}
+		return node;
+	}
+
+	// The saved view model a node stands for: itself, or the definition its {"$ref": id} points at.
+	JsonObject Definition(JsonNode node) {
+		JsonObject obj = node as JsonObject;
+		JsonNode refNode;
+		if (obj == null || !obj.TryGetPropertyValue("$ref", out refNode)) return obj;
+		if (!savedById.TryGetValue(refNode.GetValue<int>(), out obj)) throw new FormatException("JsonStream: unknown view model reference " + refNode);
+		return obj;
+	}
+
+	void IndexSaved(JsonNode node) {
+		JsonObject obj = node as JsonObject;
+		JsonArray array = node as JsonArray;
+		JsonNode id;
+		if (obj != null && obj.TryGetPropertyValue("$id", out id)) savedById[id.GetValue<int>()] = obj;
+		if (obj != null) foreach (KeyValuePair<string, JsonNode> pair in obj) IndexSaved(pair.Value);
+		if (array != null) foreach (JsonNode item in array) IndexSaved(item);
 	}
 
 	ViewModel CreateViewModel(Type type) {
