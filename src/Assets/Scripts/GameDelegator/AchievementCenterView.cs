@@ -96,6 +96,8 @@ public class AchievementCenterView : AchievementCenterViewViewBase
 	private IEnumerator PrepareAchievements()
 	{
 		yield return null;
+		// The database refresh (RefreshDatabase) writes on the command queue: read once it is done.
+		while (commandQueue.QueueCount > 0) yield return null;
 
 		ExecutePrepareAchievements(fullDatabasePath);
 		// Initialize Explorer
@@ -291,6 +293,8 @@ public class AchievementCenterView : AchievementCenterViewViewBase
 	/// <param name="streamingPath">Streaming path.</param>
 	private IEnumerator UpdateDatabase(string persistentPath, string streamingPath)
 	{
+		// New columns (UpdateStructure) are added on the command queue.
+		while (ThreadedCommandQueue.Instance.QueueCount > 0) yield return null;
 		int persistentRowCount = AchievementCenterController.GetRowCount(persistentPath, ACHIEVEMENTS_TABLE_NAME);
 		int streamingRowCount = AchievementCenterController.GetRowCount(streamingPath, ACHIEVEMENTS_TABLE_NAME);
 		if (persistentRowCount < streamingRowCount)
