@@ -385,6 +385,7 @@ namespace Game
 				GameSignals.SHOW_ALL_DISTRICTS_AS_SELECTABLE.Dispatch();
 				GameSignals.END_DISTRICT_SELECTION.Dispatch();
 				GameSignals.ENABLE_ALL_INFO.Dispatch();
+				GameSignals.ENABLE_EVENT_BUTTON.Dispatch();
 				GameSignals.ENABLE_END_TURN.Dispatch();
 			}
 		}

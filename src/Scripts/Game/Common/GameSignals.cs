@@ -732,6 +732,7 @@ namespace Game {
 			
 			AddStringMapping( REQUEST_BRIBE );
 			AddStringMapping( CLOSE_BRIBE_ACTION_PANEL );
+			AddStringMapping( CLOSE_BRIBE_ACTION_PANEL_ON_EXECUTE );
 			AddStringMapping( TOGGLE_ON_BRIBE );
 			AddStringMapping( TOGGLE_OFF_BRIBE );
 			
@@ -832,6 +833,7 @@ namespace Game {
 			
 			AddStringMapping( END_TURN_REQUESTED );
 
+			AddStringMapping( OPEN_DISTRICT_INFO_PANEL );
 			AddStringMapping( CLOSE_DISTRICT_INFO_PANEL );
 
 			AddStringMapping( OPEN_CANDIDATE_INFO_PANEL );
@@ -900,10 +902,13 @@ namespace Game {
 			AddStringMapping( CLOSE_WEEKEND_REPORT );
 			AddStringMapping( WEEKEND_REPORT_CLOSED );
 
+			AddStringMapping( START_NEW_ONE_PLAYER_GAME );
+			AddStringMapping( START_NEW_TWO_PLAYER_GAME );
 			AddStringMapping( START_NEW_GAME);
 			AddStringMapping( OPEN_TITLE_SCREEN );
 			AddStringMapping( CLOSE_TITLE_SCREEN );
 			AddStringMapping( APPLY_TITLE_COVER );
+			AddStringMapping( REMOVE_TITLE_COVER );
 			AddStringMapping( RESUME_WORLD );
 
 			AddStringMapping( SPEED_UP_WORLD );
@@ -965,6 +970,8 @@ namespace Game {
 			AddStringMapping( OPEN_TUTORIAL_ENCYCLOPEDIA_SCREEN );
 			AddStringMapping( CLOSE_TUTORIAL_ENCYCLOPEDIA_SCREEN );
 			AddStringMapping( APPLY_TUTORIAL_UI_LOCK );
+			AddStringMapping( ENABLE_TUTORIAL_MODE );
+			AddStringMapping( ENABLE_NORMAL_MODE );
 			
 			AddStringMapping( OPEN_GAME_MENU );
 			AddStringMapping( CLOSE_GAME_MENU );

@@ -191,6 +191,7 @@ public static class CoreUtils {
 		IQueryRequest request = QuerySystem.Start("GetDistrictsDistanceById");
 		request.AddParameter("DistrictIdStart", districtA);
 		request.AddParameter("DistrictIdDestination", districtB);
+		request.AddParameter("CandidateId", null); // no candidate's view: blockades don't count
 		return QuerySystem.Complete<int>(request);
 	}
 
