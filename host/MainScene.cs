@@ -1,0 +1,982 @@
+// The game's main scene, built in code: in Unity the scene file holds these objects, their components and the values of
+// their serialized fields, and the engine creates them at load. Here Build() does it on the UnityEngine stand-in.
+//
+// How it is built: every object of the scene is made under one inactive root, its fields are set (the table in
+// SetFields; private [SerializeField] fields by reflection), then the root is switched on, which sends Awake/OnEnable to
+// all of them as Unity does at scene load; Start and the rest come with the frames (HostLoop).
+// Fields the table leaves unset get what Unity's serializer would give: strings "", arrays and lists empty, plain
+// [Serializable] classes a new instance; a field naming another scene object (a view, a manager) points at it; one naming
+// a widget (Text, Button, Image, a child display...) gets a child object carrying it, as the scene's child objects do.
+// Prefabs (loaded through Resources or Instantiate'd) are inactive objects outside the scene, registered by name.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Common;
+using Game;
+using UnityEngine;
+
+namespace Host {
+	public sealed class MainScene {
+		// The scene's root object, and the holder of the prefabs (inactive, outside the scene).
+		public GameObject Root { get; private set; }
+		public GameObject Prefabs { get; private set; }
+
+		// The scene's components by type (the first one of each type), as scene references find them.
+		readonly Dictionary<Type, Component> byType = new Dictionary<Type, Component>();
+		readonly List<Component> sceneComponents = new List<Component>();
+		readonly HashSet<Component> wired = new HashSet<Component>();
+		SignalDispatcher buttons;
+
+		static readonly Assembly GameAssembly = typeof(MainSceneManager).Assembly;
+		const BindingFlags InstanceFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+		// The scene component of that type (null if the scene has none).
+		public T Get<T>() where T : class { return Find(typeof(T)) as T; }
+		public Component Get(string typeName) { return Find(TypeOrNull(typeName)); }
+
+		// ---- Input ----
+
+		// The scene's title screen opening (the state the scene starts in).
+		public void OpenTitleScreen() {
+			GameSignals.OPEN_TITLE_SCREEN.Dispatch();
+		}
+
+		// A player's input, as the scene's buttons give it:
+		//  - "SignalName" or "SignalName Key=Value ...": the signal by name with those string parameters (SignalDispatcher);
+		//  - "Type.Method" or "Type[i].Method": a button whose click calls that public parameterless method of the
+		//    (i-th, from 0) active component of that type.
+		// The game's errors are logged; false if the line names nothing.
+		public bool Send(string line) {
+			try {
+				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (GameSignals.HasSignal(words[0])) {
+					Common.NamedStringMap parameters = new Common.NamedStringMap();
+					for (int i = 1; i < words.Length; i++) {
+						int eq = words[i].IndexOf('=');
+						Common.NamedString p = new Common.NamedString();
+						p.Name = eq < 0 ? words[i] : words[i].Substring(0, eq);
+						p.Value = eq < 0 ? "" : words[i].Substring(eq + 1);
+						parameters.Add(p);
+					}
+					buttons.signalToDispatch = words[0];
+					SetField(buttons, "stringParameters", parameters);
+					buttons.DispatchSignal();
+					return true;
+				}
+				Component target;
+				MethodInfo click = Button(line, out target);
+				if (click == null) {
+					Debug.LogError("No signal or button named " + line + " (signals are GameSignals' names, e.g. RequestQuickPlay; buttons Type.Method).");
+					return false;
+				}
+				click.Invoke(target, null);
+				return true;
+			} catch (Exception e) {
+				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+				return false;
+			}
+		}
+
+		static MethodInfo Button(string line, out Component target) {
+			target = null;
+			int dot = line.LastIndexOf('.');
+			if (dot <= 0) return null;
+			string typeName = line.Substring(0, dot);
+			int index = 0;
+			int bracket = typeName.IndexOf('[');
+			if (bracket > 0 && typeName.EndsWith("]")) {
+				if (!int.TryParse(typeName.Substring(bracket + 1, typeName.Length - bracket - 2), out index)) return null;
+				typeName = typeName.Substring(0, bracket);
+			}
+			Type type = TypeOrNull(typeName);
+			if (type == null) return null;
+			UnityEngine.Object[] active = UnityEngine.Object.FindObjectsOfType(type);
+			if (index >= active.Length) return null;
+			target = (Component)active[index];
+			return type.GetMethod(line.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+		}
+
+		// ---- Entry point ----
+
+		// Builds the main scene and wakes it (Awake/OnEnable). Anything from an earlier Build is destroyed first and the
+		// game's container is new. Run frames afterwards (HostLoop.Frame...) to start it.
+		public static MainScene Build() {
+			HostLoop.Reset();
+			GameManager.Container = new GameContainer();
+			MainScene scene = new MainScene();
+			scene.Make();
+			return scene;
+		}
+
+		void Make() {
+			Root = new GameObject("MainScene");
+			Root.SetActive(false);
+			Prefabs = new GameObject("Prefabs");
+			Prefabs.SetActive(false);
+
+			AddObjects();
+			ShareViewModels();
+			AddPrefabs();
+			SetFields();
+			SetCounts(Root);
+			SetCounts(Prefabs);
+			AddPools(Root);
+			for (int pass = 0; pass < 3; pass++) {
+				AddCompanions(Root);
+				AddCompanions(Prefabs);
+				foreach (Component c in sceneComponents.ToArray()) Wire(c, 0);
+				WireTree(Root);
+				WireTree(Prefabs);
+				SetCounts(Root);
+				SetCounts(Prefabs);
+			}
+			AddCompanions(Root);
+			AddCompanions(Prefabs);
+			WireTree(Root);
+			WireTree(Prefabs);
+			SetTypeValues(Root);
+			SetTypeValues(Prefabs);
+
+			// Scene components that the game's container hands out by interface (Container.Resolve<IX>()).
+			GameManager.Container.RegisterInstance<IRandomNumberGenerator>(Get<RandomNumberGenerator>());
+			GameManager.Container.RegisterInstance<ICandidateDataSource>(Get<CandidatesInitializer>());
+			GameManager.Container.RegisterInstance<EventDataCenter>(Get<EventDataCenter>());
+
+			Root.SetActive(true);
+		}
+
+		// ---- The scene's objects ----
+
+		// One object per component, named after it, in the scene's order: the scene manager first (its Awake registers
+		// the controllers), then the data the others query in their Awake/Start, then the flow's managers and views.
+		void AddObjects() {
+			Add("MainSceneManager", typeof(MainSceneManager));
+			buttons = (SignalDispatcher)Add("SignalDispatcher", typeof(SignalDispatcher));
+
+			// Static data and services
+			Add("RandomNumberGenerator", typeof(RandomNumberGenerator));
+			Add("TimeReferenceManager", typeof(TimeReferenceManager));
+			Add("GameVariableSettings", typeof(GameVariableSettings));
+			Add("DistrictsDataManager", typeof(DistrictsDataManager));
+			Add("BonusesDataPool", TypeNamed("Game.BonusesDataPool"));
+			Add("CandidateActionsPool", TypeNamed("Game.CandidateActionsPool"));
+			Add("StaffStaticDataPool", TypeNamed("Game.StaffStaticDataPool"));
+			Add("CharacterStaticDataPool", typeof(CharacterStaticDataPool));
+			Add("DistrictStaticDataPool", TypeNamed("Game.DistrictStaticDataPool"));
+			Add("DifficultyDataPool", TypeNamed("Game.DifficultyDataPool"));
+			Add("StartingFundsDataPool", TypeNamed("Game.StartingFundsDataPool"));
+			Add("OpponentTypeDataManager", TypeNamed("Game.OpponentTypeDataManager"));
+			Add("NamesPool", typeof(NamesPool));
+			Add("EventDataCenter", typeof(EventDataCenter));
+			Add("EventDataQueryHandler", TypeNamed("Game.EventDataQueryHandler"));
+			Add("CandidatesInitializer", typeof(CandidatesInitializer));
+			Add("DatabaseCenter", TypeNamed("DatabaseCenter"));
+			SpritePools(DistrictIds());
+			Add("GameTheme", "GameTheme");
+
+			// The model (uFrame views holding the shared view models)
+			Add("ModelCenter", typeof(ModelCenterView));
+			Add("CandidatesManager", typeof(CandidatesManagerView));
+			Add("DistrictsManager", typeof(DistrictsManagerView));
+			Add("CampaignManager", typeof(CampaignManagerView));
+			foreach (string name in SceneViews) Add(name, name);
+
+			// The AI: the handler and one strategy per candidate
+			GameObject ai = Add("AiHandlerView", typeof(AiHandlerView)).gameObject;
+			Child(ai, "Candidate1Strategy", typeof(StandardStrategy));
+			Child(ai, "Candidate2Strategy", typeof(StandardStrategy));
+
+			foreach (string name in SceneBehaviours) Add(name, name);
+		}
+
+		// Further views of the main scene (uFrame views: setup, flow, HUD, actions, notifications), each on its own object.
+		static readonly string[] SceneViews = {
+			// title and setup
+			"TitleScreenView", "QuickPlayView", "QuickPlaySettingsView", "QuickSetupView", "LoadSetupView", "LoadPanelView", "SavePanelView",
+			"PersistenceManagerView", "TutorialTitleView", "TutorialManagerView", "CandidateSetupView", "CandidateSelectionSetupView",
+			"HotseatMapSelectionSetupView", "MapSelectionView", "PlatformSelectionView", "StaffSelectionView", "DifficultySettingsView",
+			"CampaignLengthSelectionView", "StartingFundsSelectionView", "FinalSetupView", "DistrictsManagerResolverView", "CandidatesSplashView",
+			// the campaign
+			"GameTrackerView", "DistrictSelectionManagerView", "StaffSelectionManagerView", "StaffSelectionManagerHudView", "StaffActionsManagerView",
+			"ActionsPanelResponderView", "PayStaffSalaryView", "WeekendReportView", "ReputationDecayManagerView", "DayCountView", "DayNightView",
+			"CommandPointsView", "CurrentCandidateMoneyView", "MainHudCandidateAvatarView", "MainInfoHudView", "MainInfoGridView",
+			"CandidateInfoPanelView", "DistrictInfoPanelView", "DistrictMiniInfoManagerView", "DistrictStrategyView", "StaffStrategyView",
+			"EventWindow", "EventsMenuView", "LastDaySettingsView", "ElectionView", "ElectionNewsView", "MoralCompassView",
+			"AchievementCenterView", "AchievementPanelView", "AchievementNotificationView",
+			// the staff actions (the player's panels) and the AI's receivers
+			"CampaignView", "SortieView", "BribeView", "GiftView", "RaiseFundsView", "BlockadeView", "FabricateView", "TerrorizeView",
+			"SettleView", "InvestigateView", "ExpelView", "ReportView", "PeoplePowerView", "InspireView", "DistractVotersView",
+			"PowerInterruptionView", "DonView", "UseCommandPointsView",
+			"AiMoveView", "AiHopView", "AiCampaignView", "AiSortieView", "AiBribeView", "AiGiftView", "AiRaiseFundsView", "AiBlockadeView",
+			"AiFabricateView", "AiTerrorizeView", "AiSettleView", "AiInvestigateView", "AiExpelView", "AiReportView", "AiPeoplePowerView",
+			"AiInspireView",
+			// notifications
+			"NotificationCenterView", "ScandalNotificationView", "DistrictAcquisitionNotificationView", "FundsDepletedNotificationView",
+			"LeadingNotificationView", "PopularNotificationView", "InfluentialNotificationView", "CapturedNotificationView",
+			"LostSupportNotificationView", "EnemyActionNotificationView", "OpponentEventNotificationView",
+		};
+
+		// Plain behaviours of the scene (handlers, managers), each on its own object.
+		static readonly string[] SceneBehaviours = {
+			"TurnSequenceManager", "FadeTransitionHandler", "TurnIntermissionHandler", "EndTurnHandler", "ActionsPanelHandler", "UseCommandPointsHandler",
+			"ActionToggleButtonsHandler", "StaffStatusPanel", "DialogUiManager", "StandardEventRenderer", "EventOpenerButton",
+			"ActionResultHandler", "EffectsManager", "CorruptionTurnManager", "MapEnvironmentEffect", "ElectionWorldTimeHandler",
+			"ElectionEffectsHandler", "ElectionFireworks", "AchievementsElectionHandler", "AchievementsNotificationHandler",
+			"AchievementsStaffHandler", "ReputationDecayScreen", "GameMenuHandler", "SoundEffectHandler", "BgmHandler",
+			"StaffTokenAvatarManager", "CandidateSpriteAnimatorPool", "MainHudReputationHandler", "GameSetupBackgroundHandler",
+			"CandidateSetupSplashHandler", "WorldCameraSetHandler",
+			"DistrictOverlayUIManager", "DistrictSelection", "DistrictRandomIntervalAnimator", "DistrictsWithConcernHighlighter",
+			"MatchingConcernDistrictHighlighter",
+		};
+
+		// The scene's views share their view model by type: each is registered in the container under the element's
+		// name (the view-model type without "ViewModel"), the name the game's code resolves it by ("GameTracker"...).
+		void ShareViewModels() {
+			foreach (Component c in sceneComponents) {
+				ViewBase view = c as ViewBase;
+				if (view == null) continue;
+				view._ForceResolveViewModel = true;
+				string name = view.ViewModelType.Name;
+				view._resolveName = name.EndsWith("ViewModel") ? name.Substring(0, name.Length - "ViewModel".Length) : name;
+			}
+		}
+
+		// ---- Prefabs ----
+
+		// The prefabs the game loads by name (Resources.Load, uFrame's InstantiateView): name -> components.
+		static readonly string[][] ResourcePrefabs = {
+			new[] { "CandidateInvisibleView", "CandidateInvisibleView", "SwarmItem" },
+			new[] { "StaffTokenView", "StaffTokenView", "SwarmItem", "FsmComponent", "WobbleScale", "InputLayerElement" },
+			new[] { "DistrictIslandView", "DistrictIslandView", "SwarmItem" },
+			new[] { "ScandalTokenViewTk2d", "ScandalTokenView", "SwarmItem" },
+			new[] { "FundsTokenView", "FundsTokenView", "SwarmItem" },
+			new[] { "DistrictBorderView", "DistrictBorderView", "SwarmItem" },
+			new[] { "LastDayAction", "LastDayDistrictView", "SwarmItem" },
+			new[] { "MainInfoGridRow", "MainInfoGridEntryView", "SwarmItem", "GridRow" },
+			new[] { "ConcernsOverlayView", "ConcernsOverlayView", "SwarmItem" },
+			new[] { "UndecidedOverlayView", "UndecidedOverlayView", "SwarmItem" },
+			new[] { "PopulationOverlayView", "PopulationOverlayView", "SwarmItem" },
+			new[] { "FundsOverlayView", "FundsOverlayView", "SwarmItem" },
+			new[] { "PatronOverlayView", "PatronOverlayView", "SwarmItem" },
+			new[] { "BonusOverlayView", "BonusOverlayView", "SwarmItem" },
+			new[] { "CommandRequirementView", "CommandRequirementView", "SwarmItem" },
+			new[] { "SteamAchievementView", "SteamAchievementView", "SwarmItem" },
+		};
+
+		void AddPrefabs() {
+			foreach (string[] prefab in ResourcePrefabs) Prefab(prefab[0], prefab.Skip(1).ToArray());
+			// The staff tokens' avatars (Resources "Avatars/<avatar>"), one per avatar name of the staff data.
+			foreach (string avatar in AvatarNames()) Prefab("Avatars/" + avatar, "StaffTokenAvatar").name = avatar;
+		}
+
+		// An inactive object outside the scene carrying the components, loadable by name through Resources.
+		GameObject Prefab(string path, params string[] componentTypeNames) {
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+			go.transform.SetParent(Prefabs.transform, false);
+			foreach (string typeName in componentTypeNames) {
+				Type t = TypeOrNull(typeName) ?? StubType(typeName);
+				if (t == null) Debug.LogWarning("MainScene: no component type " + typeName + " for the prefab " + path + ".");
+				else if (go.GetComponent(t) == null) go.AddComponent(t);
+			}
+			Resources.Register(path, go);
+			return go;
+		}
+
+		// Values every component of a type has in the scene (widgets and displays, wherever they are): type, field, value.
+		// A value given as a Func<object> is made anew for each component.
+		static readonly object[] TypeValues = {
+			"Game.EventRenderer", "rendererId", "Standard",
+			"Game.DistrictStructure", "clipName", "Animate", "Game.DistrictStructure", "idleClipName", "Idle",
+			"Game.ImageCollectionColorSetter", "colorSets", (Func<object>)(() => new List<object> { ColorSet("FirstPlayer", new Color(0f, 0f, 1f, 1f)), ColorSet("SecondPlayer", Color.red) }),
+			"Game.IconDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite", "Game.ImageSeriesDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite",
+			"Game.DistrictMapSelectorManager", "districtSetId", "SummerIsland",
+			"Game.MatchingConcernDistrictHighlighter", "districtSetId", "SummerIsland",
+			"Game.MapEnvironmentEffect", "effectAmbientSignalName", "PlayRaining",
+			"Game.GameMenuHandler", "languages", new[] { "English" },
+			"Game.MusicHandler", "entries", (Func<object>)(() => new[] { "Clean", "Pragmatic", "Corrupt" }.Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),
+			"Game.MusicHandler", "mappingEntries", (Func<object>)(() => new[] { "Clean", "Pragmatic", "Corrupt" }.Select(id => Data(TypeNamed("Game.SignalMappedSoundEntry"), "signalName", "ChangeMusic" + id, "soundClipId", id)).ToList()),
+		};
+
+		// In TypeValues: the field (an array of child objects) holds that many.
+		sealed class Count {
+			public readonly int N;
+			public Count(int n) { N = n; }
+		}
+
+		void SetTypeValues(GameObject root) {
+			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				for (int i = 0; i + 2 < TypeValues.Length; i += 3) {
+					Type t = TypeOrNull((string)TypeValues[i]);
+					if (t == null || !t.IsInstanceOfType(c)) continue;
+					Func<object> make = TypeValues[i + 2] as Func<object>;
+					Count count = TypeValues[i + 2] as Count;
+					if (count != null) Many(c, (string)TypeValues[i + 1], count.N, 1);
+					else SetField(c, (string)TypeValues[i + 1], make != null ? make() : TypeValues[i + 2]);
+				}
+				// Sprite animations: every animator's library holds the clips the game plays.
+				tk2dSpriteAnimator animator = c as tk2dSpriteAnimator;
+				if (animator != null && animator.Library == null) animator.Library = AnimationLibrary(animator.gameObject);
+			}
+		}
+
+		static object ColorSet(string id, Color color) {
+			return Data(TypeNamed("Game.ImageCollectionColorSetter+ColorSet"), "id", id, "color", color);
+		}
+
+		static readonly string[] AnimationClips = { "Idle", "Animate" };
+
+		static tk2dSpriteAnimation AnimationLibrary(GameObject owner) {
+			tk2dSpriteAnimation library = owner.AddComponent<tk2dSpriteAnimation>();
+			library.clips = AnimationClips.Select(n => new tk2dSpriteAnimationClip { name = n }).ToArray();
+			return library;
+		}
+
+		// Components the game gets from the same object (GetComponent on itself): component type, the others it needs.
+		static readonly string[] Companions = {
+			"AchievementNotificationOpenerView", "SwarmItem", "ActionNotificationView", "SwarmItem", "ActionResultView", "SwarmItem",
+			"BlockadeActionResolverView", "StaffActionToggleDisplay", "BonusOverlayView", "SwarmItem",
+			"BoundedMouseProcessor", "BoundedTouchRoutines InputProcessor", "BoundedTouchProcessor", "BoundedTouchRoutines InputProcessor",
+			"BoundedTouchProcessor2D", "BoundedTouchRoutines InputProcessor", "BribeActionResolverView", "StaffActionToggleDisplay",
+			"CampaignActionResolverView", "StaffActionToggleDisplay", "CampaignResultView", "SwarmItem", "CandidateDistrictConcernDisplay", "SwarmItem",
+			"CandidateInvisibleView", "SwarmItem", "CandidateStatusResultView", "SwarmItem", "CapturedNotificationOpenerView", "SwarmItem",
+			"ChangeSpriteOnBoundedTouch", "BoundedTouchRoutines", "CommandRequirementView", "SwarmItem", "ConcernsOverlayView", "SwarmItem",
+			"DistrictAcquisitionNotificationOpenerView", "SwarmItem", "DistrictBorderView", "SwarmItem", "DistrictInfoPanelView", "SignalIntegrityHandler",
+			"DistrictIslandView", "SwarmItem", "DistrictSelection", "BoundedTouchRoutines", "DistrictStatusResultView", "SwarmItem",
+			"DistrictWorldSelection", "BoundedTouchRoutines", "DistrictsManagerView", "SignalIntegrityHandler",
+			"EnemyActionNotificationOpenerView", "SwarmItem", "EventOpenerButton", "BoundedTouchRoutines InputLayerElement",
+			"ExpelActionResolverView", "StaffActionToggleDisplay", "ExtraMoveActionResolverView", "StaffActionToggleDisplay",
+			"FabricateActionResolverView", "StaffActionToggleDisplay", "FundsDepletedNotificationOpenerView", "SwarmItem", "FundsOverlayView", "SwarmItem",
+			"FundsTokenView", "SwarmItem", "GameMenuHandler", "SignalIntegrityHandler", "GiftActionResolverView", "StaffActionToggleDisplay",
+			"HoverTextEventTrigger", "HoverTextDispatcher", "HudPanelOpenerBehaviour", "SignalIntegrityHandler",
+			"InfluentialNotificationOpenerView", "SwarmItem", "InspireActionResolverView", "StaffActionToggleDisplay",
+			"InvestigateActionResolverView", "StaffActionToggleDisplay", "KapitanRelationshipResultView", "SwarmItem",
+			"LeadingNotificationOpenerView", "SwarmItem", "LostSupportNotificationOpenerView", "SwarmItem", "MainInfoGridEntryView", "GridRow SwarmItem",
+			"MousePointer", "SignalIntegrityHandler", "MoveToDistrictOnRightClick", "BoundedTouchRoutines", "OpenActionsPanelOnTouch", "BoundedTouchRoutines",
+			"OpponentEventNotificationOpenerView", "SwarmItem", "PatronOverlayView", "SwarmItem", "PenaltyView", "SwarmItem",
+			"PeoplePowerActionResolverView", "StaffActionToggleDisplay", "PersistenceItemRow", "SwarmItem", "PopularNotificationOpenerView", "SwarmItem",
+			"PopulationOverlayView", "SwarmItem", "RaiseFundsActionResolverView", "StaffActionToggleDisplay",
+			"RallyActionResolverView", "StaffActionToggleDisplay", "ReportActionResolverView", "StaffActionToggleDisplay", "ReputationOverlayView", "SwarmItem",
+			"ReputationResultDisplay", "SwarmItem", "ScandalNotificationOpenerView", "SwarmItem", "ScandalTokenDisplay", "WobbleScale",
+			"ScandalTokenView", "SwarmItem", "SelectStaffOnTouch", "BoundedTouchRoutines", "SettleActionResolverView", "StaffActionToggleDisplay",
+			"SortieResultView", "SwarmItem", "SoundEffectPlayer", "SwarmItem", "StaffActionToggleDisplay", "HoverTextDispatcher",
+			"StaffSelectButton", "HighlightStaffEventTrigger", "StaffStatusResultView", "SwarmItem", "StaffTokenView", "FsmComponent WobbleScale",
+			"SteamAchievementView", "SwarmItem", "TargettedStaffStatusResultView", "SwarmItem", "ThreatenActionResolverView", "StaffActionToggleDisplay",
+			"ThreeBarReputationResultDisplay", "SwarmItem", "TimedRecycle", "SwarmItem", "UndecidedOverlayView", "SwarmItem",
+		};
+
+		// A field named so points at an object that also carries that component (goButton.GetComponent<HoverTextDispatcher>()).
+		static readonly string[] FieldCompanions = { "goButton", "HoverTextDispatcher" };
+
+		void AddCompanions(GameObject root) {
+			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				for (int i = 0; i + 1 < Companions.Length; i += 2) {
+					if (c.GetType().Name != Companions[i]) continue;
+					foreach (string name in Companions[i + 1].Split(' ')) {
+						Type t = TypeOrNull(name) ?? StubType(name);
+						if (t != null && c.GetComponent(t) == null) c.gameObject.AddComponent(t);
+					}
+				}
+				for (int i = 0; i + 1 < FieldCompanions.Length; i += 2) {
+					FieldInfo f = FieldNamed(c.GetType(), FieldCompanions[i]);
+					Component target = f == null ? null : f.GetValue(c) as Component;
+					Type t = TypeOrNull(FieldCompanions[i + 1]);
+					if (target != null && t != null && target.GetComponent(t) == null) target.gameObject.AddComponent(t);
+				}
+			}
+		}
+
+		// ---- The island map's objects ----
+
+		// The map scene's objects, one set per district: its visual elements (where tokens, scandals and events stand)
+		// with their manager, which answers the game's GetDistrictVisualElement query. The island's map scene is loaded
+		// additively at the final setup; its objects are kept here in the main scene from the start.
+		void MapElements(string[] districts) {
+			GameObject map = Add("DistrictVisualElementsManager", "DistrictVisualElementsManager") == null ? null : Get("DistrictVisualElementsManager").gameObject;
+			if (map == null) return;
+			List<object> elements = new List<object>();
+			for (int i = 0; i < districts.Length; i++) {
+				Component e = Child(map, districts[i], TypeNamed("DistrictVisualElements"));
+				e.transform.localPosition = new Vector3(i % 4 * 4f, i / 4 * 4f, 0f);
+				SetField(e, "districtId", districts[i]);
+				SetField(e, "texturedSpriteName", districts[i] + "Textured");
+				SetField(e, "colorOnlySpriteName", districts[i] + "ColorOnly");
+				Many(e, "tokenSlotTransforms", 8);
+				Many(e, "scandalSlots", 4);
+				elements.Add(e);
+			}
+			SetField(Get("DistrictVisualElementsManager"), "elements", elements);
+		}
+
+		// ---- Prefab pools ----
+
+		// The prefab pools (PrefabManager) of the scene: owner type, field, then the prefabs by name with their components
+		// ("Name" carries the component of that name; "Name:A B" carries A and B). Every pooled prefab is a SwarmItem.
+		static readonly string[][] Pools = {
+			new[] { "ActionResultHandler", "pool", "ActionResultView", "ReputationResultDisplay", "CampaignResultView", "KapitanRelationshipResultView",
+				"StaffStatusResultView", "CandidateScandalsStatusResultView:CandidateStatusResultView", "TargettedStaffStatusResultView", "CandidateStatusResultView",
+				"DistrictStatusResultView", "FundsResultView", "LogisticsResultView:LogisticsResultDisplay", "ScandalStatusView" },
+			new[] { "ReputationDecayScreen", "pool", "ThreeBarReputationResultDisplay" },
+			new[] { "EffectsManager", "effectPool", "BribeCoins:", "Megaphones:", "GiftHearts:", "RaiseFundsBills:", "BlockadeSmoke:", "FabricateSpeech:",
+				"ThreatenSkulls:", "SettleBills:", "InvestigateMagnifying:", "ReportFlash:", "PeoplePowerEnergy:" },
+			new[] { "CommandPointsView", "prefabPool", "GhostCommandPointsLabel:HyperText Animator TimedRecycle" },
+			new[] { "CurrentCandidateMoneyView", "prefabPool", "GhostFundsLabel:HyperText Animator TimedRecycle" },
+			new[] { "SoundEffectHandler", "objectPool", "SoundEffectPlayer:SoundEffectPlayer AudioSource" },
+			new[] { "CandidateIssueDisplay", "candidateIssueDisplayPool", "CandidateDistrictConcernDisplay" },
+			new[] { "StandardEventRenderer", "iconsPool", "EventIconDisplay:IconDisplay HoverTextDispatcher" },
+			new[] { "ChoiceDisplay", "iconsPool", "EventIconDisplay:IconDisplay HoverTextDispatcher" },
+			new[] { "StandardEventRenderer", "displayPool", "EventReputationDisplay", "EventConcernDisplay", "EventPatronDisplay", "EventScandalDisplay",
+				"EventFundsDisplay", "EventAllStaffDisplay", "EventSingleStaffDisplay", "EventCommandDisplay" },
+			new[] { "EnemyActionNotificationView", "actionEntriesPool", "RaiseFundsActionEntry:RaiseFundsEntryDisplay", "ReputationActionEntry:ReputationEntryDisplay",
+				"ConcernActionEntry:ConcernEntryDisplay", "TextActionEntry:TextEntryDisplay", "CandidatesScandalsActionEntry:CandidatesScandalsEntryDisplay",
+				"StaffTextActionEntry:StaffTextEntryDisplay", "RelationshipActionEntry:RelationshipEntryDisplay", "ScandalActionEntry:ScandalTextEntryDisplay" },
+		};
+
+		// Each pool gets its own PrefabManager (a child of the owner) holding the prefabs, made once per pool kind.
+		void AddPools(GameObject root) {
+			Dictionary<string, Component> made = new Dictionary<string, Component>();
+			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				foreach (string[] pool in Pools) {
+					if (c.GetType().Name != pool[0]) continue;
+					FieldInfo f = FieldNamed(c.GetType(), pool[1]);
+					if (f == null) continue;
+					Component manager = f.GetValue(c) as Component;
+					if (manager == null || manager.gameObject == c.gameObject) {
+						manager = Child(c.gameObject, pool[1], TypeNamed("Game.PrefabManager"));
+						f.SetValue(c, manager);
+					}
+					string key = pool[0] + "." + pool[1];
+					List<GameObject> prefabs = new List<GameObject>();
+					foreach (string spec in pool.Skip(2)) {
+						string name = spec.Split(':')[0];
+						string[] types = spec.Contains(":") ? spec.Split(':')[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new[] { name };
+						GameObject prefab = Prefab("Pools/" + key + "/" + name, types.Concat(new[] { "SwarmItem" }).ToArray());
+						prefabs.Add(prefab);
+					}
+					SetField(manager, "prefabs", prefabs);
+				}
+			}
+		}
+
+		// ---- Serialized values ----
+
+		// The island's districts, as the districts file lists them.
+		static string[] DistrictIds() {
+			List<string> ids = new List<string>();
+			foreach (string file in DataFiles("*Districts*.xml")) {
+				System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, file));
+				foreach (System.Xml.Linq.XElement d in doc.Descendants("District")) ids.Add((string)d.Attribute("id"));
+			}
+			return ids.ToArray();
+		}
+
+		static string[] DistrictSetIds() {
+			return DataFiles("*Districts*.xml").Select(f => (string)System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, f)).Root.Attribute("id")).ToArray();
+		}
+
+		// The characters (candidates) the player and the opponent can be: id, name, trait, flaw, unique action.
+		static readonly string[][] Characters = {
+			new[] { "Bear", "Barnaby Bear", "Charismatic", "Boring", "Settle" },
+			new[] { "Fox", "Felicity Fox", "SmoothTalker", "Stingy", "Investigate" },
+			new[] { "Elephant", "Ellis Elephant", "Wealthy", "BigSpender", "Expel" },
+			new[] { "Donkey", "Dolores Donkey", "Tireless", "Demanding", "Hop" },
+		};
+
+		static readonly StaffType[] StaffTypes = StaffViewModel.NON_CANDIDATE_STAFF_TYPES;
+
+		// Avatar names: a staff type's are "<Type>1" (first candidate) and "<Type>2" (second); a character's is its id.
+		static IEnumerable<string> AvatarNames() {
+			foreach (StaffType t in StaffTypes) {
+				yield return t + "1";
+				yield return t + "2";
+			}
+			foreach (string[] c in Characters) yield return c[0];
+		}
+
+		void SetFields() {
+			string[] districts = DistrictIds();
+
+			Set("EventWindow", "eventRenderers", new[] { Get("StandardEventRenderer") });
+			MapElements(districts);
+
+			Set("DistrictsDataManager", "districtSetXmlPaths", DataFiles("*Districts*.xml"));
+			Set("BonusesDataPool", "bonusesXmlPath", "Bonuses.xml");
+			Set("CandidateActionsPool", "actionsXml", new TextAsset(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "CandidateActions.xml"))) { name = "CandidateActions" });
+			Set("AiHandlerView", "strategiesXmlPath", "AiStrategies.xml");
+			Set("AiHandlerView", "scorerIds", new[] { "Standard", "Standard" });
+			Set("AiHandlerView", "aiStrategies", Get("AiHandlerView").GetComponentsInChildren<AiStrategy>(true));
+			Set("TimeReferenceManager", "worldTimeScale", 1f);
+
+			// Staff of every staff type, and each character as the candidate's own staff.
+			List<object> staff = new List<object>();
+			int salary = 300;
+			foreach (StaffType t in StaffTypes) {
+				staff.Add(Data<StaffStaticData>("id", t.ToString(), "type", t, "salary", salary, "moveSoundSignal", "StaffMove", "responseSoundSignal", "StaffResponse",
+					"avatars", new[] { t + "1", t + "2" }, "characterAvatars", new[] { t + "1", t + "2" },
+					"abilityDescription", t + "Ability", "shortDescription", t.ToString()));
+				salary += 50;
+			}
+			foreach (string[] c in Characters) {
+				staff.Add(Data<StaffStaticData>("id", c[0], "type", StaffType.Candidate, "salary", 0, "moveSoundSignal", "CandidateMove", "responseSoundSignal", "CandidateResponse",
+					"avatars", new[] { c[0], c[0] }, "characterAvatars", new[] { c[0], c[0] }, "abilityDescription", "", "shortDescription", c[1]));
+			}
+			Set("StaffStaticDataPool", "dataList", staff);
+
+			Set("CharacterStaticDataPool", "dataClasses", Characters.Select(c => Data<CharacterStaticData>("id", c[0], "name", c[1], "characterAvatar", c[0],
+				"story", c[1] + "Story", "isUnlockedWithAchievement", false, "achievementName", "", "startingTraitId", c[2], "startingFlawId", c[3], "startingAction", c[4])).ToList());
+
+			Set("DistrictStaticDataPool", "dataList", districts.Select(id => Data<DistrictStaticData>("id", id, "displayName", id, "soundSignalOnSelect", "DistrictSelect",
+				"bigIcon", Asset<Sprite>(id + "Big"), "smallIcon", Asset<Sprite>(id + "Small"))).ToList());
+
+			Set("DifficultyDataPool", "entries", new object[] {
+				Data(TypeNamed("Game.DifficultyData"), "id", "Easy", "opponentStartingFunds", 6000, "opponentPatronRatio", 0.3f, "minOpponentReputationRatio", 0.15f, "maxOpponentReputationRatio", 0.25f),
+				Data(TypeNamed("Game.DifficultyData"), "id", "Moderate", "opponentStartingFunds", 10000, "opponentPatronRatio", 0.5f, "minOpponentReputationRatio", 0.25f, "maxOpponentReputationRatio", 0.35f),
+				Data(TypeNamed("Game.DifficultyData"), "id", "Hard", "opponentStartingFunds", 15000, "opponentPatronRatio", 0.7f, "minOpponentReputationRatio", 0.35f, "maxOpponentReputationRatio", 0.45f),
+			});
+			Set("StartingFundsDataPool", "entries", new object[] {
+				Data(TypeNamed("Game.StartingFundsData"), "id", "Low", "fundsAmount", 6000),
+				Data(TypeNamed("Game.StartingFundsData"), "id", "Medium", "fundsAmount", 10000),
+				Data(TypeNamed("Game.StartingFundsData"), "id", "High", "fundsAmount", 15000),
+			});
+			Set("OpponentTypeDataManager", "types", new object[] {
+				Data(TypeNamed("Game.OpponentTypeData"), "id", "Normal", "random", true, "uniqueAction", "", "traits", new string[0], "staffTypes", new StaffType[0], "scandalThreshold", 3),
+				Data(TypeNamed("Game.OpponentTypeData"), "id", "Schemer", "random", false, "uniqueAction", "Investigate", "traits", new[] { "SmoothTalker", "Stingy" },
+					"staffTypes", new[] { StaffType.Agent, StaffType.Thug, StaffType.Lawyer }, "scandalThreshold", 4),
+			});
+			Set("NamesPool", "entries", new[] { "Alex", "Billie", "Casey", "Dana", "Emery", "Frankie" }.Select(n => Data<NameEntry>("name", n)).ToList());
+
+			Set("EventDataCenter", "entries", EventEntries());
+			Set("GameTheme", "colors", new List<object> { Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate1Color", "color", new Color(0.2f, 0.4f, 1f, 1f)),
+				Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate2Color", "color", new Color(1f, 0.3f, 0.2f, 1f)) });
+			Set("GameSetupBackgroundHandler", "backgrounds", DistrictSetIds().Select(id => Data<NamedSprite>("name", id, "value", Asset<Sprite>(id + "Background"))).ToList());
+
+			// The two starting candidates (quick play and the setup change the characters, names, districts and staff).
+			Set("CandidatesInitializer", "candidate1", Candidate("Bear", "Barnaby Bear", districts[0], "Player1Type", "Settle",
+				new[] { "Employment", "Health" }, new[] { StaffType.Security, StaffType.Agent, StaffType.Courier }));
+			Set("CandidatesInitializer", "candidate2", Candidate("Fox", "Felicity Fox", districts[districts.Length - 1], "Player2Type", "Investigate",
+				new[] { "LawOrder", "Education" }, new[] { StaffType.Thug, StaffType.Lawyer, StaffType.Reporter }));
+		}
+
+		// Fields holding several child objects (or entries) in the scene: component type, field, how many. It applies to
+		// every component of the type (scene, child or prefab). Counts the game asserts exactly, then the scene's lists.
+		static readonly object[] Counts = {
+			"CandidateSplashDisplay", "platformDisplays", 2, "CandidateSplashDisplay", "traitDisplays", 2, "CandidatesSplashView", "candidateDisplays", 2,
+			"CommandRequirementsManagerView", "colors", 5, "ConcernDisplay", "candidatesMatchDisplay", 2, "ConcernsOverlayManagerView", "colors", 3,
+			"ConcernsOverlayManagerView", "enemyColors", 3, "DifficultySettingsView", "staffDisplays", 3, "DifficultySettingsView", "traitDisplays", 2,
+			"ElectionView", "overallVotesDisplays", 2, "FabricateView", "scandalDisplays", 2, "FundsOverlayManagerView", "colors", 5,
+			"GiftView", "patronTabs", 3, "MainInfoGridEntryView", "concernBars", 2, "MainInfoGridEntryView", "concernCandidateDisplays", 2,
+			"MainInfoHudView", "candidateAvatarIcons", 2, "MainInfoHudView", "candidateHoverText", 2, "MapSelectionView", "concernDisplays", 2,
+			"MapSelectionView", "concernIconDisplays", 2, "MatchingCandidatesToConcernDisplay", "candidatesDisplay", 2,
+			"MatchingCandidatesToConcernDisplay", "candidatePlatformValues", 2, "OpponentStaffSelectionHandler", "targetToggles", 4,
+			"PatronOverlayManagerView", "colors", 5, "PatronsToggleDisplay", "patronTabs", 3, "PayStaffSalaryView", "staffPaySalaryDisplay", 3,
+			"PlatformSelectionView", "concernHighlighters", 2, "PlatformSelectionView", "concernSelectors", 2, "PlatformSelectionView", "issueValueLabels", 2,
+			"PowerInterruptionView", "candidateDisplays", 2, "PowerInterruptionView", "voterLossTexts", 2, "StaffSelectionView", "staffSelectors", 3,
+			"StandardEventRenderer", "choiceDisplays", 3, "ThreeBarReputationResultDisplay", "reputationChangeLabels", 3, "UndecidedOverlayManagerView", "color", 5,
+			// lists indexed by candidate, district or staff
+			"CandidateSelectionSetupView", "bonusSelectors", 2, "HotseatMapSelectionSetupView", "startingFundsSelectionViews", 2,
+			"CandidateInfoPanelView", "candidateIssueDisplays", 2, "DistrictInfoPanelView", "concernDisplays", 2, "DistrictMiniInfoManagerView", "entries", 8,
+			"StaffStrategyView", "entries", 3, "ElectionView", "staffAnimations", 2, "ElectionNewsView", "districtIcons", 8, "ElectionNewsView", "mostUsedActions", 3,
+			"ElectionNewsView", "expenditureDisplays", 2, "ElectionNewsView", "moseUsedActionsCountDisplays", 3, "ElectionNewsView", "scandalDisplays", 2,
+			"ElectionNewsView", "battleGroundDisplays", 3, "CandidateSplashDisplay", "staffDisplays", 3, "CampaignView", "concernToggles", 2, "SortieView", "concernDisplays", 2, "SortieView", "concernToggles", 2,
+			"ScandalNotificationView", "reputationChangeLabels", 2, "ScandalNotificationView", "patronDisplays", 3, "LeadingNotificationView", "reputationChangeLabels", 2,
+			"PopularNotificationView", "reputationChangeLabels", 2, "PopularNotificationView", "patronDisplays", 3,
+			"InfluentialNotificationView", "reputationChangeLabels", 2, "InfluentialNotificationView", "patronDisplays", 3,
+			"CapturedNotificationView", "reputationChangeLabels", 2, "CapturedNotificationView", "patronDisplays", 3,
+			"LostSupportNotificationView", "reputationChangeLabels", 2, "LostSupportNotificationView", "patronDisplays", 3,
+			"TurnIntermissionHandler", "intermissions", 2, "TurnIntermissionHandler", "displays", 2,
+		};
+
+		void SetCounts(GameObject root) {
+			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				for (int i = 0; i + 2 < Counts.Length; i += 3) {
+					if (c.GetType().Name != (string)Counts[i]) continue;
+					FieldInfo f = FieldNamed(c.GetType(), (string)Counts[i + 1]);
+					IList now = f == null ? null : f.GetValue(c) as IList;
+					if (now == null || now.Count != (int)Counts[i + 2]) Many(c, (string)Counts[i + 1], (int)Counts[i + 2], 1);
+				}
+			}
+		}
+
+		// The field gets n child objects carrying its element type (or n new entries of a plain element type).
+		void Many(Component owner, string field, int n, int depth = 0) {
+			FieldInfo f = FieldNamed(owner.GetType(), field);
+			if (f == null) {
+				Debug.LogWarning("MainScene: " + owner.GetType().Name + " has no field " + field + ".");
+				return;
+			}
+			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+			List<object> items = new List<object>();
+			for (int i = 0; i < n; i++) {
+				string name = field + i;
+				if (element == typeof(GameObject)) items.Add(NewChild(owner.gameObject, name));
+				else if (typeof(Transform).IsAssignableFrom(element)) {
+					GameObject child = NewChild(owner.gameObject, name);
+					if (element == typeof(RectTransform)) child.AddComponent<RectTransform>();
+					items.Add(child.transform);
+				}
+				else if (typeof(Component).IsAssignableFrom(element)) {
+					Type concrete = ConcreteType(element);
+					GameObject child = NewChild(owner.gameObject, name);
+					items.Add(child.GetComponent(concrete) ?? child.AddComponent(concrete));
+					foreach (Component each in child.GetComponents<Component>()) {
+						if (!(each is Transform)) Wire(each, depth + 1);
+					}
+				} else items.Add(Data(element));
+			}
+			SetField(owner, field, items);
+		}
+
+		// A handful of daily events: id, header, text, then per choice: id, text, result text, actions ("Class name=value ...";
+		// a value "@X" takes the event's variable X, e.g. "@TargetDistrict", the district the event happens in).
+		static readonly object[][] Events = {
+			new object[] { "CharityGala", "Charity Gala", "The district's charity gala asks for a generous donation.",
+				new[] { "Donate", "Donate generously", "The crowd cheers your generosity.", "Game.DeductFunds deductValue=800", "Game.AddReputation districtId=@TargetDistrict amount=200" },
+				new[] { "Decline", "Send regrets", "Nobody noticed you were missing." } },
+			new object[] { "BusinessDonation", "Business Donation", "A local business offers to fund your campaign.",
+				new[] { "Accept", "Take the money", "Your coffers swell.", "Game.AddFunds amount=1500" },
+				new[] { "Refuse", "Refuse it publicly", "Voters like your clean hands.", "Game.AddReputation districtId=@TargetDistrict amount=150" } },
+			new object[] { "PotholeCrisis", "Pothole Crisis", "Residents complain about the district's roads.",
+				new[] { "Fix", "Pay for repairs", "The roads are smooth again.", "Game.DeductFunds deductValue=600", "Game.AddReputation districtId=@TargetDistrict amount=250" },
+				new[] { "Ignore", "Ignore them", "The residents remember.", "Game.LossReputation districtId=@TargetDistrict amount=100" } },
+			new object[] { "TvInterview", "TV Interview", "A news channel invites you for an interview.",
+				new[] { "Appear", "Appear on air", "Viewers warm to you.", "Game.AddReputation districtId=@TargetDistrict amount=200" },
+				new[] { "SellRights", "Sell the footage", "A tidy sum, little fame.", "Game.AddFunds amount=700" } },
+			new object[] { "StreetFestival", "Street Festival", "The district holds its yearly street festival.",
+				new[] { "Sponsor", "Sponsor a stage", "Your banner flies high.", "Game.DeductFunds deductValue=400", "Game.AddReputation districtId=@TargetDistrict amount=150" },
+				new[] { "Skip", "Stay away", "The festival goes on without you." } },
+		};
+
+		static List<object> EventEntries() {
+			List<object> events = new List<object>();
+			foreach (object[] e in Events) {
+				List<object> choices = new List<object>();
+				foreach (string[] c in e.Skip(3).Cast<string[]>()) {
+					List<object> actions = c.Skip(3).Select(a => (object)EventAction(a)).ToList();
+					choices.Add(Data<EventChoiceData>("choiceId", c[0], "text", c[1], "resultText", c[2], "requiredPlatform", "", "childEvent", "",
+						"actions", actions, "conditions", new List<string>()));
+				}
+				events.Add(Data<EventData>("eventId", e[0], "header", e[1], "text", e[2], "type", "Random", "groupId", "", "rendererId", "Standard",
+					"image", e[0], "enabled", true, "repeating", true, "choices", choices));
+			}
+			return events;
+		}
+
+		static EventActionData EventAction(string spec) {
+			string[] words = spec.Split(' ');
+			NamedValueLibrary variables = new NamedValueLibrary();
+			foreach (string word in words.Skip(1)) {
+				string name = word.Substring(0, word.IndexOf('=')), value = word.Substring(word.IndexOf('=') + 1);
+				int number;
+				NamedValue v;
+				if (int.TryParse(value, out number)) v = new NamedInt { Value = number };
+				else v = new NamedString { Value = value.TrimStart('@'), UseOtherHolder = value.StartsWith("@"), OtherHolderName = value.StartsWith("@") ? value.Substring(1) : null };
+				v.Name = name;
+				variables.Add(v);
+			}
+			return Data<EventActionData>("className", words[0], "variables", variables);
+		}
+
+		// The sprite pools (each answers the query named by its queryId with a sprite by name): one sprite for each name
+		// the game asks for: characters and staff avatars, concerns, districts, the island, actions.
+		static readonly string[] SpriteQueries = {
+			"GetIssueIconSprite", "GetCharacterAvatarSprite", "GetCharacterPosterSprite", "GetSmallCharacterAvatarSprite",
+			"GetSmallDistrictIconSprite", "GetSmallMapSprite", "GetWorldCharacterSprite", "GetActionSprite",
+		};
+		static readonly string[] Concerns = { "Education", "Employment", "Health", "LawOrder", "PublicWorks", "Religion", "Unknown" };
+		static readonly string[] Patrons = { "FundsPatron", "InfluencePatron", "PopularityPatron" };
+		static readonly string[] Actions = {
+			"Move", "Rally", "Campaign", "Bribe", "Gift", "RaiseFunds", "Blockade", "Fabricate", "Threaten", "Terrorize", "Settle", "Investigate",
+			"Expel", "Report", "PeoplePower", "Inspire", "DistractVoters", "PowerInterruption", "Don", "Hop", "ExtraMove", "UseCommandPoints",
+		};
+
+		void SpritePools(string[] districts) {
+			Type pool = TypeNamed("Game.SpritePool");
+			Type entry = pool.GetNestedType("SpriteEntry");
+			string[] names = AvatarNames().Concat(Concerns).Concat(districts).Concat(DistrictSetIds())
+				.Concat(Actions).Concat(Patrons).Distinct().ToArray();
+			foreach (string query in SpriteQueries) {
+				Component c = Add(query, pool);
+				SetField(c, "queryId", query);
+				SetField(c, "entries", names.Select(n => Data(entry, "name", n, "sprite", Asset<Sprite>(n))).ToList());
+			}
+		}
+
+		static CandidateData Candidate(string character, string name, string district, string playerTypeKey, string uniqueAction, string[] issues, StaffType[] staffTypes) {
+			List<object> staff = new List<object> { Data<StaffData>("name", name, "characterAvatar", character, "type", StaffType.Candidate, "loyalty", 100, "currentDistrict", district) };
+			foreach (StaffType t in staffTypes) staff.Add(Data<StaffData>("name", "", "characterAvatar", "", "type", t, "loyalty", 100, "currentDistrict", district));
+			return Data<CandidateData>("characterId", character, "name", name, "startingDistrict", district, "playerTypeKey", playerTypeKey, "uniqueAction", uniqueAction,
+				"issues", new object[] { Data<IssueData>("name", issues[0], "value", 4), Data<IssueData>("name", issues[1], "value", 3) }, "staffList", staff);
+		}
+
+		static T Asset<T>(string name) where T : UnityEngine.Object, new() {
+			return new T { name = name };
+		}
+
+		static string[] DataFiles(string pattern) {
+			return Directory.GetFiles(Application.streamingAssetsPath, pattern).Select(Path.GetFileName).OrderBy(n => n).ToArray();
+		}
+
+		// ==== Helpers ====
+
+		// A scene object named name carrying the component.
+		Component Add(string name, Type componentType) {
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(Root.transform, false);
+			return Attach(go, componentType);
+		}
+
+		// As above by the component's type name; a type the game doesn't have (yet) is reported and left out.
+		Component Add(string name, string typeName) {
+			Type t = TypeOrNull(typeName);
+			if (t == null) {
+				Debug.LogWarning("MainScene: no component type " + typeName + " in the game; left out of the scene.");
+				return null;
+			}
+			return Add(name, t);
+		}
+
+		// A child object carrying the component.
+		Component Child(GameObject parent, string name, Type componentType) {
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform, false);
+			return Attach(go, componentType);
+		}
+
+		Component Attach(GameObject go, Type componentType) {
+			if (componentType == null) throw new ArgumentException("No such component type for " + go.name);
+			Component c = go.GetComponent(componentType) ?? go.AddComponent(componentType);
+			foreach (Component each in go.GetComponents<Component>()) {
+				if (each is Transform || sceneComponents.Contains(each)) continue;
+				sceneComponents.Add(each);
+				if (!byType.ContainsKey(each.GetType())) byType[each.GetType()] = each;
+			}
+			return c;
+		}
+
+		Component Find(Type type) {
+			if (type == null) return null;
+			Component found;
+			if (byType.TryGetValue(type, out found)) return found;
+			foreach (Component c in sceneComponents) {
+				if (type.IsInstanceOfType(c)) return c;
+			}
+			return null;
+		}
+
+		static Type TypeNamed(string name) {
+			Type t = TypeOrNull(name);
+			if (t == null) throw new ArgumentException("No type named " + name + " in the game");
+			return t;
+		}
+
+		// An engine (stand-in) component type by its simple name.
+		static Type StubType(string name) {
+			foreach (Type each in typeof(GameObject).Assembly.GetTypes()) {
+				if (each.Name == name && typeof(Component).IsAssignableFrom(each)) return each;
+			}
+			return null;
+		}
+
+		static Type TypeOrNull(string name) {
+			Type t = GameAssembly.GetType(name);
+			if (t != null) return t;
+			foreach (Type each in GameAssembly.GetTypes()) {
+				if (each.Name == name && typeof(Component).IsAssignableFrom(each)) return each;
+			}
+			return null;
+		}
+
+		// Sets a field (private or public, declared on the type or a base) of a scene component, by component type name.
+		void Set(string componentTypeName, string field, object value) {
+			Component c = Get(componentTypeName);
+			if (c == null) Debug.LogWarning("MainScene: the scene has no " + componentTypeName + " (its " + field + " is not set).");
+			else SetField(c, field, value);
+		}
+
+		public static void SetField(object target, string field, object value) {
+			FieldInfo f = FieldNamed(target.GetType(), field);
+			if (f == null) throw new ArgumentException(target.GetType().Name + " has no field " + field);
+			f.SetValue(target, Convert(value, f.FieldType));
+		}
+
+		static FieldInfo FieldNamed(Type type, string field) {
+			for (Type t = type; t != null; t = t.BaseType) {
+				FieldInfo f = t.GetField(field, InstanceFields);
+				if (f != null) return f;
+			}
+			return null;
+		}
+
+		// Arrays and lists given as object[] become the field's element type.
+		static object Convert(object value, Type to) {
+			if (value == null || to.IsInstanceOfType(value)) return value;
+			IList items = value as IList;
+			if (items != null && to.IsArray) {
+				Array array = Array.CreateInstance(to.GetElementType(), items.Count);
+				for (int i = 0; i < items.Count; i++) array.SetValue(Convert(items[i], to.GetElementType()), i);
+				return array;
+			}
+			if (items != null && to.IsGenericType && to.GetGenericTypeDefinition() == typeof(List<>)) {
+				IList list = (IList)Activator.CreateInstance(to);
+				foreach (object item in items) list.Add(Convert(item, to.GetGenericArguments()[0]));
+				return list;
+			}
+			if (to.IsEnum && value is string) return Enum.Parse(to, (string)value);
+			if (to.IsPrimitive) return System.Convert.ChangeType(value, to);
+			return value;
+		}
+
+		// A data object (a [Serializable] class of the game) with its fields set from name/value pairs.
+		public static T Data<T>(params object[] fieldsAndValues) { return (T)Data(typeof(T), fieldsAndValues); }
+
+		public static object Data(Type type, params object[] fieldsAndValues) {
+			object data = Activator.CreateInstance(type, true);
+			for (int i = 0; i < fieldsAndValues.Length; i += 2) SetField(data, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
+			FillSerializable(data, 0);
+			return data;
+		}
+
+		// ---- Wiring (what the scene file gives the fields the table leaves unset) ----
+
+		static bool IsSerialized(FieldInfo f) {
+			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
+			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+		}
+
+		static IEnumerable<FieldInfo> SerializedFields(Type type, Type stopAt) {
+			for (Type t = type; t != null && t != stopAt && t != typeof(object); t = t.BaseType) {
+				foreach (FieldInfo f in t.GetFields(InstanceFields)) {
+					if (IsSerialized(f)) yield return f;
+				}
+			}
+		}
+
+		void WireTree(GameObject go) {
+			foreach (Component c in go.GetComponentsInChildren<Component>(true)) {
+				if (!(c is Transform)) Wire(c, 0);
+			}
+		}
+
+		void Wire(Component c, int depth) {
+			if (c == null || c.GetType().Assembly != GameAssembly || !wired.Add(c)) return;
+			foreach (FieldInfo f in SerializedFields(c.GetType(), typeof(MonoBehaviour))) {
+				object value = f.GetValue(c);
+				Type ft = f.FieldType;
+				if (typeof(UnityEngine.Object).IsAssignableFrom(ft)) {
+					if (IsNullObject(value)) f.SetValue(c, SceneReference(c, f, depth));
+				} else if (ft.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(ft.GetElementType()) && (value == null || ((Array)value).Length == 0) && depth < 3) {
+					// A list of child objects (displays, buttons...): the scene holds at least one.
+					Many(c, f.Name, 1, depth);
+				} else if (ft == typeof(string) && string.IsNullOrEmpty((string)value) && f.Name.EndsWith("LayerName")) {
+					f.SetValue(c, c.gameObject.name + "Layer");
+				} else if (value == null) {
+					f.SetValue(c, Empty(ft, 0));
+				} else {
+					FillSerializable(value, 0);
+				}
+			}
+		}
+
+		static bool IsNullObject(object value) {
+			return value == null || (value as UnityEngine.Object) == null;
+		}
+
+		// What a scene object's field of an engine type points at.
+		object SceneReference(Component owner, FieldInfo f, int depth) {
+			Type ft = f.FieldType;
+			string name = f.Name.TrimStart('_');
+			if (f.Name.StartsWith("_") && ft == typeof(ViewBase)) return ViewNamed(name);
+			if (ft == typeof(GameObject)) return NewChild(owner.gameObject, name).gameObject;
+			if (typeof(Transform).IsAssignableFrom(ft)) {
+				GameObject child = NewChild(owner.gameObject, name);
+				if (ft == typeof(RectTransform)) child.AddComponent<RectTransform>();
+				return child.transform;
+			}
+			if (typeof(Component).IsAssignableFrom(ft)) {
+				Component existing = owner.GetComponent(ft);
+				if (existing != null && existing != owner) return existing;
+				Component inScene = Find(ft);
+				if (inScene != null && inScene != owner) return inScene;
+				// A field of the owner's own kind links a peer (the other selector...): left unset.
+				if (ft.IsInstanceOfType(owner)) return null;
+				Type concrete = ConcreteType(ft);
+				if (concrete == null || (concrete.Assembly == GameAssembly && depth > 4)) return null;
+				// The game's labels are hypertexts (they show inline icons): a Text field gets one.
+				if (concrete == typeof(UnityEngine.UI.Text)) concrete = typeof(Candlelight.UI.HyperText);
+				GameObject child = NewChild(owner.gameObject, name);
+				Component made = child.GetComponent(concrete) ?? child.AddComponent(concrete);
+				foreach (Component each in child.GetComponents<Component>()) {
+					if (!(each is Transform)) Wire(each, depth + 1);
+				}
+				return made;
+			}
+			// An asset (sprite, material, clip, text...): a blank one with the field's name.
+			if (!ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) {
+				UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(ft);
+				asset.name = name;
+				return asset;
+			}
+			return null;
+		}
+
+		// A generated view's "_X" field (the view of the shared X view model).
+		ViewBase ViewNamed(string name) {
+			foreach (Component c in sceneComponents) {
+				ViewBase v = c as ViewBase;
+				if (v != null && v.ViewModelType.Name == name + "ViewModel") return v;
+			}
+			return null;
+		}
+
+		// The scene's child objects are mostly UI: they carry a RectTransform.
+		static GameObject NewChild(GameObject parent, string name) {
+			GameObject go = new GameObject(name, typeof(RectTransform));
+			HostLoop_RootsRemove(go);
+			go.transform.SetParent(parent.transform, false);
+			return go;
+		}
+
+		static Type ConcreteType(Type t) {
+			if (!t.IsAbstract && !t.IsInterface) return t;
+			Assembly[] where = { GameAssembly, t.Assembly };
+			foreach (Assembly a in where) {
+				foreach (Type each in a.GetTypes()) {
+					if (t.IsAssignableFrom(each) && !each.IsAbstract && !each.IsGenericTypeDefinition) return each;
+				}
+			}
+			return null;
+		}
+
+		// Unity's serializer never leaves these null: "" for strings, empty arrays and lists, a new plain object.
+		static object Empty(Type t, int depth) {
+			if (t == typeof(string)) return "";
+			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+			if (IsPlainSerializable(t) && depth < 6) {
+				object made = Activator.CreateInstance(t, true);
+				FillSerializable(made, depth + 1);
+				return made;
+			}
+			return null;
+		}
+
+		static bool IsPlainSerializable(Type t) {
+			return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(UnityEngine.Object).IsAssignableFrom(t)
+				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		static void FillSerializable(object data, int depth) {
+			if (data == null || depth > 6 || !IsPlainSerializable(data.GetType())) return;
+			foreach (FieldInfo f in SerializedFields(data.GetType(), null)) {
+				object value = f.GetValue(data);
+				if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)) continue;
+				if (value == null) f.SetValue(data, Empty(f.FieldType, depth + 1));
+				else if (value is IList) {
+					foreach (object item in (IList)value) FillSerializable(item, depth + 1);
+				} else FillSerializable(value, depth + 1);
+			}
+		}
+	}
+}

@@ -1,0 +1,113 @@
+// The start program: plays the part of the Unity player for the game's main scene, headless.
+//
+//   dotnet run --project host
+//
+// It builds the scene (MainScene.Build), runs frames until the title screen has settled, then reads standard input line
+// by line. Each line is the name of a game signal (GameSignals' names, e.g. "RequestQuickPlay", "EndTurnRequested"),
+// dispatched as the scene's buttons dispatch it (SignalDispatcher.DispatchNamedSignal); a line "Type.Method" instead
+// presses a button whose click calls that public method of the scene's component (e.g. "PayStaffSalaryView.ProceedPayment").
+// After each line the frames run until the game settles (waits for input or for a long step of game time).
+// "Quit" (or the game's own Application.Quit) or the end of the input ends the program after the game settles.
+// The game's log (Debug.Log) goes to standard output, errors to standard error.
+using System;
+using System.IO;
+using System.Reflection;
+using Game;
+using UnityEngine;
+
+namespace Host {
+	public static class Program {
+		// The longest step of game time one command may run (1/30 s frames): ten minutes.
+		const int MaxFrames = 30 * 600;
+		// Once the game asks for the player, a little more time for what is still moving (fades, tweens).
+		const int AfterFrames = 30 * 2;
+
+		// The signals by which the game asks the player for something: it waits for input after them.
+		static readonly string[] WaitingSignals = {
+			"OpenTitleScreen", "CandidateTurnControlStarted", "OpenStaffSalaryPanel", "OpenWeekendReport", "OpenEventWindow",
+			"ElectionCountDone", "OpenMoralCompass",
+		};
+
+		static string waitingFor;
+
+		static MainScene scene;
+
+		public static int Main(string[] args) {
+			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "PartyAnimals", "Saves");
+			Console.WriteLine("Building the main scene...");
+			scene = MainScene.Build();
+			foreach (string name in WaitingSignals) {
+				string signal = name;
+				SignalNamed(signal).AddListener(p => OnWaiting(signal, p));
+			}
+			if (Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE") == "1") TraceSignals();
+			HostLoop.Frame();
+			scene.OpenTitleScreen();
+			Settle();
+			Console.WriteLine("Ready. Type a signal name (RequestQuickPlay, EndTurnRequested...), a button as Type.Method, or Quit.");
+
+			string line;
+			while (!HostLoop.QuitRequested && (line = Console.ReadLine()) != null) {
+				line = line.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				Console.WriteLine("> " + line);
+				if (line == "Quit") Application.Quit();
+				else scene.Send(line);
+				Settle();
+			}
+			Settle();
+			Console.WriteLine("Bye.");
+			HostLoop.Reset();
+			return 0;
+		}
+
+		// With PARTY_ANIMALS_TRACE=1 every signal the game dispatches is logged ("[signal] Name").
+		static void TraceSignals() {
+			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
+				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
+				if (s != null) s.AddListener(p => Console.WriteLine("[signal] " + s.Name + (s.Name == Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE_STACK") ? Environment.StackTrace : "")));
+			}
+		}
+
+		// Where the campaign stands: the day and whose turn it is (the turn sequence's state).
+		static string Status() {
+			CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
+			CandidatesManagerViewModel model = candidates == null ? null : candidates.CandidatesManager;
+			if (model == null || model.CurrentCandidate == null || model.CampaignManager == null) return "";
+			Component turns = scene.Get("TurnSequenceManager");
+			FieldInfo state = turns == null ? null : turns.GetType().GetField("currentState", BindingFlags.Instance | BindingFlags.NonPublic);
+			return string.Format("; day {0} of {1}, {2}'s turn ({3})", model.CampaignManager.DayNumber, model.CampaignManager.TotalDays,
+				model.CurrentCandidate.Name, state == null ? "" : state.GetValue(turns));
+		}
+
+		// Any of GameSignals' signals by its name (not only those the buttons may name).
+		static Common.Signal.Signal SignalNamed(string name) {
+			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
+				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
+				if (s != null && s.Name == name) return s;
+			}
+			throw new ArgumentException("No signal named " + name);
+		}
+
+		// The player's turn only counts as waiting when the current candidate is human.
+		static void OnWaiting(string signal, Common.Signal.ISignalParameters parameters) {
+			if (signal == "CandidateTurnControlStarted") {
+				CandidateViewModel candidate = parameters.GetParameter("CurrentCandidate") as CandidateViewModel;
+				if (candidate != null && candidate.IsAiControlled()) return;
+			}
+			waitingFor = signal;
+		}
+
+		// Runs frames until the game waits for the player (or quits), bounded; tells what it waits for.
+		public static void Settle() {
+			waitingFor = null;
+			HostLoop.RunUntil(() => waitingFor != null || HostLoop.QuitRequested, MaxFrames);
+			if (HostLoop.QuitRequested) {
+				HostLoop.Frames(2);
+				return;
+			}
+			HostLoop.Frames(AfterFrames);
+			Console.WriteLine("(waiting: " + (waitingFor ?? "nothing more within " + MaxFrames / 30 + " s of game time") + Status() + ")");
+		}
+	}
+}
