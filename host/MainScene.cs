@@ -195,7 +195,7 @@ namespace Host {
 		// Further views of the main scene (uFrame views: setup, flow, HUD, actions, notifications), each on its own object.
 		static readonly string[] SceneViews = {
 			// title and setup
-			"TitleScreenView", "QuickPlayView", "QuickPlaySettingsView", "QuickSetupView", "LoadSetupView", "LoadPanelView", "SavePanelView",
+			"TitleScreenView", "QuickPlayView", "QuickPlaySettingsView", "LoadSetupView", "LoadPanelView", "SavePanelView",
 			"PersistenceManagerView", "TutorialTitleView", "TutorialManagerView", "CandidateSetupView", "CandidateSelectionSetupView",
 			"HotseatMapSelectionSetupView", "MapSelectionView", "PlatformSelectionView", "StaffSelectionView", "DifficultySettingsView",
 			"CampaignLengthSelectionView", "StartingFundsSelectionView", "FinalSetupView", "DistrictsManagerResolverView", "CandidatesSplashView",
@@ -203,8 +203,8 @@ namespace Host {
 			"GameTrackerView", "DistrictSelectionManagerView", "StaffSelectionManagerView", "StaffSelectionManagerHudView", "StaffActionsManagerView",
 			"ActionsPanelResponderView", "PayStaffSalaryView", "WeekendReportView", "ReputationDecayManagerView", "DayCountView", "DayNightView",
 			"CommandPointsView", "CurrentCandidateMoneyView", "MainHudCandidateAvatarView", "MainInfoHudView", "MainInfoGridView",
-			"CandidateInfoPanelView", "DistrictInfoPanelView", "DistrictMiniInfoManagerView", "DistrictStrategyView", "StaffStrategyView",
-			"EventWindow", "EventsMenuView", "LastDaySettingsView", "ElectionView", "ElectionNewsView", "MoralCompassView",
+			"CandidateInfoPanelView", "DistrictInfoPanelView", "DistrictStrategyView", "StaffStrategyView",
+			"EventWindow", "LastDaySettingsView", "ElectionView", "ElectionNewsView", "MoralCompassView",
 			"AchievementCenterView", "AchievementPanelView", "AchievementNotificationView",
 			// the staff actions (the player's panels) and the AI's receivers
 			"CampaignView", "SortieView", "BribeView", "GiftView", "RaiseFundsView", "BlockadeView", "FabricateView", "TerrorizeView",
@@ -234,10 +234,15 @@ namespace Host {
 
 		// The scene's views share their view model by type: each is registered in the container under the element's
 		// name (the view-model type without "ViewModel"), the name the game's code resolves it by ("GameTracker"...).
+		// Not the actions' view models: the AI's receiver (Ai*View) and the player's panel of an action each have their own.
 		void ShareViewModels() {
+			HashSet<Type> actions = new HashSet<Type>();
+			foreach (Component c in sceneComponents) {
+				if (c is ViewBase && c.GetType().Name.StartsWith("Ai") && !(c is AiHandlerView)) actions.Add(((ViewBase)c).ViewModelType);
+			}
 			foreach (Component c in sceneComponents) {
 				ViewBase view = c as ViewBase;
-				if (view == null) continue;
+				if (view == null || actions.Contains(view.ViewModelType)) continue;
 				view._ForceResolveViewModel = true;
 				string name = view.ViewModelType.Name;
 				view._resolveName = name.EndsWith("ViewModel") ? name.Substring(0, name.Length - "ViewModel".Length) : name;
@@ -264,17 +269,31 @@ namespace Host {
 			new[] { "BonusOverlayView", "BonusOverlayView", "SwarmItem" },
 			new[] { "CommandRequirementView", "CommandRequirementView", "SwarmItem" },
 			new[] { "SteamAchievementView", "SteamAchievementView", "SwarmItem" },
+			// the notification centre's openers (NotificationCenterView)
+			new[] { "ScandalNotificationOpener", "ScandalNotificationOpenerView", "SwarmItem" },
+			new[] { "DistrictAcquisitionNotificationOpener", "DistrictAcquisitionNotificationOpenerView", "SwarmItem" },
+			new[] { "FundsDepletedNotificationOpener", "FundsDepletedNotificationOpenerView", "SwarmItem" },
+			new[] { "LeadingNotificationOpener", "LeadingNotificationOpenerView", "SwarmItem" },
+			new[] { "PopularNotificationOpener", "PopularNotificationOpenerView", "SwarmItem" },
+			new[] { "InfluentialNotificationOpener", "InfluentialNotificationOpenerView", "SwarmItem" },
+			new[] { "CapturedNotificationOpener", "CapturedNotificationOpenerView", "SwarmItem" },
+			new[] { "LostSupportNotificationOpener", "LostSupportNotificationOpenerView", "SwarmItem" },
+			new[] { "AchievementNotificationOpener", "AchievementNotificationOpenerView", "SwarmItem" },
+			new[] { "EnemyActionNotificationOpener", "EnemyActionNotificationOpenerView", "SwarmItem" },
+			new[] { "OpponentEventNotificationOpener", "OpponentEventNotificationOpenerView", "SwarmItem" },
 		};
 
 		void AddPrefabs() {
 			foreach (string[] prefab in ResourcePrefabs) Prefab(prefab[0], prefab.Skip(1).ToArray());
 			// The staff tokens' avatars (Resources "Avatars/<avatar>"), one per avatar name of the staff data.
 			foreach (string avatar in AvatarNames()) Prefab("Avatars/" + avatar, "StaffTokenAvatar").name = avatar;
+			// The events' pictures (Resources "EventImages/<image>@2x").
+			foreach (object[] e in Events) Resources.Register("EventImages/" + e[0] + "@2x", Asset<Sprite>((string)e[0]));
 		}
 
 		// An inactive object outside the scene carrying the components, loadable by name through Resources.
 		GameObject Prefab(string path, params string[] componentTypeNames) {
-			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), typeof(RectTransform));
 			go.transform.SetParent(Prefabs.transform, false);
 			foreach (string typeName in componentTypeNames) {
 				Type t = TypeOrNull(typeName) ?? StubType(typeName);
@@ -326,7 +345,8 @@ namespace Host {
 			return Data(TypeNamed("Game.ImageCollectionColorSetter+ColorSet"), "id", id, "color", color);
 		}
 
-		static readonly string[] AnimationClips = { "Idle", "Animate" };
+		// The clips the game plays: the staff's (StaffAnimClip) and the map structures'.
+		static readonly string[] AnimationClips = { "Action", "Animate", "Blockade", "Bribe", "Campaign", "Idle", "Move", "Rally", "Report", "Threaten", "Unselected" };
 
 		static tk2dSpriteAnimation AnimationLibrary(GameObject owner) {
 			tk2dSpriteAnimation library = owner.AddComponent<tk2dSpriteAnimation>();
@@ -419,8 +439,10 @@ namespace Host {
 				"StaffStatusResultView", "CandidateScandalsStatusResultView:CandidateStatusResultView", "TargettedStaffStatusResultView", "CandidateStatusResultView",
 				"DistrictStatusResultView", "FundsResultView", "LogisticsResultView:LogisticsResultDisplay", "ScandalStatusView" },
 			new[] { "ReputationDecayScreen", "pool", "ThreeBarReputationResultDisplay" },
-			new[] { "EffectsManager", "effectPool", "BribeCoins:", "Megaphones:", "GiftHearts:", "RaiseFundsBills:", "BlockadeSmoke:", "FabricateSpeech:",
-				"ThreatenSkulls:", "SettleBills:", "InvestigateMagnifying:", "ReportFlash:", "PeoplePowerEnergy:" },
+			new[] { "EffectsManager", "effectPool", "BribeCoins:TimedRecycle ParticleSystem", "Megaphones:TimedRecycle ParticleSystem", "GiftHearts:TimedRecycle ParticleSystem",
+				"RaiseFundsBills:TimedRecycle ParticleSystem", "BlockadeSmoke:TimedRecycle ParticleSystem", "FabricateSpeech:TimedRecycle ParticleSystem",
+				"ThreatenSkulls:TimedRecycle ParticleSystem", "SettleBills:TimedRecycle ParticleSystem", "InvestigateMagnifying:TimedRecycle ParticleSystem",
+				"ReportFlash:TimedRecycle ParticleSystem", "PeoplePowerEnergy:TimedRecycle ParticleSystem" },
 			new[] { "CommandPointsView", "prefabPool", "GhostCommandPointsLabel:HyperText Animator TimedRecycle" },
 			new[] { "CurrentCandidateMoneyView", "prefabPool", "GhostFundsLabel:HyperText Animator TimedRecycle" },
 			new[] { "SoundEffectHandler", "objectPool", "SoundEffectPlayer:SoundEffectPlayer AudioSource" },
@@ -472,6 +494,11 @@ namespace Host {
 			return ids.ToArray();
 		}
 
+		static string[] CandidateActionIds() {
+			System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, "CandidateActions.xml"));
+			return doc.Descendants("Entry").Select(e => (string)e.Attribute("id")).ToArray();
+		}
+
 		static string[] DistrictSetIds() {
 			return DataFiles("*Districts*.xml").Select(f => (string)System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, f)).Root.Attribute("id")).ToArray();
 		}
@@ -479,8 +506,8 @@ namespace Host {
 		// The characters (candidates) the player and the opponent can be: id, name, trait, flaw, unique action.
 		static readonly string[][] Characters = {
 			new[] { "Bear", "Barnaby Bear", "Charismatic", "Boring", "Settle" },
-			new[] { "Fox", "Felicity Fox", "SmoothTalker", "Stingy", "Investigate" },
-			new[] { "Elephant", "Ellis Elephant", "Wealthy", "BigSpender", "Expel" },
+			new[] { "Eagle", "Edna Eagle", "SmoothTalker", "Stingy", "Investigate" },
+			new[] { "Ellephant", "Ellis Ellephant", "Wealthy", "BigSpender", "Expel" },
 			new[] { "Donkey", "Dolores Donkey", "Tireless", "Demanding", "Hop" },
 		};
 
@@ -488,7 +515,7 @@ namespace Host {
 
 		// Avatar names: a staff type's are "<Type>1" (first candidate) and "<Type>2" (second); a character's is its id.
 		static IEnumerable<string> AvatarNames() {
-			foreach (StaffType t in StaffTypes) {
+			foreach (StaffType t in StaffTypes.Concat(new[] { StaffType.Candidate })) {
 				yield return t + "1";
 				yield return t + "2";
 			}
@@ -512,14 +539,18 @@ namespace Host {
 			// Staff of every staff type, and each character as the candidate's own staff.
 			List<object> staff = new List<object>();
 			int salary = 300;
+			string[] responses = { "HippoResponse", "OwlResponse", "WarthogResponse", "CrowResponse", "RabbitResponse", "DogResponse", "TurtleResponse", "NewRabbitResponse" };
 			foreach (StaffType t in StaffTypes) {
-				staff.Add(Data<StaffStaticData>("id", t.ToString(), "type", t, "salary", salary, "moveSoundSignal", "StaffMove", "responseSoundSignal", "StaffResponse",
+				staff.Add(Data<StaffStaticData>("id", t.ToString(), "type", t, "salary", salary, "moveSoundSignal", "MoveMedium", "responseSoundSignal", responses[staff.Count],
 					"avatars", new[] { t + "1", t + "2" }, "characterAvatars", new[] { t + "1", t + "2" },
 					"abilityDescription", t + "Ability", "shortDescription", t.ToString()));
 				salary += 50;
 			}
+			// The candidate as a staff type (portraits of "the candidate" whoever it is).
+			staff.Add(Data<StaffStaticData>("id", "Candidate", "type", StaffType.Candidate, "salary", 0, "moveSoundSignal", "MoveBig", "responseSoundSignal", "",
+				"avatars", new[] { "Candidate1", "Candidate2" }, "characterAvatars", new[] { "Candidate1", "Candidate2" }, "abilityDescription", "", "shortDescription", "Candidate"));
 			foreach (string[] c in Characters) {
-				staff.Add(Data<StaffStaticData>("id", c[0], "type", StaffType.Candidate, "salary", 0, "moveSoundSignal", "CandidateMove", "responseSoundSignal", "CandidateResponse",
+				staff.Add(Data<StaffStaticData>("id", c[0], "type", StaffType.Candidate, "salary", 0, "moveSoundSignal", "MoveBig", "responseSoundSignal", "Candidate" + c[0] + "Response",
 					"avatars", new[] { c[0], c[0] }, "characterAvatars", new[] { c[0], c[0] }, "abilityDescription", "", "shortDescription", c[1]));
 			}
 			Set("StaffStaticDataPool", "dataList", staff);
@@ -527,7 +558,8 @@ namespace Host {
 			Set("CharacterStaticDataPool", "dataClasses", Characters.Select(c => Data<CharacterStaticData>("id", c[0], "name", c[1], "characterAvatar", c[0],
 				"story", c[1] + "Story", "isUnlockedWithAchievement", false, "achievementName", "", "startingTraitId", c[2], "startingFlawId", c[3], "startingAction", c[4])).ToList());
 
-			Set("DistrictStaticDataPool", "dataList", districts.Select(id => Data<DistrictStaticData>("id", id, "displayName", id, "soundSignalOnSelect", "DistrictSelect",
+			string[] places = { "BankSound", "CathedralSound", "FarmSound", "PortSound", "ResortSound", "MinesSound", "PoliceSound", "FactorySound" };
+			Set("DistrictStaticDataPool", "dataList", districts.Select((id, i) => Data<DistrictStaticData>("id", id, "displayName", id, "soundSignalOnSelect", places[i % places.Length],
 				"bigIcon", Asset<Sprite>(id + "Big"), "smallIcon", Asset<Sprite>(id + "Small"))).ToList());
 
 			Set("DifficultyDataPool", "entries", new object[] {
@@ -548,6 +580,11 @@ namespace Host {
 			Set("NamesPool", "entries", new[] { "Alex", "Billie", "Casey", "Dana", "Emery", "Frankie" }.Select(n => Data<NameEntry>("name", n)).ToList());
 
 			Set("EventDataCenter", "entries", EventEntries());
+			Component animators = Get("CandidateSpriteAnimatorPool");
+			if (animators != null) SetField(animators, "animators", Characters.Select(c => (object)NewChild(animators.gameObject, c[0]).AddComponent<tk2dSpriteAnimator>()).ToList());
+			Component actionsPanel = Get("ActionsPanelHandler");
+			if (actionsPanel != null) SetField(actionsPanel, "candidateActionButtons", CandidateActionIds().Select(id => Data(TypeNamed("Game.ActionsPanelHandler+CandidateActionButtonEntry"),
+				"first", id, "second", NewChild(actionsPanel.gameObject, id + "Toggle").AddComponent<UnityEngine.UI.Toggle>())).ToList());
 			Set("GameTheme", "colors", new List<object> { Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate1Color", "color", new Color(0.2f, 0.4f, 1f, 1f)),
 				Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate2Color", "color", new Color(1f, 0.3f, 0.2f, 1f)) });
 			Set("GameSetupBackgroundHandler", "backgrounds", DistrictSetIds().Select(id => Data<NamedSprite>("name", id, "value", Asset<Sprite>(id + "Background"))).ToList());
@@ -555,7 +592,7 @@ namespace Host {
 			// The two starting candidates (quick play and the setup change the characters, names, districts and staff).
 			Set("CandidatesInitializer", "candidate1", Candidate("Bear", "Barnaby Bear", districts[0], "Player1Type", "Settle",
 				new[] { "Employment", "Health" }, new[] { StaffType.Security, StaffType.Agent, StaffType.Courier }));
-			Set("CandidatesInitializer", "candidate2", Candidate("Fox", "Felicity Fox", districts[districts.Length - 1], "Player2Type", "Investigate",
+			Set("CandidatesInitializer", "candidate2", Candidate("Eagle", "Edna Eagle", districts[districts.Length - 1], "Player2Type", "Investigate",
 				new[] { "LawOrder", "Education" }, new[] { StaffType.Thug, StaffType.Lawyer, StaffType.Reporter }));
 		}
 
@@ -576,7 +613,7 @@ namespace Host {
 			"StandardEventRenderer", "choiceDisplays", 3, "ThreeBarReputationResultDisplay", "reputationChangeLabels", 3, "UndecidedOverlayManagerView", "color", 5,
 			// lists indexed by candidate, district or staff
 			"CandidateSelectionSetupView", "bonusSelectors", 2, "HotseatMapSelectionSetupView", "startingFundsSelectionViews", 2,
-			"CandidateInfoPanelView", "candidateIssueDisplays", 2, "DistrictInfoPanelView", "concernDisplays", 2, "DistrictMiniInfoManagerView", "entries", 8,
+			"CandidateInfoPanelView", "candidateIssueDisplays", 2, "DistrictInfoPanelView", "concernDisplays", 2,
 			"StaffStrategyView", "entries", 3, "ElectionView", "staffAnimations", 2, "ElectionNewsView", "districtIcons", 8, "ElectionNewsView", "mostUsedActions", 3,
 			"ElectionNewsView", "expenditureDisplays", 2, "ElectionNewsView", "moseUsedActionsCountDisplays", 3, "ElectionNewsView", "scandalDisplays", 2,
 			"ElectionNewsView", "battleGroundDisplays", 3, "CandidateSplashDisplay", "staffDisplays", 3, "CampaignView", "concernToggles", 2, "SortieView", "concernDisplays", 2, "SortieView", "concernToggles", 2,
@@ -888,7 +925,10 @@ namespace Host {
 			Type ft = f.FieldType;
 			string name = f.Name.TrimStart('_');
 			if (f.Name.StartsWith("_") && ft == typeof(ViewBase)) return ViewNamed(name);
-			if (ft == typeof(GameObject)) return NewChild(owner.gameObject, name).gameObject;
+			// A prefab the owner copies (Instantiate): an inactive object outside the scene.
+			bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
+			GameObject holder = prefab ? Prefabs : owner.gameObject;
+			if (ft == typeof(GameObject)) return NewChild(holder, name).gameObject;
 			if (typeof(Transform).IsAssignableFrom(ft)) {
 				GameObject child = NewChild(owner.gameObject, name);
 				if (ft == typeof(RectTransform)) child.AddComponent<RectTransform>();
@@ -905,7 +945,7 @@ namespace Host {
 				if (concrete == null || (concrete.Assembly == GameAssembly && depth > 4)) return null;
 				// The game's labels are hypertexts (they show inline icons): a Text field gets one.
 				if (concrete == typeof(UnityEngine.UI.Text)) concrete = typeof(Candlelight.UI.HyperText);
-				GameObject child = NewChild(owner.gameObject, name);
+				GameObject child = NewChild(holder, name);
 				Component made = child.GetComponent(concrete) ?? child.AddComponent(concrete);
 				foreach (Component each in child.GetComponents<Component>()) {
 					if (!(each is Transform)) Wire(each, depth + 1);
@@ -933,7 +973,6 @@ namespace Host {
 		// The scene's child objects are mostly UI: they carry a RectTransform.
 		static GameObject NewChild(GameObject parent, string name) {
 			GameObject go = new GameObject(name, typeof(RectTransform));
-			HostLoop_RootsRemove(go);
 			go.transform.SetParent(parent.transform, false);
 			return go;
 		}

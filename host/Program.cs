@@ -24,9 +24,12 @@ namespace Host {
 
 		// The signals by which the game asks the player for something: it waits for input after them.
 		static readonly string[] WaitingSignals = {
-			"OpenTitleScreen", "CandidateTurnControlStarted", "OpenStaffSalaryPanel", "OpenWeekendReport", "OpenEventWindow",
+			"OpenTitleScreen", "StartAiControl", "OpenStaffSalaryPanel", "OpenWeekendReport", "OpenEventWindow",
 			"ElectionCountDone", "OpenMoralCompass",
 		};
+
+		// States in which a scene component waits for a button (component type, its state field, the state).
+		static readonly string[] WaitingStates = { "ElectionView", "currentState", "ShowContinue" };
 
 		static string waitingFor;
 
@@ -42,6 +45,8 @@ namespace Host {
 			}
 			if (Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE") == "1") TraceSignals();
 			HostLoop.Frame();
+			Narrate();
+			waitingFor = null;
 			scene.OpenTitleScreen();
 			Settle();
 			Console.WriteLine("Ready. Type a signal name (RequestQuickPlay, EndTurnRequested...), a button as Type.Method, or Quit.");
@@ -51,6 +56,7 @@ namespace Host {
 				line = line.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				Console.WriteLine("> " + line);
+				waitingFor = null;
 				if (line == "Quit") Application.Quit();
 				else scene.Send(line);
 				Settle();
@@ -61,12 +67,54 @@ namespace Host {
 			return 0;
 		}
 
+		// The host's own short account of what the candidates do: each entry the game records in its game tracker
+		// (actions, moves...), e.g. "[Day 2] Edna Eagle: Campaign Budget=1500 (funds 8500)".
+		static void Narrate() {
+			GameTrackerViewModel tracker = GameManager.Container.Resolve<GameTrackerViewModel>("GameTracker");
+			tracker.GameEvents.CollectionChanged += args => {
+				if (args.NewItems == null) return;
+				foreach (GameEventViewModel e in args.NewItems) Console.WriteLine(Describe(e));
+			};
+		}
+
+		static string Describe(GameEventViewModel e) {
+			CandidatesManagerViewModel candidates = scene.Get<CandidatesManagerView>().CandidatesManager;
+			string who = "", what = "", day = "";
+			CandidateViewModel candidate = null;
+			foreach (PropertyViewModel p in e.Properties) {
+				if (p.Key == "CandidateId") candidate = candidates.FindCandidate(p.Value);
+				else if (p.Key == "Day") day = "Day " + p.Value;
+				else if (p.Key == "ActionName") what = p.Value + what;
+				else what += " " + p.Key + "=" + p.Value;
+			}
+			if (candidate != null) who = candidate.Name + ": ";
+			return "[" + (day.Length > 0 ? day : Day()) + "] " + who + what.Trim() + (candidate == null ? "" : " (funds " + candidate.Money + ")");
+		}
+
+		static string Day() {
+			CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
+			CampaignManagerViewModel campaign = candidates == null || candidates.CandidatesManager == null ? null : candidates.CandidatesManager.CampaignManager;
+			return campaign == null ? "" : "Day " + campaign.DayNumber;
+		}
+
 		// With PARTY_ANIMALS_TRACE=1 every signal the game dispatches is logged ("[signal] Name").
 		static void TraceSignals() {
 			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
 				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
 				if (s != null) s.AddListener(p => Console.WriteLine("[signal] " + s.Name + (s.Name == Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE_STACK") ? Environment.StackTrace : "")));
 			}
+		}
+
+		static bool WaitingState() {
+			for (int i = 0; i + 2 < WaitingStates.Length; i += 3) {
+				Component c = scene.Get(WaitingStates[i]);
+				FieldInfo f = c == null ? null : c.GetType().GetField(WaitingStates[i + 1], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (f != null && WaitingStates[i + 2].Equals(f.GetValue(c))) {
+					waitingFor = WaitingStates[i] + " " + WaitingStates[i + 2];
+					return true;
+				}
+			}
+			return false;
 		}
 
 		// Where the campaign stands: the day and whose turn it is (the turn sequence's state).
@@ -76,8 +124,18 @@ namespace Host {
 			if (model == null || model.CurrentCandidate == null || model.CampaignManager == null) return "";
 			Component turns = scene.Get("TurnSequenceManager");
 			FieldInfo state = turns == null ? null : turns.GetType().GetField("currentState", BindingFlags.Instance | BindingFlags.NonPublic);
-			return string.Format("; day {0} of {1}, {2}'s turn ({3})", model.CampaignManager.DayNumber, model.CampaignManager.TotalDays,
-				model.CurrentCandidate.Name, state == null ? "" : state.GetValue(turns));
+			return string.Format("; day {0} of {1}, {2}'s turn ({3}); {4}", model.CampaignManager.DayNumber, model.CampaignManager.TotalDays,
+				model.CurrentCandidate.Name, state == null ? "" : state.GetValue(turns), Standing(model.Candidate1) + ", " + Standing(model.Candidate2));
+		}
+
+		// A candidate's funds and voters (reputation summed over the island's districts).
+		static string Standing(CandidateViewModel candidate) {
+			if (candidate == null) return "";
+			int voters = 0;
+			DistrictsManagerViewModel districts = candidate.ParentCandidatesManager.ParentModelCenter.DistrictsManager;
+			int index = candidate.ParentCandidatesManager.GetCandidateIndex(candidate);
+			foreach (DistrictViewModel d in districts.CurrentMapDistricts) voters += d.ReputationCollection[index].Value;
+			return candidate.Name + " funds " + candidate.Money + " voters " + voters;
 		}
 
 		// Any of GameSignals' signals by its name (not only those the buttons may name).
@@ -89,19 +147,22 @@ namespace Host {
 			throw new ArgumentException("No signal named " + name);
 		}
 
-		// The player's turn only counts as waiting when the current candidate is human.
+		// The AI's turn is not a wait: only a human candidate's turn is.
 		static void OnWaiting(string signal, Common.Signal.ISignalParameters parameters) {
-			if (signal == "CandidateTurnControlStarted") {
-				CandidateViewModel candidate = parameters.GetParameter("CurrentCandidate") as CandidateViewModel;
-				if (candidate != null && candidate.IsAiControlled()) return;
+			if (signal == "StartAiControl") {
+				// The turn sequence hands every turn to the AI handler; a human's turn waits for the player.
+				CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
+				CandidateViewModel candidate = candidates == null || candidates.CandidatesManager == null ? null : candidates.CandidatesManager.CurrentCandidate;
+				if (candidate == null || candidate.IsAiControlled()) return;
+				signal = "the player's turn";
 			}
 			waitingFor = signal;
 		}
 
 		// Runs frames until the game waits for the player (or quits), bounded; tells what it waits for.
 		public static void Settle() {
-			waitingFor = null;
-			HostLoop.RunUntil(() => waitingFor != null || HostLoop.QuitRequested, MaxFrames);
+			HostLoop.Frame();
+			HostLoop.RunUntil(() => waitingFor != null || WaitingState() || HostLoop.QuitRequested, MaxFrames);
 			if (HostLoop.QuitRequested) {
 				HostLoop.Frames(2);
 				return;
