@@ -118,13 +118,12 @@ namespace Host {
 			Prefabs.SetActive(false);
 
 			AddObjects();
-			ShareViewModels();
 			AddPrefabs();
 			SetFields();
 			SetCounts(Root);
 			SetCounts(Prefabs);
-			AddPools(Root);
 			for (int pass = 0; pass < 3; pass++) {
+				AddPools(Root);
 				AddCompanions(Root);
 				AddCompanions(Prefabs);
 				foreach (Component c in sceneComponents.ToArray()) Wire(c, 0);
@@ -139,11 +138,8 @@ namespace Host {
 			WireTree(Prefabs);
 			SetTypeValues(Root);
 			SetTypeValues(Prefabs);
-
-			// Scene components that the game's container hands out by interface (Container.Resolve<IX>()).
-			GameManager.Container.RegisterInstance<IRandomNumberGenerator>(Get<RandomNumberGenerator>());
-			GameManager.Container.RegisterInstance<ICandidateDataSource>(Get<CandidatesInitializer>());
-			GameManager.Container.RegisterInstance<EventDataCenter>(Get<EventDataCenter>());
+			ShareViewModels();
+			SceneEvents(Root);
 
 			Root.SetActive(true);
 		}
@@ -190,6 +186,7 @@ namespace Host {
 			Child(ai, "Candidate2Strategy", typeof(StandardStrategy));
 
 			foreach (string name in SceneBehaviours) Add(name, name);
+			ActionPanels();
 		}
 
 		// Further views of the main scene (uFrame views: setup, flow, HUD, actions, notifications), each on its own object.
@@ -228,21 +225,43 @@ namespace Host {
 			"AchievementsStaffHandler", "ReputationDecayScreen", "GameMenuHandler", "SoundEffectHandler", "BgmHandler",
 			"StaffTokenAvatarManager", "CandidateSpriteAnimatorPool", "MainHudReputationHandler", "GameSetupBackgroundHandler",
 			"CandidateSetupSplashHandler", "WorldCameraSetHandler",
-			"DistrictOverlayUIManager", "DistrictSelection", "DistrictRandomIntervalAnimator", "DistrictsWithConcernHighlighter",
+			"DistrictOverlayUIManager", "DistrictRandomIntervalAnimator", "DistrictsWithConcernHighlighter",
 			"MatchingConcernDistrictHighlighter",
+			// the player's action panels with their own handler (Rally, Campaign, Bribe, Blockade)
+			"CampaignActionPanelHandler", "SortieActionPanelHandler", "BribeActionPanelHandler", "BlockadeActionPanelHandler",
 		};
+
+		// The action panels opened by the generic handler (StaffActionPanelHandler): action, its view.
+		static readonly string[] GenericActionPanels = {
+			"Gift", "GiftView", "RaiseFunds", "RaiseFundsView", "Fabricate", "FabricateView", "Terrorize", "TerrorizeView", "Settle", "SettleView",
+			"Expel", "ExpelView", "Investigate", "InvestigateView", "Don", "DonView", "PowerInterruption", "PowerInterruptionView",
+			"DistractVoters", "DistractVotersView",
+		};
+
+		void ActionPanels() {
+			for (int i = 0; i + 1 < GenericActionPanels.Length; i += 2) {
+				string action = GenericActionPanels[i];
+				Component handler = Add(action + "ActionPanelHandler", "StaffActionPanelHandler");
+				if (handler == null) continue;
+				SetField(handler, "openSignal", "Open" + action + "ActionPanel");
+				SetField(handler, "closeSignal", "Close" + action + "ActionPanel");
+				SetField(handler, "cancelSignal", "Cancel" + action + "ActionPanel");
+				SetField(handler, "staffActionView", Get(GenericActionPanels[i + 1]));
+				if (GameSignals.HasSignal("Tutorial." + action)) SetField(handler, "tutorialSignal", "Tutorial." + action);
+			}
+		}
 
 		// The scene's views share their view model by type: each is registered in the container under the element's
 		// name (the view-model type without "ViewModel"), the name the game's code resolves it by ("GameTracker"...).
 		// Not the actions' view models: the AI's receiver (Ai*View) and the player's panel of an action each have their own.
 		void ShareViewModels() {
+			ViewBase[] views = Root.GetComponentsInChildren<ViewBase>(true);
 			HashSet<Type> actions = new HashSet<Type>();
-			foreach (Component c in sceneComponents) {
-				if (c is ViewBase && c.GetType().Name.StartsWith("Ai") && !(c is AiHandlerView)) actions.Add(((ViewBase)c).ViewModelType);
+			foreach (ViewBase c in views) {
+				if (c.GetType().Name.StartsWith("Ai") && !(c is AiHandlerView)) actions.Add(c.ViewModelType);
 			}
-			foreach (Component c in sceneComponents) {
-				ViewBase view = c as ViewBase;
-				if (view == null || actions.Contains(view.ViewModelType)) continue;
+			foreach (ViewBase view in views) {
+				if (actions.Contains(view.ViewModelType)) continue;
 				view._ForceResolveViewModel = true;
 				string name = view.ViewModelType.Name;
 				view._resolveName = name.EndsWith("ViewModel") ? name.Substring(0, name.Length - "ViewModel".Length) : name;
@@ -307,7 +326,7 @@ namespace Host {
 		// Values every component of a type has in the scene (widgets and displays, wherever they are): type, field, value.
 		// A value given as a Func<object> is made anew for each component.
 		static readonly object[] TypeValues = {
-			"Game.EventRenderer", "rendererId", "Standard",
+			"Game.EventRenderer", "rendererId", "Standard", "BlockadeActionPanelHandler", "tutorialSignal", "Tutorial.SpecialActions",
 			"Game.DistrictStructure", "clipName", "Animate", "Game.DistrictStructure", "idleClipName", "Idle",
 			"Game.ImageCollectionColorSetter", "colorSets", (Func<object>)(() => new List<object> { ColorSet("FirstPlayer", new Color(0f, 0f, 1f, 1f)), ColorSet("SecondPlayer", Color.red) }),
 			"Game.IconDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite", "Game.ImageSeriesDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite",
@@ -315,15 +334,11 @@ namespace Host {
 			"Game.MatchingConcernDistrictHighlighter", "districtSetId", "SummerIsland",
 			"Game.MapEnvironmentEffect", "effectAmbientSignalName", "PlayRaining",
 			"Game.GameMenuHandler", "languages", new[] { "English" },
+			"Game.SoundEffectHandler", "entries", (Func<object>)(() => SoundSignals().Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),
+			"Game.SoundEffectHandler", "mappingEntries", (Func<object>)(() => SoundSignals().Select(id => Data(TypeNamed("Game.SignalMappedSoundEntry"), "signalName", id, "soundClipId", id)).ToList()),
 			"Game.MusicHandler", "entries", (Func<object>)(() => new[] { "Clean", "Pragmatic", "Corrupt" }.Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),
 			"Game.MusicHandler", "mappingEntries", (Func<object>)(() => new[] { "Clean", "Pragmatic", "Corrupt" }.Select(id => Data(TypeNamed("Game.SignalMappedSoundEntry"), "signalName", "ChangeMusic" + id, "soundClipId", id)).ToList()),
 		};
-
-		// In TypeValues: the field (an array of child objects) holds that many.
-		sealed class Count {
-			public readonly int N;
-			public Count(int n) { N = n; }
-		}
 
 		void SetTypeValues(GameObject root) {
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
@@ -331,13 +346,24 @@ namespace Host {
 					Type t = TypeOrNull((string)TypeValues[i]);
 					if (t == null || !t.IsInstanceOfType(c)) continue;
 					Func<object> make = TypeValues[i + 2] as Func<object>;
-					Count count = TypeValues[i + 2] as Count;
-					if (count != null) Many(c, (string)TypeValues[i + 1], count.N, 1);
-					else SetField(c, (string)TypeValues[i + 1], make != null ? make() : TypeValues[i + 2]);
+					SetField(c, (string)TypeValues[i + 1], make != null ? make() : TypeValues[i + 2]);
 				}
+				// A scroll view has its scrollbar.
+				UnityEngine.UI.ScrollRect scroll = c as UnityEngine.UI.ScrollRect;
+				if (scroll != null && scroll.verticalScrollbar == null) scroll.verticalScrollbar = NewChild(scroll.gameObject, "Scrollbar").AddComponent<UnityEngine.UI.Scrollbar>();
 				// Sprite animations: every animator's library holds the clips the game plays.
 				tk2dSpriteAnimator animator = c as tk2dSpriteAnimator;
 				if (animator != null && animator.Library == null) animator.Library = AnimationLibrary(animator.gameObject);
+			}
+		}
+
+		// The sound effects: one clip for each sound signal the game (and its data: staff, districts) dispatches by name.
+		static IEnumerable<string> SoundSignals() {
+			string[] others = { "MoveTiny", "MoveMedium", "MoveBig", "PositiveEvent", "NegativeEvent", "FundsAdded", "FundsDeducted", "ScandalAdded", "TransitionWoosh", "RouletteWheel" };
+			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
+				Common.Signal.Signal signal = f.GetValue(null) as Common.Signal.Signal;
+				if (signal == null || !GameSignals.HasSignal(signal.Name)) continue;
+				if (signal.Name.EndsWith("Sound") || signal.Name.EndsWith("Response") || others.Contains(signal.Name)) yield return signal.Name;
 			}
 		}
 
@@ -356,6 +382,7 @@ namespace Host {
 
 		// Components the game gets from the same object (GetComponent on itself): component type, the others it needs.
 		static readonly string[] Companions = {
+			"ActionsPanelHandler", "SignalIntegrityHandler",
 			"AchievementNotificationOpenerView", "SwarmItem", "ActionNotificationView", "SwarmItem", "ActionResultView", "SwarmItem",
 			"BlockadeActionResolverView", "StaffActionToggleDisplay", "BonusOverlayView", "SwarmItem",
 			"BoundedMouseProcessor", "BoundedTouchRoutines InputProcessor", "BoundedTouchProcessor", "BoundedTouchRoutines InputProcessor",
@@ -388,7 +415,10 @@ namespace Host {
 		};
 
 		// A field named so points at an object that also carries that component (goButton.GetComponent<HoverTextDispatcher>()).
-		static readonly string[] FieldCompanions = { "goButton", "HoverTextDispatcher" };
+		static readonly string[] FieldCompanions = {
+			"goButton", "HoverTextDispatcher", "candidate1Bar", "LayoutElement", "candidate2Bar", "LayoutElement", "undecidedBar", "LayoutElement",
+			"persistenceItem", "Toggle",
+		};
 
 		void AddCompanions(GameObject root) {
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
@@ -402,8 +432,23 @@ namespace Host {
 				for (int i = 0; i + 1 < FieldCompanions.Length; i += 2) {
 					FieldInfo f = FieldNamed(c.GetType(), FieldCompanions[i]);
 					Component target = f == null ? null : f.GetValue(c) as Component;
-					Type t = TypeOrNull(FieldCompanions[i + 1]);
+					Type t = TypeOrNull(FieldCompanions[i + 1]) ?? StubType(FieldCompanions[i + 1]);
 					if (target != null && t != null && target.GetComponent(t) == null) target.gameObject.AddComponent(t);
+				}
+			}
+		}
+
+		// The widgets' events the scene wires to its behaviours (persistent listeners): a toggle's onValueChanged calling
+		// a method with the new value. Component type, its toggle field, the method of the component.
+		static readonly string[] ToggleEvents = { "StaffPaySalaryDisplay", "yesToggle", "WillPay" };
+
+		void SceneEvents(GameObject root) {
+			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				for (int i = 0; i + 2 < ToggleEvents.Length; i += 3) {
+					if (c.GetType().Name != ToggleEvents[i]) continue;
+					UnityEngine.UI.Toggle toggle = FieldNamed(c.GetType(), ToggleEvents[i + 1]).GetValue(c) as UnityEngine.UI.Toggle;
+					MethodInfo method = c.GetType().GetMethod(ToggleEvents[i + 2], new[] { typeof(bool) });
+					if (toggle != null && method != null) toggle.onValueChanged.AddListener((UnityEngine.Events.UnityAction<bool>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<bool>), c, method));
 				}
 			}
 		}
@@ -419,6 +464,7 @@ namespace Host {
 			List<object> elements = new List<object>();
 			for (int i = 0; i < districts.Length; i++) {
 				Component e = Child(map, districts[i], TypeNamed("DistrictVisualElements"));
+				Attach(e.gameObject, TypeNamed("DistrictSelection"));
 				e.transform.localPosition = new Vector3(i % 4 * 4f, i / 4 * 4f, 0f);
 				SetField(e, "districtId", districts[i]);
 				SetField(e, "texturedSpriteName", districts[i] + "Textured");
@@ -447,6 +493,10 @@ namespace Host {
 			new[] { "CurrentCandidateMoneyView", "prefabPool", "GhostFundsLabel:HyperText Animator TimedRecycle" },
 			new[] { "SoundEffectHandler", "objectPool", "SoundEffectPlayer:SoundEffectPlayer AudioSource" },
 			new[] { "CandidateIssueDisplay", "candidateIssueDisplayPool", "CandidateDistrictConcernDisplay" },
+			new[] { "ElectionFireworks", "fireworkPool", "Firework0:TimedRecycle ParticleSystem", "Firework1:TimedRecycle ParticleSystem" },
+			new[] { "MoralCompassView", "utopianPool", "GhostFundsLabel:HyperText Animator TimedRecycle" },
+			new[] { "MoralCompassView", "pragmaticPool", "GhostFundsLabel:HyperText Animator TimedRecycle" },
+			new[] { "MoralCompassView", "machiavellianPool", "GhostFundsLabel:HyperText Animator TimedRecycle" },
 			new[] { "StandardEventRenderer", "iconsPool", "EventIconDisplay:IconDisplay HoverTextDispatcher" },
 			new[] { "ChoiceDisplay", "iconsPool", "EventIconDisplay:IconDisplay HoverTextDispatcher" },
 			new[] { "StandardEventRenderer", "displayPool", "EventReputationDisplay", "EventConcernDisplay", "EventPatronDisplay", "EventScandalDisplay",
@@ -456,26 +506,25 @@ namespace Host {
 				"StaffTextActionEntry:StaffTextEntryDisplay", "RelationshipActionEntry:RelationshipEntryDisplay", "ScandalActionEntry:ScandalTextEntryDisplay" },
 		};
 
-		// Each pool gets its own PrefabManager (a child of the owner) holding the prefabs, made once per pool kind.
+		// Each pool gets its own PrefabManager (a child of the owner named after the field) holding the prefabs.
 		void AddPools(GameObject root) {
-			Dictionary<string, Component> made = new Dictionary<string, Component>();
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
 				foreach (string[] pool in Pools) {
 					if (c.GetType().Name != pool[0]) continue;
 					FieldInfo f = FieldNamed(c.GetType(), pool[1]);
+					Component manager = f == null ? null : f.GetValue(c) as Component;
 					if (f == null) continue;
-					Component manager = f.GetValue(c) as Component;
-					if (manager == null || manager.gameObject == c.gameObject) {
-						manager = Child(c.gameObject, pool[1], TypeNamed("Game.PrefabManager"));
+					IList held = manager == null ? null : FieldNamed(manager.GetType(), "prefabs").GetValue(manager) as IList;
+					if (held != null && held.Count > 0) continue;
+					if (manager == null) {
+						manager = NewChild(c.gameObject, pool[1]).AddComponent(TypeNamed("Game.PrefabManager"));
 						f.SetValue(c, manager);
 					}
-					string key = pool[0] + "." + pool[1];
 					List<GameObject> prefabs = new List<GameObject>();
 					foreach (string spec in pool.Skip(2)) {
 						string name = spec.Split(':')[0];
 						string[] types = spec.Contains(":") ? spec.Split(':')[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new[] { name };
-						GameObject prefab = Prefab("Pools/" + key + "/" + name, types.Concat(new[] { "SwarmItem" }).ToArray());
-						prefabs.Add(prefab);
+						prefabs.Add(Prefab("Pools/" + pool[0] + "." + pool[1] + "/" + name, types.Concat(new[] { "SwarmItem" }).ToArray()));
 					}
 					SetField(manager, "prefabs", prefabs);
 				}

@@ -2,13 +2,17 @@
 //
 //   dotnet run --project host
 //
-// It builds the scene (MainScene.Build), runs frames until the title screen has settled, then reads standard input line
-// by line. Each line is the name of a game signal (GameSignals' names, e.g. "RequestQuickPlay", "EndTurnRequested"),
-// dispatched as the scene's buttons dispatch it (SignalDispatcher.DispatchNamedSignal); a line "Type.Method" instead
-// presses a button whose click calls that public method of the scene's component (e.g. "PayStaffSalaryView.ProceedPayment").
-// After each line the frames run until the game settles (waits for input or for a long step of game time).
-// "Quit" (or the game's own Application.Quit) or the end of the input ends the program after the game settles.
-// The game's log (Debug.Log) goes to standard output, errors to standard error.
+// It builds the scene (MainScene.Build), opens the title screen, then reads standard input line by line:
+//  - a signal name (GameSignals' names: "RequestQuickPlay", "EndTurnRequested", "WeekendReportClosed", "OpenElectionNews"...),
+//    dispatched as the scene's buttons dispatch it (SignalDispatcher), optionally with string parameters "Name Key=Value";
+//  - "Type.Method" (or "Type[i].Method"): a button whose click calls that public method of the scene's component
+//    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu").
+// After each line the frames run until the game waits for the player (see WaitingSignals), at most ten minutes of game
+// time, and a line "(waiting: ...)" tells what it waits for, the day and both candidates' funds and voters.
+// "Quit" (or the game's own Application.Quit) or the end of the input ends the program.
+// The game's log (Debug.Log) goes to standard output, errors to standard error; the candidates' recorded actions are
+// written as "[Day N] Name: Action ..." lines and the count's result as "[Election] ...". PARTY_ANIMALS_TRACE=1 also
+// logs every signal the game dispatches.
 using System;
 using System.IO;
 using System.Reflection;
@@ -75,6 +79,14 @@ namespace Host {
 				if (args.NewItems == null) return;
 				foreach (GameEventViewModel e in args.NewItems) Console.WriteLine(Describe(e));
 			};
+			// The count's result, as the election view gives it to the newspaper.
+			GameSignals.ELECTION_COUNT_DONE.AddListener(p => {
+				CandidatesManagerViewModel candidates = scene.Get<CandidatesManagerView>().CandidatesManager;
+				int votes1 = (int)p.GetParameter("Candidate1Votes"), votes2 = (int)p.GetParameter("Candidate2Votes");
+				string result = votes1 == votes2 ? "a tie" : (votes1 > votes2 ? candidates.Candidate1.Name : candidates.Candidate2.Name) + " wins";
+				Console.WriteLine("[Election] " + candidates.Candidate1.Name + " " + votes1 + " votes, " + candidates.Candidate2.Name + " " + votes2
+					+ " votes of " + p.GetParameter("TotalVoters") + " voters: " + result);
+			});
 		}
 
 		static string Describe(GameEventViewModel e) {
