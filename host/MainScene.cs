@@ -634,6 +634,16 @@ namespace Host {
 			Component actionsPanel = Get("ActionsPanelHandler");
 			if (actionsPanel != null) SetField(actionsPanel, "candidateActionButtons", CandidateActionIds().Select(id => Data(TypeNamed("Game.ActionsPanelHandler+CandidateActionButtonEntry"),
 				"first", id, "second", NewChild(actionsPanel.gameObject, id + "Toggle").AddComponent<UnityEngine.UI.Toggle>())).ToList());
+			// Candidate selection: the first bonus selector picks a trait, the second a flaw; each avoids the other's match.
+			Component selection = Get("CandidateSelectionSetupView");
+			if (selection != null) {
+				Many(selection, "bonusSelectors", 2);
+				IList selectors = (IList)FieldNamed(selection.GetType(), "bonusSelectors").GetValue(selection);
+				SetField((Component)selectors[1], "setName", "Flaws");
+				SetField((Component)selectors[1], "candidateBonusIndex", 1);
+				SetField((Component)selectors[0], "otherSelector", selectors[1]);
+				SetField((Component)selectors[1], "otherSelector", selectors[0]);
+			}
 			Set("GameTheme", "colors", new List<object> { Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate1Color", "color", new Color(0.2f, 0.4f, 1f, 1f)),
 				Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate2Color", "color", new Color(1f, 0.3f, 0.2f, 1f)) });
 			Set("GameSetupBackgroundHandler", "backgrounds", DistrictSetIds().Select(id => Data<NamedSprite>("name", id, "value", Asset<Sprite>(id + "Background"))).ToList());

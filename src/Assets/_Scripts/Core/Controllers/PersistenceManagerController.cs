@@ -98,10 +98,13 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 
 	public override void ProcessLoadCandidates(PersistenceManagerViewModel persistenceManager)
 	{
+		// the candidates' own values: CandidatesManagerController.InitializeCandidates gives them their issues and staff
 		CandidatesManagerViewModel candidatesManager = persistenceManager.ModelCenter.CandidatesManager;
+		JsonStream stream = ResolveLoadingStream(persistenceManager);
 		candidatesManager.ClearLoadedCandidates();
-		candidatesManager.LoadedCandidates.AddRange(ResolveLoadingStream(persistenceManager)
-			.ReadArray<CandidateViewModel>(null, "ModelCenter", "CandidatesManager", "Candidates"));
+		stream.DeepSerialize = false;
+		candidatesManager.LoadedCandidates.AddRange(stream.ReadArray<CandidateViewModel>(null, "ModelCenter", "CandidatesManager", "Candidates"));
+		stream.DeepSerialize = true;
 	}
 
 	public override void ProcessLoad(PersistenceManagerViewModel persistenceManager)

@@ -1,0 +1,355 @@
+// One test a job (see the jobs map), through the whole game as the start program runs it: the player's buttons, the
+// frames, and the job's result.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Common.Query;
+using Game;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class SetupJobs {
+	[Fact]
+	public void A1_BackToTheTitleScreenFromAGameLoadsTheTitleBackdrop() {
+		Play play = Play.QuickGame();
+		Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("TitleMockGame").isLoaded);
+		play.Send("GameMenuHandler.OpenMainMenu");
+		play.Until("OpenTitleScreen", 10);
+		Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("TitleMockGame").isLoaded);
+	}
+
+	[Fact]
+	public void A2_NewOnePlayerGameCreatesHumanAndAiCandidatesAndTheDistricts() {
+		Play play = Play.Title();
+		play.Send("StartNewOnePlayerGame");
+		play.Until("Tutorial.CandidateGeneration", 10); // the setup panels open on candidate selection
+		Assert.Equal(SetupMode.SinglePlayer, play.ModelCenter.SetupMode);
+		Assert.Equal(new[] { "Human", "AI" }, play.Candidates.Candidates.Select(c => c.PlayerType).ToArray());
+		Assert.True(play.Dispatched("DistrictsLoaded"));
+		Assert.Equal(8, play.ModelCenter.DistrictsManager.Districts.Count(d => d.DistrictSet == World.Island)); // every island's, Summer Island's among them
+	}
+
+	[Fact]
+	public void A10_QuickPlaySetsUpACampaignOnAnIslandWithBothCandidatesAtTheirHq() {
+		Play play = Play.QuickGame();
+		DistrictsManagerViewModel districts = play.ModelCenter.DistrictsManager;
+		Assert.False(string.IsNullOrEmpty(districts.SelectedDistrictSet));
+		Assert.NotEmpty(districts.CurrentMapDistricts);
+		foreach (CandidateViewModel c in new[] { play.Human, play.Ai }) {
+			DistrictViewModel hq = districts.FindDistrictInCurrentMap(c.StartingDistrict);
+			Assert.Equal(hq.Population, hq.FindReputation(c.Identifier).Value);
+			Assert.All(c.StaffList, s => Assert.Equal(c.StartingDistrict, s.CurrentDistrict));
+		}
+		Assert.NotEqual(play.Human.StartingDistrict, play.Ai.StartingDistrict);
+		Assert.Equal(play.Campaign.TotalDays, play.Campaign.DayCount);
+	}
+
+	[Fact]
+	public void A11_QuickPlaySettingsAreKeptInPlayerPrefs() {
+		Play play = Play.Title();
+		play.Send("OpenQuickPlaySettings");
+		play.Seconds(1);
+		QuickPlaySettingsViewModel settings = play.Scene.Get<QuickPlaySettingsView>().QuickPlaySettings;
+		int length = settings.CampaignLength;
+		play.Send("QuickPlaySettingsView.SeletNextCampaignLength");
+		Assert.NotEqual(length, settings.CampaignLength);
+		Assert.Equal(settings.CampaignLength, PlayerPrefs.GetInt("PoliticalAnimals.QuickPlaySettings.CampaignLength"));
+		string difficulty = settings.Difficulty;
+		play.Send("QuickPlaySettingsView.SelectNextDifficulty");
+		Assert.NotEqual(difficulty, settings.Difficulty);
+		Assert.Equal(settings.Difficulty, PlayerPrefs.GetString("PoliticalAnimals.QuickPlaySettings.Difficulty"));
+	}
+
+	[Fact]
+	public void A12_BootLoadsTheStaticDataAndRegistersItsQueries() {
+		Play.Title();
+		foreach (string query in new[] { "GetDistrictData", "GetDistrictSetDataById", "GetBonusEntry", "GetCandidateActionEntries", "GetEventData",
+				"GetStaffStaticData", "GetCharacterStaticData", "GetDifficultyType", "GetAllStartingFundsData", "GetOpponentType", "GetNewNameWithProperty" }) {
+			Assert.True(QuerySystem.HasResolver(query), query);
+		}
+		Assert.Equal(8, World.Query<DistrictSetData>("GetDistrictSetDataById", "Id", World.Island).Count);
+		Assert.NotEmpty(QuerySystem.Query<CandidateActionEntry[]>("GetCandidateActionEntries"));
+	}
+}
+
+public class PresentationJobs {
+	[Fact]
+	public void C11_WorldTimeStopsWhenPausedAndRunsFastForTheAi() {
+		Play play = Play.Title();
+		Common.Time.TimeReference world = Common.Time.TimeReferencePool.GetInstance().Get("WorldTime");
+		play.Dispatch(GameSignals.PAUSE_WORLD); // as the game menu does
+		Assert.Equal(0f, world.TimeScale);
+		play.Dispatch(GameSignals.RESUME_WORLD);
+		Assert.Equal(GameVariablesQuery.GetFloat("WorldTimeScale"), world.TimeScale);
+		play.Dispatch(GameSignals.SPEED_UP_WORLD); // as the turn sequence does for the AI
+		Assert.Equal(3f, world.TimeScale);
+	}
+
+	[Fact]
+	public void I1_GameMenuPausesTheWorldAndKeepsLanguageAndVolumes() {
+		Play play = Play.Title();
+		play.Send("OpenGameMenu");
+		play.Seconds(1);
+		Assert.True(play.Dispatched("PauseWorld"));
+		Component menu = play.Scene.Get("GameMenuHandler"); // the music slider sets its MusicVolume
+		menu.GetType().GetProperty("MusicVolume").SetValue(menu, 0.25f);
+		Assert.Equal(0.25f, PlayerPrefs.GetFloat("PoliticalAnimals.Settings.MusicVolume"));
+		play.Send("GameMenuHandler.NextLanguage");
+		Assert.True(play.Dispatched("ChangeLanguage"));
+		play.Send("CloseGameMenu");
+		play.Seconds(1);
+		Assert.True(play.Dispatched("ResumeWorld"));
+	}
+}
+
+public class AchievementJobs {
+	[Fact]
+	public void H1_TrackedAchievementGoesUpAndUnlocksAtItsMaximum() {
+		Play play = Play.Title();
+		AchievementViewModel kickback = QuerySystem.Query<ModelCollection<AchievementViewModel>>("GetAchievementViewModel").First(a => a.Name == "Kickback");
+		Assert.Equal(0, kickback.Value);
+		for (int i = 1; i <= kickback.MaxValue; i++) {
+			Assert.False(play.Dispatched("UnlockAchievement"));
+			play.Dispatch(GameSignals.TRACK_ACHIEVEMENTS, "Name", "Kickback"); // as the bribe controller does
+			Assert.Equal(i, kickback.Value);
+		}
+		play.Seconds(1);
+		Assert.True(play.Dispatched("UnlockAchievement"));
+		play.Dispatch(GameSignals.TRACK_ACHIEVEMENTS, "Name", "Kickback");
+		Assert.Equal(kickback.MaxValue, kickback.Value);
+	}
+}
+
+public class DeveloperJobs {
+	static string Log(Action run) {
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { run(); } finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
+	[Fact]
+	public void J6_SqliteSmokeTestInsertsARowAndReadsItBack() {
+		HostLoop.Reset();
+		string log = Log(() => new GameObject("SqliteTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.SqliteTest")));
+		string inserted = log.Split('\n').First(l => l.StartsWith("Executed SQL")).Split('\'')[1];
+		Assert.Contains(", " + inserted + "]", log);
+	}
+
+	[Fact]
+	public void J7_LoggerTestLogsItsLine() {
+		HostLoop.Reset();
+		string log = Log(() => new GameObject("LoggerTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.LoggerTest")));
+		Assert.Contains("Test Log", log);
+	}
+}
+
+public class PersistenceJobs {
+	// A quick game saved under that name from the save panel.
+	static Play SavedGame(string name) {
+		Play play = Play.QuickGame();
+		play.Send("OpenSavePanel");
+		play.Dispatch(GameSignals.SELECT_SAVE_SLOT, "Name", name, "Index", 0); // a slot row
+		play.Send("SavePanelView.DoSave");
+		return play;
+	}
+
+	[Fact]
+	public void F1_SaveWritesTheCampaignToANamedSlot() {
+		Play play = SavedGame("First");
+		Assert.True(PersistenceManagerController.HasFile("First"));
+		Assert.Equal("First", PersistenceManagerController.GetName(0));
+		Assert.Contains(play.Human.Identifier, File.ReadAllText(Directory.GetFiles(Application.persistentDataPath, "First.*", SearchOption.AllDirectories).Single()));
+	}
+
+	[Fact]
+	public void F2_LoadFromTheTitleScreenRestoresTheSavedCampaign() {
+		Play saved = SavedGame("Campaign");
+		string human = saved.Human.Identifier, island = saved.ModelCenter.DistrictsManager.SelectedDistrictSet;
+		int money = saved.Human.Money;
+		string dataPath = Application.persistentDataPath;
+
+		Play play = Play.Title();
+		Application.persistentDataPath = dataPath; // the same player's saves
+		play.Send("OpenLoadPanel");
+		play.Dispatch(GameSignals.SELECT_SAVE_SLOT, "Name", "Campaign", "Index", 0);
+		play.Send("LoadPanelView.DoLoad");
+		play.Until("GameSetupFinished", 30);
+		Assert.Equal(human, play.Human.Identifier);
+		Assert.Equal(money, play.Human.Money);
+		Assert.Equal(island, play.ModelCenter.DistrictsManager.SelectedDistrictSet);
+	}
+
+	[Fact]
+	public void F3_DeleteRemovesTheSave() {
+		Play play = SavedGame("Old");
+		play.Send("OpenLoadPanel");
+		play.Dispatch(GameSignals.SELECT_SAVE_SLOT, "Name", "Old", "Index", 0);
+		play.Send("LoadPanelView.DoDelete");
+		Assert.True(play.Dispatched("ShowModalMessage"));
+		play.Send("DeleteLoad"); // the modal's first choice
+		Assert.False(PersistenceManagerController.HasFile("Old"));
+	}
+}
+
+public class TurnJobs {
+	[Fact]
+	public void C2_EndTurnPassesTheTurnToTheAiThenEndsTheDay() {
+		Play play = Play.HumanTurn();
+		int days = play.Campaign.DayCount;
+		play.Send("EndTurnRequested");
+		play.Until("StartAiControl", 30);
+		Assert.Same(play.Ai, play.Candidates.CurrentCandidate);
+		play.Until("DayEnded", 300);
+		Assert.Equal(days - 1, play.Campaign.DayCount);
+	}
+
+	[Fact]
+	public void C4_TheAiSelectsStaffAndActsInItsTurn() {
+		Play play = Play.HumanTurn();
+		int reputation = play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value);
+		int money = play.Ai.Money;
+		play.Send("EndTurnRequested");
+		play.Until("DayEnded", 300);
+		Assert.Contains("SelectStaff", play.Signals);
+		Assert.Contains(play.Signals, s => s.StartsWith("Execute") && s != "ExecuteFinalSetup");
+		Assert.True(money != play.Ai.Money || reputation != play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value));
+	}
+
+	[Fact]
+	public void B22_NextMorningTheHumanPaysTheStaffSalaries() {
+		Play play = Play.HumanTurn();
+		play.Send("EndTurnRequested");
+		play.Until("OpenStaffSalaryPanel", 300);
+		int money = play.Human.Money;
+		int salaries = play.Human.StaffList.Where(s => s.Type != StaffType.Candidate).Sum(s => s.DailySalary);
+		play.Send("PayStaffSalaryView.ProceedPayment");
+		play.Until("ProcessStaffSalaryDone", 10);
+		Assert.Equal(money - salaries, play.Human.Money);
+		Assert.All(play.Human.StaffList.Where(s => s.Type != StaffType.Candidate), s => Assert.True(s.SalaryPaid));
+	}
+
+	[Fact]
+	public void C7_C8_AtTheWeeksEndReputationDecaysAndTheWeekendReportTalliesTheVotes() {
+		Play play = Play.HumanTurn();
+		play.Campaign.DayCount = play.Campaign.TotalDays - 6; // day 7
+		play.Send("EndTurnRequested");
+		play.Until("OpenWeekendReport", 300);
+		Assert.Contains("ReputationDecayApplied", play.Signals);
+		Assert.NotEmpty(play.Scene.Get<ReputationDecayManagerView>().ReputationDecayManager.DecayItems);
+		Assert.All(play.ModelCenter.DistrictsManager.CurrentMapDistricts, d => Assert.All(d.Visits, v => Assert.Equal(0, v.Count)));
+		VoteTallyViewModel tally = play.Scene.Get<WeekendReportView>().WeekendReport.TallyList.Last(); // this week's
+		IEnumerable<DistrictViewModel> island = play.ModelCenter.DistrictsManager.CurrentMapDistricts;
+		Assert.Equal(island.Sum(d => d.FindReputation(play.Human.Identifier).Value), tally.Candidate1);
+		Assert.Equal(island.Sum(d => d.Population), tally.Candidate1 + tally.Candidate2 + tally.Undecided);
+		play.Send("WeekendReportClosed");
+		play.Until("DayEnded", 30);
+	}
+
+	// The last day played to the end of the election count (the Continue button pressed).
+	static Play Counted(out ElectionView election) {
+		Play play = Play.HumanTurn();
+		play.Campaign.DayCount = 1; // the last day
+		play.Send("EndTurnRequested");
+		play.Until("OpenElectionPanel", 300);
+		election = play.Scene.Get<ElectionView>();
+		Button next = Field<Button>(election, "continueButton");
+		Assert.True(HostLoop.RunUntil(() => next.gameObject.activeSelf, 30 * 300)); // the districts counted
+		play.Send("OpenElectionNews"); // Continue
+		play.Until("ElectionCountDone", 30);
+		return play;
+	}
+
+	static T Field<T>(object owner, string name) {
+		return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	static int Votes(string key) { return (int)GameSignals.ELECTION_COUNT_DONE.GetParameter(key); }
+
+	[Fact]
+	public void E2_OnElectionDayTheVotesAreCountedToAWinner() {
+		ElectionView election;
+		Play play = Counted(out election);
+		int votes1 = Votes("Candidate1Votes"), votes2 = Votes("Candidate2Votes");
+		Assert.Equal(play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.Population), Votes("TotalVoters"));
+		Assert.True(votes1 + votes2 > 0 && votes1 + votes2 <= Votes("TotalVoters"));
+		string winner = votes1 > votes2 ? play.Human.Name : votes2 > votes1 ? play.Ai.Name : null;
+		Assert.Equal(winner == null ? LocalizationCenter.GetTranslation("ElectionTie") : string.Format(LocalizationCenter.GetTranslation("CandidateWins"), winner),
+			Field<Text>(election, "statusLabel").text);
+	}
+
+	[Fact]
+	public void E3_TheNewspaperTellsTheHumanWhetherTheyWon() {
+		ElectionView election;
+		Play play = Counted(out election);
+		play.Seconds(2);
+		Assert.Contains(Votes("Candidate1Votes") > Votes("Candidate2Votes") ? "ElectionWon" : "ElectionLose", play.Signals);
+	}
+}
+
+public class ActionJobs {
+	// The human's turn with a staff member picked on the HUD and that action's panel opened by its toggle.
+	static Play Panel(string request, out StaffViewModel staff, out DistrictViewModel district) {
+		Play play = Play.HumanTurn();
+		staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
+		district = play.ModelCenter.DistrictsManager.FindDistrictInCurrentMap(staff.CurrentDistrict);
+		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send(request);
+		return play;
+	}
+
+	[Fact]
+	public void B1_PickingAStaffOnTheHudSelectsItAndOpensItsActions() {
+		Play play = Play.HumanTurn();
+		StaffViewModel staff = play.Human.StaffList.Last();
+		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff); // the HUD portrait
+		Assert.Same(staff, play.Scene.Get<StaffSelectionManagerView>().StaffSelectionManager.SelectedStaff);
+		Assert.Contains("OpenActionsPanel", play.Signals.Skip(play.Signals.LastIndexOf("SelectStaff")));
+	}
+
+	[Fact]
+	public void B7_BribeSpendsTheBudgetAndRaisesTheDistrictsBribePrice() {
+		StaffViewModel staff;
+		DistrictViewModel d;
+		Play play = Panel("RequestBribe", out staff, out d);
+		int money = play.Human.Money, price = d.BribePrice;
+		BribeView panel = play.Scene.Get<BribeView>();
+		panel.ExecuteSetBudget(3000); // the budget slider
+		play.Send("BribeView.ExecuteDoBribe"); // GO
+		Assert.Equal(money - 3000, play.Human.Money);
+		Assert.Equal(price + 5, d.BribePrice);
+		Assert.True(play.Dispatched("BribeExecuted"));
+	}
+
+	[Fact]
+	public void B9_RaiseFundsMovesTheDistrictsFundsToTheCandidate() {
+		StaffViewModel staff;
+		DistrictViewModel d;
+		Play play = Panel("RequestRaiseFunds", out staff, out d);
+		int money = play.Human.Money, available = d.FindFunds(play.Human.Identifier).Available;
+		play.Send("RaiseFundsView.ExecuteDoRaiseFunds");
+		int raised = play.Human.Money - money;
+		Assert.True(raised > 0);
+		Assert.Equal(available - raised, d.FindFunds(play.Human.Identifier).Available);
+	}
+}
+
+public class EventJobs {
+	[Fact]
+	public void D1_TheDaysEventOpensForTheHumanAndAChoiceAppliesItsEffects() {
+		Play play = Play.HumanTurn();
+		EventsSystemViewModel events = play.Scene.Get<EventWindow>().EventsSystem;
+		Assert.Contains("OpenRandomEvent", play.Signals); // day 1 has an event
+		Assert.NotNull(events.CurrentEvent);
+		Assert.Same(play.Human, events.CurrentCandidate);
+		play.Send("OpenEventWindow"); // the event button on the map
+		EventChoiceViewModel choice = events.CurrentEvent.Choices.First(c => c.Selectable);
+		play.Dispatch(GameSignals.PICK_EVENT_CHOICE, "ChoiceId", choice.ChoiceId); // a choice's button
+		play.Until("EventDone", 30);
+		Assert.Contains(play.Signals.Skip(play.Signals.LastIndexOf("PickEventChoice")), s => s.StartsWith("Event") && s.EndsWith("Changed"));
+	}
+}
