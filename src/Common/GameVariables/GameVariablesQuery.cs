@@ -46,22 +46,16 @@ namespace Game {
 			return variables;
 		}
 
+		// One entry a child of the document element.
 		private static Dictionary<string, string> Load(string path) {
-			SimpleXmlNode root = new SimpleXmlReader().Read(File.ReadAllText(path));
+			SimpleXmlNode document = new SimpleXmlReader().Read(File.ReadAllText(path)).Children[0];
 			Dictionary<string, string> map = new Dictionary<string, string>();
-			Collect(root, map);
-			return map;
-		}
-
-		private static void Collect(SimpleXmlNode node, Dictionary<string, string> map) {
-			for(int i = 0; i < node.Children.Count; ++i) {
-				SimpleXmlNode child = node.Children[i];
+			foreach(SimpleXmlNode child in document.Children) {
 				if(VARIABLE.Equals(child.TagName)) {
 					map[child.GetAttribute(NAME)] = child.GetAttribute(VALUE).Trim();
-				} else {
-					Collect(child, map);
 				}
 			}
+			return map;
 		}
 	}
 }

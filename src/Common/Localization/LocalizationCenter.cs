@@ -36,22 +36,16 @@ namespace Game {
 			return terms;
 		}
 
+		// One entry a child of the document element.
 		private static Dictionary<string, string> Load(string path) {
-			SimpleXmlNode root = new SimpleXmlReader().Read(File.ReadAllText(path));
+			SimpleXmlNode document = new SimpleXmlReader().Read(File.ReadAllText(path)).Children[0];
 			Dictionary<string, string> map = new Dictionary<string, string>();
-			Collect(root, map);
-			return map;
-		}
-
-		private static void Collect(SimpleXmlNode node, Dictionary<string, string> map) {
-			for(int i = 0; i < node.Children.Count; ++i) {
-				SimpleXmlNode child = node.Children[i];
+			foreach(SimpleXmlNode child in document.Children) {
 				if(TERM.Equals(child.TagName)) {
 					map[child.GetAttribute(KEY)] = child.Content;
-				} else {
-					Collect(child, map);
 				}
 			}
+			return map;
 		}
 	}
 }
