@@ -170,6 +170,8 @@ namespace Host {
 			Add("EventDataQueryHandler", TypeNamed("Game.EventDataQueryHandler"));
 			Add("CandidatesInitializer", typeof(CandidatesInitializer));
 			Add("DatabaseCenter", TypeNamed("DatabaseCenter"));
+			Add("QNetworkHandler", TypeNamed("QNetworkHandler")); // the Q-learning networks (before QTableHandler's Start asks for them)
+			Add("QTableHandler", TypeNamed("QTableHandler")); // learns from every action while the game variables DatabaseEnabled and UpdateQTable say so
 			SpritePools(DistrictIds());
 			Add("GameTheme", "GameTheme");
 
@@ -187,6 +189,18 @@ namespace Host {
 
 			foreach (string name in SceneBehaviours) Add(name, name);
 			ActionPanels();
+
+			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia), the modal message, the
+			// Quit button's handler.
+			foreach (string[] panel in new[] { new[] { "Credits", "OpenCredits", "CloseCredits" },
+					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" } }) {
+				Component handler = Add(panel[0] + "Panel", "SignalledGuiPanelHandler");
+				SetField(handler, "openSignal", panel[1]);
+				SetField(handler, "closeSignal", panel[2]);
+			}
+			Add("ModalMessagePanel", "ModalMessagePanelHandler");
+			Add("QuitApplicationHandler", "QuitApplicationHandler");
+			Add("SteamData", "SteamData"); // answers GetSteamUserName
 		}
 
 		// Further views of the main scene (uFrame views: setup, flow, HUD, actions, notifications), each on its own object.
@@ -198,11 +212,14 @@ namespace Host {
 			"CampaignLengthSelectionView", "StartingFundsSelectionView", "FinalSetupView", "DistrictsManagerResolverView", "CandidatesSplashView",
 			// the campaign
 			"GameTrackerView", "DistrictSelectionManagerView", "StaffSelectionManagerView", "StaffSelectionManagerHudView", "StaffActionsManagerView",
-			"ActionsPanelResponderView", "PayStaffSalaryView", "WeekendReportView", "ReputationDecayManagerView", "DayCountView", "DayNightView",
+			"ActionsPanelResponderView", "PayStaffSalaryView", "ReplaceStaffView", "WeekendReportView", "ReputationDecayManagerView", "DayCountView", "DayNightView",
 			"CommandPointsView", "CurrentCandidateMoneyView", "MainHudCandidateAvatarView", "MainInfoHudView", "MainInfoGridView",
 			"CandidateInfoPanelView", "DistrictInfoPanelView", "DistrictStrategyView", "StaffStrategyView",
+			// the map overlays
+			"PopulationOverlayManagerView", "UndecidedOverlayManagerView", "ConcernsOverlayManagerView", "FundsOverlayManagerView",
+			"BonusOvelayManagerView", "PatronOverlayManagerView", "CommandRequirementsManagerView", "ReputationOverlayManagerView",
 			"EventWindow", "LastDaySettingsView", "ElectionView", "ElectionNewsView", "MoralCompassView",
-			"AchievementCenterView", "AchievementPanelView", "AchievementNotificationView",
+			"AchievementCenterView", "AchievementPanelView", "AchievementNotificationView", "SteamAchievementCenterView",
 			// the staff actions (the player's panels) and the AI's receivers
 			"CampaignView", "SortieView", "BribeView", "GiftView", "RaiseFundsView", "BlockadeView", "FabricateView", "TerrorizeView",
 			"SettleView", "InvestigateView", "ExpelView", "ReportView", "PeoplePowerView", "InspireView", "DistractVotersView",
@@ -220,13 +237,12 @@ namespace Host {
 		static readonly string[] SceneBehaviours = {
 			"TurnSequenceManager", "FadeTransitionHandler", "TurnIntermissionHandler", "EndTurnHandler", "ActionsPanelHandler", "UseCommandPointsHandler",
 			"ActionToggleButtonsHandler", "StaffStatusPanel", "DialogUiManager", "StandardEventRenderer", "EventOpenerButton",
-			"ActionResultHandler", "EffectsManager", "CorruptionTurnManager", "MapEnvironmentEffect", "ElectionWorldTimeHandler",
+			"ActionResultHandler", "EffectsManager", "CorruptionTurnManager", "CorruptionCameraHandler", "MapEnvironmentEffect", "ElectionWorldTimeHandler",
 			"ElectionEffectsHandler", "ElectionFireworks", "AchievementsElectionHandler", "AchievementsNotificationHandler",
 			"AchievementsStaffHandler", "ReputationDecayScreen", "GameMenuHandler", "SoundEffectHandler", "BgmHandler",
 			"StaffTokenAvatarManager", "CandidateSpriteAnimatorPool", "MainHudReputationHandler", "GameSetupBackgroundHandler",
 			"CandidateSetupSplashHandler", "WorldCameraSetHandler",
 			"DistrictOverlayUIManager", "DistrictRandomIntervalAnimator", "DistrictsWithConcernHighlighter",
-			"MatchingConcernDistrictHighlighter",
 			// the player's action panels with their own handler (Rally, Campaign, Bribe, Blockade)
 			"CampaignActionPanelHandler", "SortieActionPanelHandler", "BribeActionPanelHandler", "BlockadeActionPanelHandler",
 		};
@@ -235,7 +251,7 @@ namespace Host {
 		static readonly string[] GenericActionPanels = {
 			"Gift", "GiftView", "RaiseFunds", "RaiseFundsView", "Fabricate", "FabricateView", "Terrorize", "TerrorizeView", "Settle", "SettleView",
 			"Expel", "ExpelView", "Investigate", "InvestigateView", "Don", "DonView", "PowerInterruption", "PowerInterruptionView",
-			"DistractVoters", "DistractVotersView",
+			"DistractVoters", "DistractVotersView", "Report", "ReportView", "PeoplePower", "PeoplePowerView", "Inspire", "InspireView",
 		};
 
 		void ActionPanels() {
@@ -283,6 +299,7 @@ namespace Host {
 			new[] { "ConcernsOverlayView", "ConcernsOverlayView", "SwarmItem" },
 			new[] { "UndecidedOverlayView", "UndecidedOverlayView", "SwarmItem" },
 			new[] { "PopulationOverlayView", "PopulationOverlayView", "SwarmItem" },
+			new[] { "ReputationOverlayView", "ReputationOverlayView", "SwarmItem" },
 			new[] { "FundsOverlayView", "FundsOverlayView", "SwarmItem" },
 			new[] { "PatronOverlayView", "PatronOverlayView", "SwarmItem" },
 			new[] { "BonusOverlayView", "BonusOverlayView", "SwarmItem" },
@@ -328,10 +345,11 @@ namespace Host {
 		static readonly object[] TypeValues = {
 			"Game.EventRenderer", "rendererId", "Standard", "BlockadeActionPanelHandler", "tutorialSignal", "Tutorial.SpecialActions",
 			"Game.DistrictStructure", "clipName", "Animate", "Game.DistrictStructure", "idleClipName", "Idle",
+			// a staff token crosses to a neighbouring district (at most ~13 units apart on this map) in about two seconds, well
+			// within the AI's 7 s wait for an action; slower moves end after the AI has gone on and it acts on an outdated plan
+			"StaffTokenView", "moveVelocity", 6f,
 			"Game.ImageCollectionColorSetter", "colorSets", (Func<object>)(() => new List<object> { ColorSet("FirstPlayer", new Color(0f, 0f, 1f, 1f)), ColorSet("SecondPlayer", Color.red) }),
 			"Game.IconDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite", "Game.ImageSeriesDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite",
-			"Game.DistrictMapSelectorManager", "districtSetId", "SummerIsland",
-			"Game.MatchingConcernDistrictHighlighter", "districtSetId", "SummerIsland",
 			"Game.MapEnvironmentEffect", "effectAmbientSignalName", "PlayRaining",
 			"Game.GameMenuHandler", "languages", new[] { "English" },
 			"Game.SoundEffectHandler", "entries", (Func<object>)(() => SoundSignals().Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),
@@ -417,7 +435,7 @@ namespace Host {
 		// A field named so points at an object that also carries that component (goButton.GetComponent<HoverTextDispatcher>()).
 		static readonly string[] FieldCompanions = {
 			"goButton", "HoverTextDispatcher", "candidate1Bar", "LayoutElement", "candidate2Bar", "LayoutElement", "undecidedBar", "LayoutElement",
-			"persistenceItem", "Toggle",
+			"persistenceItem", "Toggle", "targetToggles", "IconDisplay",
 		};
 
 		void AddCompanions(GameObject root) {
@@ -431,22 +449,36 @@ namespace Host {
 				}
 				for (int i = 0; i + 1 < FieldCompanions.Length; i += 2) {
 					FieldInfo f = FieldNamed(c.GetType(), FieldCompanions[i]);
-					Component target = f == null ? null : f.GetValue(c) as Component;
+					object value = f == null ? null : f.GetValue(c);
 					Type t = TypeOrNull(FieldCompanions[i + 1]) ?? StubType(FieldCompanions[i + 1]);
-					if (target != null && t != null && target.GetComponent(t) == null) target.gameObject.AddComponent(t);
+					foreach (Component target in value as Component[] ?? new[] { value as Component }) { // a field or each of a list's
+						if (target != null && t != null && target.GetComponent(t) == null) target.gameObject.AddComponent(t);
+					}
 				}
 			}
 		}
 
 		// The widgets' events the scene wires to its behaviours (persistent listeners): a toggle's onValueChanged calling
 		// a method with the new value. Component type, its toggle field, the method of the component.
-		static readonly string[] ToggleEvents = { "StaffPaySalaryDisplay", "yesToggle", "WillPay" };
+		static readonly string[] ToggleEvents = { "StaffPaySalaryDisplay", "yesToggle", "WillPay",
+			"SortieView", "concernToggles[0]", "set_ToggleConcern1", "SortieView", "concernToggles[1]", "set_ToggleConcern2" };
+
+		// An input field's onValueChanged calling a setter with the text typed: component type, its field, the setter.
+		static readonly string[] InputEvents = { "CandidateSelectionSetupView", "nameField", "set_NameValue", "StaffTypeSelector", "nameField", "set_SelectedStaffName" };
 
 		void SceneEvents(GameObject root) {
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				for (int i = 0; i + 2 < InputEvents.Length; i += 3) {
+					if (c.GetType().Name != InputEvents[i]) continue;
+					UnityEngine.UI.InputField input = FieldNamed(c.GetType(), InputEvents[i + 1]).GetValue(c) as UnityEngine.UI.InputField;
+					MethodInfo method = c.GetType().GetMethod(InputEvents[i + 2], new[] { typeof(string) });
+					if (input != null && method != null) input.onValueChanged.AddListener((UnityEngine.Events.UnityAction<string>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<string>), c, method));
+				}
 				for (int i = 0; i + 2 < ToggleEvents.Length; i += 3) {
 					if (c.GetType().Name != ToggleEvents[i]) continue;
-					UnityEngine.UI.Toggle toggle = FieldNamed(c.GetType(), ToggleEvents[i + 1]).GetValue(c) as UnityEngine.UI.Toggle;
+					string[] field = ToggleEvents[i + 1].Split('[', ']'); // a field, or a list's entry "field[i]"
+					object value = FieldNamed(c.GetType(), field[0]).GetValue(c);
+					UnityEngine.UI.Toggle toggle = (field.Length > 1 ? ((IList)value)[int.Parse(field[1])] : value) as UnityEngine.UI.Toggle;
 					MethodInfo method = c.GetType().GetMethod(ToggleEvents[i + 2], new[] { typeof(bool) });
 					if (toggle != null && method != null) toggle.onValueChanged.AddListener((UnityEngine.Events.UnityAction<bool>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<bool>), c, method));
 				}
@@ -465,6 +497,7 @@ namespace Host {
 			for (int i = 0; i < districts.Length; i++) {
 				Component e = Child(map, districts[i], TypeNamed("DistrictVisualElements"));
 				Attach(e.gameObject, TypeNamed("DistrictSelection"));
+				SetField(Child(e.gameObject, "RightClick", TypeNamed("Game.MoveToDistrictOnRightClick")), "districtVisual", e); // the right button's
 				e.transform.localPosition = new Vector3(i % 4 * 4f, i / 4 * 4f, 0f);
 				SetField(e, "districtId", districts[i]);
 				SetField(e, "texturedSpriteName", districts[i] + "Textured");
@@ -482,7 +515,7 @@ namespace Host {
 		// ("Name" carries the component of that name; "Name:A B" carries A and B). Every pooled prefab is a SwarmItem.
 		static readonly string[][] Pools = {
 			new[] { "ActionResultHandler", "pool", "ActionResultView", "ReputationResultDisplay", "CampaignResultView", "KapitanRelationshipResultView",
-				"StaffStatusResultView", "CandidateScandalsStatusResultView:CandidateStatusResultView", "TargettedStaffStatusResultView", "CandidateStatusResultView",
+				"StaffStatusResultView", "CandidateScandalsStatusResultView:StaffStatusResultView", "TargettedStaffStatusResultView", "CandidateStatusResultView",
 				"DistrictStatusResultView", "FundsResultView", "LogisticsResultView:LogisticsResultDisplay", "ScandalStatusView" },
 			new[] { "ReputationDecayScreen", "pool", "ThreeBarReputationResultDisplay" },
 			new[] { "EffectsManager", "effectPool", "BribeCoins:TimedRecycle ParticleSystem", "Megaphones:TimedRecycle ParticleSystem", "GiftHearts:TimedRecycle ParticleSystem",
@@ -552,6 +585,19 @@ namespace Host {
 			return DataFiles("*Districts*.xml").Select(f => (string)System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, f)).Root.Attribute("id")).ToArray();
 		}
 
+		// An island's map selector (DistrictMapSelectorManager): the island's districts as image rows (blank images) and
+		// a selection indicator for each candidate.
+		Component MapSelector(GameObject owner, string districtSetId) {
+			Component selector = NewChild(owner, districtSetId).AddComponent(TypeNamed("Game.DistrictMapSelectorManager"));
+			SetField(selector, "districtSetId", districtSetId);
+			System.Xml.Linq.XDocument doc = DataFiles("*Districts*.xml").Select(f => System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, f)))
+				.First(d => (string)d.Root.Attribute("id") == districtSetId);
+			SetField(selector, "districtImages", doc.Descendants("District").Select(d => Data(TypeNamed("Game.DistrictMapImage"), "districtId", (string)d.Attribute("id"),
+				"mapImage", NewChild(selector.gameObject, (string)d.Attribute("id")).AddComponent<UnityEngine.UI.Image>())).ToList());
+			Many(selector, "selectionIndicators", 2);
+			return selector;
+		}
+
 		// The characters (candidates) the player and the opponent can be: id, name, trait, flaw, unique action.
 		static readonly string[][] Characters = {
 			new[] { "Bear", "Barnaby Bear", "Charismatic", "Boring", "Settle" },
@@ -584,6 +630,11 @@ namespace Host {
 			Set("AiHandlerView", "scorerIds", new[] { "Standard", "Standard" });
 			Set("AiHandlerView", "aiStrategies", Get("AiHandlerView").GetComponentsInChildren<AiStrategy>(true));
 			Set("TimeReferenceManager", "worldTimeScale", 1f);
+			// The Q-learning's database (the shipped file when UseDatabaseFromStreamingAssets is set, else one in the player's data folder)
+			// and networks (in the player's data folder while UseNeuralNetsFromStreamingAssets is off).
+			Set("DatabaseCenter", "streamingAssetsDbPath", "PoliticalAnimals.velnotra");
+			Set("DatabaseCenter", "dbPath", Path.Combine(Application.persistentDataPath, "PoliticalAnimals.velnotra"));
+			Set("QNetworkHandler", "nonStreamingAssetsDirectory", Application.persistentDataPath);
 
 			// Staff of every staff type, and each character as the candidate's own staff.
 			List<object> staff = new List<object>();
@@ -644,6 +695,36 @@ namespace Host {
 				SetField((Component)selectors[0], "otherSelector", selectors[1]);
 				SetField((Component)selectors[1], "otherSelector", selectors[0]);
 			}
+			// The setup panels' island maps: one selector per island, in the order the panels index the islands (the
+			// districts files'); the platform panel's highlighters, one per island, each on its own map.
+			foreach (string view in new[] { "MapSelectionView", "HotseatMapSelectionSetupView" }) {
+				Component owner = Get(view);
+				if (owner != null) SetField(owner, "mapSelectors", DistrictSetIds().Select(id => (object)MapSelector(owner.gameObject, id)).ToList());
+			}
+			Component platform = Get("PlatformSelectionView");
+			if (platform != null) SetField(platform, "districtHighlighters", DistrictSetIds().Select(id => {
+				Component highlighter = NewChild(platform.gameObject, id + "Highlighter").AddComponent(TypeNamed("Game.MatchingConcernDistrictHighlighter"));
+				SetField(highlighter, "districtSetId", id);
+				SetField(highlighter, "mapSelector", MapSelector(highlighter.gameObject, id));
+				return (object)highlighter;
+			}).ToList());
+			// The platform's two concern selectors: each avoids the other's concern.
+			if (platform != null) {
+				Many(platform, "concernSelectors", 2);
+				IList concerns = (IList)FieldNamed(platform.GetType(), "concernSelectors").GetValue(platform);
+				SetField((Component)concerns[0], "otherSelector", concerns[1]);
+				SetField((Component)concerns[1], "otherSelector", concerns[0]);
+			}
+			// Two-player setup: a starting funds selector for each candidate; the panel opened and closed by its signals.
+			Component hotseat = Get("HotseatMapSelectionSetupView");
+			if (hotseat != null) {
+				Many(hotseat, "startingFundsSelectionViews", 2);
+				SetField((Component)((IList)FieldNamed(hotseat.GetType(), "startingFundsSelectionViews").GetValue(hotseat))[1], "candidateIndex", 1);
+				Component panel = Add("HotseatMapSelectionPanel", "SignalledGuiPanelHandler");
+				SetField(panel, "openSignal", "OpenHotseatMapSelectionSetup");
+				SetField(panel, "closeSignal", "CloseHotseatMapSelectionSetup");
+				SetField(hotseat, "guiPanelHandler", panel);
+			}
 			Set("GameTheme", "colors", new List<object> { Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate1Color", "color", new Color(0.2f, 0.4f, 1f, 1f)),
 				Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate2Color", "color", new Color(1f, 0.3f, 0.2f, 1f)) });
 			Set("GameSetupBackgroundHandler", "backgrounds", DistrictSetIds().Select(id => Data<NamedSprite>("name", id, "value", Asset<Sprite>(id + "Background"))).ToList());
@@ -660,7 +741,7 @@ namespace Host {
 		static readonly object[] Counts = {
 			"CandidateSplashDisplay", "platformDisplays", 2, "CandidateSplashDisplay", "traitDisplays", 2, "CandidatesSplashView", "candidateDisplays", 2,
 			"CommandRequirementsManagerView", "colors", 5, "ConcernDisplay", "candidatesMatchDisplay", 2, "ConcernsOverlayManagerView", "colors", 3,
-			"ConcernsOverlayManagerView", "enemyColors", 3, "DifficultySettingsView", "staffDisplays", 3, "DifficultySettingsView", "traitDisplays", 2,
+			"ConcernsOverlayManagerView", "enemyColors", 3, "BonusOvelayManagerView", "colors", 3, "BonusOvelayManagerView", "enemyColors", 3, "DifficultySettingsView", "staffDisplays", 3, "DifficultySettingsView", "traitDisplays", 2,
 			"ElectionView", "overallVotesDisplays", 2, "FabricateView", "scandalDisplays", 2, "FundsOverlayManagerView", "colors", 5,
 			"GiftView", "patronTabs", 3, "MainInfoGridEntryView", "concernBars", 2, "MainInfoGridEntryView", "concernCandidateDisplays", 2,
 			"MainInfoHudView", "candidateAvatarIcons", 2, "MainInfoHudView", "candidateHoverText", 2, "MapSelectionView", "concernDisplays", 2,
@@ -681,7 +762,7 @@ namespace Host {
 			"InfluentialNotificationView", "reputationChangeLabels", 2, "InfluentialNotificationView", "patronDisplays", 3,
 			"CapturedNotificationView", "reputationChangeLabels", 2, "CapturedNotificationView", "patronDisplays", 3,
 			"LostSupportNotificationView", "reputationChangeLabels", 2, "LostSupportNotificationView", "patronDisplays", 3,
-			"TurnIntermissionHandler", "intermissions", 2, "TurnIntermissionHandler", "displays", 2,
+			"TurnIntermissionHandler", "intermissions", 2, "TurnIntermissionHandler", "displays", 2, "ReplaceStaffView", "staffDisplays", 3,
 		};
 
 		void SetCounts(GameObject root) {
@@ -869,20 +950,22 @@ namespace Host {
 
 		// An engine (stand-in) component type by its simple name.
 		static Type StubType(string name) {
-			foreach (Type each in typeof(GameObject).Assembly.GetTypes()) {
-				if (each.Name == name && typeof(Component).IsAssignableFrom(each)) return each;
-			}
-			return null;
+			return Named(typeof(GameObject).Assembly, name);
 		}
 
 		static Type TypeOrNull(string name) {
-			Type t = GameAssembly.GetType(name);
-			if (t != null) return t;
-			foreach (Type each in GameAssembly.GetTypes()) {
-				if (each.Name == name && typeof(Component).IsAssignableFrom(each)) return each;
-			}
-			return null;
+			return GameAssembly.GetType(name) ?? Named(GameAssembly, name);
 		}
+
+		// A component type by simple name, looked up once (the scene asks for the same few names thousands of times).
+		static Type Named(Assembly assembly, string name) {
+			Type t;
+			if (typesNamed.TryGetValue((assembly, name), out t)) return t;
+			t = assembly.GetTypes().FirstOrDefault(each => each.Name == name && typeof(Component).IsAssignableFrom(each));
+			return typesNamed[(assembly, name)] = t;
+		}
+
+		static readonly Dictionary<(Assembly, string), Type> typesNamed = new Dictionary<(Assembly, string), Type>();
 
 		// Sets a field (private or public, declared on the type or a base) of a scene component, by component type name.
 		void Set(string componentTypeName, string field, object value) {

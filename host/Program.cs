@@ -7,14 +7,30 @@
 //    dispatched as the scene's buttons dispatch it (SignalDispatcher), optionally with string parameters "Name Key=Value";
 //  - "Type.Method" (or "Type[i].Method"): a button whose click calls that public method of the scene's component
 //    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu").
-// After each line the frames run until the game waits for the player (see WaitingSignals), at most ten minutes of game
-// time, and a line "(waiting: ...)" tells what it waits for, the day and both candidates' funds and voters.
+// and the objects and values a click, a slider or a text field gives (Input):
+//  - a signal parameter named after a view model takes the object the value names: "SelectStaff StaffViewModel=2" (the
+//    current candidate's staff number 2 as listed, or by name or id), a CandidateViewModel (1, 2 or a name), a DistrictViewModel
+//    (its id or name), as the HUD portraits and map tokens give them;
+//  - "Type.Method(arg, ...)" (or "Type[i].Method(...)"): a widget that calls a method with arguments, e.g. a slider's
+//    "BribeView.ExecuteSetBudget(3000)", a patron toggle's "GiftView.TogglePatronAt(1)"; numbers, true/false, enum names,
+//    text and the objects above;
+//  - "Type.field=text" (or "Type[i].field=text"): typing into a panel's input field (a slider's value, a property),
+//    e.g. "SavePanelView.inputField=First".
+// After each line the frames run until the game waits for the player (see WaitingSignals, WaitingState) or nothing has
+// happened for a few seconds (a panel, a setup step), at most ten minutes of game time, and a line "(waiting: ...)" tells
+// what it waits for, the day and both candidates' funds and voters; then what the player may name (Hints): on the
+// player's turn their staff by number, at setup's end the districts, in the event window its choices, in the save and
+// load panels the saves.
+// "Keys LeftShift+M": keys pressed together, the last released (the game tracker's dump).
 // "Quit" (or the game's own Application.Quit) or the end of the input ends the program.
 // The game's log (Debug.Log) goes to standard output, errors to standard error; the candidates' recorded actions are
 // written as "[Day N] Name: Action ..." lines and the count's result as "[Election] ...". PARTY_ANIMALS_TRACE=1 also
 // logs every signal the game dispatches.
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Game;
 using UnityEngine;
@@ -35,7 +51,11 @@ namespace Host {
 		// States in which a scene component waits for a button (component type, its state field, the state).
 		static readonly string[] WaitingStates = { "ElectionView", "currentState", "ShowContinue" };
 
-		static string waitingFor;
+		// Game time with no signal after which the game waits for the player all the same (a panel, a setup step): 5 s.
+		const int IdleFrames = 30 * 5;
+
+		static string waitingFor, waitedFor;
+		static int idleFrames;
 
 		static MainScene scene;
 
@@ -48,6 +68,14 @@ namespace Host {
 				SignalNamed(signal).AddListener(p => OnWaiting(signal, p));
 			}
 			if (Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE") == "1") TraceSignals();
+			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
+				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
+				if (s != null) s.AddListener(p => idleFrames = 0);
+			}
+			GameSignals.GAME_SETUP_FINISHED.AddListener(p => Console.WriteLine("  districts (DistrictSelected DistrictId=...): " + string.Join(", ",
+				Districts().CurrentMapDistricts.Select(d => d.Identifier + " " + d.Name + " (next to " + string.Join(" ", d.Neighbors) + ")"))));
+			GameSignals.OPEN_SAVE_PANEL.AddListener(p => Saves());
+			GameSignals.OPEN_LOAD_PANEL.AddListener(p => Saves());
 			HostLoop.Frame();
 			Narrate();
 			waitingFor = null;
@@ -62,7 +90,8 @@ namespace Host {
 				Console.WriteLine("> " + line);
 				waitingFor = null;
 				if (line == "Quit") Application.Quit();
-				else scene.Send(line);
+				else if (line.StartsWith("Keys ")) UnityEngine.Input.Type(line.Substring(5).Split('+').Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k)).ToArray());
+				else if (!Input(line)) scene.Send(line);
 				Settle();
 			}
 			Settle();
@@ -118,6 +147,11 @@ namespace Host {
 		}
 
 		static bool WaitingState() {
+			string turn = TurnWaiting();
+			if (turn != null) {
+				waitingFor = turn;
+				return true;
+			}
 			for (int i = 0; i + 2 < WaitingStates.Length; i += 3) {
 				Component c = scene.Get(WaitingStates[i]);
 				FieldInfo f = c == null ? null : c.GetType().GetField(WaitingStates[i + 1], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
@@ -127,6 +161,28 @@ namespace Host {
 				}
 			}
 			return false;
+		}
+
+		// The turn sequence's states that wait for a human candidate: their turn, the salary panel, the weekend report.
+		static string TurnWaiting() {
+			Component turns = scene.Get("TurnSequenceManager");
+			string state = turns == null ? null : turns.GetType().GetField("currentState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(turns) as string;
+			CandidateViewModel candidate = Current();
+			if (state == null || candidate == null) return null;
+			if (state == "WeekendReport") return "OpenWeekendReport";
+			if (candidate.IsAiControlled()) return null;
+			if (state.StartsWith("WaitForTurn") || state == "Candidate1Turn" || state == "Candidate2Turn") return "the player's turn";
+			if (state.EndsWith("SalaryWait")) return "OpenStaffSalaryPanel";
+			return null;
+		}
+
+		static CandidateViewModel Current() {
+			CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
+			return candidates == null || candidates.CandidatesManager == null ? null : candidates.CandidatesManager.CurrentCandidate;
+		}
+
+		static DistrictsManagerViewModel Districts() {
+			return scene.Get<CandidatesManagerView>().CandidatesManager.ParentModelCenter.DistrictsManager;
 		}
 
 		// Where the campaign stands: the day and whose turn it is (the turn sequence's state).
@@ -152,19 +208,24 @@ namespace Host {
 
 		// Any of GameSignals' signals by its name (not only those the buttons may name).
 		static Common.Signal.Signal SignalNamed(string name) {
+			Common.Signal.Signal s = SignalOrNull(name);
+			if (s == null) throw new ArgumentException("No signal named " + name);
+			return s;
+		}
+
+		static Common.Signal.Signal SignalOrNull(string name) {
 			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
 				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
 				if (s != null && s.Name == name) return s;
 			}
-			throw new ArgumentException("No signal named " + name);
+			return null;
 		}
 
 		// The AI's turn is not a wait: only a human candidate's turn is.
 		static void OnWaiting(string signal, Common.Signal.ISignalParameters parameters) {
 			if (signal == "StartAiControl") {
 				// The turn sequence hands every turn to the AI handler; a human's turn waits for the player.
-				CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
-				CandidateViewModel candidate = candidates == null || candidates.CandidatesManager == null ? null : candidates.CandidatesManager.CurrentCandidate;
+				CandidateViewModel candidate = Current();
 				if (candidate == null || candidate.IsAiControlled()) return;
 				signal = "the player's turn";
 			}
@@ -174,13 +235,144 @@ namespace Host {
 		// Runs frames until the game waits for the player (or quits), bounded; tells what it waits for.
 		public static void Settle() {
 			HostLoop.Frame();
-			HostLoop.RunUntil(() => waitingFor != null || WaitingState() || HostLoop.QuitRequested, MaxFrames);
+			idleFrames = 0;
+			HostLoop.RunUntil(() => waitingFor != null || WaitingState() || HostLoop.QuitRequested || idleFrames++ >= IdleFrames, MaxFrames);
 			if (HostLoop.QuitRequested) {
 				HostLoop.Frames(2);
 				return;
 			}
 			HostLoop.Frames(AfterFrames);
+			if (waitingFor == null && idleFrames > IdleFrames) waitingFor = "the player (nothing moves)";
 			Console.WriteLine("(waiting: " + (waitingFor ?? "nothing more within " + MaxFrames / 30 + " s of game time") + Status() + ")");
+			Hints();
+		}
+
+		// What the player may name in the next line: their staff as their turn begins, the choices of the event window.
+		static void Hints() {
+			CandidateViewModel candidate = Current();
+			if (waitingFor == "the player's turn" && waitedFor != waitingFor && candidate != null) {
+				Console.WriteLine("  staff (SelectStaff StaffViewModel=N): " + string.Join(", ", candidate.StaffList.Select((s, i) =>
+					i + " " + s.Name + " (" + s.Type + (s.Type == StaffType.Candidate ? ", unique action " + candidate.UniqueAction : "") + " in " + s.CurrentDistrict + ")")));
+			}
+			EventWindow window = scene.Get<EventWindow>();
+			EventsSystemViewModel events = window == null ? null : window.EventsSystem;
+			if (waitingFor == "OpenEventWindow" && events != null && events.CurrentEvent != null) {
+				Console.WriteLine("  event " + events.CurrentEvent.EventId + ", choices (PickEventChoice ChoiceId=...): " + string.Join(", ",
+					events.CurrentEvent.Choices.Select(c => c.ChoiceId + (c.Selectable ? "" : " (not now: " + c.Reason + ")"))));
+			}
+			waitedFor = waitingFor;
+		}
+
+		static void Saves() {
+			List<string> names = new List<string>();
+			for (int i = 0; i < PersistenceManagerController.SlotCount; i++) names.Add(PersistenceManagerController.GetName(i));
+			Console.WriteLine("  saves (type the name: SavePanelView.inputField=NAME or LoadPanelView.inputField=NAME): " + (names.Count == 0 ? "none" : string.Join(", ", names)));
+		}
+
+		// ---- What the scene's widgets give besides a signal's strings and a parameterless click ----
+
+		// A line that gives the game objects or values (see the top of the file); false if it is of the scene's own forms
+		// (MainScene.Send). The game's errors are logged.
+		static bool Input(string line) {
+			try {
+				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				Common.Signal.Signal signal = SignalOrNull(words[0]);
+				if (signal != null) {
+					// the scene's buttons' signals with text alone go through them (MainScene.Send)
+					if (GameSignals.HasSignal(words[0]) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return false;
+					signal.ClearParameters();
+					foreach (string w in words.Skip(1)) {
+						int eq = w.IndexOf('=');
+						string key = eq < 0 ? w : w.Substring(0, eq), value = eq < 0 ? "" : w.Substring(eq + 1);
+						Type type = ViewModelType(key);
+						signal.AddParameter(key, type == null ? value : Named(type, value));
+					}
+					signal.Dispatch();
+					return true;
+				}
+				int paren = line.IndexOf('('), equals = line.IndexOf('=');
+				if (paren > 0 && line.EndsWith(")")) {
+					int dot = line.LastIndexOf('.', paren);
+					Component target = Target(line.Substring(0, dot));
+					string[] args = line.Substring(paren + 1, line.Length - paren - 2).Split(',').Select(a => a.Trim()).Where(a => a.Length > 0).ToArray();
+					MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+						.First(m => m.Name == line.Substring(dot + 1, paren - dot - 1) && m.GetParameters().Length == args.Length);
+					method.Invoke(target, method.GetParameters().Select((p, i) => Value(p.ParameterType, args[i])).ToArray());
+					return true;
+				}
+				if (equals > 0 && line.LastIndexOf('.', equals) > 0) {
+					int dot = line.LastIndexOf('.', equals);
+					Component target = Target(line.Substring(0, dot));
+					string name = line.Substring(dot + 1, equals - dot - 1).Trim(), value = line.Substring(equals + 1).Trim();
+					for (Type t = target.GetType(); t != null; t = t.BaseType) {
+						FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+						PropertyInfo property = field != null ? null : t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+						if (field == null && property == null) continue;
+						object member = field != null ? field.GetValue(target) : (property.CanRead ? property.GetValue(target) : null);
+						if (member is UnityEngine.UI.InputField) ((UnityEngine.UI.InputField)member).text = value;
+						else if (member is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)member).value = (float)Value(typeof(float), value);
+						else if (field != null) field.SetValue(target, Value(field.FieldType, value));
+						else property.SetValue(target, Value(property.PropertyType, value));
+						return true;
+					}
+					throw new ArgumentException(target.GetType().Name + " has no field or property " + name);
+				}
+				return false;
+			} catch (Exception e) {
+				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+				return true;
+			}
+		}
+
+		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or Unity's) type of that name.
+		static Component Target(string typeName) {
+			int index = 0, bracket = typeName.IndexOf('[');
+			if (bracket > 0 && typeName.EndsWith("]")) {
+				index = int.Parse(typeName.Substring(bracket + 1, typeName.Length - bracket - 2));
+				typeName = typeName.Substring(0, bracket);
+			}
+			Type type = typeof(MainSceneManager).Assembly.GetTypes().Concat(typeof(UnityEngine.UI.InputField).Assembly.GetTypes())
+				.FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t));
+			if (type == null) throw new ArgumentException("No component type named " + typeName);
+			UnityEngine.Object[] active = UnityEngine.Object.FindObjectsOfType(type);
+			if (index >= active.Length) throw new ArgumentException("No active " + typeName + " number " + index + " (" + active.Length + " active)");
+			return (Component)active[index];
+		}
+
+		// The game's view-model type a parameter is named after (StaffViewModel...), or null.
+		static Type ViewModelType(string name) {
+			Type type = typeof(MainSceneManager).Assembly.GetType("Game." + name) ?? typeof(MainSceneManager).Assembly.GetType(name);
+			return type != null && (type == typeof(StaffViewModel) || type == typeof(CandidateViewModel) || type == typeof(DistrictViewModel)) ? type : null;
+		}
+
+		// A typed argument from its text: numbers, true/false, enum names, text, or an object the value names.
+		static object Value(Type type, string text) {
+			if (type == typeof(string)) return text;
+			if (type.IsEnum) return Enum.Parse(type, text, true);
+			if (typeof(IConvertible).IsAssignableFrom(type)) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+			return Named(type, text);
+		}
+
+		// The game object a click gives, by what the player sees: a staff of the current candidate by its number in the list
+		// printed on their turn, or any candidate's staff by name (spaces left out or not) or id; a candidate by 1, 2 or name;
+		// a district by id or name.
+		static object Named(Type type, string text) {
+			CandidatesManagerViewModel candidates = scene.Get<CandidatesManagerView>().CandidatesManager;
+			Func<string, bool> names = name => name != null && (string.Equals(name, text, StringComparison.OrdinalIgnoreCase)
+				|| string.Equals(name.Replace(" ", ""), text.Replace(" ", ""), StringComparison.OrdinalIgnoreCase));
+			object found = null;
+			int number;
+			if (type == typeof(StaffViewModel)) {
+				List<StaffViewModel> own = candidates.CurrentCandidate.StaffList.ToList();
+				found = int.TryParse(text, out number) && number >= 0 && number < own.Count ? own[number]
+					: candidates.Candidates.SelectMany(c => c.StaffList).FirstOrDefault(s => names(s.Name) || s.Identifier == text);
+			} else if (type == typeof(CandidateViewModel)) {
+				found = text == "1" ? candidates.Candidate1 : text == "2" ? candidates.Candidate2 : candidates.Candidates.FirstOrDefault(c => names(c.Name));
+			} else if (type == typeof(DistrictViewModel)) {
+				found = Districts().CurrentMapDistricts.FirstOrDefault(d => d.Identifier == text || names(d.Name));
+			}
+			if (found == null) throw new ArgumentException("No " + type.Name + " named " + text);
+			return found;
 		}
 	}
 }

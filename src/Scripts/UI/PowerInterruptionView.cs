@@ -113,6 +113,7 @@ public class PowerInterruptionView : PowerInterruptionViewViewBase {
 		StaffTokenView staffRequester = Common.Query.QuerySystem.Complete<StaffTokenView>(query);
 		signal.AddParameter("WorldPosition", staffRequester.WorldPosition);
 		signal.AddParameter("StaffAvatarName", staff.CharacterAvatar);
+		signal.AddParameter("DistrictId", staff.CurrentDistrict);
 		signal.AddParameter("Text", LocalizationCenter.GetTranslation("BrownoutScheduled"));
 		signal.Dispatch();
 	}

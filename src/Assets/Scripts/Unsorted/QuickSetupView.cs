@@ -66,8 +66,8 @@ public class QuickSetupView : QuickSetupViewViewBase
 	private IEnumerator DoFinalSetup()
 	{
 		yield return null;
-		ExecuteSetCandidateForSetupStartingDistrict(startingDistrict);
 		ExecuteSetSelectedDistrictSet(districtSetId);
+		ExecuteSetCandidateForSetupStartingDistrict(startingDistrict);
 		GameSignals.EXECUTE_FINAL_SETUP.Dispatch();
 	}
 }

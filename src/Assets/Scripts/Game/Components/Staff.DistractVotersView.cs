@@ -102,6 +102,7 @@ public class DistractVotersView : DistractVotersViewViewBase
 		StaffTokenView staffView = QuerySystem.Complete<StaffTokenView>(request);
 		signal.AddParameter("WorldPosition", staffView.WorldPosition);
 		signal.AddParameter("StaffAvatarName", staff.CharacterAvatar);
+		signal.AddParameter("DistrictId", staff.CurrentDistrict);
 		
 		signal.AddParameter("Text", LocalizationCenter.GetTranslation("BrownoutScheduled"));
 		

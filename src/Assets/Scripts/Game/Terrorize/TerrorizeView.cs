@@ -38,9 +38,9 @@ public class TerrorizeView : TerrorizeViewViewBase
     {
         staffSelectionHandler.ChangePerspective(Terrorize.Staff.ParentCandidate, Terrorize.District.Identifier);
 
-        executeButton.interactable = Terrorize.Staff.ParentCandidate.CanAfford(Terrorize.Budget) && (staffSelectionHandler.OpponentStaffCount > 0);
-
         Terrorize.Budget = TerrorizeController.ResolveBudget(Terrorize, currentNumberOfTurns);
+
+        executeButton.interactable = Terrorize.Staff.ParentCandidate.CanAfford(Terrorize.Budget) && (staffSelectionHandler.OpponentStaffCount > 0);
     }
 
     public override void BudgetChanged(int value)

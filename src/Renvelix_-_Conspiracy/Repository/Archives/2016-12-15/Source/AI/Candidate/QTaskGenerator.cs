@@ -341,7 +341,7 @@ namespace Game
         }
 
         private ITask GeneratePeoplePower(CandidateViewModel candidate, DistrictViewModel district) {
-            StaffViewModel agent = candidate.StaffList[(int) StaffType.Agent];
+            StaffViewModel agent = candidate.GetStaffWithType( StaffType.Activist ) ?? candidate.GetCandidateStaff();
             int logisticsRequired = PeoplePowerController.ResolvePeoplePowerLogistics( agent );
             int extraCP = agent.ParentCandidate.CommandPoints - logisticsRequired;
             if (extraCP < 0)

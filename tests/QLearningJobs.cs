@@ -1,0 +1,211 @@
+// The Q-learning jobs (J2-J5): the action-value networks learning from the game's actions, the Q-learning AI, the offline fit
+// from the Q tables and the SQLite database service, with the game variables that turn them on.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Common.Query;
+using Delver;
+using Game;
+using UnityEngine;
+using Velnotra;
+using Xunit;
+
+public class QLearningJobs {
+	[Fact]
+	public void J2_EachActionTrainsTheRewardModelsNetworksWhichAreSavedAndLoadedBack() {
+		using (new Variables("DatabaseEnabled", "true", "UpdateQTable", "true")) {
+			Play play = Play.HumanTurn();
+			string file = Path.Combine(Application.persistentDataPath, "Harass.xml"); // the scene's networks folder
+			foreach (string model in new[] { "FundsSource", "JustBailiwick", "FullyOwned", "Harass", "Secure" }) {
+				Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, model + ".xml")), model); // made new and written
+			}
+			string written = File.ReadAllText(file);
+			NeuralNetwork harass = World.Query<NeuralNetwork>("GetActionsQNetwork", "Name", "Harass");
+			NeuralNetwork untrained = NeuralNetwork.Copy(harass);
+
+			StaffViewModel staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
+			DistrictViewModel d = play.ModelCenter.DistrictsManager.FindDistrictInCurrentMap(staff.CurrentDistrict);
+			play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+			play.Send("RequestBribe");
+			play.Scene.Get<BribeView>().ExecuteSetBudget(3000);
+			play.Send("BribeView.ExecuteDoBribe");
+			// more actions, as the action views announce them: 39 in all fill the replay buffer (20) and learn 20 times, then save
+			for (int i = 0; i < 38; i++) Act("Rally", play.Human, d);
+			Drain();
+			Assert.Equal(5, play.Signals.Count(s => s == "SaveQNetwork"));
+			Assert.NotEqual(written, File.ReadAllText(file));
+			Assert.NotEqual(Outputs(untrained, play.Human, d), Outputs(harass, play.Human, d));
+
+			Act("Rally", play.Human, d); // learnt after the save: kept when the game quits
+			Drain();
+			Application.Quit();
+			HostLoop.Frame();
+			NeuralNetwork loaded = World.Query<NeuralNetwork>("GetActionsQNetworkFromFile", "Name", "Harass");
+			Assert.NotSame(harass, loaded);
+			Assert.Equal(Outputs(harass, play.Human, d), Outputs(loaded, play.Human, d));
+		}
+	}
+
+	[Fact]
+	public void J3_TheQLearningAiRaisesItsExploitationAndPlaysItsTurnOnTheActionValues() {
+		Play play = Play.Title();
+		// the training scene's AI handler: the second candidate on the Q-learning strategy and its scorer set
+		AiHandlerView handler = play.Scene.Get<AiHandlerView>();
+		AiStrategy[] strategies = Field<AiStrategy[]>(handler, "aiStrategies");
+		AiStrategy q = strategies[1] = (AiStrategy)strategies[1].gameObject.AddComponent(GameType("QTableTrainingStrategy"));
+		object scorerSets = Field<object>(handler, "strategiesHandler");
+		q.SetScorerSet((ScorerSetData)scorerSets.GetType().GetMethod("Find", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(scorerSets, new object[] { "QLearning" }));
+
+		play.Send("RequestQuickPlay");
+		play.Until("GameSetupFinished", 30);
+		play.Until("StartAiControl", 60);
+		Assert.Equal(GameVariablesQuery.GetFloat("Player1ExploitationRate") * 1.02f, Field<float>(q, "exploitationRate"));
+		play.Send("EndTurnRequested");
+		play.Until("DayEnded", 300);
+		Assert.Contains(play.Signals.Skip(play.Signals.IndexOf("EndTurnRequested")), s => s.StartsWith("Execute") && s != "ExecuteMove" && s != "ExecuteRaiseFunds");
+		IDictionary generators = Field<IDictionary>(q, "generatorsMap"); // one a reward model: the turn's read their network's Q-values
+		Assert.Contains(generators.Values.Cast<object>(), g => Field<NeuralNetwork>(g, "neuralNetwork") != null);
+	}
+
+	[Fact]
+	public void J4_TheRegressionFitsANetworkToTheRecordedQValuesOfItsRewardModel() {
+		string db = Database();
+		string[] states = {
+			"Reputation(0); OpponentReputation(1); MatchingConcern(2); TotalConcern(1); FundsPatron(0); InfluencePatron(1); PopularityPatron(0); Scandal(0,N); OpponentScandal(1,Y)",
+			"Reputation(1); OpponentReputation(1); MatchingConcern(2); TotalConcern(1); FundsPatron(0); InfluencePatron(1); PopularityPatron(0); Scandal(0,N); OpponentScandal(1,Y)",
+			"Reputation(2); OpponentReputation(0); MatchingConcern(1); TotalConcern(2); FundsPatron(1); InfluencePatron(0); PopularityPatron(2); Scandal(1,Y); OpponentScandal(0,N)",
+		};
+		using (Connection c = new Velnotra.Mono.MonoDatabase(db).RequestConnection()) {
+			c.Open();
+			c.Begin();
+			Update(states[0], states[1], "Rally", "Harass", 1f, 0.5f).Execute(c); // 0.5
+			Update(states[1], states[2], "Bribe", "Harass", 2f, 0.5f).Execute(c); // 1
+			Update(states[2], states[0], "Fabricate", "Harass", 0.5f, 0.5f).Execute(c); // 0.5
+			Update(states[0], states[2], "RaiseFunds", "Harass", 3f, 0.5f).Execute(c); // left out
+			Update(states[0], states[2], "Rally", "Secure", 3f, 0.5f).Execute(c); // another reward model's
+			c.Commit();
+		}
+
+		HostLoop.Reset(); // a scene of its own
+		GameObject go = new GameObject("QTableRegression");
+		go.SetActive(false);
+		Component regression = go.AddComponent(GameType("QTableRegression"));
+		Host.MainScene.SetField(regression, "dbPath", db);
+		Host.MainScene.SetField(regression, "rewardModel", "Harass");
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try {
+			go.SetActive(true);
+			HostLoop.RunUntil(() => log.ToString().Contains("Finished"), 3000);
+		} finally {
+			Console.SetOut(console);
+		}
+		Assert.Contains("Data Loaded: 3", log.ToString());
+		MatchCollection predictions = Regex.Matches(log.ToString(), @"^\d+\. (\w+) (\S+) : (\S+)$", RegexOptions.Multiline);
+		Assert.Equal(new[] { "Bribe", "Fabricate", "Rally" }, predictions.Select(m => m.Groups[1].Value).OrderBy(a => a));
+		Assert.All(predictions, m => Assert.InRange(float.Parse(m.Groups[3].Value) - float.Parse(m.Groups[2].Value), -0.4f, 0.4f));
+	}
+
+	[Fact]
+	public void J5_TheDatabaseCenterRecordsQTableUpdatesInSqliteAndRollsBackAFailedTransaction() {
+		using (new Variables("DatabaseEnabled", "true")) {
+			Play play = Play.Title();
+			// the Q tables (the shipped file) where the database center looks (the player's data folder)
+			File.Copy(Path.Combine(Application.streamingAssetsPath, "PoliticalAnimals.velnotra"), Path.Combine(Application.persistentDataPath, "PoliticalAnimals.velnotra"));
+			play.Dispatch(GameSignals.EXECUTE_TRANSACTION, "Transaction", Update("A", "B", "Bribe", "Harass", 2f, 0.5f)); // 0 -> 1
+			play.Dispatch(GameSignals.EXECUTE_TRANSACTION, "Transaction", Update("A", "B", "Bribe", "Harass", 2f, 0.5f)); // 1 -> 1.5
+			play.Dispatch(GameSignals.EXECUTE_TRANSACTION_BY_COMMAND_QUEUE, "Transaction", Update("B", "A", "Rally", "Harass", 1f, 0.5f)); // 0 -> (1 + 1.5) / 2
+			Drain();
+			play.Dispatch(GameSignals.EXECUTE_NON_QUERY, "Sql", "INSERT INTO state (text_id) VALUES ('kept')");
+			play.Dispatch(GameSignals.EXECUTE_TRANSACTION, "Transaction", new Failing());
+
+			using (Connection c = QuerySystem.Query<Connection>("RequestConnection")) {
+				c.Open();
+				Assert.Equal(new[] { "1|A", "2|B" }, Rows(c, "SELECT id, text_id FROM qstate ORDER BY id"));
+				Assert.Equal(new[] { "1|Bribe|Harass|1.5", "2|Rally|Harass|1.25" }, Rows(c, "SELECT state_id, action, reward_model, value FROM qstate_action ORDER BY state_id"));
+				Assert.Equal(new[] { "1|2|Bribe", "2|1|Rally" }, Rows(c, "SELECT from_state, to_state, action FROM qstate_transition ORDER BY from_state"));
+				List<string> states = Rows(c, "SELECT text_id FROM state");
+				Assert.Contains("kept", states);
+				Assert.DoesNotContain("lost", states);
+			}
+			Assert.Contains("no such table: nowhere", play.Errors.ToString());
+		}
+	}
+
+	// A transaction that writes, then fails.
+	sealed class Failing : Transaction {
+		public void Execute(Connection conn) {
+			conn.ExecuteNonQuery("INSERT INTO state (text_id) VALUES ('lost')");
+			conn.ExecuteNonQuery("INSERT INTO nowhere (text_id) VALUES ('lost')");
+		}
+	}
+
+	static List<string> Rows(Connection c, string sql) {
+		List<string> rows = new List<string>();
+		using (QueryReader r = c.ExecuteQuery(sql)) {
+			while (r.Read()) rows.Add(string.Join("|", Enumerable.Range(0, r.FieldCount).Select(r.GetString)));
+		}
+		return rows;
+	}
+
+	// An action as its view announces it to the Q-learning, before and after it is done.
+	static void Act(string action, CandidateViewModel candidate, DistrictViewModel district) {
+		CoreUtils.DispatchExecutionSignal(GameSignals.BEFORE_ACTION_EXECUTION, action, candidate, district);
+		CoreUtils.DispatchExecutionSignal(GameSignals.AFTER_ACTION_EXECUTION, action, candidate, district);
+	}
+
+	// The network's Q-values for the candidate's state in the district, as the trainer feeds it.
+	static float[] Outputs(NeuralNetwork network, CandidateViewModel candidate, DistrictViewModel district) {
+		NeuralInput input = new NeuralInput();
+		GameType("QNetworkTrainer").GetMethod("SetToInput").Invoke(null, new object[] { QStateResolver.ResolveState(candidate, district), input });
+		network.Forward(input);
+		return Enumerable.Range(0, network.LastOutputLayer.NeuronCount).Select(i => network.LastOutputLayer.GetNeuronAt(i).ForwardUnit.Value).ToArray();
+	}
+
+	// The work queued on the game's background queue done.
+	static void Drain() {
+		for (int i = 0; i < 600 && Common.ThreadedCommandQueue.Instance.QueueCount > 0; i++) Thread.Sleep(100);
+		Assert.Equal(0, Common.ThreadedCommandQueue.Instance.QueueCount);
+	}
+
+	// A copy of the shipped Q tables (empty) in a folder of its own.
+	static string Database() {
+		string path = Path.Combine(Play.NewDataPath(), "PoliticalAnimals.velnotra");
+		File.Copy(Path.Combine(Application.streamingAssetsPath, "PoliticalAnimals.velnotra"), path);
+		return path;
+	}
+
+	// The game's Q-table update (current state, next state, action, reward model, reward, learning rate).
+	static Transaction Update(string state, string next, string action, string rewardModel, float reward, float learningRate) {
+		return (Transaction)Activator.CreateInstance(GameType("UpdateQTableTransaction"), state, next, action, rewardModel, reward, learningRate);
+	}
+
+	static Type GameType(string name) { return typeof(GameSignals).Assembly.GetTypes().Single(t => t.Name == name); }
+
+	static T Field<T>(object owner, string name) {
+		return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	// Game variables as the game reads them (GameVariablesQuery's map), changed for one test and put back after it.
+	sealed class Variables : IDisposable {
+		readonly Dictionary<string, string> map, saved;
+
+		public Variables(params string[] namesAndValues) {
+			GameVariablesQuery.Get("DatabaseEnabled"); // the file read
+			map = (Dictionary<string, string>)typeof(GameVariablesQuery).GetField("variables", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			saved = new Dictionary<string, string>(map);
+			for (int i = 0; i < namesAndValues.Length; i += 2) map[namesAndValues[i]] = namesAndValues[i + 1];
+		}
+
+		public void Dispose() {
+			map.Clear();
+			foreach (KeyValuePair<string, string> v in saved) map[v.Key] = v.Value;
+		}
+	}
+}
