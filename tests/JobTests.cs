@@ -149,50 +149,84 @@ public class DeveloperJobs {
 }
 
 public class PersistenceJobs {
-	// A quick game saved under that name from the save panel.
-	static Play SavedGame(string name) {
-		Play play = Play.QuickGame();
-		play.Send("OpenSavePanel");
-		play.Dispatch(GameSignals.SELECT_SAVE_SLOT, "Name", name, "Index", 0); // a slot row
-		play.Send("SavePanelView.DoSave");
+	// A one-player quick game at the human's first turn, on South Island (what quick play draws after this seed).
+	static Play SouthIslandTurn() {
+		Play play = Play.Title();
+		UnityEngine.Random.InitState(1);
+		play.Send("RequestQuickPlay");
+		play.Until("StartAiControl", 60);
+		Assert.Equal("SouthIsland", play.ModelCenter.DistrictsManager.SelectedDistrictSet);
 		return play;
+	}
+
+	// The save panel: the name typed, then Save.
+	static void Save(Play play, string name) {
+		play.Send("OpenSavePanel");
+		Field<InputField>(play.Scene.Get<SavePanelView>(), "inputField").text = name;
+		play.Send("SavePanelView.DoSave");
+	}
+
+	// Back to the title screen, the load panel opened and the save's row picked.
+	static void PickOnTitleScreen(Play play, string name) {
+		play.Send("GameMenuHandler.OpenMainMenu");
+		play.Until("OpenTitleScreen", 10);
+		play.Send("OpenLoadPanel");
+		Component row = Field<System.Collections.IList>(play.Scene.Get<LoadPanelView>(), "items").Cast<Component>().Single(r => (string)r.GetType().GetField("fileName").GetValue(r) == name);
+		row.GetType().GetMethod("Select").Invoke(row, new object[] { true });
+	}
+
+	static T Field<T>(object owner, string name) {
+		return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+	}
+
+	// Each candidate's platform, traits (and captured districts' bonuses) and staff with where they are.
+	static string Candidates(Play play) {
+		return string.Join(" | ", play.Candidates.Candidates.Select(c => c.Name + ": " + string.Join(", ", c.Issues.Select(i => i.Name + " " + i.Value))
+			+ "; " + string.Join(", ", c.Bonuses.Select(b => b.Id)) + "; " + string.Join(", ", c.StaffList.Select(s => s.Name + " " + s.Type + " in " + s.CurrentDistrict))));
 	}
 
 	[Fact]
 	public void F1_SaveWritesTheCampaignToANamedSlot() {
-		Play play = SavedGame("First");
+		Play play = SouthIslandTurn();
+		Save(play, "First");
 		Assert.True(PersistenceManagerController.HasFile("First"));
 		Assert.Equal("First", PersistenceManagerController.GetName(0));
-		Assert.Contains(play.Human.Identifier, File.ReadAllText(Directory.GetFiles(Application.persistentDataPath, "First.*", SearchOption.AllDirectories).Single()));
+		string saved = File.ReadAllText(Directory.GetFiles(Application.persistentDataPath, "First.*", SearchOption.AllDirectories).Single());
+		Assert.All(play.Human.StaffList, s => Assert.Contains(s.Identifier, saved));
 	}
 
 	[Fact]
-	public void F2_LoadFromTheTitleScreenRestoresTheSavedCampaign() {
-		Play saved = SavedGame("Campaign");
-		string human = saved.Human.Identifier, island = saved.ModelCenter.DistrictsManager.SelectedDistrictSet;
-		int money = saved.Human.Money;
-		string dataPath = Application.persistentDataPath;
-
-		Play play = Play.Title();
-		Application.persistentDataPath = dataPath; // the same player's saves
-		play.Send("OpenLoadPanel");
-		play.Dispatch(GameSignals.SELECT_SAVE_SLOT, "Name", "Campaign", "Index", 0);
+	public void F2_LoadFromTheTitleScreenRestoresTheSavedCampaignAndItGoesOn() {
+		Play play = SouthIslandTurn();
+		Save(play, "Campaign");
+		string human = play.Human.Identifier, candidates = Candidates(play);
+		int money = play.Human.Money, days = play.Campaign.DayCount;
+		PickOnTitleScreen(play, "Campaign");
 		play.Send("LoadPanelView.DoLoad");
 		play.Until("GameSetupFinished", 30);
 		Assert.Equal(human, play.Human.Identifier);
 		Assert.Equal(money, play.Human.Money);
-		Assert.Equal(island, play.ModelCenter.DistrictsManager.SelectedDistrictSet);
+		Assert.Equal("SouthIsland", play.ModelCenter.DistrictsManager.SelectedDistrictSet);
+		Assert.Equal(candidates, Candidates(play)); // the setup's default staff and platform replaced by the saved ones
+		play.Until("StartAiControl", 60);
+		play.Send("EndTurnRequested");
+		play.Until("DayEnded", 300);
+		Assert.Equal(days - 1, play.Campaign.DayCount);
+		Assert.Equal("", play.Errors.ToString());
 	}
 
 	[Fact]
-	public void F3_DeleteRemovesTheSave() {
-		Play play = SavedGame("Old");
-		play.Send("OpenLoadPanel");
-		play.Dispatch(GameSignals.SELECT_SAVE_SLOT, "Name", "Old", "Index", 0);
+	public void F3_DeleteRemovesTheSaveAndItsRow() {
+		Play play = SouthIslandTurn();
+		Save(play, "Old");
+		PickOnTitleScreen(play, "Old");
 		play.Send("LoadPanelView.DoDelete");
 		Assert.True(play.Dispatched("ShowModalMessage"));
 		play.Send("DeleteLoad"); // the modal's first choice
 		Assert.False(PersistenceManagerController.HasFile("Old"));
+		LoadPanelView panel = play.Scene.Get<LoadPanelView>();
+		Assert.Empty(Field<System.Collections.IList>(panel, "items"));
+		Assert.Equal("", Field<InputField>(panel, "inputField").text);
 	}
 }
 

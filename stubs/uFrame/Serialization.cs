@@ -33,7 +33,8 @@ public interface ISerializerStream {
 // written as {"$ref": id}, which may be read before its definition. Read view models are made by the controller
 // registered for their type in Container (so their commands are wired), or with their parameterless constructor when
 // no controller makes that type. A game loaded in steps reads parts of the document found by a path (names of view
-// model fields from the top, e.g. "ModelCenter", "DistrictsManager") with ReadInto and ReadArray.
+// model fields from the top, e.g. "ModelCenter", "DistrictsManager"; a number, the item at that place in a list) with
+// ReadInto and ReadArray.
 public class JsonStream : ISerializerStream {
 	readonly JsonObject root;
 	readonly Stack<JsonObject> current = new Stack<JsonObject>();
@@ -170,6 +171,12 @@ public class JsonStream : ISerializerStream {
 	JsonNode At(string[] path) {
 		JsonNode node = root;
 		foreach (string name in path) {
+			JsonArray array = node as JsonArray;
+			int index;
+			if (array != null && int.TryParse(name, out index)) {
+				node = index < array.Count ? array[index] : null;
+				continue;
+			}
 			JsonObject obj = Definition(node);
 			node = obj == null ? null : obj[name];
 		}

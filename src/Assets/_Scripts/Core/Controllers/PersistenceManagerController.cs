@@ -1,4 +1,6 @@
 using Common;
+using Common.Query;
+using Game;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -9,7 +11,7 @@ using UnityEngine;
 /// in the steps of the load sequence:
 /// Load (file chosen) -> ProcessLoadCandidates (candidates, before they are initialized)
 /// -> ProcessLoad (district manager, once the districts exist)
-/// -> ProcessLoadAfterMapLoaded (districts' state, campaign and events).
+/// -> ProcessLoadAfterMapLoaded (districts' state, candidates' staff, issues and bonuses, campaign and events).
 /// </summary>
 public class PersistenceManagerController : PersistenceManagerControllerBase
 {
@@ -98,7 +100,8 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 
 	public override void ProcessLoadCandidates(PersistenceManagerViewModel persistenceManager)
 	{
-		// the candidates' own values: CandidatesManagerController.InitializeCandidates gives them their issues and staff
+		// the candidates' own values: CandidatesManagerController.InitializeCandidates gives them default issues and staff,
+		// which take the saved ones' values once the map is loaded
 		CandidatesManagerViewModel candidatesManager = persistenceManager.ModelCenter.CandidatesManager;
 		JsonStream stream = ResolveLoadingStream(persistenceManager);
 		candidatesManager.ClearLoadedCandidates();
@@ -125,13 +128,72 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 
 		// the districts of the map exist: each saved one is read into its counterpart (same Identifier)
 		stream.ReadArray(modelCenter.DistrictsManager.CurrentMapDistricts, "ModelCenter", "DistrictsManager", "CurrentMapDistricts");
+		// a district's bonuses are read without their data (the districts file's, not saved): each gets it again by id
+		foreach (DistrictViewModel district in modelCenter.DistrictsManager.CurrentMapDistricts)
+		{
+			Game.DistrictData data = Game.CoreUtils.GetDistrictData(modelCenter.DistrictsManager.SelectedDistrictSet, district.Identifier);
+			foreach (CandidateBonusViewModel bonus in district.Bonuses)
+			{
+				bonus.Data = data.Bonuses.First(b => b.Id == bonus.Id);
+			}
+		}
+		ProcessLoadCandidatesAfterMapLoaded(stream, modelCenter);
 		stream.ReadInto(modelCenter.CandidatesManager.CampaignManager, "ModelCenter", "CandidatesManager", "CampaignManager");
 		stream.ReadInto(persistenceManager.EventsSystem, "EventsSystem");
+		// an event entry is saved without its data (the event data center's): each gets it again by its event id
+		EventsSystemViewModel eventsSystem = persistenceManager.EventsSystem;
+		foreach (EventEntryViewModel entry in eventsSystem.Entries.Concat(eventsSystem.ForcedEntries))
+		{
+			entry.Data = eventsSystem.DataCenter.Find(entry.EventId);
+		}
 
 		loadingStream = null;
 	}
 
 	#endregion
+
+	// Setup gave the loaded candidates default staff and issues (their staff tokens bound to them): each takes the values
+	// of the saved one at its place, as a fresh game's setup moves its staff to the starting district now. Bonuses and
+	// staff history as saved; a bonus is saved without its data (the game's data files'): it gets it again by id.
+	private static void ProcessLoadCandidatesAfterMapLoaded(JsonStream stream, ModelCenterViewModel modelCenter)
+	{
+		ModelCollection<CandidateViewModel> candidates = modelCenter.CandidatesManager.Candidates;
+		for (int c = 0; c < candidates.Count; ++c)
+		{
+			CandidateViewModel candidate = candidates[c];
+			string index = c.ToString();
+			for (int i = 0; i < candidate.StaffList.Count; ++i)
+			{
+				stream.ReadInto(candidate.StaffList[i], "ModelCenter", "CandidatesManager", "Candidates", index, "StaffList", i.ToString());
+			}
+			for (int i = 0; i < candidate.Issues.Count; ++i)
+			{
+				stream.ReadInto(candidate.Issues[i], "ModelCenter", "CandidatesManager", "Candidates", index, "Issues", i.ToString());
+			}
+
+			candidate.Bonuses.Clear();
+			candidate.Bonuses.AddRange(stream.ReadArray<CandidateBonusViewModel>(null, "ModelCenter", "CandidatesManager", "Candidates", index, "Bonuses"));
+			foreach (CandidateBonusViewModel bonus in candidate.Bonuses)
+			{
+				// a captured district's bonus, or a trait or flaw (saved under its entry's id)
+				CandidateBonusViewModel districtBonus = modelCenter.DistrictsManager.CurrentMapDistricts
+					.SelectMany(district => district.Bonuses).FirstOrDefault(b => b.Id == bonus.Id);
+				if (districtBonus != null)
+				{
+					bonus.Data = districtBonus.Data;
+				}
+				else
+				{
+					IQueryRequest request = QuerySystem.Start("GetBonusEntry");
+					request.AddParameter("Id", bonus.Id);
+					bonus.Data = QuerySystem.Complete<BonusEntryData>(request).Bonus;
+				}
+			}
+
+			candidate.StaffHistory.Clear();
+			candidate.StaffHistory.AddRange(stream.ReadArray<StaffViewModel>(null, "ModelCenter", "CandidatesManager", "Candidates", index, "StaffHistory"));
+		}
+	}
 
 	private JsonStream ResolveLoadingStream(PersistenceManagerViewModel persistenceManager)
 	{
