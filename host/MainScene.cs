@@ -199,6 +199,16 @@ namespace Host {
 				SetField(handler, "closeSignal", panel[2]);
 			}
 			Add("ModalMessagePanel", "ModalMessagePanelHandler");
+			// The hover texts (TextContext), one per signal pair the widgets dispatch; the overlapping one closes when the
+			// last opener has closed it.
+			foreach (string kind in new[] { "", "Long", "Overlapping" }) {
+				Component hover = Add(kind + "HoverText", "Game.TextContext");
+				SetField(hover, "openSignal", "Open" + kind + "HoverText");
+				SetField(hover, "closeSignal", "Close" + kind + "HoverText");
+				SetField(hover, "closeByOpenCount", kind == "Overlapping");
+			}
+			// The mouse pointer and its cursors.
+			SetField(Add("MousePointer", "Game.MousePointer"), "pointers", new[] { "Normal", "Interactable" }.Select(id => Data(TypeNamed("Game.MousePointerData"), "id", id, "texture", Asset<Texture2D>(id))).ToList());
 			Add("QuitApplicationHandler", "QuitApplicationHandler");
 			Add("SteamData", "SteamData"); // answers GetSteamUserName
 		}

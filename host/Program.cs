@@ -55,6 +55,7 @@ namespace Host {
 		const int IdleFrames = 30 * 5;
 
 		static string waitingFor, waitedFor;
+		static bool playing;
 		static int idleFrames;
 
 		static MainScene scene;
@@ -67,6 +68,9 @@ namespace Host {
 				string signal = name;
 				SignalNamed(signal).AddListener(p => OnWaiting(signal, p));
 			}
+			// a campaign plays from its first turn to the title screen (the turn sequence keeps the last one's state meanwhile)
+			GameSignals.START_AI_CONTROL.AddListener(p => playing = true);
+			GameSignals.OPEN_TITLE_SCREEN.AddListener(p => playing = false);
 			if (Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE") == "1") TraceSignals();
 			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
 				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
@@ -168,7 +172,7 @@ namespace Host {
 			Component turns = scene.Get("TurnSequenceManager");
 			string state = turns == null ? null : turns.GetType().GetField("currentState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(turns) as string;
 			CandidateViewModel candidate = Current();
-			if (state == null || candidate == null) return null;
+			if (state == null || candidate == null || !playing) return null;
 			if (state == "WeekendReport") return "OpenWeekendReport";
 			if (candidate.IsAiControlled()) return null;
 			if (state.StartsWith("WaitForTurn") || state == "Candidate1Turn" || state == "Candidate2Turn") return "the player's turn";

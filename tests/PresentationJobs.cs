@@ -190,6 +190,22 @@ public class EndAndPresentationJobs {
 		play.Send("ModalMessagePanelHandler.SelectChoice1");
 		Assert.True(play.Dispatched("DeleteLoad"));
 		Assert.False(Field<GameObject>(modal, "panelRoot").activeSelf);
+		// a button's ChangePointerEventTrigger turns the pointer to the hand; leaving the title turns it back
+		play.Dispatch(GameSignals.CHANGE_POINTER, "Id", "Interactable");
+		Assert.Equal("Interactable", Cursor.Texture.name);
+		play.Send("StartNewOnePlayerGame");
+		play.Until("CloseTitleScreen", 5); // the transition's fade
+		Assert.Equal("Normal", Cursor.Texture.name);
+		// the island step's concern icon: the pointer enters and leaves it (its EventTrigger calls the dispatcher)
+		play.Send("CandidateSelectionSetupView.DoNext");
+		ConcernIconDisplay display = (ConcernIconDisplay)Field<Array>(play.Scene.Get<MapSelectionView>(), "concernIconDisplays").GetValue(0);
+		Component icon = Field<Component>(display, "hoverDispatcher"), hover = play.Scene.Get("TextContext");
+		icon.GetType().GetMethod("OnEnter").Invoke(icon, null);
+		Assert.True(Field<GameObject>(hover, "displayRoot").activeSelf);
+		string concern = Field<Image>(display, "icon").sprite.name; // the HQ district's first concern
+		Assert.Equal(LocalizationCenter.GetTranslation("Concerns/" + concern), Field<Text>(hover, "label").text);
+		icon.GetType().GetMethod("OnExit").Invoke(icon, null);
+		Assert.False(Field<GameObject>(hover, "displayRoot").activeSelf);
 		play.Send("QuitApplication"); // the title's Quit
 		Assert.True(HostLoop.QuitRequested);
 	}

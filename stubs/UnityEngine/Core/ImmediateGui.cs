@@ -24,6 +24,8 @@ namespace UnityEngine {
 	}
 
 	public static class Cursor {
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
+		// The cursor the game set last (not Unity's API: nothing is drawn, the host keeps it).
+		public static Texture2D Texture { get; private set; }
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { Texture = texture; }
 	}
 }
