@@ -5,16 +5,10 @@ namespace UnityEngine.EventSystems {
 		public virtual bool IsActive() { return isActiveAndEnabled; }
 	}
 
-	// The object that routes input to the UI. Headless there is no input; the class exists so event data can name it.
-	public class EventSystem : UIBehaviour {
-	}
-
 	public class BaseEventData {
-		public BaseEventData(EventSystem eventSystem) { }
 	}
 
 	public class PointerEventData : BaseEventData {
-		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 	}
 
 	public interface IEventSystemHandler { }

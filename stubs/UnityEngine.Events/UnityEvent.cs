@@ -7,15 +7,10 @@ namespace UnityEngine.Events {
 
 	// Listeners run in the order they were added; a listener added or removed during Invoke takes effect on the next Invoke.
 	public abstract class UnityEventBase {
-		public abstract void RemoveAllListeners();
 	}
 
 	public class UnityEvent : UnityEventBase {
 		private readonly List<UnityAction> listeners = new List<UnityAction>();
-
-		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public override void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke() {
 			foreach (UnityAction call in listeners.ToArray()) {
@@ -28,8 +23,6 @@ namespace UnityEngine.Events {
 		private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public override void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke(T0 arg0) {
 			foreach (UnityAction<T0> call in listeners.ToArray()) {

@@ -14,8 +14,6 @@ namespace UnityEngine.SceneManagement {
 		internal Scene(string name) { sceneName = name; }
 
 		public string name { get { return sceneName; } }
-		// A scene handle is valid when it names a scene; it stays valid after the scene is unloaded.
-		public bool IsValid() { return sceneName != null; }
 		public bool isLoaded { get { return sceneName != null && SceneManager.IsLoaded(sceneName); } }
 	}
 

@@ -37,8 +37,6 @@ namespace UnityEngine.UI {
 
 		[SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-		public ButtonClickedEvent onClick { get { return m_OnClick; } }
-
 		public virtual void OnPointerClick(PointerEventData eventData) {
 			if (CanReceiveClick()) {
 				m_OnClick.Invoke();
@@ -131,8 +129,6 @@ namespace UnityEngine.UI {
 
 		public bool AnyTogglesOn() { return toggles.Any(t => t.isOn); }
 
-		public IEnumerable<Toggle> ActiveToggles() { return toggles.Where(t => t.isOn); }
-
 		public void SetAllTogglesOff() {
 			bool oldAllowSwitchOff = m_AllowSwitchOff;
 			m_AllowSwitchOff = true;
@@ -152,11 +148,7 @@ namespace UnityEngine.UI {
 		[SerializeField] private float m_Value;
 		[SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
-		public SliderEvent onValueChanged { get { return m_OnValueChanged; } }
-
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
-		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value); } }
-		public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value); } }
 
 		public float value {
 			get { return m_Value; }
@@ -188,8 +180,6 @@ namespace UnityEngine.UI {
 
 		[SerializeField] private float m_Value;
 		[SerializeField] private ScrollEvent m_OnValueChanged = new ScrollEvent();
-
-		public ScrollEvent onValueChanged { get { return m_OnValueChanged; } }
 
 		// The scroll position, 0..1.
 		public float value {

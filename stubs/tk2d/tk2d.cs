@@ -18,11 +18,6 @@ public class tk2dBaseSprite : MonoBehaviour {
 		set { _scale = value; }
 	}
 
-	// The name of the sprite shown, as last set.
-	public string SpriteName {
-		get { return _spriteName; }
-	}
-
 	public void SetSprite(string spriteName) {
 		_spriteName = spriteName;
 	}
@@ -48,7 +43,6 @@ public class tk2dTextMesh : MonoBehaviour {
 
 [Serializable]
 public class tk2dSpriteAnimationFrame {
-	public int spriteId;
 }
 
 [Serializable]
@@ -93,14 +87,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	public tk2dSpriteAnimation Library {
 		get { return library; }
 		set { library = value; }
-	}
-
-	public tk2dSpriteAnimationClip CurrentClip {
-		get { return currentClip; }
-	}
-
-	public bool Playing {
-		get { return playing; }
 	}
 
 	public tk2dSpriteAnimationClip GetClipByName(string name) {

@@ -12,7 +12,6 @@ public class DiagramInfoAttribute : Attribute {
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
 public class InjectAttribute : Attribute {
 	public InjectAttribute() { }
-	public InjectAttribute(string name) { Name = name; }
 	public string Name { get; private set; }
 }
 

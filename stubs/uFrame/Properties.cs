@@ -6,7 +6,6 @@ using System.Collections.Specialized;
 
 // What every view-model property offers without knowing its value type.
 public interface IObservableProperty {
-	object ObjectValue { get; }
 	// Calls changed (with the new value) after every change; disposing the result stops it.
 	IDisposable SubscribeObject(Action<object> changed);
 }
@@ -56,10 +55,6 @@ public class P<T> : IObservableProperty {
 		}
 	}
 
-	public object ObjectValue {
-		get { return value; }
-	}
-
 	public IDisposable Subscribe(Action<T> changed) {
 		listeners.Add(changed);
 		return new Disposer(() => listeners.Remove(changed));
@@ -100,7 +95,6 @@ public class ModelCollection<T> : IList<T>, IObservableProperty {
 
 	public ViewModel Owner { get; private set; }
 	public string PropertyName { get; private set; }
-	public object ObjectValue { get { return this; } }
 	public IDisposable SubscribeObject(Action<object> changed) {
 		listeners.Add(changed);
 		return new Disposer(() => listeners.Remove(changed));

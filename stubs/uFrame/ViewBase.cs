@@ -114,10 +114,6 @@ public abstract class ViewBase : MonoBehaviour {
 		command.Execute(null);
 	}
 
-	public void ExecuteCommand(ICommand command, object argument) {
-		command.Execute(argument);
-	}
-
 	public void ExecuteCommand<TArgument>(ICommand command, TArgument argument) {
 		command.Execute(argument);
 	}

@@ -18,8 +18,6 @@ namespace UnityEngine {
 			set { persistentPath = value; }
 		}
 
-		public static bool isPlaying { get { return true; } }
-
 		// The game does not stop at once: HostLoop.QuitRequested tells the start program to end its loop.
 		public static void Quit() { HostLoop.QuitRequested = true; }
 	}

@@ -146,11 +146,6 @@ namespace UnityEngine {
 			return t.IsSerializable;
 		}
 
-		static bool IsPlainSerializableClass(Type t) {
-			return !t.IsValueType && !t.IsArray && t != typeof(string) && !typeof(Object).IsAssignableFrom(t)
-				&& !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>));
-		}
-
 		// A copy of a serialized value. As Unity does, a null string, array, list or plain class comes out empty,
 		// not null (up to the depth limit).
 		static object CopySerialized(object value, Type type, Dictionary<object, object> map, int depth) {

@@ -13,19 +13,12 @@ namespace UnityEngine {
 			get { return ReferenceEquals(go, null) ? base.name : go.name; }
 			set { if (ReferenceEquals(go, null)) base.name = value; else go.name = value; }
 		}
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>() { return go.GetComponentsInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) { return go.GetComponentsInParent<T>(includeInactive); }
 	}
 
 	public class Behaviour : Component {
@@ -67,18 +60,10 @@ namespace UnityEngine {
 			return StartCoroutine((IEnumerator)method.Invoke(this, null));
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { HostLoop.StopCoroutines(this, c => c.routine == routine); }
-		public void StopAllCoroutines() { HostLoop.StopCoroutines(this, c => true); }
-
 		// ---- Invoke (scaled time, by method name) ----
 
-		public void Invoke(string methodName, float time) { HostLoop.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { HostLoop.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { HostLoop.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { HostLoop.CancelInvokes(this, methodName); }
-		public bool IsInvoking() { return HostLoop.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return HostLoop.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { HostLoop.RootTransforms.Add(transformValue); }
 		// Unity gives the object a RectTransform when one is asked for here.
 		public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0) {
@@ -130,14 +129,6 @@ namespace UnityEngine {
 			return found.ToArray();
 		}
 
-		public Component[] GetComponents(Type type) {
-			List<Component> found = new List<Component>();
-			foreach (Component c in components) {
-				if (type.IsInstanceOfType(c)) found.Add(c);
-			}
-			return found.ToArray();
-		}
-
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) {
 			T[] all = GetComponentsInChildren<T>(includeInactive);
@@ -155,20 +146,6 @@ namespace UnityEngine {
 			if (!includeInactive && !g.activeInHierarchy) return;
 			found.AddRange(g.GetComponents<T>());
 			foreach (Transform child in g.transformValue.children) CollectInChildren(child.go, includeInactive, found);
-		}
-
-		public T GetComponentInParent<T>() {
-			T[] all = GetComponentsInParent<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive) {
-			List<T> found = new List<T>();
-			for (Transform t = transformValue; !ReferenceEquals(t, null); t = t.parentTransform) {
-				if (includeInactive || t.go.activeInHierarchy) found.AddRange(t.go.GetComponents<T>());
-			}
-			return found.ToArray();
 		}
 
 		// ---- Find ----

@@ -6,8 +6,6 @@ namespace UnityEngine {
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-		public Vector2 size { get { return new Vector2(width, height); } }
-
 		public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
 	}
 
@@ -21,7 +19,6 @@ namespace UnityEngine {
 		}
 
 		public Vector3 center { get { return centerValue; } set { centerValue = value; } }
-		public Vector3 extents { get { return extentsValue; } set { extentsValue = value; } }
 		public Vector3 size { get { return extentsValue * 2f; } set { extentsValue = value * 0.5f; } }
 		public Vector3 min { get { return centerValue - extentsValue; } }
 		public Vector3 max { get { return centerValue + extentsValue; } }

@@ -290,10 +290,6 @@ namespace UnityEngine {
 			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (methodName == null || i.methodName == methodName));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName) {
-			return invokes.Exists(i => ReferenceEquals(i.owner, owner) && (methodName == null || i.methodName == methodName));
-		}
-
 		static void RunInvokes() {
 			foreach (PendingInvoke i in invokes.ToArray()) {
 				if (!invokes.Contains(i) || !Time.Reached(i.due)) continue;

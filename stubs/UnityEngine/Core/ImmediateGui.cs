@@ -20,7 +20,6 @@ namespace UnityEngine {
 
 	public enum CursorMode {
 		Auto = 0,
-		ForceSoftware = 1
 	}
 
 	public static class Cursor {

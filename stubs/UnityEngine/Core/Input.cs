@@ -4,7 +4,6 @@ using System;
 
 namespace UnityEngine {
 	public enum KeyCode {
-		None = 0,
 		M = 109,
 		LeftShift = 304
 	}
@@ -13,8 +12,6 @@ namespace UnityEngine {
 		Began,
 		Moved,
 		Stationary,
-		Ended,
-		Canceled
 	}
 
 	public struct Touch {

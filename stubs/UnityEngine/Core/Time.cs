@@ -9,9 +9,7 @@ namespace UnityEngine {
 
 		public static float time { get { return (float)scaledTotal; } }
 		public static float deltaTime { get; private set; }
-		public static float unscaledTime { get { return (float)unscaledTotal; } }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return (float)unscaledTotal; } }
 		public static int frameCount { get; private set; }
 
 		// Not Unity's: the scaled time in double, for HostLoop's waits (WaitForSeconds, Invoke, delayed Destroy).

@@ -106,8 +106,6 @@ namespace UnityEngine {
 			set { localRot = ReferenceEquals(parentTransform, null) ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
 		public Vector3 lossyScale {
 			get { return ReferenceEquals(parentTransform, null) ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
 		}
@@ -129,8 +127,6 @@ namespace UnityEngine {
 		internal Vector2 anchorMinValue = new Vector2(0.5f, 0.5f), anchorMaxValue = new Vector2(0.5f, 0.5f), pivotValue = new Vector2(0.5f, 0.5f);
 		internal Vector2 sizeDeltaValue = new Vector2(100f, 100f);
 
-		public Vector2 anchorMin { get { return anchorMinValue; } set { Vector2 a = anchoredPosition; anchorMinValue = value; anchoredPosition = a; } }
-		public Vector2 anchorMax { get { return anchorMaxValue; } set { Vector2 a = anchoredPosition; anchorMaxValue = value; anchoredPosition = a; } }
 		public Vector2 sizeDelta { get { return sizeDeltaValue; } set { Vector2 a = anchoredPosition; sizeDeltaValue = value; anchoredPosition = a; } }
 		public Vector2 pivot { get { return pivotValue; } set { Vector2 a = anchoredPosition; pivotValue = value; anchoredPosition = a; } }
 

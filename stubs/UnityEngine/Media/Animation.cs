@@ -16,10 +16,8 @@ namespace UnityEngine {
 	}
 
 	public enum WrapMode {
-		Once = 1,
 		Loop = 2,
 		PingPong = 4,
-		Default = 0,
 		ClampForever = 8
 	}
 
@@ -28,8 +26,6 @@ namespace UnityEngine {
 		public float value;
 		public float inTangent;
 		public float outTangent;
-
-		public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
 
 		public Keyframe(float time, float value, float inTangent, float outTangent) {
 			this.time = time;

@@ -1,6 +1,5 @@
 // Stand-in for Unity (UnityEngine): AsyncOperation, the handle of a background load. Headless every load finishes at once.
 namespace UnityEngine {
 	public class AsyncOperation {
-		public bool isDone { get { return true; } }
 	}
 }

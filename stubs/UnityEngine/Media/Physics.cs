@@ -8,9 +8,6 @@ namespace UnityEngine {
 			rayOrigin = origin;
 			rayDirection = direction.normalized;
 		}
-
-		public Vector3 origin { get { return rayOrigin; } }
-		public Vector3 direction { get { return rayDirection; } }
 	}
 
 	public struct RaycastHit {

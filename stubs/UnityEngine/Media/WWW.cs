@@ -14,7 +14,6 @@ namespace UnityEngine {
 
 		public WWW(string url, WWWForm form) { requestUrl = url; }
 
-		public bool isDone { get { return true; } }
 		public string error { get { return "Cannot connect to destination host (" + requestUrl + "): no network"; } }
 		public string text { get { return ""; } }
 	}
