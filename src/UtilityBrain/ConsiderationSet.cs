@@ -5,15 +5,9 @@ namespace UtilityBrain {
     /// The considerations that score the options of one kind.
     /// </summary>
     public class ConsiderationSet {
-        private readonly string id;
         private readonly List<IConsideration> considerations = new List<IConsideration>();
 
         public ConsiderationSet(string id) {
-            this.id = id;
-        }
-
-        public string Id {
-            get { return id; }
         }
 
         public void Add(IConsideration consideration) {

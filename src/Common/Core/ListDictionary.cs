@@ -25,10 +25,6 @@ namespace Common {
 			return value;
 		}
 
-		public bool TryGetValue(TKey key, out TValue value) {
-			return this.map.TryGetValue(key, out value);
-		}
-
 		public TValue GetAt(int index) {
 			return this.list[index];
 		}

@@ -16,11 +16,6 @@ namespace Common {
 		public Property() {
 		}
 
-		public Property(string key, string value) {
-			this.key = key;
-			this.value = value;
-		}
-
 		public string Key {
 			get { return this.key; }
 			set { this.key = value; }

@@ -45,9 +45,5 @@ namespace Common {
 		public void Reset() {
 			this.currentIndex = 0;
 		}
-
-		public void Randomize() {
-			this.currentIndex = UnityEngine.Random.Range(0, this.items.Count);
-		}
 	}
 }

@@ -9,10 +9,6 @@ namespace Game {
 			this.name = name;
 		}
 
-		public string Name {
-			get { return this.name; }
-		}
-
 		public int Value {
 			get { return GameVariablesQuery.GetInt(this.name); }
 		}
@@ -23,10 +19,6 @@ namespace Game {
 
 		public FloatGameVariable(string name) {
 			this.name = name;
-		}
-
-		public string Name {
-			get { return this.name; }
 		}
 
 		public float Value {
@@ -41,10 +33,6 @@ namespace Game {
 			this.name = name;
 		}
 
-		public string Name {
-			get { return this.name; }
-		}
-
 		public bool Value {
 			get { return GameVariablesQuery.GetBool(this.name); }
 		}
@@ -55,10 +43,6 @@ namespace Game {
 
 		public StringGameVariable(string name) {
 			this.name = name;
-		}
-
-		public string Name {
-			get { return this.name; }
 		}
 
 		public string Value {

@@ -63,15 +63,6 @@ namespace Common {
 			}
 		}
 
-		public int Count {
-			get { return this.strings.Count + this.integers.Count + this.floats.Count; }
-		}
-
-		public void Clear() {
-			this.strings.Clear();
-			this.integers.Clear();
-			this.floats.Clear();
-		}
 
 		/// <summary>
 		/// Adds copies of all the variables to the other library.

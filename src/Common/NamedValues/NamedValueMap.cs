@@ -29,13 +29,6 @@ namespace Common {
 			return Get(name) != null;
 		}
 
-		public void Remove(string name) {
-			T item = Get(name);
-			if(item != null) {
-				this.items.Remove(item);
-			}
-		}
-
 		public T GetAt(int index) {
 			return this.items[index];
 		}

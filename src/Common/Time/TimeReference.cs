@@ -4,16 +4,10 @@ namespace Common.Time {
 	/// so pausing a reference (scale 0) freezes only the timers that use it.
 	/// </summary>
 	public class TimeReference {
-		private readonly string name;
 		private float timeScale = 1.0f;
 		private bool affectsGlobalTimeScale;
 
 		public TimeReference(string name) {
-			this.name = name;
-		}
-
-		public string Name {
-			get { return this.name; }
 		}
 
 		public float TimeScale {

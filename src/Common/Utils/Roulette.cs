@@ -21,10 +21,6 @@ namespace Common.Utils {
 			this.totalWeight = 0;
 		}
 
-		public int Count {
-			get { return this.items.Count; }
-		}
-
 		public T SelectRandom() {
 			Assertion.Assert(this.items.Count > 0, "Roulette has no items");
 

@@ -73,10 +73,6 @@ namespace Common.Utils {
 			this.size = 0;
 		}
 
-		public void Sort(Comparison<T> comparison) {
-			Array.Sort(this.buffer, 0, this.size, Comparer<T>.Create(comparison));
-		}
-
 		public IEnumerator<T> GetEnumerator() {
 			for(int i = 0; i < this.size; ++i) {
 				yield return this.buffer[i];

@@ -19,10 +19,6 @@ namespace Common.Utils {
 			this.items.Clear();
 		}
 
-		public int Count {
-			get { return this.items.Count; }
-		}
-
 		public IList<T> Items {
 			get { return this.items; }
 		}

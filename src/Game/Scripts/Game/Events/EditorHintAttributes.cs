@@ -8,16 +8,8 @@ namespace Game
     [AttributeUsage(AttributeTargets.Class)]
     public class Group : Attribute
     {
-        private readonly string name;
-
         public Group(string name)
         {
-            this.name = name;
-        }
-
-        public string Name
-        {
-            get { return name; }
         }
     }
 
@@ -27,16 +19,8 @@ namespace Game
     [AttributeUsage(AttributeTargets.Property)]
     public class TextHint : Attribute
     {
-        private readonly string text;
-
         public TextHint(string text)
         {
-            this.text = text;
-        }
-
-        public string Text
-        {
-            get { return text; }
         }
     }
 
@@ -46,16 +30,8 @@ namespace Game
     [AttributeUsage(AttributeTargets.Property)]
     public class EditorHint : Attribute
     {
-        private readonly string hint;
-
         public EditorHint(string hint)
         {
-            this.hint = hint;
-        }
-
-        public string Hint
-        {
-            get { return hint; }
         }
     }
 }
