@@ -1,6 +1,6 @@
 using System;
 
-namespace Game
+namespace Common
 {
     [AttributeUsage(AttributeTargets.Property)]
     public class FloatValueRange : Attribute
