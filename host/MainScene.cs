@@ -199,6 +199,14 @@ namespace Host {
 				SetField(handler, "closeSignal", panel[2]);
 			}
 			Add("ModalMessagePanel", "ModalMessagePanelHandler");
+			// The input layers the game adds its world widgets to (the event button, the staff tokens): a layer pushed over
+			// them (a dialog, the district selection, a fade) takes their input.
+			foreach (string layer in new[] { "WorldGui", "Staff" }) {
+				Component inputLayer = Add(layer + "InputLayer", "InputLayer");
+				SetField(inputLayer, "layerName", layer + "InputLayer");
+				SetField(inputLayer, "addElementSignal", layer == "Staff" ? "AddStaffInputLayerElement" : "AddWorldGuiLayerElement");
+				SetField(inputLayer, "removeElementSignal", layer == "Staff" ? "RemoveStaffInputLayerElement" : "RemoveWorldGuiLayerElement");
+			}
 			// The hover texts (TextContext), one per signal pair the widgets dispatch; the overlapping one closes when the
 			// last opener has closed it.
 			foreach (string kind in new[] { "", "Long", "Overlapping" }) {

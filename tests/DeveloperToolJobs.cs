@@ -80,14 +80,6 @@ public class DeveloperToolJobs {
 		public void Dispose() { foreach (KeyValuePair<string, string> v in old) map[v.Key] = v.Value; }
 	}
 
-	static string Log(Action run) {
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { run(); } finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void J1_GeneticOptimizationPlaysAiGamesAndWritesTheFitterScorerSet() {
 		// one-day AI-vs-AI campaigns, two individuals a generation, one generation
@@ -126,7 +118,7 @@ public class DeveloperToolJobs {
 		Assert.Equal("RaiseFunds", tracked.FindProperty("ActionName").Value);
 		Assert.Equal(play.Human.Identifier, tracked.FindProperty("CandidateId").Value);
 
-		string log = Log(() => {
+		string log = DeveloperJobs.Log(() => {
 			play.Dispatch(GameSignals.ELECTION_COUNT_DONE, "Candidate1Votes", 500, "Candidate2Votes", 400, "TotalVoters", 1000); // as the election view does
 			play.Seconds(1);
 		});

@@ -124,7 +124,7 @@ public class AchievementJobs {
 }
 
 public class DeveloperJobs {
-	static string Log(Action run) {
+	internal static string Log(Action run) {
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
