@@ -81,22 +81,23 @@ namespace Host {
 		}
 
 		static MethodInfo Button(string line, out Component target) {
-			target = null;
 			int dot = line.LastIndexOf('.');
-			if (dot <= 0) return null;
-			string typeName = line.Substring(0, dot);
-			int index = 0;
-			int bracket = typeName.IndexOf('[');
+			target = dot <= 0 ? null : Active(line.Substring(0, dot));
+			return target == null ? null : target.GetType().GetMethod(line.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+		}
+
+		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or the engine's) type of that name; null
+		// if there is none.
+		public static Component Active(string typeName) {
+			int index = 0, bracket = typeName.IndexOf('[');
 			if (bracket > 0 && typeName.EndsWith("]")) {
 				if (!int.TryParse(typeName.Substring(bracket + 1, typeName.Length - bracket - 2), out index)) return null;
 				typeName = typeName.Substring(0, bracket);
 			}
-			Type type = TypeOrNull(typeName);
+			Type type = ComponentType(typeName);
 			if (type == null) return null;
 			UnityEngine.Object[] active = UnityEngine.Object.FindObjectsOfType(type);
-			if (index >= active.Length) return null;
-			target = (Component)active[index];
-			return type.GetMethod(line.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+			return index < active.Length ? (Component)active[index] : null;
 		}
 
 		// ---- Entry point ----
@@ -194,29 +195,24 @@ namespace Host {
 			// Quit button's handler.
 			foreach (string[] panel in new[] { new[] { "Credits", "OpenCredits", "CloseCredits" },
 					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" } }) {
-				Component handler = Add(panel[0] + "Panel", "SignalledGuiPanelHandler");
-				SetField(handler, "openSignal", panel[1]);
-				SetField(handler, "closeSignal", panel[2]);
+				Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", panel[1], "closeSignal", panel[2]);
 			}
 			Add("ModalMessagePanel", "ModalMessagePanelHandler");
 			// The input layers the game adds its world widgets to (the event button, the staff tokens): a layer pushed over
 			// them (a dialog, the district selection, a fade) takes their input.
 			foreach (string layer in new[] { "WorldGui", "Staff" }) {
-				Component inputLayer = Add(layer + "InputLayer", "InputLayer");
-				SetField(inputLayer, "layerName", layer + "InputLayer");
-				SetField(inputLayer, "addElementSignal", layer == "Staff" ? "AddStaffInputLayerElement" : "AddWorldGuiLayerElement");
-				SetField(inputLayer, "removeElementSignal", layer == "Staff" ? "RemoveStaffInputLayerElement" : "RemoveWorldGuiLayerElement");
+				Add(layer + "InputLayer", "InputLayer", "layerName", layer + "InputLayer",
+					"addElementSignal", layer == "Staff" ? "AddStaffInputLayerElement" : "AddWorldGuiLayerElement",
+					"removeElementSignal", layer == "Staff" ? "RemoveStaffInputLayerElement" : "RemoveWorldGuiLayerElement");
 			}
 			// The hover texts (TextContext), one per signal pair the widgets dispatch; the overlapping one closes when the
 			// last opener has closed it.
 			foreach (string kind in new[] { "", "Long", "Overlapping" }) {
-				Component hover = Add(kind + "HoverText", "Game.TextContext");
-				SetField(hover, "openSignal", "Open" + kind + "HoverText");
-				SetField(hover, "closeSignal", "Close" + kind + "HoverText");
-				SetField(hover, "closeByOpenCount", kind == "Overlapping");
+				Add(kind + "HoverText", "Game.TextContext", "openSignal", "Open" + kind + "HoverText", "closeSignal", "Close" + kind + "HoverText",
+					"closeByOpenCount", kind == "Overlapping");
 			}
 			// The mouse pointer and its cursors.
-			SetField(Add("MousePointer", "Game.MousePointer"), "pointers", new[] { "Normal", "Interactable" }.Select(id => Data(TypeNamed("Game.MousePointerData"), "id", id, "texture", Asset<Texture2D>(id))).ToList());
+			Add("MousePointer", "Game.MousePointer", "pointers", new[] { "Normal", "Interactable" }.Select(id => Data(TypeNamed("Game.MousePointerData"), "id", id, "texture", Asset<Texture2D>(id))).ToList());
 			Add("QuitApplicationHandler", "QuitApplicationHandler");
 			Add("SteamData", "SteamData"); // answers GetSteamUserName
 		}
@@ -275,13 +271,9 @@ namespace Host {
 		void ActionPanels() {
 			for (int i = 0; i + 1 < GenericActionPanels.Length; i += 2) {
 				string action = GenericActionPanels[i];
-				Component handler = Add(action + "ActionPanelHandler", "StaffActionPanelHandler");
-				if (handler == null) continue;
-				SetField(handler, "openSignal", "Open" + action + "ActionPanel");
-				SetField(handler, "closeSignal", "Close" + action + "ActionPanel");
-				SetField(handler, "cancelSignal", "Cancel" + action + "ActionPanel");
-				SetField(handler, "staffActionView", Get(GenericActionPanels[i + 1]));
-				if (GameSignals.HasSignal("Tutorial." + action)) SetField(handler, "tutorialSignal", "Tutorial." + action);
+				Component handler = Add(action + "ActionPanelHandler", "StaffActionPanelHandler", "openSignal", "Open" + action + "ActionPanel",
+					"closeSignal", "Close" + action + "ActionPanel", "cancelSignal", "Cancel" + action + "ActionPanel", "staffActionView", Get(GenericActionPanels[i + 1]));
+				if (handler != null && GameSignals.HasSignal("Tutorial." + action)) SetField(handler, "tutorialSignal", "Tutorial." + action);
 			}
 		}
 
@@ -350,7 +342,7 @@ namespace Host {
 			GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), typeof(RectTransform));
 			go.transform.SetParent(Prefabs.transform, false);
 			foreach (string typeName in componentTypeNames) {
-				Type t = TypeOrNull(typeName) ?? StubType(typeName);
+				Type t = ComponentType(typeName);
 				if (t == null) Debug.LogWarning("MainScene: no component type " + typeName + " for the prefab " + path + ".");
 				else if (go.GetComponent(t) == null) go.AddComponent(t);
 			}
@@ -396,9 +388,8 @@ namespace Host {
 		// The sound effects: one clip for each sound signal the game (and its data: staff, districts) dispatches by name.
 		static IEnumerable<string> SoundSignals() {
 			string[] others = { "MoveTiny", "MoveMedium", "MoveBig", "PositiveEvent", "NegativeEvent", "FundsAdded", "FundsDeducted", "ScandalAdded", "TransitionWoosh", "RouletteWheel" };
-			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
-				Common.Signal.Signal signal = f.GetValue(null) as Common.Signal.Signal;
-				if (signal == null || !GameSignals.HasSignal(signal.Name)) continue;
+			foreach (Common.Signal.Signal signal in Signals()) {
+				if (!GameSignals.HasSignal(signal.Name)) continue;
 				if (signal.Name.EndsWith("Sound") || signal.Name.EndsWith("Response") || others.Contains(signal.Name)) yield return signal.Name;
 			}
 		}
@@ -461,14 +452,14 @@ namespace Host {
 				for (int i = 0; i + 1 < Companions.Length; i += 2) {
 					if (c.GetType().Name != Companions[i]) continue;
 					foreach (string name in Companions[i + 1].Split(' ')) {
-						Type t = TypeOrNull(name) ?? StubType(name);
+						Type t = ComponentType(name);
 						if (t != null && c.GetComponent(t) == null) c.gameObject.AddComponent(t);
 					}
 				}
 				for (int i = 0; i + 1 < FieldCompanions.Length; i += 2) {
 					FieldInfo f = FieldNamed(c.GetType(), FieldCompanions[i]);
 					object value = f == null ? null : f.GetValue(c);
-					Type t = TypeOrNull(FieldCompanions[i + 1]) ?? StubType(FieldCompanions[i + 1]);
+					Type t = ComponentType(FieldCompanions[i + 1]);
 					foreach (Component target in value as Component[] ?? new[] { value as Component }) { // a field or each of a list's
 						if (target != null && t != null && target.GetComponent(t) == null) target.gameObject.AddComponent(t);
 					}
@@ -509,11 +500,11 @@ namespace Host {
 		// with their manager, which answers the game's GetDistrictVisualElement query. The island's map scene is loaded
 		// additively at the final setup; its objects are kept here in the main scene from the start.
 		void MapElements(string[] districts) {
-			GameObject map = Add("DistrictVisualElementsManager", "DistrictVisualElementsManager") == null ? null : Get("DistrictVisualElementsManager").gameObject;
-			if (map == null) return;
+			Component manager = Add("DistrictVisualElementsManager", "DistrictVisualElementsManager");
+			if (manager == null) return;
 			List<object> elements = new List<object>();
 			for (int i = 0; i < districts.Length; i++) {
-				Component e = Child(map, districts[i], TypeNamed("DistrictVisualElements"));
+				Component e = Child(manager.gameObject, districts[i], TypeNamed("DistrictVisualElements"));
 				Attach(e.gameObject, TypeNamed("DistrictSelection"));
 				SetField(Child(e.gameObject, "RightClick", TypeNamed("Game.MoveToDistrictOnRightClick")), "districtVisual", e); // the right button's
 				e.transform.localPosition = new Vector3(i % 4 * 4f, i / 4 * 4f, 0f);
@@ -524,7 +515,7 @@ namespace Host {
 				Many(e, "scandalSlots", 4);
 				elements.Add(e);
 			}
-			SetField(Get("DistrictVisualElementsManager"), "elements", elements);
+			SetField(manager, "elements", elements);
 		}
 
 		// ---- Prefab pools ----
@@ -584,14 +575,14 @@ namespace Host {
 
 		// ---- Serialized values ----
 
+		// The islands' districts files (the set's id, its District entries), in the order the game lists them.
+		static IEnumerable<System.Xml.Linq.XDocument> DistrictSets() {
+			return DataFiles("*Districts*.xml").Select(f => System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, f)));
+		}
+
 		// The island's districts, as the districts file lists them.
 		static string[] DistrictIds() {
-			List<string> ids = new List<string>();
-			foreach (string file in DataFiles("*Districts*.xml")) {
-				System.Xml.Linq.XDocument doc = System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, file));
-				foreach (System.Xml.Linq.XElement d in doc.Descendants("District")) ids.Add((string)d.Attribute("id"));
-			}
-			return ids.ToArray();
+			return DistrictSets().SelectMany(doc => doc.Descendants("District")).Select(d => (string)d.Attribute("id")).ToArray();
 		}
 
 		static string[] CandidateActionIds() {
@@ -600,7 +591,7 @@ namespace Host {
 		}
 
 		static string[] DistrictSetIds() {
-			return DataFiles("*Districts*.xml").Select(f => (string)System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, f)).Root.Attribute("id")).ToArray();
+			return DistrictSets().Select(doc => (string)doc.Root.Attribute("id")).ToArray();
 		}
 
 		// An island's map selector (DistrictMapSelectorManager): the island's districts as image rows (blank images) and
@@ -608,8 +599,7 @@ namespace Host {
 		Component MapSelector(GameObject owner, string districtSetId) {
 			Component selector = NewChild(owner, districtSetId).AddComponent(TypeNamed("Game.DistrictMapSelectorManager"));
 			SetField(selector, "districtSetId", districtSetId);
-			System.Xml.Linq.XDocument doc = DataFiles("*Districts*.xml").Select(f => System.Xml.Linq.XDocument.Load(Path.Combine(Application.streamingAssetsPath, f)))
-				.First(d => (string)d.Root.Attribute("id") == districtSetId);
+			System.Xml.Linq.XDocument doc = DistrictSets().First(d => (string)d.Root.Attribute("id") == districtSetId);
 			SetField(selector, "districtImages", doc.Descendants("District").Select(d => Data(TypeNamed("Game.DistrictMapImage"), "districtId", (string)d.Attribute("id"),
 				"mapImage", NewChild(selector.gameObject, (string)d.Attribute("id")).AddComponent<UnityEngine.UI.Image>())).ToList());
 			Many(selector, "selectionIndicators", 2);
@@ -706,8 +696,7 @@ namespace Host {
 			// Candidate selection: the first bonus selector picks a trait, the second a flaw; each avoids the other's match.
 			Component selection = Get("CandidateSelectionSetupView");
 			if (selection != null) {
-				Many(selection, "bonusSelectors", 2);
-				IList selectors = (IList)FieldNamed(selection.GetType(), "bonusSelectors").GetValue(selection);
+				IList selectors = Many(selection, "bonusSelectors", 2);
 				SetField((Component)selectors[1], "setName", "Flaws");
 				SetField((Component)selectors[1], "candidateBonusIndex", 1);
 				SetField((Component)selectors[0], "otherSelector", selectors[1]);
@@ -728,20 +717,16 @@ namespace Host {
 			}).ToList());
 			// The platform's two concern selectors: each avoids the other's concern.
 			if (platform != null) {
-				Many(platform, "concernSelectors", 2);
-				IList concerns = (IList)FieldNamed(platform.GetType(), "concernSelectors").GetValue(platform);
+				IList concerns = Many(platform, "concernSelectors", 2);
 				SetField((Component)concerns[0], "otherSelector", concerns[1]);
 				SetField((Component)concerns[1], "otherSelector", concerns[0]);
 			}
 			// Two-player setup: a starting funds selector for each candidate; the panel opened and closed by its signals.
 			Component hotseat = Get("HotseatMapSelectionSetupView");
 			if (hotseat != null) {
-				Many(hotseat, "startingFundsSelectionViews", 2);
-				SetField((Component)((IList)FieldNamed(hotseat.GetType(), "startingFundsSelectionViews").GetValue(hotseat))[1], "candidateIndex", 1);
-				Component panel = Add("HotseatMapSelectionPanel", "SignalledGuiPanelHandler");
-				SetField(panel, "openSignal", "OpenHotseatMapSelectionSetup");
-				SetField(panel, "closeSignal", "CloseHotseatMapSelectionSetup");
-				SetField(hotseat, "guiPanelHandler", panel);
+				SetField((Component)Many(hotseat, "startingFundsSelectionViews", 2)[1], "candidateIndex", 1);
+				SetField(hotseat, "guiPanelHandler", Add("HotseatMapSelectionPanel", "SignalledGuiPanelHandler",
+					"openSignal", "OpenHotseatMapSelectionSetup", "closeSignal", "CloseHotseatMapSelectionSetup"));
 			}
 			Set("GameTheme", "colors", new List<object> { Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate1Color", "color", new Color(0.2f, 0.4f, 1f, 1f)),
 				Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate2Color", "color", new Color(1f, 0.3f, 0.2f, 1f)) });
@@ -794,33 +779,25 @@ namespace Host {
 			}
 		}
 
-		// The field gets n child objects carrying its element type (or n new entries of a plain element type).
-		void Many(Component owner, string field, int n, int depth = 0) {
+		// The field gets n child objects carrying its element type (or n new entries of a plain element type); the field's
+		// new list (null if the owner has no such field).
+		IList Many(Component owner, string field, int n, int depth = 0) {
 			FieldInfo f = FieldNamed(owner.GetType(), field);
 			if (f == null) {
 				Debug.LogWarning("MainScene: " + owner.GetType().Name + " has no field " + field + ".");
-				return;
+				return null;
 			}
 			Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
 			List<object> items = new List<object>();
 			for (int i = 0; i < n; i++) {
 				string name = field + i;
 				if (element == typeof(GameObject)) items.Add(NewChild(owner.gameObject, name));
-				else if (typeof(Transform).IsAssignableFrom(element)) {
-					GameObject child = NewChild(owner.gameObject, name);
-					if (element == typeof(RectTransform)) child.AddComponent<RectTransform>();
-					items.Add(child.transform);
-				}
-				else if (typeof(Component).IsAssignableFrom(element)) {
-					Type concrete = ConcreteType(element);
-					GameObject child = NewChild(owner.gameObject, name);
-					items.Add(child.GetComponent(concrete) ?? child.AddComponent(concrete));
-					foreach (Component each in child.GetComponents<Component>()) {
-						if (!(each is Transform)) Wire(each, depth + 1);
-					}
-				} else items.Add(Data(element));
+				else if (typeof(Transform).IsAssignableFrom(element)) items.Add(NewChild(owner.gameObject, name).transform);
+				else if (typeof(Component).IsAssignableFrom(element)) items.Add(NewChild(owner.gameObject, name, ConcreteType(element), depth + 1));
+				else items.Add(Data(element));
 			}
 			SetField(owner, field, items);
+			return (IList)f.GetValue(owner);
 		}
 
 		// A handful of daily events: id, header, text, then per choice: id, text, result text, actions ("Class name=value ...";
@@ -892,9 +869,7 @@ namespace Host {
 			string[] names = AvatarNames().Concat(Concerns).Concat(districts).Concat(DistrictSetIds())
 				.Concat(Actions).Concat(Patrons).Distinct().ToArray();
 			foreach (string query in SpriteQueries) {
-				Component c = Add(query, pool);
-				SetField(c, "queryId", query);
-				SetField(c, "entries", names.Select(n => Data(entry, "name", n, "sprite", Asset<Sprite>(n))).ToList());
+				Add(query, pool, "queryId", query, "entries", names.Select(n => Data(entry, "name", n, "sprite", Asset<Sprite>(n))).ToList());
 			}
 		}
 
@@ -915,21 +890,21 @@ namespace Host {
 
 		// ==== Helpers ====
 
-		// A scene object named name carrying the component.
-		Component Add(string name, Type componentType) {
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(Root.transform, false);
-			return Attach(go, componentType);
+		// A scene object named name carrying the component, its fields set from name/value pairs (as Data).
+		Component Add(string name, Type componentType, params object[] fieldsAndValues) {
+			Component c = Child(Root, name, componentType);
+			for (int i = 0; i < fieldsAndValues.Length; i += 2) SetField(c, (string)fieldsAndValues[i], fieldsAndValues[i + 1]);
+			return c;
 		}
 
 		// As above by the component's type name; a type the game doesn't have (yet) is reported and left out.
-		Component Add(string name, string typeName) {
+		Component Add(string name, string typeName, params object[] fieldsAndValues) {
 			Type t = TypeOrNull(typeName);
 			if (t == null) {
 				Debug.LogWarning("MainScene: no component type " + typeName + " in the game; left out of the scene.");
 				return null;
 			}
-			return Add(name, t);
+			return Add(name, t, fieldsAndValues);
 		}
 
 		// A child object carrying the component.
@@ -960,15 +935,23 @@ namespace Host {
 			return null;
 		}
 
+		// Every signal of GameSignals (the ones the buttons may name and the game's own).
+		public static IEnumerable<Common.Signal.Signal> Signals() {
+			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
+				Common.Signal.Signal signal = f.GetValue(null) as Common.Signal.Signal;
+				if (signal != null) yield return signal;
+			}
+		}
+
 		static Type TypeNamed(string name) {
 			Type t = TypeOrNull(name);
 			if (t == null) throw new ArgumentException("No type named " + name + " in the game");
 			return t;
 		}
 
-		// An engine (stand-in) component type by its simple name.
-		static Type StubType(string name) {
-			return Named(typeof(GameObject).Assembly, name);
+		// A component type of the game, else of the engine (stand-in), by its name.
+		static Type ComponentType(string name) {
+			return TypeOrNull(name) ?? Named(typeof(GameObject).Assembly, name);
 		}
 
 		static Type TypeOrNull(string name) {
@@ -1089,11 +1072,7 @@ namespace Host {
 			bool prefab = f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 			GameObject holder = prefab ? Prefabs : owner.gameObject;
 			if (ft == typeof(GameObject)) return NewChild(holder, name).gameObject;
-			if (typeof(Transform).IsAssignableFrom(ft)) {
-				GameObject child = NewChild(owner.gameObject, name);
-				if (ft == typeof(RectTransform)) child.AddComponent<RectTransform>();
-				return child.transform;
-			}
+			if (typeof(Transform).IsAssignableFrom(ft)) return NewChild(owner.gameObject, name).transform;
 			if (typeof(Component).IsAssignableFrom(ft)) {
 				Component existing = owner.GetComponent(ft);
 				if (existing != null && existing != owner) return existing;
@@ -1105,12 +1084,7 @@ namespace Host {
 				if (concrete == null || (concrete.Assembly == GameAssembly && depth > 4)) return null;
 				// The game's labels are hypertexts (they show inline icons): a Text field gets one.
 				if (concrete == typeof(UnityEngine.UI.Text)) concrete = typeof(Candlelight.UI.HyperText);
-				GameObject child = NewChild(holder, name);
-				Component made = child.GetComponent(concrete) ?? child.AddComponent(concrete);
-				foreach (Component each in child.GetComponents<Component>()) {
-					if (!(each is Transform)) Wire(each, depth + 1);
-				}
-				return made;
+				return NewChild(holder, name, concrete, depth + 1);
 			}
 			// An asset (sprite, material, clip, text...): a blank one with the field's name.
 			if (!ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null) {
@@ -1135,6 +1109,16 @@ namespace Host {
 			GameObject go = new GameObject(name, typeof(RectTransform));
 			go.transform.SetParent(parent.transform, false);
 			return go;
+		}
+
+		// A child object carrying the component, its fields wired.
+		Component NewChild(GameObject parent, string name, Type componentType, int depth) {
+			GameObject child = NewChild(parent, name);
+			Component made = child.GetComponent(componentType) ?? child.AddComponent(componentType);
+			foreach (Component each in child.GetComponents<Component>()) {
+				if (!(each is Transform)) Wire(each, depth);
+			}
+			return made;
 		}
 
 		static Type ConcreteType(Type t) {

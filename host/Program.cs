@@ -43,9 +43,9 @@ namespace Host {
 		const int AfterFrames = 30 * 2;
 
 		// The signals by which the game asks the player for something: it waits for input after them.
-		static readonly string[] WaitingSignals = {
-			"OpenTitleScreen", "StartAiControl", "OpenStaffSalaryPanel", "OpenWeekendReport", "OpenEventWindow",
-			"ElectionCountDone", "OpenMoralCompass",
+		static readonly Common.Signal.Signal[] WaitingSignals = {
+			GameSignals.OPEN_TITLE_SCREEN, GameSignals.START_AI_CONTROL, GameSignals.OPEN_STAFF_SALARY_PANEL, GameSignals.OPEN_WEEKEND_REPORT,
+			GameSignals.OPEN_EVENT_WINDOW, GameSignals.ELECTION_COUNT_DONE, GameSignals.OPEN_MORAL_COMPASS,
 		};
 
 		// States in which a scene component waits for a button (component type, its state field, the state).
@@ -64,18 +64,12 @@ namespace Host {
 			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "PartyAnimals", "Saves");
 			Console.WriteLine("Building the main scene...");
 			scene = MainScene.Build();
-			foreach (string name in WaitingSignals) {
-				string signal = name;
-				SignalNamed(signal).AddListener(p => OnWaiting(signal, p));
-			}
+			foreach (Common.Signal.Signal signal in WaitingSignals) signal.AddListener(p => OnWaiting(signal.Name, p));
 			// a campaign plays from its first turn to the title screen (the turn sequence keeps the last one's state meanwhile)
 			GameSignals.START_AI_CONTROL.AddListener(p => playing = true);
 			GameSignals.OPEN_TITLE_SCREEN.AddListener(p => playing = false);
 			if (Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE") == "1") TraceSignals();
-			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
-				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
-				if (s != null) s.AddListener(p => idleFrames = 0);
-			}
+			foreach (Common.Signal.Signal s in MainScene.Signals()) s.AddListener(p => idleFrames = 0);
 			GameSignals.GAME_SETUP_FINISHED.AddListener(p => Console.WriteLine("  districts (DistrictSelected DistrictId=...): " + string.Join(", ",
 				Districts().CurrentMapDistricts.Select(d => d.Identifier + " " + d.Name + " (next to " + string.Join(" ", d.Neighbors) + ")"))));
 			GameSignals.OPEN_SAVE_PANEL.AddListener(p => Saves());
@@ -114,7 +108,7 @@ namespace Host {
 			};
 			// The count's result, as the election view gives it to the newspaper.
 			GameSignals.ELECTION_COUNT_DONE.AddListener(p => {
-				CandidatesManagerViewModel candidates = scene.Get<CandidatesManagerView>().CandidatesManager;
+				CandidatesManagerViewModel candidates = Candidates();
 				int votes1 = (int)p.GetParameter("Candidate1Votes"), votes2 = (int)p.GetParameter("Candidate2Votes");
 				string result = votes1 == votes2 ? "a tie" : (votes1 > votes2 ? candidates.Candidate1.Name : candidates.Candidate2.Name) + " wins";
 				Console.WriteLine("[Election] " + candidates.Candidate1.Name + " " + votes1 + " votes, " + candidates.Candidate2.Name + " " + votes2
@@ -123,7 +117,7 @@ namespace Host {
 		}
 
 		static string Describe(GameEventViewModel e) {
-			CandidatesManagerViewModel candidates = scene.Get<CandidatesManagerView>().CandidatesManager;
+			CandidatesManagerViewModel candidates = Candidates();
 			string who = "", what = "", day = "";
 			CandidateViewModel candidate = null;
 			foreach (PropertyViewModel p in e.Properties) {
@@ -137,16 +131,14 @@ namespace Host {
 		}
 
 		static string Day() {
-			CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
-			CampaignManagerViewModel campaign = candidates == null || candidates.CandidatesManager == null ? null : candidates.CandidatesManager.CampaignManager;
-			return campaign == null ? "" : "Day " + campaign.DayNumber;
+			CandidatesManagerViewModel candidates = Candidates();
+			return candidates == null || candidates.CampaignManager == null ? "" : "Day " + candidates.CampaignManager.DayNumber;
 		}
 
 		// With PARTY_ANIMALS_TRACE=1 every signal the game dispatches is logged ("[signal] Name").
 		static void TraceSignals() {
-			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
-				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
-				if (s != null) s.AddListener(p => Console.WriteLine("[signal] " + s.Name + (s.Name == Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE_STACK") ? Environment.StackTrace : "")));
+			foreach (Common.Signal.Signal s in MainScene.Signals()) {
+				s.AddListener(p => Console.WriteLine("[signal] " + s.Name + (s.Name == Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE_STACK") ? Environment.StackTrace : "")));
 			}
 		}
 
@@ -157,9 +149,7 @@ namespace Host {
 				return true;
 			}
 			for (int i = 0; i + 2 < WaitingStates.Length; i += 3) {
-				Component c = scene.Get(WaitingStates[i]);
-				FieldInfo f = c == null ? null : c.GetType().GetField(WaitingStates[i + 1], BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (f != null && WaitingStates[i + 2].Equals(f.GetValue(c))) {
+				if (WaitingStates[i + 2].Equals(State(WaitingStates[i], WaitingStates[i + 1]))) {
 					waitingFor = WaitingStates[i] + " " + WaitingStates[i + 2];
 					return true;
 				}
@@ -169,8 +159,7 @@ namespace Host {
 
 		// The turn sequence's states that wait for a human candidate: their turn, the salary panel, the weekend report.
 		static string TurnWaiting() {
-			Component turns = scene.Get("TurnSequenceManager");
-			string state = turns == null ? null : turns.GetType().GetField("currentState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(turns) as string;
+			string state = State("TurnSequenceManager", "currentState") as string;
 			CandidateViewModel candidate = Current();
 			if (state == null || candidate == null || !playing) return null;
 			if (state == "WeekendReport") return "OpenWeekendReport";
@@ -180,24 +169,34 @@ namespace Host {
 			return null;
 		}
 
-		static CandidateViewModel Current() {
+		// A scene component's state field (the turn sequence's, the election view's), or null.
+		static object State(string componentType, string field) {
+			Component c = scene.Get(componentType);
+			FieldInfo f = c == null ? null : c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+			return f == null ? null : f.GetValue(c);
+		}
+
+		// The candidates' view model (null until the scene's view has it).
+		static CandidatesManagerViewModel Candidates() {
 			CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
-			return candidates == null || candidates.CandidatesManager == null ? null : candidates.CandidatesManager.CurrentCandidate;
+			return candidates == null ? null : candidates.CandidatesManager;
+		}
+
+		static CandidateViewModel Current() {
+			CandidatesManagerViewModel candidates = Candidates();
+			return candidates == null ? null : candidates.CurrentCandidate;
 		}
 
 		static DistrictsManagerViewModel Districts() {
-			return scene.Get<CandidatesManagerView>().CandidatesManager.ParentModelCenter.DistrictsManager;
+			return Candidates().ParentModelCenter.DistrictsManager;
 		}
 
 		// Where the campaign stands: the day and whose turn it is (the turn sequence's state).
 		static string Status() {
-			CandidatesManagerView candidates = scene.Get<CandidatesManagerView>();
-			CandidatesManagerViewModel model = candidates == null ? null : candidates.CandidatesManager;
+			CandidatesManagerViewModel model = Candidates();
 			if (model == null || model.CurrentCandidate == null || model.CampaignManager == null) return "";
-			Component turns = scene.Get("TurnSequenceManager");
-			FieldInfo state = turns == null ? null : turns.GetType().GetField("currentState", BindingFlags.Instance | BindingFlags.NonPublic);
 			return string.Format("; day {0} of {1}, {2}'s turn ({3}); {4}", model.CampaignManager.DayNumber, model.CampaignManager.TotalDays,
-				model.CurrentCandidate.Name, state == null ? "" : state.GetValue(turns), Standing(model.Candidate1) + ", " + Standing(model.Candidate2));
+				model.CurrentCandidate.Name, State("TurnSequenceManager", "currentState"), Standing(model.Candidate1) + ", " + Standing(model.Candidate2));
 		}
 
 		// A candidate's funds and voters (reputation summed over the island's districts).
@@ -208,21 +207,6 @@ namespace Host {
 			int index = candidate.ParentCandidatesManager.GetCandidateIndex(candidate);
 			foreach (DistrictViewModel d in districts.CurrentMapDistricts) voters += d.ReputationCollection[index].Value;
 			return candidate.Name + " funds " + candidate.Money + " voters " + voters;
-		}
-
-		// Any of GameSignals' signals by its name (not only those the buttons may name).
-		static Common.Signal.Signal SignalNamed(string name) {
-			Common.Signal.Signal s = SignalOrNull(name);
-			if (s == null) throw new ArgumentException("No signal named " + name);
-			return s;
-		}
-
-		static Common.Signal.Signal SignalOrNull(string name) {
-			foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
-				Common.Signal.Signal s = f.GetValue(null) as Common.Signal.Signal;
-				if (s != null && s.Name == name) return s;
-			}
-			return null;
 		}
 
 		// The AI's turn is not a wait: only a human candidate's turn is.
@@ -280,7 +264,8 @@ namespace Host {
 		static bool Input(string line) {
 			try {
 				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				Common.Signal.Signal signal = SignalOrNull(words[0]);
+				// any of GameSignals' signals by its name (not only those the buttons may name)
+				Common.Signal.Signal signal = MainScene.Signals().FirstOrDefault(s => s.Name == words[0]);
 				if (signal != null) {
 					// the scene's buttons' signals with text alone go through them (MainScene.Send)
 					if (GameSignals.HasSignal(words[0]) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return false;
@@ -330,17 +315,9 @@ namespace Host {
 
 		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or Unity's) type of that name.
 		static Component Target(string typeName) {
-			int index = 0, bracket = typeName.IndexOf('[');
-			if (bracket > 0 && typeName.EndsWith("]")) {
-				index = int.Parse(typeName.Substring(bracket + 1, typeName.Length - bracket - 2));
-				typeName = typeName.Substring(0, bracket);
-			}
-			Type type = typeof(MainSceneManager).Assembly.GetTypes().Concat(typeof(UnityEngine.UI.InputField).Assembly.GetTypes())
-				.FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t));
-			if (type == null) throw new ArgumentException("No component type named " + typeName);
-			UnityEngine.Object[] active = UnityEngine.Object.FindObjectsOfType(type);
-			if (index >= active.Length) throw new ArgumentException("No active " + typeName + " number " + index + " (" + active.Length + " active)");
-			return (Component)active[index];
+			Component target = MainScene.Active(typeName);
+			if (target == null) throw new ArgumentException("No active component " + typeName + " (a game's or Unity's component type; Type[i] the i-th from 0)");
+			return target;
 		}
 
 		// The game's view-model type a parameter is named after (StaffViewModel...), or null.
@@ -361,7 +338,7 @@ namespace Host {
 		// printed on their turn, or any candidate's staff by name (spaces left out or not) or id; a candidate by 1, 2 or name;
 		// a district by id or name.
 		static object Named(Type type, string text) {
-			CandidatesManagerViewModel candidates = scene.Get<CandidatesManagerView>().CandidatesManager;
+			CandidatesManagerViewModel candidates = Candidates();
 			Func<string, bool> names = name => name != null && (string.Equals(name, text, StringComparison.OrdinalIgnoreCase)
 				|| string.Equals(name.Replace(" ", ""), text.Replace(" ", ""), StringComparison.OrdinalIgnoreCase));
 			object found = null;

@@ -1,7 +1,6 @@
 // The candidate's and the special staff's actions (B14-B20), replacing a staff member (B23) and inspecting the map (B24, B25), each through the human's turn.
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using Game;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,13 +18,9 @@ public class CandidateActionJobs {
 			staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
 			staff.Type = type;
 		}
-		district = play.ModelCenter.DistrictsManager.FindDistrictInCurrentMap(staff.CurrentDistrict);
+		district = play.District(staff.CurrentDistrict);
 		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
 		return play;
-	}
-
-	static object Field(object owner, string name) {
-		return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 	}
 
 	static object Property(object owner, string name) { return owner.GetType().GetProperty(name).GetValue(owner); }
@@ -34,7 +29,7 @@ public class CandidateActionJobs {
 	static int[] ElectionDayVotes(Play play, DistrictViewModel district) {
 		play.Send("EndTurnRequested");
 		play.Until("DistrictSelectedDuringElection", 300);
-		foreach (object count in (IList)Field(Field(play.Scene.Get<ElectionView>(), "electionCountManager"), "votingHandlerList")) {
+		foreach (object count in Play.Field<IList>(Play.Field<object>(play.Scene.Get<ElectionView>(), "electionCountManager"), "votingHandlerList")) {
 			if (Property(count, "District") == district) return new[] { (int)Property(count, "Candidate1Votes"), (int)Property(count, "Candidate2Votes"), (int)Property(count, "UndecidedVoters") };
 		}
 		return null;
@@ -163,9 +158,9 @@ public class CandidateActionJobs {
 		int money = play.Human.Money, cost = staff.DailySalary * 2;
 		play.Send("OpenReplaceStaffPanel"); // the HUD's replace button
 		ReplaceStaffView panel = play.Scene.Get<ReplaceStaffView>();
-		Assert.True(((GameObject)Field(panel, "root")).activeSelf);
+		Assert.True(Play.Field<GameObject>(panel, "root").activeSelf);
 		panel.SelectStaff(0); // the first row's replace button
-		((StaffTypeSelector)Field(panel, "staffTypeSelector")).Select(StaffType.Reporter); // the newcomer
+		Play.Field<StaffTypeSelector>(panel, "staffTypeSelector").Select(StaffType.Reporter); // the newcomer
 		play.Send("ReplaceStaffView.DoReplace");
 		Assert.Equal(StaffType.Reporter, staff.Type);
 		Assert.Equal(money - cost, play.Human.Money);
@@ -174,7 +169,7 @@ public class CandidateActionJobs {
 		Assert.False(staff.CanExecuteActions()); // starts on the next turn
 		Assert.Equal(new[] { "OpenReplaceStaffPanel", "Tutorial.Replacement", "TrackStaffAchievements", "ProcessReplaceStaff", "CloseReplaceStaffPanel" },
 			play.Signals.Skip(play.Signals.LastIndexOf("OpenReplaceStaffPanel")).Where(s => s.Contains("Replace") || s == "TrackStaffAchievements"));
-		Assert.False(((GameObject)Field(panel, "root")).activeSelf);
+		Assert.False(Play.Field<GameObject>(panel, "root").activeSelf);
 	}
 
 	[Fact]
@@ -185,16 +180,16 @@ public class CandidateActionJobs {
 		Assert.Same(d, play.Scene.Get<DistrictSelectionManagerView>().DistrictSelectionManager.SelectedDistrict);
 		Assert.True(d.Selected);
 		DistrictInfoPanelView info = play.Scene.Get<DistrictInfoPanelView>();
-		Assert.True(((GameObject)Field(info, "rootView")).activeSelf);
-		Assert.Equal(d.LocalizedName.ToUpperInvariant(), ((Text)Field(info, "districtNameLabel")).text);
+		Assert.True(Play.Field<GameObject>(info, "rootView").activeSelf);
+		Assert.Equal(d.LocalizedName.ToUpperInvariant(), Play.Field<Text>(info, "districtNameLabel").text);
 		Assert.Contains(d.RawData.StaticData.SoundSignalOnSelect, play.Signals);
 		play.Send("OpenCandidateInfoPanel");
 		CandidateInfoPanelView candidate = play.Scene.Get<CandidateInfoPanelView>();
-		Assert.True(((GameObject)Field(candidate, "rootView")).activeSelf);
-		Assert.Equal(play.Human.Name, ((Text)Field(candidate, "candidateNameLabel")).text);
+		Assert.True(Play.Field<GameObject>(candidate, "rootView").activeSelf);
+		Assert.Equal(play.Human.Name, Play.Field<Text>(candidate, "candidateNameLabel").text);
 		play.Send("OpenMainInfoGrid");
 		play.Seconds(0.1f);
-		Assert.Equal(play.ModelCenter.DistrictsManager.CurrentMapDistricts.Count, ((Common.GridContainer)Field(play.Scene.Get<MainInfoGridView>(), "grid")).RowCount);
+		Assert.Equal(play.ModelCenter.DistrictsManager.CurrentMapDistricts.Count, Play.Field<Common.GridContainer>(play.Scene.Get<MainInfoGridView>(), "grid").RowCount);
 	}
 
 	// The overlay toggles (the signal's name without Open/Close) and the widget each shows over every district.
@@ -211,9 +206,9 @@ public class CandidateActionJobs {
 		foreach (string[] overlay in Overlays) {
 			Object[] widgets = Object.FindObjectsOfType(typeof(GameSignals).Assembly.GetTypes().Single(t => t.Name == overlay[1]));
 			play.Send("Open" + overlay[0]);
-			Assert.Equal(districts, widgets.Count(w => ((GameObject)Field(w, "rootView")).activeSelf));
+			Assert.Equal(districts, widgets.Count(w => Play.Field<GameObject>(w, "rootView").activeSelf));
 			play.Send("Close" + overlay[0]);
-			Assert.DoesNotContain(widgets, w => ((GameObject)Field(w, "rootView")).activeSelf);
+			Assert.DoesNotContain(widgets, w => Play.Field<GameObject>(w, "rootView").activeSelf);
 		}
 		Assert.Contains("Tutorial.Overlay", play.Signals);
 	}

@@ -1,12 +1,9 @@
 // The developer tools' jobs (J1, J8, J9, J10): the main scene with each tool's object added as its developer scene holds
 // it, run on the frame loop to the tool's result.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
-using Common.Signal;
 using Game;
 using Host;
 using UnityEngine;
@@ -15,31 +12,12 @@ using Xunit;
 
 public class DeveloperToolJobs {
 	// The main scene as a developer's scene holds it: the tools' objects there when it starts (woken before the first
-	// frame, as the scene's own objects are), the title screen not opened. Signals and errors recorded as Play.Title does.
+	// frame, as the scene's own objects are), the title screen not opened.
 	static Play DevScene(Action<Play> tools) {
-		Application.persistentDataPath = Play.NewDataPath();
-		Play play = new Play();
-		Console.SetError(play.Errors);
-		play.Scene = MainScene.Build();
-		World.ForgetDestroyedListeners();
-		UnityEngine.Random.InitState(Play.Seed);
-		FieldInfo listeners = typeof(Signal).GetField("listeners", BindingFlags.Instance | BindingFlags.NonPublic);
-		foreach (FieldInfo f in typeof(GameSignals).GetFields()) {
-			Signal signal = f.GetValue(null) as Signal;
-			if (signal == null) continue;
-			List<Signal.SignalListener> heard = (List<Signal.SignalListener>)listeners.GetValue(signal);
-			heard.RemoveAll(l => l.Target != null && l.Target.GetType().Name == "Recorder"); // an earlier game's
-			heard.Insert(0, new Recorder { Play = play, Name = signal.Name }.Record);
-		}
+		Play play = Play.Built();
 		tools(play);
 		HostLoop.Frame();
 		return play;
-	}
-
-	sealed class Recorder {
-		public Play Play;
-		public string Name;
-		public void Record(ISignalParameters parameters) { Play.Signals.Add(Name); }
 	}
 
 	// An object of the developer's scene carrying that component (a view shares the scene's view model), its serialized
@@ -64,20 +42,6 @@ public class DeveloperToolJobs {
 		GameObject go = new GameObject(name);
 		go.transform.SetParent(owner.transform, false);
 		return go.AddComponent<T>();
-	}
-
-	// GameVariables.xml as a developer edits it for a run (the values the game reads), put back afterwards.
-	sealed class Variables : IDisposable {
-		readonly Dictionary<string, string> map, old = new Dictionary<string, string>();
-		public Variables(params string[] namesAndValues) {
-			GameVariablesQuery.Get("BuildNumber"); // the file read
-			map = (Dictionary<string, string>)typeof(GameVariablesQuery).GetField("variables", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-			for (int i = 0; i < namesAndValues.Length; i += 2) {
-				old[namesAndValues[i]] = map[namesAndValues[i]];
-				map[namesAndValues[i]] = namesAndValues[i + 1];
-			}
-		}
-		public void Dispose() { foreach (KeyValuePair<string, string> v in old) map[v.Key] = v.Value; }
 	}
 
 	[Fact]
@@ -118,7 +82,7 @@ public class DeveloperToolJobs {
 		Assert.Equal("RaiseFunds", tracked.FindProperty("ActionName").Value);
 		Assert.Equal(play.Human.Identifier, tracked.FindProperty("CandidateId").Value);
 
-		string log = DeveloperJobs.Log(() => {
+		string log = Play.Log(() => {
 			play.Dispatch(GameSignals.ELECTION_COUNT_DONE, "Candidate1Votes", 500, "Candidate2Votes", 400, "TotalVoters", 1000); // as the election view does
 			play.Seconds(1);
 		});

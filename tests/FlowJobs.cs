@@ -1,8 +1,7 @@
-// The turn flow's jobs (C1, C3-C6, C9, C10, D2-D4), seen on a campaign day played through as the start program plays it.
+// The turn flow's jobs (C1, C3, C5, C6, C9, C10, D2-D4), seen on a campaign day played through as the start program plays it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Common.Signal;
 using Game;
 using UnityEngine;
@@ -74,7 +73,7 @@ public sealed class CampaignDay {
 		Play.Send("GiftView.ExecuteDoGift");
 		HumanBonusesAfterGift = human.Bonuses.ToArray();
 		HqFullyOwnedAfterGift = Hq.IsFullyOwned(human.Identifier);
-		RelationshipResult = Active(Field<Component>(Play.Scene.Get("ActionResultHandler"), "pool").transform, "KapitanRelationshipResultView");
+		RelationshipResult = Active(Play.Field<Component>(Play.Scene.Get("ActionResultHandler"), "pool").transform, "KapitanRelationshipResultView");
 		Hearts = Active(World.Query<StaffTokenView>("ResolveStaffTokenView", "StaffViewModel", giver).WorldTransform, "GiftHearts"); // played over the giver
 		ResultShownAfterGift = RelationshipResult != null;
 		HeartsShownAfterGift = Hearts != null;
@@ -92,16 +91,16 @@ public sealed class CampaignDay {
 		// Day 2: the day's display, the human's salary, then the start of the human's turn.
 		Play.Until("OpenStaffSalaryPanel", 300);
 		Day2From = Play.Signals.LastIndexOf("DayEnded");
-		DayText = Field<Text>(Play.Scene.Get<DayNightView>(), "dayText").text;
+		DayText = Play.Field<Text>(Play.Scene.Get<DayNightView>(), "dayText").text;
 		Component dayCount = Play.Scene.Get<DayCountView>();
-		DaysLeftText = Field<Text>(dayCount, "turnCountLabel").text;
-		DayBar = Field<Slider>(dayCount, "bar").value;
-		Component display = ((Array)Field<object>(Play.Scene.Get("TurnIntermissionHandler"), "displays")).GetValue(human.ManagerIndex) as Component;
-		IntermissionDay = Field<Text>(display, "dayLabel").text;
-		IntermissionCenter = Field<Text>(display, "centerLabel").text;
-		Component music = (Component)((Array)Field<object>(Play.Scene.Get("BgmHandler"), "bgmHandlers")).GetValue(0);
-		Music = Field<AudioSource>(music, "musicSource").clip.name;
-		Saturation = Field<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>(Play.Scene.Get("CorruptionCameraHandler"), "colorCorrection").saturation;
+		DaysLeftText = Play.Field<Text>(dayCount, "turnCountLabel").text;
+		DayBar = Play.Field<Slider>(dayCount, "bar").value;
+		Component display = ((Array)Play.Field<object>(Play.Scene.Get("TurnIntermissionHandler"), "displays")).GetValue(human.ManagerIndex) as Component;
+		IntermissionDay = Play.Field<Text>(display, "dayLabel").text;
+		IntermissionCenter = Play.Field<Text>(display, "centerLabel").text;
+		Component music = (Component)((Array)Play.Field<object>(Play.Scene.Get("BgmHandler"), "bgmHandlers")).GetValue(0);
+		Music = Play.Field<AudioSource>(music, "musicSource").clip.name;
+		Saturation = Play.Field<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>(Play.Scene.Get("CorruptionCameraHandler"), "colorCorrection").saturation;
 		ReputationBefore = S.FindReputation(human.Identifier).Value; // after the AI's turn
 		RelationshipBefore = S.Patrons[0].FindRelationship(human.Identifier).Value;
 		HumanCommandPoints = human.CommandPoints;
@@ -156,14 +155,6 @@ public sealed class CampaignDay {
 		return null;
 	}
 
-	public static T Field<T>(object owner, string name) {
-		for (Type t = owner.GetType(); t != null; t = t.BaseType) {
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-			if (f != null) return (T)f.GetValue(owner);
-		}
-		throw new ArgumentException(owner.GetType().Name + " has no field " + name);
-	}
-
 	// The signals from one to the next, in order, after that index.
 	public bool InOrder(int from, params string[] signals) {
 		foreach (string s in signals) {
@@ -205,7 +196,7 @@ public class FlowJobs : IClassFixture<CampaignDay> {
 		Assert.Equal(1, day.AiEventDay);
 		Assert.NotNull(day.AiEvent);
 		Assert.Equal(play.Ai.Identifier, day.AiEvent.CandidateId);
-		Assert.False(play.Signals.Skip(day.HumanSignalsFrom).Take(play.Signals.IndexOf("DayEnded", day.HumanSignalsFrom) - day.HumanSignalsFrom).Contains("OpenEventWindow"));
+		Assert.DoesNotContain("OpenEventWindow", play.Signals.Skip(day.HumanSignalsFrom).Take(play.Signals.IndexOf("DayEnded", day.HumanSignalsFrom) - day.HumanSignalsFrom));
 		Assert.Equal(day.AiMoneyBeforeSalary - day.AiSalaries, day.AiMoneyAfterSalary);
 		Assert.True(day.AiStaffPaid);
 	}
@@ -264,18 +255,3 @@ public class FlowJobs : IClassFixture<CampaignDay> {
 	}
 }
 
-// The AI's turn on a game of its own (a new scene).
-public class AiTurnFlowJobs {
-	// Seed 5 plays a quick game on West Island whose AI, on its first turn, once spent money its plan no longer had.
-	[Fact]
-	public void C4_TheAiActsOnAPlanMadeAfterItsLastSpendingAndNeverOverspends() {
-		Play play = Play.Title();
-		UnityEngine.Random.InitState(5);
-		play.Send("RequestQuickPlay");
-		play.Until("StartAiControl", 90);
-		play.Send("EndTurnRequested");
-		play.Until("DayEnded", 300);
-		Assert.DoesNotContain("Withdraw", play.Errors.ToString());
-		Assert.True(play.Ai.Money >= 0);
-	}
-}

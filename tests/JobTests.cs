@@ -1,12 +1,10 @@
 // One test a job (see the jobs map), through the whole game as the start program runs it: the player's buttons, the
 // frames, and the job's result.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Common.Query;
 using Game;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -124,18 +122,10 @@ public class AchievementJobs {
 }
 
 public class DeveloperJobs {
-	internal static string Log(Action run) {
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { run(); } finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void J6_SqliteSmokeTestInsertsARowAndReadsItBack() {
 		HostLoop.Reset();
-		string log = Log(() => new GameObject("SqliteTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.SqliteTest")));
+		string log = Play.Log(() => new GameObject("SqliteTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.SqliteTest")));
 		string inserted = log.Split('\n').First(l => l.StartsWith("Executed SQL")).Split('\'')[1];
 		Assert.Contains(", " + inserted + "]", log);
 	}
@@ -143,7 +133,7 @@ public class DeveloperJobs {
 	[Fact]
 	public void J7_LoggerTestLogsItsLine() {
 		HostLoop.Reset();
-		string log = Log(() => new GameObject("LoggerTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.LoggerTest")));
+		string log = Play.Log(() => new GameObject("LoggerTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.LoggerTest")));
 		Assert.Contains("Test Log", log);
 	}
 }
@@ -162,7 +152,7 @@ public class PersistenceJobs {
 	// The save panel: the name typed, then Save.
 	static void Save(Play play, string name) {
 		play.Send("OpenSavePanel");
-		Field<InputField>(play.Scene.Get<SavePanelView>(), "inputField").text = name;
+		Play.Field<InputField>(play.Scene.Get<SavePanelView>(), "inputField").text = name;
 		play.Send("SavePanelView.DoSave");
 	}
 
@@ -171,12 +161,8 @@ public class PersistenceJobs {
 		play.Send("GameMenuHandler.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
 		play.Send("OpenLoadPanel");
-		Component row = Field<System.Collections.IList>(play.Scene.Get<LoadPanelView>(), "items").Cast<Component>().Single(r => (string)r.GetType().GetField("fileName").GetValue(r) == name);
+		Component row = Play.Field<System.Collections.IList>(play.Scene.Get<LoadPanelView>(), "items").Cast<Component>().Single(r => (string)r.GetType().GetField("fileName").GetValue(r) == name);
 		row.GetType().GetMethod("Select").Invoke(row, new object[] { true });
-	}
-
-	static T Field<T>(object owner, string name) {
-		return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 	}
 
 	// Each candidate's platform, traits (and captured districts' bonuses) and staff with where they are.
@@ -225,8 +211,8 @@ public class PersistenceJobs {
 		play.Send("DeleteLoad"); // the modal's first choice
 		Assert.False(PersistenceManagerController.HasFile("Old"));
 		LoadPanelView panel = play.Scene.Get<LoadPanelView>();
-		Assert.Empty(Field<System.Collections.IList>(panel, "items"));
-		Assert.Equal("", Field<InputField>(panel, "inputField").text);
+		Assert.Empty(Play.Field<System.Collections.IList>(panel, "items"));
+		Assert.Equal("", Play.Field<InputField>(panel, "inputField").text);
 	}
 }
 
@@ -242,9 +228,13 @@ public class TurnJobs {
 		Assert.Equal(days - 1, play.Campaign.DayCount);
 	}
 
+	// Seed 5 plays a quick game on West Island whose AI, on its first turn, once spent money its plan no longer had.
 	[Fact]
-	public void C4_TheAiSelectsStaffAndActsInItsTurn() {
-		Play play = Play.HumanTurn();
+	public void C4_TheAiSelectsStaffAndActsInItsTurnOnAPlanMadeAfterItsLastSpendingAndNeverOverspends() {
+		Play play = Play.Title();
+		UnityEngine.Random.InitState(5);
+		play.Send("RequestQuickPlay");
+		play.Until("StartAiControl", 90);
 		int reputation = play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value);
 		int money = play.Ai.Money;
 		play.Send("EndTurnRequested");
@@ -252,6 +242,8 @@ public class TurnJobs {
 		Assert.Contains("SelectStaff", play.Signals);
 		Assert.Contains(play.Signals, s => s.StartsWith("Execute") && s != "ExecuteFinalSetup");
 		Assert.True(money != play.Ai.Money || reputation != play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value));
+		Assert.DoesNotContain("Withdraw", play.Errors.ToString());
+		Assert.True(play.Ai.Money >= 0);
 	}
 
 	[Fact]
@@ -291,15 +283,11 @@ public class TurnJobs {
 		play.Send("EndTurnRequested");
 		play.Until("OpenElectionPanel", 300);
 		election = play.Scene.Get<ElectionView>();
-		Button next = Field<Button>(election, "continueButton");
+		Button next = Play.Field<Button>(election, "continueButton");
 		Assert.True(HostLoop.RunUntil(() => next.gameObject.activeSelf, 30 * 300)); // the districts counted
 		play.Send("OpenElectionNews"); // Continue
 		play.Until("ElectionCountDone", 30);
 		return play;
-	}
-
-	static T Field<T>(object owner, string name) {
-		return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 	}
 
 	static int Votes(string key) { return (int)GameSignals.ELECTION_COUNT_DONE.GetParameter(key); }
@@ -313,7 +301,7 @@ public class TurnJobs {
 		Assert.True(votes1 + votes2 > 0 && votes1 + votes2 <= Votes("TotalVoters"));
 		string winner = votes1 > votes2 ? play.Human.Name : votes2 > votes1 ? play.Ai.Name : null;
 		Assert.Equal(winner == null ? LocalizationCenter.GetTranslation("ElectionTie") : string.Format(LocalizationCenter.GetTranslation("CandidateWins"), winner),
-			Field<Text>(election, "statusLabel").text);
+			Play.Field<Text>(election, "statusLabel").text);
 	}
 
 	[Fact]
@@ -330,7 +318,7 @@ public class ActionJobs {
 	static Play Panel(string request, out StaffViewModel staff, out DistrictViewModel district) {
 		Play play = Play.HumanTurn();
 		staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
-		district = play.ModelCenter.DistrictsManager.FindDistrictInCurrentMap(staff.CurrentDistrict);
+		district = play.District(staff.CurrentDistrict);
 		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
 		play.Send(request);
 		return play;

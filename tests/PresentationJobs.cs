@@ -2,7 +2,6 @@
 // generic panels: one test a job through the whole scene, as in JobTests.
 using System;
 using System.Linq;
-using System.Reflection;
 using Common.Query;
 using Game;
 using UnityEngine;
@@ -10,14 +9,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class EndAndPresentationJobs {
-	static T Field<T>(object owner, string name) {
-		for (Type t = owner.GetType(); t != null; t = t.BaseType) {
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) return (T)f.GetValue(owner);
-		}
-		throw new ArgumentException(owner.GetType().Name + " has no field " + name);
-	}
-
 	static AchievementViewModel Achievement(string name) {
 		return QuerySystem.Query<ModelCollection<AchievementViewModel>>("GetAchievementViewModel").First(a => a.Name == name);
 	}
@@ -32,8 +23,8 @@ public class EndAndPresentationJobs {
 		play.Until("OpenElectionPanel", 300);
 		Assert.True(play.Campaign.IsElectionDay);
 		Assert.True(play.Signals.LastIndexOf("ElectionDay") < play.Signals.LastIndexOf("OpenElectionPanel"));
-		Assert.All(Field<GameObject[]>(play.Scene.Get<MainInfoHudView>(), "viewRoots"), root => Assert.False(root.activeSelf));
-		Assert.False(Field<GameObject>(play.Scene.Get("ActionsPanelHandler"), "view").activeSelf);
+		Assert.All(Play.Field<GameObject[]>(play.Scene.Get<MainInfoHudView>(), "viewRoots"), root => Assert.False(root.activeSelf));
+		Assert.False(Play.Field<GameObject>(play.Scene.Get("ActionsPanelHandler"), "view").activeSelf);
 		int from = play.Signals.Count;
 		play.Send("LastDaySettingsView.OnClickGo"); // the last-day panel's Go
 		Assert.Equal(new[] { "ClearAllDialog", "OpenElectionPanel" }, play.Signals.Skip(from).Where(s => s == "ClearAllDialog" || s == "OpenElectionPanel"));
@@ -49,10 +40,10 @@ public class EndAndPresentationJobs {
 		Assert.True(play.Dispatched("RouletteWheel"));
 		Assert.Equal("MoralPragmatic", GameSignals.TRACK_ACHIEVEMENTS.GetParameter("Name"));
 		Assert.Equal(1, Achievement("MoralPragmatic").Value);
-		Assert.Equal("1", Field<Text>(compass, "pragmaticCount").text);
-		Assert.Equal("0", Field<Text>(compass, "utopianCount").text);
+		Assert.Equal("1", Play.Field<Text>(compass, "pragmaticCount").text);
+		Assert.Equal("0", Play.Field<Text>(compass, "utopianCount").text);
 		play.Seconds(2);
-		Assert.True(Field<GameObject>(compass, "mainMenuButton").activeSelf);
+		Assert.True(Play.Field<GameObject>(compass, "mainMenuButton").activeSelf);
 		play.Send("MoralCompassView.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
 		Assert.True(play.Dispatched("CloseMoralCompass"));
@@ -90,7 +81,7 @@ public class EndAndPresentationJobs {
 	public void G2_TutorialModeLocksSavingAndQuickPlayTurnsTutorialsOff() {
 		Play play = Play.Title();
 		TutorialManagerViewModel tutorials = play.Scene.Get<TutorialManagerView>().TutorialManager;
-		Button save = Field<Button>(play.Scene.Get<MainInfoHudView>(), "saveLoadButton");
+		Button save = Play.Field<Button>(play.Scene.Get<MainInfoHudView>(), "saveLoadButton");
 		play.Campaign.DayCount = 3;
 		play.Send("EnableTutorialMode");
 		Assert.True(play.Campaign.IsTutorialMode);
@@ -98,7 +89,7 @@ public class EndAndPresentationJobs {
 		Assert.True(tutorials.TutorialsEnabled);
 		Assert.False(save.interactable);
 		play.Send("OpenTutorialEncyclopediaScreen");
-		GameObject encyclopedia = Field<GameObject>(play.Scene.Root.transform.Find("TutorialEncyclopediaPanel").GetComponent<SignalledGuiPanelHandler>(), "panelRoot");
+		GameObject encyclopedia = Play.Field<GameObject>(play.Scene.Root.transform.Find("TutorialEncyclopediaPanel").GetComponent<SignalledGuiPanelHandler>(), "panelRoot");
 		Assert.True(encyclopedia.activeSelf);
 		play.Send("CloseTutorialEncyclopediaScreen");
 		Assert.False(encyclopedia.activeSelf);
@@ -115,18 +106,18 @@ public class EndAndPresentationJobs {
 		Play play = Play.Title();
 		play.Dispatch(GameSignals.TRACK_ACHIEVEMENTS, "Name", "Summer President"); // as the election's achievements handler does
 		Assert.True(play.Dispatched("ShowAchievementUnlocked"));
-		AchievementTab toast = Field<AchievementTab>(play.Scene.Get("AchievementsNotificationHandler"), "achievementNotification");
+		AchievementTab toast = Play.Field<AchievementTab>(play.Scene.Get("AchievementsNotificationHandler"), "achievementNotification");
 		play.Seconds(3); // it comes down
-		Assert.Contains("South Island", Field<Text>(toast, "descriptionLabel").text); // the island it unlocks
+		Assert.Contains("South Island", Play.Field<Text>(toast, "descriptionLabel").text); // the island it unlocks
 		Assert.Equal(0f, ((RectTransform)toast.transform).anchoredPosition.y, 1);
 		play.Seconds(6); // shown 4 s, then it goes
 		Assert.Equal(100f, ((RectTransform)toast.transform).anchoredPosition.y, 1);
 		play.Send("OpenAchievementsPanel");
 		AchievementPanelView panel = play.Scene.Get<AchievementPanelView>();
-		AchievementTab[] tabs = Field<AchievementTab[]>(panel, "tabs");
+		AchievementTab[] tabs = Play.Field<AchievementTab[]>(panel, "tabs");
 		int index = panel.AchievementCenter.Achievements.IndexOf(Achievement("Summer President"));
-		Assert.Equal("1/1", Field<Text>(tabs[index], "progressLabel").text);
-		Assert.True(Field<GameObject>(tabs[index], "unlockedMarker").activeSelf);
+		Assert.Equal("1/1", Play.Field<Text>(tabs[index], "progressLabel").text);
+		Assert.True(Play.Field<GameObject>(tabs[index], "unlockedMarker").activeSelf);
 		Assert.Equal(panel.AchievementCenter.Achievements.Count(a => a.Display == 1), tabs.Count(t => t != null));
 	}
 
@@ -158,7 +149,7 @@ public class EndAndPresentationJobs {
 		play.Dispatch(GameSignals.SET_BGM_VOLUME, "Value", 0.6f);
 		play.Send("ChangeMusicCorrupt"); // as the corruption meter does
 		play.Seconds(1); // the old music fades out
-		AudioSource music = Field<AudioSource>(Field<Array>(play.Scene.Get("BgmHandler"), "bgmHandlers").GetValue(0), "musicSource");
+		AudioSource music = Play.Field<AudioSource>(Play.Field<Array>(play.Scene.Get("BgmHandler"), "bgmHandlers").GetValue(0), "musicSource");
 		Assert.Equal("Corrupt", music.clip.name);
 		Assert.True(music.isPlaying);
 		Assert.Equal(0.3f, music.volume, 3);
@@ -171,13 +162,13 @@ public class EndAndPresentationJobs {
 		play.Until("EndDayTransition", 300);
 		bool raining = After(play, "PlayRaining", "EndDayTransition") >= 0;
 		Assert.NotEqual(raining, After(play, "PlayNormalDay", "EndDayTransition") >= 0);
-		Assert.Equal(raining, Field<ParticleSystem>(play.Scene.Get("MapEnvironmentEffect"), "effect").isPlaying);
+		Assert.Equal(raining, Play.Field<ParticleSystem>(play.Scene.Get("MapEnvironmentEffect"), "effect").isPlaying);
 	}
 
 	[Fact]
 	public void I4_CreditsOpenAndCloseTheModalMessagesButtonsSendTheirChoiceAndQuitEndsTheGame() {
 		Play play = Play.Title();
-		GameObject credits = Field<GameObject>(play.Scene.Root.transform.Find("CreditsPanel").GetComponent<SignalledGuiPanelHandler>(), "panelRoot");
+		GameObject credits = Play.Field<GameObject>(play.Scene.Root.transform.Find("CreditsPanel").GetComponent<SignalledGuiPanelHandler>(), "panelRoot");
 		play.Send("OpenCredits");
 		Assert.True(credits.activeSelf);
 		play.Send("CloseCredits");
@@ -185,11 +176,11 @@ public class EndAndPresentationJobs {
 		// as the load panel's Delete button asks
 		play.Dispatch(GameSignals.SHOW_MODAL_MESSAGE, "Title", "Delete", "Message", "Delete the save?", "ModalChoice1", "DeleteLoad", "ModalChoice2", "CloseModalMessage");
 		ModalMessagePanelHandler modal = play.Scene.Get<ModalMessagePanelHandler>();
-		Assert.True(Field<GameObject>(modal, "panelRoot").activeSelf);
-		Assert.Equal("Delete the save?", Field<Text>(modal, "messageLabel").text);
+		Assert.True(Play.Field<GameObject>(modal, "panelRoot").activeSelf);
+		Assert.Equal("Delete the save?", Play.Field<Text>(modal, "messageLabel").text);
 		play.Send("ModalMessagePanelHandler.SelectChoice1");
 		Assert.True(play.Dispatched("DeleteLoad"));
-		Assert.False(Field<GameObject>(modal, "panelRoot").activeSelf);
+		Assert.False(Play.Field<GameObject>(modal, "panelRoot").activeSelf);
 		// a button's ChangePointerEventTrigger turns the pointer to the hand; leaving the title turns it back
 		play.Dispatch(GameSignals.CHANGE_POINTER, "Id", "Interactable");
 		Assert.Equal("Interactable", Cursor.Texture.name);
@@ -198,14 +189,14 @@ public class EndAndPresentationJobs {
 		Assert.Equal("Normal", Cursor.Texture.name);
 		// the island step's concern icon: the pointer enters and leaves it (its EventTrigger calls the dispatcher)
 		play.Send("CandidateSelectionSetupView.DoNext");
-		ConcernIconDisplay display = (ConcernIconDisplay)Field<Array>(play.Scene.Get<MapSelectionView>(), "concernIconDisplays").GetValue(0);
-		Component icon = Field<Component>(display, "hoverDispatcher"), hover = play.Scene.Get("TextContext");
+		ConcernIconDisplay display = (ConcernIconDisplay)Play.Field<Array>(play.Scene.Get<MapSelectionView>(), "concernIconDisplays").GetValue(0);
+		Component icon = Play.Field<Component>(display, "hoverDispatcher"), hover = play.Scene.Get("TextContext");
 		icon.GetType().GetMethod("OnEnter").Invoke(icon, null);
-		Assert.True(Field<GameObject>(hover, "displayRoot").activeSelf);
-		string concern = Field<Image>(display, "icon").sprite.name; // the HQ district's first concern
-		Assert.Equal(LocalizationCenter.GetTranslation("Concerns/" + concern), Field<Text>(hover, "label").text);
+		Assert.True(Play.Field<GameObject>(hover, "displayRoot").activeSelf);
+		string concern = Play.Field<Image>(display, "icon").sprite.name; // the HQ district's first concern
+		Assert.Equal(LocalizationCenter.GetTranslation("Concerns/" + concern), Play.Field<Text>(hover, "label").text);
 		icon.GetType().GetMethod("OnExit").Invoke(icon, null);
-		Assert.False(Field<GameObject>(hover, "displayRoot").activeSelf);
+		Assert.False(Play.Field<GameObject>(hover, "displayRoot").activeSelf);
 		play.Send("QuitApplication"); // the title's Quit
 		Assert.True(HostLoop.QuitRequested);
 	}

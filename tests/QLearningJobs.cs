@@ -29,7 +29,7 @@ public class QLearningJobs {
 			NeuralNetwork untrained = NeuralNetwork.Copy(harass);
 
 			StaffViewModel staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
-			DistrictViewModel d = play.ModelCenter.DistrictsManager.FindDistrictInCurrentMap(staff.CurrentDistrict);
+			DistrictViewModel d = play.District(staff.CurrentDistrict);
 			play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
 			play.Send("RequestBribe");
 			play.Scene.Get<BribeView>().ExecuteSetBudget(3000);
@@ -56,20 +56,20 @@ public class QLearningJobs {
 		Play play = Play.Title();
 		// the training scene's AI handler: the second candidate on the Q-learning strategy and its scorer set
 		AiHandlerView handler = play.Scene.Get<AiHandlerView>();
-		AiStrategy[] strategies = Field<AiStrategy[]>(handler, "aiStrategies");
+		AiStrategy[] strategies = Play.Field<AiStrategy[]>(handler, "aiStrategies");
 		AiStrategy q = strategies[1] = (AiStrategy)strategies[1].gameObject.AddComponent(GameType("QTableTrainingStrategy"));
-		object scorerSets = Field<object>(handler, "strategiesHandler");
+		object scorerSets = Play.Field<object>(handler, "strategiesHandler");
 		q.SetScorerSet((ScorerSetData)scorerSets.GetType().GetMethod("Find", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(scorerSets, new object[] { "QLearning" }));
 
 		play.Send("RequestQuickPlay");
 		play.Until("GameSetupFinished", 30);
 		play.Until("StartAiControl", 60);
-		Assert.Equal(GameVariablesQuery.GetFloat("Player1ExploitationRate") * 1.02f, Field<float>(q, "exploitationRate"));
+		Assert.Equal(GameVariablesQuery.GetFloat("Player1ExploitationRate") * 1.02f, Play.Field<float>(q, "exploitationRate"));
 		play.Send("EndTurnRequested");
 		play.Until("DayEnded", 300);
 		Assert.Contains(play.Signals.Skip(play.Signals.IndexOf("EndTurnRequested")), s => s.StartsWith("Execute") && s != "ExecuteMove" && s != "ExecuteRaiseFunds");
-		IDictionary generators = Field<IDictionary>(q, "generatorsMap"); // one a reward model: the turn's read their network's Q-values
-		Assert.Contains(generators.Values.Cast<object>(), g => Field<NeuralNetwork>(g, "neuralNetwork") != null);
+		IDictionary generators = Play.Field<IDictionary>(q, "generatorsMap"); // one a reward model: the turn's read their network's Q-values
+		Assert.Contains(generators.Values.Cast<object>(), g => Play.Field<NeuralNetwork>(g, "neuralNetwork") != null);
 	}
 
 	[Fact]
@@ -187,25 +187,4 @@ public class QLearningJobs {
 	}
 
 	static Type GameType(string name) { return typeof(GameSignals).Assembly.GetTypes().Single(t => t.Name == name); }
-
-	static T Field<T>(object owner, string name) {
-		return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-	}
-
-	// Game variables as the game reads them (GameVariablesQuery's map), changed for one test and put back after it.
-	sealed class Variables : IDisposable {
-		readonly Dictionary<string, string> map, saved;
-
-		public Variables(params string[] namesAndValues) {
-			GameVariablesQuery.Get("DatabaseEnabled"); // the file read
-			map = (Dictionary<string, string>)typeof(GameVariablesQuery).GetField("variables", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			saved = new Dictionary<string, string>(map);
-			for (int i = 0; i < namesAndValues.Length; i += 2) map[namesAndValues[i]] = namesAndValues[i + 1];
-		}
-
-		public void Dispose() {
-			map.Clear();
-			foreach (KeyValuePair<string, string> v in saved) map[v.Key] = v.Value;
-		}
-	}
 }

@@ -9,7 +9,7 @@ public class ActionRules {
 	[Fact]
 	public void ActionLogisticsFollowTheInfluencePatronAndBonusesNeverBelowZero() {
 		World w = World.New().WithoutBonuses();
-		StaffViewModel staff = w.Staff(w.Human, StaffType.Agent);
+		StaffViewModel staff = World.Staff(w.Human, StaffType.Agent);
 		DistrictViewModel d = w.District("District2");
 		int baseCost = GameVariablesQuery.GetInt("BribeLogistics");
 		Func<int> cost = () => LogisticsUtils.ResolveLogistics(staff, d, LogisticsUtils.BRIBE);
@@ -29,7 +29,7 @@ public class ActionRules {
 	[Fact]
 	public void BribeBuysUndecidedVotersFirstThenDecidedOnesAtTheirPricePlusBonus() {
 		World w = World.New().WithoutBonuses();
-		StaffViewModel staff = w.Staff(w.Human, StaffType.Agent);
+		StaffViewModel staff = World.Staff(w.Human, StaffType.Agent);
 		DistrictViewModel d = w.District("District2");
 		d.Population = 2000;
 		w.Reputations("District2", 900, 900); // 200 undecided
@@ -49,7 +49,7 @@ public class ActionRules {
 	[Fact]
 	public void BribeSpendsMoneyAndCommandsGainsReputationRaisesPricesAndMayCauseAScandal() {
 		World w = World.New().WithoutBonuses();
-		StaffViewModel staff = w.Staff(w.Human, StaffType.Agent);
+		StaffViewModel staff = World.Staff(w.Human, StaffType.Agent);
 		staff.CurrentDistrict = "District2";
 		DistrictViewModel d = w.Reputations("District2", 100, 100);
 		w.Human.CommandPoints = 10;
@@ -117,7 +117,7 @@ public class ActionRules {
 	[Fact]
 	public void RaisingFundsTakesAThirdOfTheDistrictsLimitUntilItRunsDry() {
 		World w = World.New().WithoutBonuses();
-		StaffViewModel staff = w.Staff(w.Human, StaffType.Courier);
+		StaffViewModel staff = World.Staff(w.Human, StaffType.Courier);
 		staff.CurrentDistrict = "District2";
 		DistrictViewModel d = w.District("District2");
 		FundsViewModel funds = d.FindFunds(w.Human.Identifier);
@@ -150,7 +150,7 @@ public class ActionRules {
 	[Fact]
 	public void RallyRaisesAConcernByTheBudgetOverAPriceTheStanceLowersWithMatchingBonuses() {
 		World w = World.New().WithoutBonuses();
-		StaffViewModel staff = w.Staff(w.Human, StaffType.Courier);
+		StaffViewModel staff = World.Staff(w.Human, StaffType.Courier);
 		staff.CurrentDistrict = "District1";
 		DistrictViewModel d = w.District("District1"); // Employment 60
 		World.Relationship(d, w.Human, 50); // no logistics discount
@@ -187,7 +187,7 @@ public class ActionRules {
 	[Fact]
 	public void SettlingPaysForEveryScandalShownAndClearsThem() {
 		World w = World.New().WithoutBonuses();
-		StaffViewModel lawyer = w.Staff(w.Human, StaffType.Lawyer);
+		StaffViewModel lawyer = World.Staff(w.Human, StaffType.Lawyer);
 		lawyer.CurrentDistrict = "District2";
 		DistrictViewModel d = w.District("District2");
 		ScandalViewModel scandal = d.FindScandal(w.Human.Identifier);
@@ -209,7 +209,7 @@ public class ActionRules {
 	[Fact]
 	public void DailySalaryIsAFifthWithBonusesAndReplacingStaffCostsMoreEachTime() {
 		World w = World.New().WithoutBonuses();
-		StaffViewModel staff = w.Staff(w.Human, StaffType.Courier);
+		StaffViewModel staff = World.Staff(w.Human, StaffType.Courier);
 		staff.Salary = 1000;
 		Assert.Equal(200, staff.DailySalary);
 		Assert.Equal(400, CandidatesManagerController.ResolveReplacementCost(staff));
@@ -330,8 +330,8 @@ public class TurnRules {
 	public void SwitchingTurnsGivesActionsBackAndCountsDownTheOpponentsThreatsAndOwnBlockades() {
 		World w = World.New();
 		CandidatesManagerController turns = World.Ctl<CandidatesManagerController>();
-		StaffViewModel aiStaff = w.Staff(w.Ai, StaffType.Security);
-		StaffViewModel humanStaff = w.Staff(w.Human, StaffType.Courier);
+		StaffViewModel aiStaff = World.Staff(w.Ai, StaffType.Security);
+		StaffViewModel humanStaff = World.Staff(w.Human, StaffType.Courier);
 		aiStaff.ConsumeAction();
 		humanStaff.TerrorCount = 2; // threatened by the AI
 		DistrictViewModel d = w.District("District5");

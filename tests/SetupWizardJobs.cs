@@ -2,7 +2,6 @@
 // and fields as the player uses them, and what the campaign is set up with.
 using System;
 using System.Linq;
-using System.Reflection;
 using Common.Query;
 using Game;
 using UnityEngine.UI;
@@ -25,14 +24,6 @@ public class SetupWizardJobs {
 		}
 	}
 
-	static T Field<T>(object owner, string name) {
-		for (Type t = owner.GetType(); t != null; t = t.BaseType) {
-			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			if (f != null) return (T)f.GetValue(owner);
-		}
-		throw new ArgumentException(owner.GetType().Name + " has no field " + name);
-	}
-
 	static int[] Values(CandidateViewModel candidate) { return candidate.Issues.Select(i => i.Value).ToArray(); }
 
 	[Fact]
@@ -45,7 +36,7 @@ public class SetupWizardJobs {
 		CharacterStaticData character = QuerySystem.Query<CharacterStaticData[]>("GetAllCharacterStaticData").Single(c => c.Id == candidate.CharacterId);
 		Assert.NotEqual(first, character.Id);
 		Assert.Equal(character.Name, candidate.Name); // the name field shows the character's name
-		Field<InputField>(play.Scene.Get<CandidateSelectionSetupView>(), "nameField").text = "Mayor Moose"; // the player types a name
+		Play.Field<InputField>(play.Scene.Get<CandidateSelectionSetupView>(), "nameField").text = "Mayor Moose"; // the player types a name
 		Assert.Equal("Mayor Moose", candidate.Name);
 		Next(play, "CandidateSelectionSetupView");
 		Assert.Equal(new[] { character.StartingTraitId, character.StartingFlawId }, candidate.Traits.ToArray());
@@ -64,7 +55,7 @@ public class SetupWizardJobs {
 		int island = Array.IndexOf(islands, districts.SelectedDistrictSet);
 		play.Send("MapSelectionView.DoNextMap");
 		Assert.Equal(islands[(island + 1) % islands.Length], districts.SelectedDistrictSet);
-		DistrictMapSelectorManager shown = Field<DistrictMapSelectorManager[]>(play.Scene.Get<MapSelectionView>(), "mapSelectors").Single(m => m.gameObject.activeSelf);
+		DistrictMapSelectorManager shown = Play.Field<DistrictMapSelectorManager[]>(play.Scene.Get<MapSelectionView>(), "mapSelectors").Single(m => m.gameObject.activeSelf);
 		Assert.Equal(districts.SelectedDistrictSet, shown.DistrictSetId);
 		DistrictSetData set = World.Query<DistrictSetData>("GetDistrictSetDataById", "Id", districts.SelectedDistrictSet);
 		int hq = set.ResolveIndex(play.Human.StartingDistrict);
@@ -85,12 +76,12 @@ public class SetupWizardJobs {
 		CandidateViewModel candidate = play.Human;
 		int points = GameVariablesQuery.GetInt("CandidatePlatformIssuePoints");
 		Assert.Equal(new[] { 1, 1 }, Values(candidate)); // a point each, the rest to allocate
-		Button next = Field<Button>(view, "nextButton");
+		Button next = Play.Field<Button>(view, "nextButton");
 		Assert.False(next.interactable);
 		for (int i = 2; i < points; i++) view.IncrementPlatform(0); // the first issue's + button
 		Assert.Equal(new[] { points - 1, 1 }, Values(candidate));
 		Assert.True(next.interactable);
-		ConcernSelector concern = Field<ConcernSelector[]>(view, "concernSelectors")[1];
+		ConcernSelector concern = Play.Field<ConcernSelector[]>(view, "concernSelectors")[1];
 		concern.SelectNext(); // the second concern's arrow
 		view.OnChangePlatform(1);
 		Assert.Equal(concern.SelectedConcern.Id, candidate.Issues[1].Name);
@@ -117,13 +108,13 @@ public class SetupWizardJobs {
 		Play play = Wizard();
 		Next(play, "CandidateSelectionSetupView", "MapSelectionView", "PlatformSelectionView");
 		StaffSelectionView view = play.Scene.Get<StaffSelectionView>();
-		StaffTypeSelector slot = Field<StaffTypeSelector[]>(view, "staffSelectors")[0];
+		StaffTypeSelector slot = Play.Field<StaffTypeSelector[]>(view, "staffSelectors")[0];
 		StaffType before = slot.SelectedStaffData.Type;
 		slot.SelectNextStaff(); // the first slot's arrow
 		view.OnSelectedStaffChanged(0);
 		StaffStaticData data = slot.SelectedStaffData;
 		Assert.NotEqual(before, data.Type);
-		InputField name = Field<InputField>(slot, "nameField");
+		InputField name = Play.Field<InputField>(slot, "nameField");
 		name.text = "Rex"; // the player types a name
 		Next(play, "StaffSelectionView");
 		StaffViewModel staff = play.Human.StaffList[1];
@@ -200,7 +191,7 @@ public class SetupWizardJobs {
 		HotseatMapSelectionSetupView hotseat = play.Scene.Get<HotseatMapSelectionSetupView>();
 		play.Send("HotseatMapSelectionSetupView.SelectNextMap");
 		string island = play.ModelCenter.DistrictsManager.SelectedDistrictSet;
-		Field<StartingFundsSelectionView[]>(hotseat, "startingFundsSelectionViews")[1].SelectNext(); // the second player's funds
+		Play.Field<StartingFundsSelectionView[]>(hotseat, "startingFundsSelectionViews")[1].SelectNext(); // the second player's funds
 		Assert.Equal(new[] { 10000, 15000 }, play.Candidates.Candidates.Select(c => c.Money).ToArray());
 		play.Send("HotseatMapSelectionSetupView.GoToNextSetup");
 		play.Seconds(0.1f);
@@ -219,7 +210,7 @@ public class SetupWizardJobs {
 		Assert.Equal(hq, second.StartingDistrict);
 		Assert.Equal(SetupMode.TwoPlayer, play.ModelCenter.SetupMode);
 		Assert.All(second.StaffList.Where(s => s.Type != StaffType.Candidate), s => Assert.EndsWith("2", s.Avatar)); // the second player's portraits
-		DistrictViewModel home = play.ModelCenter.DistrictsManager.FindDistrictInCurrentMap(hq);
+		DistrictViewModel home = play.District(hq);
 		Assert.Equal(home.Population, home.FindReputation(second.Identifier).Value);
 	}
 }

@@ -1,7 +1,6 @@
 // The staff's jobs in the human's turn (B2-B6, B8, B10-B13), through the whole game: a staff picked on the HUD, the
 // action's toggle, the panel's buttons or the map's districts clicked, and the job's result.
 using System.Linq;
-using System.Reflection;
 using Game;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,19 +10,13 @@ public class StaffActionJobs {
 	// The human's turn with their staff of that type (a staff member given the type if none has it) picked on the HUD.
 	static Play Picked(StaffType type, out StaffViewModel staff) {
 		Play play = Play.HumanTurn();
-		staff = play.Human.StaffList.FirstOrDefault(s => s.Type == type);
-		if (staff == null) {
-			staff = play.Human.StaffList.Last();
-			staff.Type = type;
-		}
+		staff = World.Staff(play.Human, type);
 		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
 		return play;
 	}
 
-	static DistrictViewModel District(Play play, string id) { return play.ModelCenter.DistrictsManager.FindDistrictInCurrentMap(id); }
-
 	static DistrictViewModel[] Neighbours(Play play, StaffViewModel staff) {
-		DistrictViewModel here = District(play, staff.CurrentDistrict);
+		DistrictViewModel here = play.District(staff.CurrentDistrict);
 		return play.ModelCenter.DistrictsManager.CurrentMapDistricts.Where(d => d != here && here.IsNeighbor(d.Identifier)).ToArray();
 	}
 
@@ -37,10 +30,6 @@ public class StaffActionJobs {
 	static void RightClick(string districtId) {
 		DistrictVisualElements district = Object.FindObjectsOfType<DistrictVisualElements>().First(d => d.DistrictId == districtId);
 		district.GetComponentsInChildren<BoundedTouchRoutines>().First(r => r.gameObject != district.gameObject).NotifyTouchReleasedInside();
-	}
-
-	static T Field<T>(object owner, string name) {
-		return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 	}
 
 	static StaffTokenView Token(StaffViewModel staff) {
@@ -115,7 +104,7 @@ public class StaffActionJobs {
 	public void B5_RallyRaisesTheDistrictsConcern() {
 		StaffViewModel staff;
 		Play play = Picked(StaffType.Security, out staff);
-		DistrictViewModel d = District(play, staff.CurrentDistrict);
+		DistrictViewModel d = play.District(staff.CurrentDistrict);
 		int money = play.Human.Money;
 		play.Send("RequestRally");
 		CampaignView panel = play.Scene.Get<CampaignView>();
@@ -170,7 +159,7 @@ public class StaffActionJobs {
 	public void B10_BlockadeClosesTheDistrictAndKeepsTheGuardBusy() {
 		StaffViewModel staff;
 		Play play = Picked(StaffType.Security, out staff);
-		DistrictViewModel d = District(play, staff.CurrentDistrict);
+		DistrictViewModel d = play.District(staff.CurrentDistrict);
 		int money = play.Human.Money, corrupt = play.Human.ScandalousActionCount;
 		play.Send("RequestBlockade");
 		play.Send("BlockadeView.IncreaseBudget"); // two days
@@ -188,7 +177,7 @@ public class StaffActionJobs {
 	public void B11_FabricateCommitsAScandalAgainstTheOpponent() {
 		StaffViewModel staff;
 		Play play = Picked(StaffType.Agent, out staff);
-		DistrictViewModel d = District(play, staff.CurrentDistrict);
+		DistrictViewModel d = play.District(staff.CurrentDistrict);
 		ScandalViewModel scandal = d.FindScandal(play.Ai.Identifier);
 		int money = play.Human.Money, count = scandal.DisplayCount, corrupt = play.Human.ScandalousActionCount;
 		play.Send("RequestFabricate");
@@ -209,10 +198,10 @@ public class StaffActionJobs {
 		TerrorizeView panel = play.Scene.Get<TerrorizeView>();
 		play.Human.Money = 0;
 		play.Send("RequestTerrorize");
-		Assert.False(Field<Button>(panel, "executeButton").interactable); // GO off: too dear
+		Assert.False(Play.Field<Button>(panel, "executeButton").interactable); // GO off: too dear
 		play.Human.Money = 50000;
 		play.Send("RequestTerrorize");
-		Assert.True(Field<Button>(panel, "executeButton").interactable);
+		Assert.True(Play.Field<Button>(panel, "executeButton").interactable);
 		int money = play.Human.Money, corrupt = play.Human.ScandalousActionCount, price = panel.Terrorize.Budget;
 		play.Send("TerrorizeView.ExecuteDoTerrorize");
 		Assert.Equal(money - price, play.Human.Money);
@@ -228,7 +217,7 @@ public class StaffActionJobs {
 	public void B13_SettleClearsTheCandidatesScandalsInTheDistrict() {
 		StaffViewModel staff;
 		Play play = Picked(StaffType.Lawyer, out staff);
-		DistrictViewModel d = District(play, staff.CurrentDistrict);
+		DistrictViewModel d = play.District(staff.CurrentDistrict);
 		ScandalViewModel scandal = d.FindScandal(play.Human.Identifier);
 		scandal.TokenCount = 2;
 		int money = play.Human.Money;

@@ -75,10 +75,15 @@ sealed class World {
 	// The game's signals are static: listeners of objects destroyed (here or by an earlier scene) that never removed
 	// themselves (methods, or lambdas of theirs) are dropped, as they would be gone with the program in a run of the game.
 	public static void ForgetDestroyedListeners() {
+		foreach (KeyValuePair<Common.Signal.Signal, List<Common.Signal.Signal.SignalListener>> signal in Listeners()) signal.Value.RemoveAll(l => Destroyed(l.Target));
+	}
+
+	// Each of the game's signals with its list of listeners, in the order they hear it.
+	public static IEnumerable<KeyValuePair<Common.Signal.Signal, List<Common.Signal.Signal.SignalListener>>> Listeners() {
 		FieldInfo listeners = typeof(Common.Signal.Signal).GetField("listeners", BindingFlags.Instance | BindingFlags.NonPublic);
 		foreach (FieldInfo f in typeof(GameSignals).GetFields(BindingFlags.Public | BindingFlags.Static)) {
 			Common.Signal.Signal signal = f.GetValue(null) as Common.Signal.Signal;
-			if (signal != null) ((List<Common.Signal.Signal.SignalListener>)listeners.GetValue(signal)).RemoveAll(l => Destroyed(l.Target));
+			if (signal != null) yield return new KeyValuePair<Common.Signal.Signal, List<Common.Signal.Signal.SignalListener>>(signal, (List<Common.Signal.Signal.SignalListener>)listeners.GetValue(signal));
 		}
 	}
 
@@ -137,7 +142,8 @@ sealed class World {
 		return ModelCenter.DistrictsManager.FindDistrictInCurrentMap(id);
 	}
 
-	public StaffViewModel Staff(CandidateViewModel candidate, StaffType type) {
+	// The candidate's staff of that type (the last staff member given the type if none has it).
+	public static StaffViewModel Staff(CandidateViewModel candidate, StaffType type) {
 		foreach (StaffViewModel s in candidate.StaffList) if (s.Type == type) return s;
 		StaffViewModel other = candidate.StaffList[candidate.StaffList.Count - 1];
 		other.Type = type;

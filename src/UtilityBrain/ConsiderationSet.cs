@@ -7,9 +7,6 @@ namespace UtilityBrain {
     public class ConsiderationSet {
         private readonly List<IConsideration> considerations = new List<IConsideration>();
 
-        public ConsiderationSet(string id) {
-        }
-
         public void Add(IConsideration consideration) {
             considerations.Add(consideration);
         }

@@ -14,7 +14,7 @@ namespace UtilityBrain {
 
         public ConsiderationSet AddConsiderationSet(string id) {
             Assertion.Assert(!setMap.ContainsKey(id), "Consideration set already added: " + id);
-            ConsiderationSet set = new ConsiderationSet(id);
+            ConsiderationSet set = new ConsiderationSet();
             setMap[id] = set;
             return set;
         }

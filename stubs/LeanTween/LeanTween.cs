@@ -105,19 +105,15 @@ public class LeanTween {
 		return tween;
 	}
 
-	private static float Lerp(float from, float to, float t) {
-		return from + (to - from) * t;
-	}
-
 	public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time) {
 		LTDescr tween = Add(gameObject, time);
-		tween.apply = t => callOnUpdate(Lerp(from, to, t));
+		tween.apply = t => callOnUpdate(Mathf.Lerp(from, to, t));
 		return tween;
 	}
 
 	public static LTDescr value(GameObject gameObject, Action<Color> callOnUpdate, Color from, Color to, float time) {
 		LTDescr tween = Add(gameObject, time);
-		tween.apply = t => callOnUpdate(new Color(Lerp(from.r, to.r, t), Lerp(from.g, to.g, t), Lerp(from.b, to.b, t), Lerp(from.a, to.a, t)));
+		tween.apply = t => callOnUpdate(Color.Lerp(from, to, t));
 		return tween;
 	}
 
@@ -126,7 +122,7 @@ public class LeanTween {
 		LTDescr tween = Add(rectTrans.gameObject, time);
 		Vector3 from = Vector3.zero;
 		tween.begin = () => from = rectTrans.anchoredPosition3D;
-		tween.apply = t => rectTrans.anchoredPosition3D = new Vector3(Lerp(from.x, to.x, t), Lerp(from.y, to.y, t), Lerp(from.z, to.z, t));
+		tween.apply = t => rectTrans.anchoredPosition3D = Vector3.Lerp(from, to, t);
 		return tween;
 	}
 
@@ -134,7 +130,7 @@ public class LeanTween {
 		LTDescr tween = Add(rectTrans.gameObject, time);
 		float from = 0f;
 		tween.begin = () => from = rectTrans.anchoredPosition.x;
-		tween.apply = t => rectTrans.anchoredPosition = new Vector2(Lerp(from, to, t), rectTrans.anchoredPosition.y);
+		tween.apply = t => rectTrans.anchoredPosition = new Vector2(Mathf.Lerp(from, to, t), rectTrans.anchoredPosition.y);
 		return tween;
 	}
 
@@ -142,7 +138,7 @@ public class LeanTween {
 		LTDescr tween = Add(rectTrans.gameObject, time);
 		float from = 0f;
 		tween.begin = () => from = rectTrans.anchoredPosition.y;
-		tween.apply = t => rectTrans.anchoredPosition = new Vector2(rectTrans.anchoredPosition.x, Lerp(from, to, t));
+		tween.apply = t => rectTrans.anchoredPosition = new Vector2(rectTrans.anchoredPosition.x, Mathf.Lerp(from, to, t));
 		return tween;
 	}
 
@@ -155,7 +151,7 @@ public class LeanTween {
 		tween.apply = t => {
 			if (graphic == null) return;
 			Color c = graphic.color;
-			c.a = Lerp(from, to, t);
+			c.a = Mathf.Lerp(from, to, t);
 			graphic.color = c;
 		};
 		return tween;
@@ -166,7 +162,7 @@ public class LeanTween {
 		Transform trans = gameObject.transform;
 		Vector3 from = Vector3.one;
 		tween.begin = () => from = trans.localScale;
-		tween.apply = t => trans.localScale = new Vector3(Lerp(from.x, to.x, t), Lerp(from.y, to.y, t), Lerp(from.z, to.z, t));
+		tween.apply = t => trans.localScale = Vector3.Lerp(from, to, t);
 		return tween;
 	}
 

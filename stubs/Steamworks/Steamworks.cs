@@ -47,9 +47,8 @@ namespace Steamworks {
 	}
 
 	public static class SteamClient {
-		static SteamAPIWarningMessageHook_t warningHook;
-
-		public static void SetWarningMessageHook(SteamAPIWarningMessageHook_t pFunction) { warningHook = pFunction; }
+		// The warnings come from the Steam client; without one there are none to pass on.
+		public static void SetWarningMessageHook(SteamAPIWarningMessageHook_t pFunction) { }
 	}
 
 	public static class SteamUtils {
@@ -72,14 +71,12 @@ namespace Steamworks {
 		public static bool StoreStats() { return false; }
 	}
 
-	// A registration for the Steam callback T; Steam calls it back when it sends one.
+	// A registration for the Steam callback T; without the Steam client none is ever sent.
 	public sealed class Callback<T> {
 		public delegate void DispatchDelegate(T param);
 
-		readonly DispatchDelegate func;
+		Callback() { }
 
-		Callback(DispatchDelegate func) { this.func = func; }
-
-		public static Callback<T> Create(DispatchDelegate func) { return new Callback<T>(func); }
+		public static Callback<T> Create(DispatchDelegate func) { return new Callback<T>(); }
 	}
 }

@@ -1,25 +1,11 @@
-// Stand-in for Unity (UnityEngine.Events): UnityAction delegates and UnityEvent lists of listeners.
+// Stand-in for Unity (UnityEngine.Events): the UnityAction delegate and UnityEvent, a list of listeners.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events {
-	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 
-	// Listeners run in the order they were added; a listener added or removed during Invoke takes effect on the next Invoke.
-	public abstract class UnityEventBase {
-	}
-
-	public class UnityEvent : UnityEventBase {
-		private readonly List<UnityAction> listeners = new List<UnityAction>();
-
-		public void Invoke() {
-			foreach (UnityAction call in listeners.ToArray()) {
-				call();
-			}
-		}
-	}
-
-	public class UnityEvent<T0> : UnityEventBase {
+	// Listeners run in the order they were added; a listener added during Invoke takes effect on the next Invoke.
+	public class UnityEvent<T0> {
 		private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }

@@ -1,5 +1,5 @@
 // Stand-in for Unity (UnityEngine.UI): Selectable, Button, Toggle, ToggleGroup, Slider, Scrollbar, InputField, Dropdown.
-// They hold their values and raise their events when code sets them or a click is given to them; nothing is drawn.
+// They hold their values (a toggle or an input field raises its event when code sets it); nothing is drawn.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -27,24 +27,12 @@ namespace UnityEngine.UI {
 
 		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
 		public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
-
-		// Reacts to clicks only when it is interactable and enabled on an active object.
-		protected bool CanReceiveClick() { return IsActive() && m_Interactable; }
 	}
 
-	public class Button : Selectable, IPointerClickHandler {
-		public class ButtonClickedEvent : UnityEvent { }
-
-		[SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-
-		public virtual void OnPointerClick(PointerEventData eventData) {
-			if (CanReceiveClick()) {
-				m_OnClick.Invoke();
-			}
-		}
+	public class Button : Selectable {
 	}
 
-	public class Toggle : Selectable, IPointerClickHandler {
+	public class Toggle : Selectable {
 		public class ToggleEvent : UnityEvent<bool> { }
 
 		[SerializeField] private bool m_IsOn;
@@ -63,12 +51,6 @@ namespace UnityEngine.UI {
 		protected virtual void OnDisable() {
 			if (m_Group != null) {
 				m_Group.UnregisterToggle(this);
-			}
-		}
-
-		public virtual void OnPointerClick(PointerEventData eventData) {
-			if (CanReceiveClick()) {
-				isOn = !isOn;
 			}
 		}
 
@@ -140,13 +122,9 @@ namespace UnityEngine.UI {
 	}
 
 	public class Slider : Selectable {
-		public class SliderEvent : UnityEvent<float> { }
-
 		[SerializeField] private float m_MinValue;
 		[SerializeField] private float m_MaxValue = 1f;
-		[SerializeField] private bool m_WholeNumbers;
 		[SerializeField] private float m_Value;
-		[SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
 
@@ -162,37 +140,14 @@ namespace UnityEngine.UI {
 			Set(m_Value);
 		}
 
-		private void Set(float input) {
-			float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
-			if (m_WholeNumbers) {
-				newValue = Mathf.Round(newValue);
-			}
-			if (m_Value == newValue) {
-				return;
-			}
-			m_Value = newValue;
-			m_OnValueChanged.Invoke(newValue);
-		}
+		private void Set(float input) { m_Value = Mathf.Clamp(input, m_MinValue, m_MaxValue); }
 	}
 
 	public class Scrollbar : Selectable {
-		public class ScrollEvent : UnityEvent<float> { }
-
 		[SerializeField] private float m_Value;
-		[SerializeField] private ScrollEvent m_OnValueChanged = new ScrollEvent();
 
 		// The scroll position, 0..1.
-		public float value {
-			get { return m_Value; }
-			set {
-				float newValue = Mathf.Clamp01(value);
-				if (m_Value == newValue) {
-					return;
-				}
-				m_Value = newValue;
-				m_OnValueChanged.Invoke(newValue);
-			}
-		}
+		public float value { get { return m_Value; } set { m_Value = Mathf.Clamp01(value); } }
 	}
 
 	public class InputField : Selectable {

@@ -8,11 +8,9 @@ public class DiagramInfoAttribute : Attribute {
 	public string DiagramName { get; private set; }
 }
 
-// Marks a field or property the container fills in Inject/InjectAll; an optional name picks a named registration.
+// Marks a field or property the container fills in Inject/InjectAll with the unnamed registration of its type.
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
 public class InjectAttribute : Attribute {
-	public InjectAttribute() { }
-	public string Name { get; private set; }
 }
 
 // Inspector grouping of a view's view-model fields (no effect headless beyond carrying the name).

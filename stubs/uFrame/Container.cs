@@ -85,15 +85,14 @@ public class GameContainer : IGameContainer {
 		const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		for (Type t = obj.GetType(); t != null && t != typeof(object); t = t.BaseType) {
 			foreach (MemberInfo member in t.GetMembers(flags | BindingFlags.DeclaredOnly)) {
-				InjectAttribute inject = (InjectAttribute)Attribute.GetCustomAttribute(member, typeof(InjectAttribute), true);
-				if (inject == null) continue;
+				if (!Attribute.IsDefined(member, typeof(InjectAttribute), true)) continue;
 				FieldInfo field = member as FieldInfo;
 				PropertyInfo property = member as PropertyInfo;
 				if (field != null) {
-					object value = Resolve(field.FieldType, inject.Name, true);
+					object value = Resolve(field.FieldType, null, true);
 					if (value != null) field.SetValue(obj, value);
 				} else if (property != null && property.CanWrite) {
-					object value = Resolve(property.PropertyType, inject.Name, true);
+					object value = Resolve(property.PropertyType, null, true);
 					if (value != null) property.SetValue(obj, value, null);
 				}
 			}

@@ -3,7 +3,7 @@ namespace Common {
 	/// Float comparisons that tolerate rounding errors.
 	/// </summary>
 	public static class Comparison {
-		public const float TOLERANCE = 0.0001f;
+		private const float TOLERANCE = 0.0001f;
 
 		public static bool TolerantEquals(float a, float b) {
 			return System.Math.Abs(a - b) <= TOLERANCE;

@@ -13,17 +13,12 @@ namespace Common {
 		[SerializeField]
 		private string value;
 
-		public Property() {
-		}
-
 		public string Key {
 			get { return this.key; }
-			set { this.key = value; }
 		}
 
 		public string Value {
 			get { return this.value; }
-			set { this.value = value; }
 		}
 	}
 }

@@ -15,12 +15,10 @@ namespace Common {
 
 		public TFirst First {
 			get { return this.first; }
-			set { this.first = value; }
 		}
 
 		public TSecond Second {
 			get { return this.second; }
-			set { this.second = value; }
 		}
 	}
 

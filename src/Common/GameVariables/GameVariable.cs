@@ -1,52 +1,40 @@
+using System;
+
 namespace Game {
 	/// <summary>
 	/// A game variable (see GameVariablesQuery) read when its Value is asked, so instances can be static fields.
 	/// </summary>
-	public class IntGameVariable {
+	public abstract class GameVariable<T> {
 		private readonly string name;
+		private readonly Func<string, T> read;
 
-		public IntGameVariable(string name) {
+		protected GameVariable(string name, Func<string, T> read) {
 			this.name = name;
+			this.read = read;
 		}
 
-		public int Value {
-			get { return GameVariablesQuery.GetInt(this.name); }
+		public T Value {
+			get { return this.read(this.name); }
 		}
 	}
 
-	public class FloatGameVariable {
-		private readonly string name;
-
-		public FloatGameVariable(string name) {
-			this.name = name;
-		}
-
-		public float Value {
-			get { return GameVariablesQuery.GetFloat(this.name); }
+	public class IntGameVariable : GameVariable<int> {
+		public IntGameVariable(string name) : base(name, GameVariablesQuery.GetInt) {
 		}
 	}
 
-	public class BoolGameVariable {
-		private readonly string name;
-
-		public BoolGameVariable(string name) {
-			this.name = name;
-		}
-
-		public bool Value {
-			get { return GameVariablesQuery.GetBool(this.name); }
+	public class FloatGameVariable : GameVariable<float> {
+		public FloatGameVariable(string name) : base(name, GameVariablesQuery.GetFloat) {
 		}
 	}
 
-	public class StringGameVariable {
-		private readonly string name;
-
-		public StringGameVariable(string name) {
-			this.name = name;
+	public class BoolGameVariable : GameVariable<bool> {
+		public BoolGameVariable(string name) : base(name, GameVariablesQuery.GetBool) {
 		}
+	}
 
-		public string Value {
-			get { return GameVariablesQuery.Get(this.name); }
+	public class StringGameVariable : GameVariable<string> {
+		public StringGameVariable(string name) : base(name, GameVariablesQuery.Get) {
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace Game {
 	/// Asking for a variable the file doesn't have is an error.
 	/// </summary>
 	public static class GameVariablesQuery {
-		public const string FILE_NAME = "GameVariables.xml";
+		private const string FILE_NAME = "GameVariables.xml";
 
 		private const string VARIABLE = "Variable";
 		private const string NAME = "name";

@@ -10,7 +10,7 @@ namespace Game {
 	/// A term the file doesn't have translates to its own id.
 	/// </summary>
 	public static class LocalizationCenter {
-		public const string FILE_NAME = "Terms.xml";
+		private const string FILE_NAME = "Terms.xml";
 
 		private const string TERM = "Term";
 		private const string KEY = "key";

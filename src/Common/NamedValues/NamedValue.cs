@@ -32,15 +32,17 @@ namespace Common {
 			set { this.otherHolderName = value; }
 		}
 
-		public abstract NamedValueType Type { get; }
-
-		public abstract NamedValue Clone();
-
-		protected void CopyNameTo(NamedValue other) {
-			other.name = this.name;
-			other.useOtherHolder = this.useOtherHolder;
-			other.otherHolderName = this.otherHolderName;
+		/// <summary>
+		/// A copy: name, holder and value.
+		/// </summary>
+		public NamedValue Clone() {
+			return (NamedValue)MemberwiseClone();
 		}
+
+		/// <summary>
+		/// Takes the value of another named value of the same kind.
+		/// </summary>
+		public abstract void CopyValueFrom(NamedValue other);
 	}
 
 	[Serializable]
@@ -56,47 +58,21 @@ namespace Common {
 		public void Set(T value) {
 			this.value = value;
 		}
+
+		public override void CopyValueFrom(NamedValue other) {
+			this.value = ((NamedValue<T>)other).value;
+		}
 	}
 
 	[Serializable]
 	public class NamedInt : NamedValue<int> {
-		public override NamedValueType Type {
-			get { return NamedValueType.INT; }
-		}
-
-		public override NamedValue Clone() {
-			NamedInt copy = new NamedInt();
-			CopyNameTo(copy);
-			copy.Value = this.Value;
-			return copy;
-		}
 	}
 
 	[Serializable]
 	public class NamedFloat : NamedValue<float> {
-		public override NamedValueType Type {
-			get { return NamedValueType.FLOAT; }
-		}
-
-		public override NamedValue Clone() {
-			NamedFloat copy = new NamedFloat();
-			CopyNameTo(copy);
-			copy.Value = this.Value;
-			return copy;
-		}
 	}
 
 	[Serializable]
 	public class NamedString : NamedValue<string> {
-		public override NamedValueType Type {
-			get { return NamedValueType.STRING; }
-		}
-
-		public override NamedValue Clone() {
-			NamedString copy = new NamedString();
-			CopyNameTo(copy);
-			copy.Value = this.Value;
-			return copy;
-		}
 	}
 }

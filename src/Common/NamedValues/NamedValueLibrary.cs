@@ -32,12 +32,7 @@ namespace Common {
 		/// Whether a property of this type can hold a named value of the library.
 		/// </summary>
 		public static bool IsSupported(Type type) {
-			for(int i = 0; i < NamedValueType.ALL_TYPES.Length; ++i) {
-				if(NamedValueType.ALL_TYPES[i].ValueClass == type) {
-					return true;
-				}
-			}
-			return false;
+			return NamedValueType.Of(type) != null;
 		}
 
 		public NamedValue Get(string name, NamedValueType type) {
@@ -62,7 +57,6 @@ namespace Common {
 				this.floats.Add((NamedFloat)value);
 			}
 		}
-
 
 		/// <summary>
 		/// Adds copies of all the variables to the other library.

@@ -41,10 +41,6 @@ namespace Common {
 			get { return this.items; }
 		}
 
-		public void Clear() {
-			this.items.Clear();
-		}
-
 		/// <summary>
 		/// Adds copies of all the values to the other map.
 		/// </summary>

@@ -9,7 +9,7 @@ namespace Common {
 		public static readonly NamedValueType FLOAT = new NamedValueType("NamedFloat", typeof(NamedFloat));
 		public static readonly NamedValueType STRING = new NamedValueType("NamedString", typeof(NamedString));
 
-		public static readonly NamedValueType[] ALL_TYPES = { INT, FLOAT, STRING };
+		private static readonly NamedValueType[] ALL_TYPES = { INT, FLOAT, STRING };
 
 		private readonly string label;
 		private readonly Type valueClass;
@@ -23,8 +23,16 @@ namespace Common {
 			get { return this.label; }
 		}
 
-		public Type ValueClass {
-			get { return this.valueClass; }
+		/// <summary>
+		/// The kind whose named value class is the given one (typeof(NamedInt)...); null if none is.
+		/// </summary>
+		public static NamedValueType Of(Type valueClass) {
+			for(int i = 0; i < ALL_TYPES.Length; ++i) {
+				if(ALL_TYPES[i].valueClass == valueClass) {
+					return ALL_TYPES[i];
+				}
+			}
+			return null;
 		}
 	}
 }

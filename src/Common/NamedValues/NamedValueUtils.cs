@@ -11,11 +11,11 @@ namespace Common {
 			PropertyInfo[] properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
 			for(int i = 0; i < properties.Length; ++i) {
 				PropertyInfo property = properties[i];
-				if(!TypeUtils.IsVariableProperty(property) || !NamedValueLibrary.IsSupported(property.PropertyType)) {
+				NamedValueType valueType = NamedValueType.Of(property.PropertyType);
+				if(!TypeUtils.IsVariableProperty(property) || valueType == null) {
 					continue;
 				}
 
-				NamedValueType valueType = ResolveType(property.PropertyType);
 				NamedValue variable = library.Get(property.Name, valueType);
 				if(variable == null) {
 					continue;
@@ -24,30 +24,11 @@ namespace Common {
 				if(variable.UseOtherHolder && parentLibrary != null) {
 					NamedValue other = parentLibrary.Get(variable.OtherHolderName, valueType);
 					if(other != null) {
-						CopyValue(other, variable);
+						variable.CopyValueFrom(other);
 					}
 				}
 
 				property.SetValue(instance, variable, null);
-			}
-		}
-
-		private static NamedValueType ResolveType(Type type) {
-			for(int i = 0; i < NamedValueType.ALL_TYPES.Length; ++i) {
-				if(NamedValueType.ALL_TYPES[i].ValueClass == type) {
-					return NamedValueType.ALL_TYPES[i];
-				}
-			}
-			return null;
-		}
-
-		private static void CopyValue(NamedValue from, NamedValue to) {
-			if(to is NamedInt) {
-				((NamedInt)to).Value = ((NamedInt)from).Value;
-			} else if(to is NamedFloat) {
-				((NamedFloat)to).Value = ((NamedFloat)from).Value;
-			} else if(to is NamedString) {
-				((NamedString)to).Value = ((NamedString)from).Value;
 			}
 		}
 	}

@@ -22,15 +22,11 @@ namespace Common.Signal {
 			this.entries.Add(entry);
 		}
 
-		public void RemoveAll() {
+		private void OnDestroy() {
 			for(int i = 0; i < this.entries.Count; ++i) {
 				this.entries[i].signal.RemoveListener(this.entries[i].listener);
 			}
 			this.entries.Clear();
-		}
-
-		private void OnDestroy() {
-			RemoveAll();
 		}
 	}
 }

@@ -7,9 +7,6 @@ namespace Common.Time {
 		private float timeScale = 1.0f;
 		private bool affectsGlobalTimeScale;
 
-		public TimeReference(string name) {
-		}
-
 		public float TimeScale {
 			get { return this.timeScale; }
 			set {

@@ -15,12 +15,12 @@ namespace Common.Time {
 		}
 
 		private readonly Dictionary<string, TimeReference> map = new Dictionary<string, TimeReference>();
-		private readonly TimeReference defaultReference = new TimeReference("Default");
+		private readonly TimeReference defaultReference = new TimeReference();
 
 		public TimeReference Add(string name) {
 			TimeReference timeReference;
 			if(!this.map.TryGetValue(name, out timeReference)) {
-				timeReference = new TimeReference(name);
+				timeReference = new TimeReference();
 				this.map[name] = timeReference;
 			}
 			return timeReference;

@@ -1,92 +1,48 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace Common.Utils {
 	/// <summary>
-	/// A plain growable list with its backing buffer exposed for fast iteration.
+	/// A growable list of items found by index.
 	/// </summary>
 	public class SimpleList<T> : IEnumerable<T> {
-		private const int DEFAULT_CAPACITY = 8;
-
-		private T[] buffer;
-		private int size;
-
-		public SimpleList() : this(DEFAULT_CAPACITY) {
-		}
-
-		public SimpleList(int capacity) {
-			this.buffer = new T[capacity > 0 ? capacity : DEFAULT_CAPACITY];
-		}
+		private readonly List<T> items = new List<T>();
 
 		public int Count {
-			get { return this.size; }
+			get { return this.items.Count; }
 		}
 
 		public T this[int index] {
-			get {
-				CheckIndex(index);
-				return this.buffer[index];
-			}
-			set {
-				CheckIndex(index);
-				this.buffer[index] = value;
-			}
+			get { return this.items[index]; }
+			set { this.items[index] = value; }
 		}
 
 		public void Add(T item) {
-			if(this.size == this.buffer.Length) {
-				Array.Resize(ref this.buffer, this.buffer.Length * 2);
-			}
-			this.buffer[this.size] = item;
-			++this.size;
+			this.items.Add(item);
 		}
 
 		public bool Remove(T item) {
-			int index = IndexOf(item);
-			if(index < 0) {
-				return false;
-			}
-			RemoveAt(index);
-			return true;
+			return this.items.Remove(item);
 		}
 
 		public void RemoveAt(int index) {
-			CheckIndex(index);
-			--this.size;
-			if(index < this.size) {
-				Array.Copy(this.buffer, index + 1, this.buffer, index, this.size - index);
-			}
-			this.buffer[this.size] = default(T);
-		}
-
-		public int IndexOf(T item) {
-			return Array.IndexOf(this.buffer, item, 0, this.size);
+			this.items.RemoveAt(index);
 		}
 
 		public bool Contains(T item) {
-			return IndexOf(item) >= 0;
+			return this.items.Contains(item);
 		}
 
 		public void Clear() {
-			Array.Clear(this.buffer, 0, this.size);
-			this.size = 0;
+			this.items.Clear();
 		}
 
 		public IEnumerator<T> GetEnumerator() {
-			for(int i = 0; i < this.size; ++i) {
-				yield return this.buffer[i];
-			}
+			return this.items.GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator() {
 			return GetEnumerator();
-		}
-
-		private void CheckIndex(int index) {
-			if(index < 0 || index >= this.size) {
-				throw new IndexOutOfRangeException("SimpleList index " + index + " out of range; count is " + this.size);
-			}
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace UnityEngine {
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-		internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation) {
+		internal static Object Clone(Object original, Transform parent) {
 			if (ReferenceEquals(original, null) || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject;
 			if (source == null && original is Component) source = ((Component)original).gameObject;
@@ -32,24 +32,10 @@ namespace UnityEngine {
 			clone.name = source.name + "(Clone)";
 			foreach (var pair in pairs) CopyComponent(pair.Key, pair.Value, map);
 
+			// Under the parent the copy keeps its local place, as Instantiate(original, parent) does in Unity.
 			Transform t = clone.transform;
-			if (position.HasValue) {
-				// Placed in the world, then put under the parent keeping that place.
+			if (parent == null) {
 				HostLoop.RootTransforms.Add(t);
-				t.position = position.Value;
-				t.rotation = rotation.Value;
-				if (parent != null) t.SetParent(parent, true);
-			} else if (parent == null) {
-				HostLoop.RootTransforms.Add(t);
-			} else if (worldPositionStays) {
-				Vector3 p = source.transform.position, s = source.transform.lossyScale;
-				Quaternion r = source.transform.rotation;
-				t.parentTransform = parent;
-				parent.children.Add(t);
-				t.position = p;
-				t.rotation = r;
-				Vector3 ps = parent.lossyScale;
-				t.localScl = new Vector3(ps.x == 0 ? 0 : s.x / ps.x, ps.y == 0 ? 0 : s.y / ps.y, ps.z == 0 ? 0 : s.z / ps.z);
 			} else {
 				t.parentTransform = parent;
 				parent.children.Add(t);

@@ -52,7 +52,7 @@ namespace UnityEngine {
 		}
 
 		public Coroutine StartCoroutine(string methodName) {
-			var method = HostLoop.FindMethod(GetType(), methodName, 0);
+			var method = HostLoop.FindMethod(GetType(), methodName);
 			if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType)) {
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
@@ -63,7 +63,7 @@ namespace UnityEngine {
 		// ---- Invoke (scaled time, by method name) ----
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { HostLoop.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { HostLoop.CancelInvokes(this, null); }
+		public void CancelInvoke() { HostLoop.CancelInvokes(this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -27,7 +27,7 @@ namespace UnityEngine {
 
 		static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
-		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 		static bool quitSent;
 
 		// Set by Application.Quit; the start program stops its loop when it sees it.
@@ -96,14 +96,14 @@ namespace UnityEngine {
 
 		// ---- Messages ----
 
-		// The parameterless (or one-parameter) instance method of that name, the most derived one.
-		internal static MethodInfo FindMethod(Type type, string name, int parameterCount) {
-			var key = (type, name, parameterCount);
+		// The parameterless instance method of that name, the most derived one.
+		internal static MethodInfo FindMethod(Type type, string name) {
+			var key = (type, name);
 			MethodInfo found;
 			if (methodCache.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType) {
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (m.Name == name && m.GetParameters().Length == parameterCount && !m.IsGenericMethodDefinition) {
+					if (m.Name == name && m.GetParameters().Length == 0 && !m.IsGenericMethodDefinition) {
 						found = m;
 						break;
 					}
@@ -116,7 +116,7 @@ namespace UnityEngine {
 		// Calls the message if the behaviour has it. As in Unity an exception is logged and the loop goes on;
 		// a message written as a coroutine (IEnumerator Start) is started as one.
 		static void Send(MonoBehaviour b, string message) {
-			MethodInfo m = FindMethod(b.GetType(), message, 0);
+			MethodInfo m = FindMethod(b.GetType(), message);
 			if (m == null) return;
 			object result;
 			try {
@@ -176,7 +176,7 @@ namespace UnityEngine {
 					if (b.go.activeInHierarchy) Wake(b);
 				} else if (!b.go.activeInHierarchy) {
 					Disable(b);
-					StopCoroutines(b, c => true);
+					StopCoroutines(b);
 				}
 			}
 		}
@@ -216,10 +216,7 @@ namespace UnityEngine {
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null) {
 				Disable(b);
-				if (b.awoken && !b.destroySent) {
-					b.destroySent = true;
-					Send(b, "OnDestroy");
-				}
+				SendOnDestroy(b);
 				Forget(b);
 			}
 			c.go.components.Remove(c);
@@ -230,18 +227,20 @@ namespace UnityEngine {
 			List<MonoBehaviour> below = new List<MonoBehaviour>();
 			CollectBehaviours(go.transform, below);
 			foreach (MonoBehaviour b in below) Disable(b);
-			foreach (MonoBehaviour b in below) {
-				if (b.awoken && !b.destroySent && !b.destroyed) {
-					b.destroySent = true;
-					Send(b, "OnDestroy");
-				}
-			}
+			foreach (MonoBehaviour b in below) SendOnDestroy(b);
 			if (go.destroyed) return;
 			Transform t = go.transform;
 			if (ReferenceEquals(t.parentTransform, null)) RootTransforms.Remove(t);
 			else t.parentTransform.children.Remove(t);
 			t.parentTransform = null;
 			MarkDestroyed(t);
+		}
+
+		// OnDestroy once, to a behaviour that was awoken.
+		static void SendOnDestroy(MonoBehaviour b) {
+			if (!b.awoken || b.destroySent || b.destroyed) return;
+			b.destroySent = true;
+			Send(b, "OnDestroy");
 		}
 
 		static void MarkDestroyed(Transform t) {
@@ -257,8 +256,8 @@ namespace UnityEngine {
 
 		static void Forget(MonoBehaviour b) {
 			Behaviours.Remove(b);
-			StopCoroutines(b, c => true);
-			invokes.RemoveAll(i => ReferenceEquals(i.owner, b));
+			StopCoroutines(b);
+			CancelInvokes(b);
 		}
 
 		// ---- Finding ----
@@ -276,9 +275,9 @@ namespace UnityEngine {
 
 		// ---- Coroutines and Invoke ----
 
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which) {
+		static void StopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine c in Coroutines.ToArray()) {
-				if (ReferenceEquals(c.owner, owner) && which(c)) c.Stop();
+				if (ReferenceEquals(c.owner, owner)) c.Stop();
 			}
 		}
 
@@ -286,8 +285,8 @@ namespace UnityEngine {
 			invokes.Add(new PendingInvoke { owner = owner, methodName = methodName, due = Time.exactTime + delay, repeatRate = repeatRate });
 		}
 
-		internal static void CancelInvokes(MonoBehaviour owner, string methodName) {
-			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (methodName == null || i.methodName == methodName));
+		internal static void CancelInvokes(MonoBehaviour owner) {
+			invokes.RemoveAll(i => ReferenceEquals(i.owner, owner));
 		}
 
 		static void RunInvokes() {
@@ -295,7 +294,7 @@ namespace UnityEngine {
 				if (!invokes.Contains(i) || !Time.Reached(i.due)) continue;
 				if (i.repeatRate > 0f) i.due += i.repeatRate;
 				else invokes.Remove(i);
-				MethodInfo m = FindMethod(i.owner.GetType(), i.methodName, 0);
+				MethodInfo m = FindMethod(i.owner.GetType(), i.methodName);
 				if (m == null) {
 					Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.methodName + " couldn't be called.");
 					continue;

@@ -5,7 +5,7 @@ namespace UnityEngine {
 
 		static float scale = 1f;
 		// Summed in double so that whole seconds come out exact after many frames.
-		static double scaledTotal, unscaledTotal;
+		static double scaledTotal;
 
 		public static float time { get { return (float)scaledTotal; } }
 		public static float deltaTime { get; private set; }
@@ -29,11 +29,10 @@ namespace UnityEngine {
 			deltaTime = (float)(FrameSeconds * scale);
 			scaledTotal += FrameSeconds * scale;
 			unscaledDeltaTime = (float)FrameSeconds;
-			unscaledTotal += FrameSeconds;
 		}
 
 		internal static void Reset() {
-			scaledTotal = unscaledTotal = 0.0;
+			scaledTotal = 0.0;
 			deltaTime = unscaledDeltaTime = 0f;
 			frameCount = 0;
 			scale = 1f;

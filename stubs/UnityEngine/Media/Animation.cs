@@ -1,22 +1,13 @@
-// Stand-in for Unity (UnityEngine): Animator (its triggers are kept; no animation runs), AnimationCurve, Keyframe, WrapMode.
-using System.Collections.Generic;
-
+// Stand-in for Unity (UnityEngine): Animator (no animation runs), AnimationCurve, Keyframe, WrapMode.
 namespace UnityEngine {
-	// Keeps the triggers set on it; no controller consumes them headless. (A list, so Instantiate gives the copy its own.)
+	// No controller runs headless: a trigger set or reset changes nothing.
 	public class Animator : Behaviour {
-		private List<string> triggers = new List<string>();
+		public void SetTrigger(string name) { }
 
-		public void SetTrigger(string name) {
-			if (!triggers.Contains(name)) {
-				triggers.Add(name);
-			}
-		}
-
-		public void ResetTrigger(string name) { triggers.Remove(name); }
+		public void ResetTrigger(string name) { }
 	}
 
 	public enum WrapMode {
-		Loop = 2,
 		PingPong = 4,
 		ClampForever = 8
 	}
@@ -82,8 +73,6 @@ namespace UnityEngine {
 				return start;
 			}
 			switch (mode) {
-				case WrapMode.Loop:
-					return start + Repeat(time - start, length);
 				case WrapMode.PingPong:
 					float cycle = Repeat(time - start, length * 2f);
 					return start + (cycle <= length ? cycle : length * 2f - cycle);

@@ -1,4 +1,3 @@
-using Common;
 using System.Text;
 using System.Collections.Generic;
 

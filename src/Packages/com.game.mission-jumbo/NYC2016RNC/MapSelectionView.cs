@@ -148,7 +148,7 @@ public class MapSelectionView : MapSelectionViewViewBase
 	
 	private void Open(ISignalParameters parameters)
 	{
-		if (ModelCenter.SetupMode == SetupMode.SinglePlayer)
+		if (ModelCenter.SetupMode == OfflineSetupMode.Normal)
 		{
 			ExecuteSetSelectedDistrictSet(currentDistrictSet.Id);
 			SetActiveMapSelectionButtons(true);
@@ -422,7 +422,7 @@ public class MapSelectionView : MapSelectionViewViewBase
 			ExecuteSetCandidateForSetupStartingDistrict(currentDistrictData.Id);
 		}
 
-		if(ModelCenter.SetupMode == SetupMode.SinglePlayer)
+		if(ModelCenter.SetupMode == OfflineSetupMode.Normal)
 		{
 			UpdateMapLocking();
 		}
@@ -431,7 +431,7 @@ public class MapSelectionView : MapSelectionViewViewBase
 
 	private void UpdateMapLocking()
 	{
-		if(ModelCenter.SetupMode == SetupMode.SinglePlayer && ENABLE_CONTENT_LOCKING.Value && currentDistrictSet.IsUnlockedWithAchievement && !IsUnlocked(currentDistrictSet.AchievementName))
+		if(ModelCenter.SetupMode == OfflineSetupMode.Normal && ENABLE_CONTENT_LOCKING.Value && currentDistrictSet.IsUnlockedWithAchievement && !IsUnlocked(currentDistrictSet.AchievementName))
 		{
 			mapSelectors[selectedMapIndex].GreyOut(colorOnly);
 			ToggleUILock(true);
@@ -500,7 +500,7 @@ public class MapSelectionView : MapSelectionViewViewBase
 	
 	public void DoRandom()
 	{
-		if(ModelCenter.SetupMode == SetupMode.SinglePlayer)
+		if(ModelCenter.SetupMode == OfflineSetupMode.Normal)
 		{
 			ResolveRandomMap();
 		}

@@ -291,7 +291,7 @@ public class CandidateSelectionSetupView : CandidateSelectionSetupViewViewBase
 
 	public void DoPrevious()
 	{
-		if (CandidatesManager.ParentModelCenter.SetupMode == SetupMode.SinglePlayer)
+		if (CandidatesManager.ParentModelCenter.SetupMode == UiSetupMode.SinglePlayer)
 		{
 			GameSetupUtils.OpenTitleScreen();
 			return;

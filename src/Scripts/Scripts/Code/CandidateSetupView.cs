@@ -111,7 +111,7 @@ public class CandidateSetupView : CandidateSetupViewViewBase
 	private void OnStartSetup(ISignalParameters parameters)
 	{
 		ExecuteSetCandidateForSetup(CandidatesManager.Candidate1);
-		if (CandidatesManager.ParentModelCenter.SetupMode == SetupMode.SinglePlayer)
+		if (CandidatesManager.ParentModelCenter.SetupMode == UiSetupMode.SinglePlayer)
 		{
 			viewRoot.Activate();
 		}

@@ -9,5 +9,6 @@ public enum SetupMode {
     OnePlayer = SinglePlayer,
     QUICK_GAME = SinglePlayer,
     SHARED_CHARACTER = SinglePlayer,
-    AssignCandidate = SinglePlayer
+    AssignCandidate = SinglePlayer,
+    Normal = SinglePlayer
 }

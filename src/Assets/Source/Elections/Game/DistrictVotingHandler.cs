@@ -76,7 +76,7 @@ namespace Game
 
 			int supporters1 = district.FindReputation(candidate1.Identifier).Value;
 			int supporters2 = district.FindReputation(candidate2.Identifier).Value;
-			int undecided = Mathf.Max(0, district.Population - (supporters1 + supporters2));
+			int undecided = Mathf.Max(0, district.UndecidedVoterCount);
 
 			// election-day actions queued during the campaign
 			int loss1 = 0;
@@ -136,19 +136,14 @@ namespace Game
 		{
 			int[] leads = new int[FACTOR_COUNT];
 
-			leads[0] = Compare(district.FindReputation(candidate1.Identifier).Value, district.FindReputation(candidate2.Identifier).Value);
-			leads[1] = Compare(district.GetAveragePatronRelationship(candidate1.Identifier), district.GetAveragePatronRelationship(candidate2.Identifier));
-			leads[2] = Compare(GetPlatformPoints(candidate1), GetPlatformPoints(candidate2));
+			leads[0] = district.FindReputation(candidate1.Identifier).Value.CompareTo(district.FindReputation(candidate2.Identifier).Value);
+			leads[1] = district.GetAveragePatronRelationship(candidate1.Identifier).CompareTo(district.GetAveragePatronRelationship(candidate2.Identifier));
+			leads[2] = GetPlatformPoints(candidate1).CompareTo(GetPlatformPoints(candidate2));
 			// fewer scandals is better
-			leads[3] = Compare(district.FindScandal(candidate2.Identifier).DisplayCount, district.FindScandal(candidate1.Identifier).DisplayCount);
-			leads[4] = Compare(district.FindActionCount(candidate1.Identifier).Value, district.FindActionCount(candidate2.Identifier).Value);
+			leads[3] = district.FindScandal(candidate2.Identifier).DisplayCount.CompareTo(district.FindScandal(candidate1.Identifier).DisplayCount);
+			leads[4] = district.FindActionCount(candidate1.Identifier).Value.CompareTo(district.FindActionCount(candidate2.Identifier).Value);
 
 			return leads;
-		}
-
-		static int Compare(int value1, int value2)
-		{
-			return value1.CompareTo(value2);
 		}
 
 		int GetPlatformPoints(CandidateViewModel candidate)

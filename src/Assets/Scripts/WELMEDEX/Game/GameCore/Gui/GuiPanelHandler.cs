@@ -1,26 +1,21 @@
-using System.Collections.Generic;
 using Common;
 using Common.Signal;
 
 namespace Game {
 // A panel opened and closed by signals: Open() shows the panel root, Close() hides it.
 // Subclasses name their signals in Awake() (SetOpenSignal, SetCloseSignal, AddSignalListener);
-// the listeners are removed when the handler is destroyed.
+// the object's SignalIntegrityHandler removes the listeners when it is destroyed.
+[UnityEngine.RequireComponent(typeof(SignalIntegrityHandler))]
 public class GuiPanelHandler : UnityEngine.MonoBehaviour {
   [UnityEngine.SerializeField] private UnityEngine.GameObject panelRoot;
 
-  private readonly List<KeyValuePair<Signal, Signal.SignalListener>> listeners = new List<KeyValuePair<Signal, Signal.SignalListener>>();
+  private SignalIntegrityHandler signalIntegrity;
 
   public virtual void Awake() {
     Assertion.AssertNotNull(panelRoot);
+    signalIntegrity = GetComponent<SignalIntegrityHandler>();
+    Assertion.AssertNotNull(signalIntegrity);
     panelRoot.SetActive(false);
-  }
-
-  public virtual void OnDestroy() {
-    for (var i = 0; i < listeners.Count; ++i) {
-      listeners[i].Key.RemoveListener(listeners[i].Value);
-    }
-    listeners.Clear();
   }
 
   protected void SetOpenSignal(Signal signal) {
@@ -32,8 +27,7 @@ public class GuiPanelHandler : UnityEngine.MonoBehaviour {
   }
 
   public void AddSignalListener(Signal signal, Signal.SignalListener listener) {
-    signal.AddListener(listener);
-    listeners.Add(new KeyValuePair<Signal, Signal.SignalListener>(signal, listener));
+    signalIntegrity.Add(signal, listener);
   }
 
   public virtual void Open(ISignalParameters parameters) {

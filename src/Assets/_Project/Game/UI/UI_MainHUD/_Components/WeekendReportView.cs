@@ -47,11 +47,9 @@ public class WeekendReportView : WeekendReportViewViewBase {
 		tally.Undecided = 0;
 		for (int i = 0; i < districtsManager.CurrentMapDistricts.Count; i++) {
 			DistrictViewModel district = districtsManager.CurrentMapDistricts[i];
-			int candidate1 = district.FindReputation(candidatesManager.Candidate1.Identifier).Value;
-			int candidate2 = district.FindReputation(candidatesManager.Candidate2.Identifier).Value;
-			tally.Candidate1 += candidate1;
-			tally.Candidate2 += candidate2;
-			tally.Undecided += district.Population - (candidate1 + candidate2);
+			tally.Candidate1 += district.FindReputation(candidatesManager.Candidate1.Identifier).Value;
+			tally.Candidate2 += district.FindReputation(candidatesManager.Candidate2.Identifier).Value;
+			tally.Undecided += district.UndecidedVoterCount;
 		}
 
 		ExecuteAddTally(tally);

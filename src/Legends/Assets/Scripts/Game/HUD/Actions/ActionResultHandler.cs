@@ -20,12 +20,12 @@ namespace Game
 
 		static readonly Dictionary<string, IntGameVariable> RALLY_TEXT_COUNT_MAP = new Dictionary<string, IntGameVariable>()
 		{
-			{ConcernType.EDUCATION.Id, new IntGameVariable("RallyText.Education.Count")},
-			{ConcernType.EMPLOYMENT.Id, new IntGameVariable("RallyText.Employment.Count")},
-			{ConcernType.HEALTH.Id, new IntGameVariable("RallyText.Health.Count")},
-			{ConcernType.RELIGION.Id, new IntGameVariable("RallyText.Religion.Count")},
-			{ConcernType.PUBLIC_WORKS.Id, new IntGameVariable("RallyText.PublicWorks.Count")},
-			{ConcernType.LAW_ORDER.Id, new IntGameVariable("RallyText.LawOrder.Count")}
+			{AllegianceId.EDUCATION.Id, new IntGameVariable("RallyText.Education.Count")},
+			{AllegianceId.EMPLOYMENT.Id, new IntGameVariable("RallyText.Employment.Count")},
+			{AllegianceId.HEALTH.Id, new IntGameVariable("RallyText.Health.Count")},
+			{AllegianceId.RELIGION.Id, new IntGameVariable("RallyText.Religion.Count")},
+			{AllegianceId.PUBLIC_WORKS.Id, new IntGameVariable("RallyText.PublicWorks.Count")},
+			{AllegianceId.LAW_ORDER.Id, new IntGameVariable("RallyText.LawOrder.Count")}
 		};
 
 		const string KAPITAN_RELATIONSHIP_CHANGE_RESULT_PREFAB = "KapitanRelationshipResultView";

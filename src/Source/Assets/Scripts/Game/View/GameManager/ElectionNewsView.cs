@@ -194,7 +194,7 @@ public class ElectionNewsView : ElectionNewsViewViewBase
     winnerAvatar.UpdateDisplay(candidate1);
     loserAvatar.UpdateDisplay(candidate2);
 
-    if (ModelCenter.SetupMode == SetupMode.SinglePlayer)
+    if (ModelCenter.SetupMode == GameSetupMode.SinglePlayer)
     {
       UpdateSinglePlayerHeadline(candidate1, candidate2, winner);
     }
@@ -411,7 +411,7 @@ public class ElectionNewsView : ElectionNewsViewViewBase
   {
     GameSignals.CLOSE_ELECTION_PANEL.Dispatch();
     
-    if (ModelCenter.SetupMode == SetupMode.SinglePlayer)
+    if (ModelCenter.SetupMode == GameSetupMode.SinglePlayer)
     {
       GameSignals.OPEN_MORAL_COMPASS.Dispatch();
     }

@@ -72,7 +72,7 @@ public class StaffSelectionView : StaffSelectionViewViewBase
         for (int staffIndex = 0; staffIndex < candidate.StaffList.Count; staffIndex++) 
         {
             StaffViewModel staff = candidate.StaffList[staffIndex];
-            if (staff.Type == StaffType.None) 
+            if (staff.Type == StaffTypes.None) 
             {
                 continue;
             }
