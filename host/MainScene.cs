@@ -361,7 +361,7 @@ namespace Host {
 			"Game.ImageCollectionColorSetter", "colorSets", (Func<object>)(() => new List<object> { ColorSet("FirstPlayer", new Color(0f, 0f, 1f, 1f)), ColorSet("SecondPlayer", Color.red) }),
 			"Game.IconDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite", "Game.ImageSeriesDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite",
 			"Game.MapEnvironmentEffect", "effectAmbientSignalName", "PlayRaining",
-			"Game.GameMenuHandler", "languages", new[] { "English" },
+			"Game.GameMenuHandler", "languages", new[] { "English", "Español" }, // the order of Terms.xml's Language elements
 			"Game.SoundEffectHandler", "entries", (Func<object>)(() => SoundSignals().Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),
 			"Game.SoundEffectHandler", "mappingEntries", (Func<object>)(() => SoundSignals().Select(id => Data(TypeNamed("Game.SignalMappedSoundEntry"), "signalName", id, "soundClipId", id)).ToList()),
 			"Game.MusicHandler", "entries", (Func<object>)(() => new[] { "Clean", "Pragmatic", "Corrupt" }.Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),

@@ -1,5 +1,5 @@
-// The campaign's end (last day, moral compass), the tutorials, the achievements' toast and panel, Steam, sound and the
-// generic panels: one test a job through the whole scene, as in JobTests.
+// The campaign's end (last day, moral compass), the tutorials, the achievements' toast and panel, Steam, sound, the menu's
+// language and the generic panels: one test a job through the whole scene, as in JobTests.
 using System;
 using System.Linq;
 using Common.Query;
@@ -199,5 +199,29 @@ public class EndAndPresentationJobs {
 		Assert.False(Play.Field<GameObject>(hover, "displayRoot").activeSelf);
 		play.Send("QuitApplication"); // the title's Quit
 		Assert.True(HostLoop.QuitRequested);
+	}
+
+	[Fact]
+	public void I5_TheMenusLanguageChangesTheViewsTextsAndHoldsAtTheNextStart() {
+		Play play = Play.HumanTurn();
+		DistrictViewModel d = play.ModelCenter.DistrictsManager.CurrentMapDistricts.Last();
+		play.Dispatch(GameSignals.DISTRICT_SELECTED_IN_WORLD, "DistrictId", d.Identifier); // the district info panel
+		play.Send("OpenEventWindow");
+		Text[] labels = { Play.Field<Text>(play.Scene.Get<CampaignLengthSelectionView>(), "campaignLengthLabel"), // a setup step's
+			Play.Field<Text>(play.Scene.Get("StandardEventRenderer"), "header"), Play.Field<Text>(play.Scene.Get<DistrictInfoPanelView>(), "districtNameLabel") };
+		string[] english = labels.Select(l => l.text).ToArray();
+		play.Send("OpenGameMenu");
+		play.Send("GameMenuHandler.NextLanguage");
+		Assert.Equal("Español", Play.Field<Text>(play.Scene.Get("GameMenuHandler"), "languageLabel").text);
+		Assert.All(labels, l => Assert.DoesNotContain(l.text, english));
+		play.Send("GameMenuHandler.PreviousLanguage");
+		Assert.Equal(english, labels.Select(l => l.text));
+		play.Send("GameMenuHandler.NextLanguage");
+		int saved = PlayerPrefs.GetInt("PoliticalAnimals.Settings.LanguageIndex");
+		play = Play.Built(); // the next start, with the player's settings
+		PlayerPrefs.SetInt("PoliticalAnimals.Settings.LanguageIndex", saved);
+		HostLoop.Frames(2);
+		Assert.Equal("Español", Play.Field<Text>(play.Scene.Get("GameMenuHandler"), "languageLabel").text);
+		Assert.EndsWith(" días", Play.Field<Text>(play.Scene.Get<CampaignLengthSelectionView>(), "campaignLengthLabel").text);
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for I2 Localization (I2.Loc): term translations, read from the same terms file as the game's LocalizationCenter
-// (<streaming assets>/Terms.xml: <Terms><Term key="Events/Foo">text</Term>...</Terms>, Term elements at any depth).
+// (<streaming assets>/Terms.xml: <Terms><Language name="English"><Term key="Events/Foo">text</Term>...</Language>...</Terms>),
+// in the current language.
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
@@ -11,6 +12,17 @@ namespace I2.Loc {
 
 		private static readonly object gate = new object();
 		private static Dictionary<string, string> terms;
+		private static string currentLanguage;
+
+		// The name of the language the terms are read in; the file's first until set.
+		public static string CurrentLanguage {
+			set {
+				lock (gate) {
+					currentLanguage = value;
+					terms = null;
+				}
+			}
+		}
 
 		// The translation of the term, or null when the terms file does not have it.
 		public static string GetTermTranslation(string Term) {
@@ -36,7 +48,11 @@ namespace I2.Loc {
 			}
 			XmlDocument document = new XmlDocument();
 			document.Load(path);
-			foreach (XmlNode node in document.GetElementsByTagName("Term")) {
+			XmlElement language = null;
+			foreach (XmlElement named in document.GetElementsByTagName("Language")) {
+				if (language == null || named.GetAttribute("name") == currentLanguage) language = named;
+			}
+			foreach (XmlNode node in language.GetElementsByTagName("Term")) {
 				XmlElement term = (XmlElement)node;
 				loaded[term.GetAttribute("key")] = term.InnerText;
 			}

@@ -1,21 +1,30 @@
 using System.Collections.Generic;
 using System.IO;
+using Common.Signal;
 using Common.Xml;
 using UnityEngine;
 
 namespace Game {
 	/// <summary>
-	/// Translates term ids into the texts the game shows, from StreamingAssets/Terms.xml (loaded on first use):
-	/// <![CDATA[<Terms><Term key="Days">days</Term> ...</Terms>]]>
+	/// Translates term ids into the texts the game shows, from StreamingAssets/Terms.xml (loaded on first use), one
+	/// Language element a language, in the order of the game menu's list:
+	/// <![CDATA[<Terms><Language name="English"><Term key="Days">days</Term> ...</Language> ...</Terms>]]>
 	/// A term the file doesn't have translates to its own id.
+	/// The menu's CHANGE_LANGUAGE ("Index") switches the language (I2's too) and sends LANGUAGE_CHANGED.
 	/// </summary>
 	public static class LocalizationCenter {
 		private const string FILE_NAME = "Terms.xml";
 
 		private const string TERM = "Term";
 		private const string KEY = "key";
+		private const string NAME = "name";
 
 		private static Dictionary<string, string> terms;
+		private static int languageIndex;
+
+		static LocalizationCenter() {
+			GameSignals.CHANGE_LANGUAGE.AddListener(OnChangeLanguage);
+		}
 
 		public static string GetTranslation(string termId) {
 			if(termId == null) {
@@ -29,6 +38,13 @@ namespace Game {
 			return termId;
 		}
 
+		private static void OnChangeLanguage(ISignalParameters parameters) {
+			languageIndex = (int)parameters.GetParameter("Index");
+			terms = null;
+			GetTerms();
+			GameSignals.LANGUAGE_CHANGED.Dispatch();
+		}
+
 		private static Dictionary<string, string> GetTerms() {
 			if(terms == null) {
 				terms = Load(Path.Combine(Application.streamingAssetsPath, FILE_NAME));
@@ -36,11 +52,12 @@ namespace Game {
 			return terms;
 		}
 
-		// One entry a child of the document element.
+		// One entry a child of the language's element; I2 reads the same language.
 		private static Dictionary<string, string> Load(string path) {
-			SimpleXmlNode document = new SimpleXmlReader().Read(File.ReadAllText(path)).Children[0];
+			SimpleXmlNode language = new SimpleXmlReader().Read(File.ReadAllText(path)).Children[0].Children[languageIndex];
+			I2.Loc.LocalizationManager.CurrentLanguage = language.GetAttribute(NAME);
 			Dictionary<string, string> map = new Dictionary<string, string>();
-			foreach(SimpleXmlNode child in document.Children) {
+			foreach(SimpleXmlNode child in language.Children) {
 				if(TERM.Equals(child.TagName)) {
 					map[child.GetAttribute(KEY)] = child.Content;
 				}
