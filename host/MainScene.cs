@@ -19,7 +19,7 @@ using Game;
 using UnityEngine;
 
 namespace Host {
-	public sealed class MainScene {
+	public sealed partial class MainScene {
 		// The scene's root object, and the holder of the prefabs (inactive, outside the scene).
 		public GameObject Root { get; private set; }
 		public GameObject Prefabs { get; private set; }
@@ -46,12 +46,14 @@ namespace Host {
 
 		// A player's input, as the scene's buttons give it:
 		//  - "SignalName" or "SignalName Key=Value ...": the signal by name with those string parameters (SignalDispatcher);
+		//    the title's buttons that start a game send the game's mode too (TitleButtons);
 		//  - "Type.Method" or "Type[i].Method": a button whose click calls that public parameterless method of the
 		//    (i-th, from 0) active component of that type.
 		// The game's errors are logged; false if the line names nothing.
 		public bool Send(string line) {
 			try {
 				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (TitleButton(words[0])) return true;
 				if (GameSignals.HasSignal(words[0])) {
 					Common.NamedStringMap parameters = new Common.NamedStringMap();
 					for (int i = 1; i < words.Length; i++) {
@@ -108,6 +110,7 @@ namespace Host {
 			HostLoop.Reset();
 			GameManager.Container = new GameContainer();
 			MainScene scene = new MainScene();
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += scene.TutorialSceneLoaded;
 			scene.Make();
 			return scene;
 		}
@@ -221,7 +224,7 @@ namespace Host {
 		static readonly string[] SceneViews = {
 			// title and setup
 			"TitleScreenView", "QuickPlayView", "QuickPlaySettingsView", "LoadSetupView", "LoadPanelView", "SavePanelView",
-			"PersistenceManagerView", "TutorialTitleView", "TutorialManagerView", "CandidateSetupView", "CandidateSelectionSetupView",
+			"PersistenceManagerView", "TutorialTitleView", "TutorialSettingsViewViewBase", "TutorialManagerView", "CandidateSetupView", "CandidateSelectionSetupView",
 			"HotseatMapSelectionSetupView", "MapSelectionView", "PlatformSelectionView", "StaffSelectionView", "DifficultySettingsView",
 			"CampaignLengthSelectionView", "StartingFundsSelectionView", "FinalSetupView", "DistrictsManagerResolverView", "CandidatesSplashView",
 			// the campaign
@@ -358,6 +361,8 @@ namespace Host {
 			// a staff token crosses to a neighbouring district (at most ~13 units apart on this map) in about two seconds, well
 			// within the AI's 7 s wait for an action; slower moves end after the AI has gone on and it acts on an outdated plan
 			"StaffTokenView", "moveVelocity", 6f,
+			// the contextual tutorials are on from the start (quick play and the settings' toggle turn them off)
+			"TutorialManagerViewBase", "_TutorialsEnabled", true,
 			"Game.ImageCollectionColorSetter", "colorSets", (Func<object>)(() => new List<object> { ColorSet("FirstPlayer", new Color(0f, 0f, 1f, 1f)), ColorSet("SecondPlayer", Color.red) }),
 			"Game.IconDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite", "Game.ImageSeriesDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite",
 			"Game.MapEnvironmentEffect", "effectAmbientSignalName", "PlayRaining",

@@ -20,7 +20,7 @@
 // happened for a few seconds (a panel, a setup step), at most ten minutes of game time, and a line "(waiting: ...)" tells
 // what it waits for, the day and both candidates' funds and voters; then what the player may name (Hints): on the
 // player's turn their staff by number, at setup's end the districts, in the event window its choices, in the save and
-// load panels the saves.
+// load panels the saves, an open tutorial's page.
 // "Keys LeftShift+M": keys pressed together, the last released (the game tracker's dump).
 // "Quit" (or the game's own Application.Quit) or the end of the input ends the program.
 // The game's log (Debug.Log) goes to standard output, errors to standard error; the candidates' recorded actions are
@@ -54,7 +54,7 @@ namespace Host {
 		// Game time with no signal after which the game waits for the player all the same (a panel, a setup step): 5 s.
 		const int IdleFrames = 30 * 5;
 
-		static string waitingFor, waitedFor;
+		static string waitingFor, waitedFor, toldTutorial;
 		static bool playing;
 		static int idleFrames;
 
@@ -248,6 +248,9 @@ namespace Host {
 				Console.WriteLine("  event " + events.CurrentEvent.EventId + ", choices (PickEventChoice ChoiceId=...): " + string.Join(", ",
 					events.CurrentEvent.Choices.Select(c => c.ChoiceId + (c.Selectable ? "" : " (not now: " + c.Reason + ")"))));
 			}
+			string tutorial = MainScene.OpenTutorial();
+			if (tutorial != null && tutorial != toldTutorial) Console.WriteLine("  tutorial (TutorialSetPanel.Next, TutorialSetPanel.Previous, CloseTutorial): " + tutorial);
+			toldTutorial = tutorial;
 			waitedFor = waitingFor;
 		}
 

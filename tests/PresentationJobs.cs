@@ -49,55 +49,74 @@ public class EndAndPresentationJobs {
 		Assert.True(play.Dispatched("CloseMoralCompass"));
 	}
 
-	// The tutorial scene's panel (scene files are not part of the scripts): as the loaded scene would bring it.
-	static void TutorialPanel() {
-		GameObject panel = new GameObject("TutorialPanel");
-		panel.SetActive(false);
-		Component behaviour = panel.AddComponent(typeof(GameSignals).Assembly.GetType("Game.TutorialPanelBehaviour"));
-		Host.MainScene.SetField(behaviour, "graphicRoot", new GameObject("GraphicRoot", typeof(RectTransform)).GetComponent<RectTransform>());
-		Host.MainScene.SetField(behaviour, "cover", new GameObject("Cover", typeof(RectTransform)).AddComponent<Image>());
-		panel.SetActive(true);
-	}
+	static bool Loaded(string scene) { return UnityEngine.SceneManagement.SceneManager.GetSceneByName(scene).isLoaded; }
+
+	// The open tutorial's page, as the player reads it.
+	static string Page() { return Play.Field<Text>(Host.MainScene.Active("TutorialSetPanel"), "tutorialTextLabel").text; }
 
 	[Fact]
-	public void G1_TheSetupsTutorialOpensOnceAndClosingItUnloadsIt() {
+	public void G1_ATutorialInANormalGameOpensOnceInItsSceneAndClosingItUnloadsIt() {
 		Play play = Play.Title();
-		play.Send("EnableTutorialMode"); // the title's tutorial button
-		play.Send("StartNewOnePlayerGame");
+		play.Send("StartNewOnePlayerGame"); // the title's new-game button
 		play.Until("Tutorial.CandidateGeneration", 10);
+		Assert.False(play.Campaign.IsTutorialMode);
 		TutorialManagerViewModel tutorials = play.Scene.Get<TutorialManagerView>().TutorialManager;
-		Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("Tutorial.CandidateGeneration").isLoaded);
+		Assert.True(Loaded("Tutorial.CandidateGeneration"));
 		Assert.Equal(1, tutorials.FindSet("Tutorial.CandidateGeneration").OpenCount);
-		TutorialPanel();
 		play.Seconds(1); // it slides in
-		play.Send("CloseTutorial");
+		Assert.Equal(Game.LocalizationCenter.GetTranslation("Tutorial/CandidateGeneration.1"), Page());
+		play.Dispatch(GameSignals.TUTORIAL_OVERLAY); // one at a time
+		Assert.False(Loaded("Tutorial.Overlay"));
+		play.Send("CloseTutorial"); // its panel's button
 		play.Until("UnloadTutorial", 5);
-		Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("Tutorial.CandidateGeneration").isLoaded);
+		play.Seconds(0.1f);
+		Assert.False(Loaded("Tutorial.CandidateGeneration"));
+		Assert.Null(GameObject.Find("Tutorial.CandidateGeneration")); // its objects gone with it
 		play.Dispatch(GameSignals.TUTORIAL_CANDIDATE_GENERATION); // once a session
-		Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("Tutorial.CandidateGeneration").isLoaded);
+		Assert.False(Loaded("Tutorial.CandidateGeneration"));
+		play.Scene.Get<TutorialSettingsViewViewBase>().ExecuteSetTutorialsEnabled(false); // the settings' tutorials toggle
+		play.Dispatch(GameSignals.TUTORIAL_OVERLAY);
+		Assert.False(Loaded("Tutorial.Overlay"));
 	}
 
 	[Fact]
-	public void G2_TutorialModeLocksSavingAndQuickPlayTurnsTutorialsOff() {
+	public void G2_ATutorialGameWelcomesThePlayerFirstAndAQuickPlayAfterItIsANormalGame() {
 		Play play = Play.Title();
 		TutorialManagerViewModel tutorials = play.Scene.Get<TutorialManagerView>().TutorialManager;
 		Button save = Play.Field<Button>(play.Scene.Get<MainInfoHudView>(), "saveLoadButton");
-		play.Campaign.DayCount = 3;
-		play.Send("EnableTutorialMode");
-		Assert.True(play.Campaign.IsTutorialMode);
-		Assert.Equal(GameVariablesQuery.GetInt("NumberOfDays"), play.Campaign.DayCount);
-		Assert.True(tutorials.TutorialsEnabled);
-		Assert.False(save.interactable);
 		play.Send("OpenTutorialEncyclopediaScreen");
 		GameObject encyclopedia = Play.Field<GameObject>(play.Scene.Root.transform.Find("TutorialEncyclopediaPanel").GetComponent<SignalledGuiPanelHandler>(), "panelRoot");
 		Assert.True(encyclopedia.activeSelf);
 		play.Send("CloseTutorialEncyclopediaScreen");
 		Assert.False(encyclopedia.activeSelf);
-		play.Send("EnableNormalMode");
+		play.Campaign.DayCount = 3;
+		play.Send("EnableTutorialMode"); // the title's tutorial button: the new game's setup in tutorial mode
+		play.Until("Tutorial.CandidateGeneration", 10);
+		Assert.True(play.Campaign.IsTutorialMode);
+		Assert.Equal(GameVariablesQuery.GetInt("NumberOfDays"), play.Campaign.DayCount);
+		Assert.False(save.interactable);
+		play.Seconds(1);
+		play.Send("CloseTutorial");
+		foreach (string step in new[] { "CandidateSelectionSetupView.DoNext", "MapSelectionView.DoNext", "PlatformSelectionView.DoRandom", "PlatformSelectionView.DoNext",
+				"StaffSelectionView.DoNext", "DifficultySettingsView.DoPlay" }) {
+			play.Send(step);
+			play.Seconds(0.5f);
+		}
+		play.Until("Tutorial.WorldMap", 30);
+		play.Seconds(1);
+		Assert.Equal("WelcomeTutorial", Play.Field<string>(play.Scene.Get("TurnSequenceManager"), "currentState"));
+		play.Send("TutorialSetPanel.Next"); // the next page
+		Assert.Equal(Game.LocalizationCenter.GetTranslation("Tutorial/WorldMap.2"), Page());
+		play.Send("CloseTutorial");
+		play.Until("StartAiControl", 30); // the first turn
+		Assert.True(play.Dispatched("Tutorial.WorldMap.Done"));
+		Assert.Same(play.Human, play.Candidates.CurrentCandidate);
+		play.Send("GameMenuHandler.OpenMainMenu");
+		play.Until("OpenTitleScreen", 10);
+		play.Send("RequestQuickPlay");
+		play.Until("StartAiControl", 60);
 		Assert.False(play.Campaign.IsTutorialMode);
 		Assert.True(save.interactable);
-		play.Send("RequestQuickPlay");
-		play.Until("GameSetupFinished", 30);
 		Assert.False(tutorials.TutorialsEnabled);
 	}
 

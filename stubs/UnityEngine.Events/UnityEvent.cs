@@ -1,8 +1,9 @@
-// Stand-in for Unity (UnityEngine.Events): the UnityAction delegate and UnityEvent, a list of listeners.
+// Stand-in for Unity (UnityEngine.Events): the UnityAction delegates and UnityEvent, a list of listeners.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events {
 	public delegate void UnityAction<T0>(T0 arg0);
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
 	// Listeners run in the order they were added; a listener added during Invoke takes effect on the next Invoke.
 	public class UnityEvent<T0> {

@@ -1,6 +1,9 @@
 // Stand-in for Unity (UnityEngine.SceneManagement): SceneManager, Scene, LoadSceneMode.
-// Scenes are not written: a load brings no objects, but the loaded scene names are remembered.
+// Scene files are not written: a load brings no objects of its own; the loaded scene names are remembered and sceneLoaded
+// is raised, where the start program builds the objects of the scenes it knows under a root object of the scene's name.
+// Unloading destroys the root objects of that name.
 using System.Collections.Generic;
+using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement {
 	public enum LoadSceneMode {
@@ -22,8 +25,13 @@ namespace UnityEngine.SceneManagement {
 
 		internal static bool IsLoaded(string name) { return loaded.Contains(name); }
 
-		// For HostLoop.Reset (between tests): forget every loaded scene.
-		internal static void Reset() { loaded.Clear(); }
+		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+		// For HostLoop.Reset (between tests): forget every loaded scene and who builds them.
+		internal static void Reset() {
+			loaded.Clear();
+			sceneLoaded = null;
+		}
 
 		public static void LoadScene(string sceneName, LoadSceneMode mode) {
 			if (mode == LoadSceneMode.Single) {
@@ -32,6 +40,7 @@ namespace UnityEngine.SceneManagement {
 			if (!loaded.Contains(sceneName)) {
 				loaded.Add(sceneName);
 			}
+			if (sceneLoaded != null) sceneLoaded(new Scene(sceneName), mode);
 		}
 
 		// A scene not loaded gives an invalid handle, as in Unity.
@@ -41,6 +50,9 @@ namespace UnityEngine.SceneManagement {
 
 		public static AsyncOperation UnloadSceneAsync(string sceneName) {
 			loaded.Remove(sceneName);
+			foreach (Transform root in HostLoop.RootTransforms.ToArray()) {
+				if (root.gameObject.name == sceneName) Object.Destroy(root.gameObject);
+			}
 			return new AsyncOperation();
 		}
 
