@@ -156,6 +156,7 @@ public class CandidateActionJobs {
 		Play play = Play.HumanTurn();
 		StaffViewModel staff = play.Human.StaffList[1];
 		int money = play.Human.Money, cost = staff.DailySalary * 2;
+		StaffType[] history = play.Human.StaffHistory.Select(s => s.Type).Append(StaffType.Reporter).ToArray(); // keeps the one who goes
 		play.Send("OpenReplaceStaffPanel"); // the HUD's replace button
 		ReplaceStaffView panel = play.Scene.Get<ReplaceStaffView>();
 		Assert.True(Play.Field<GameObject>(panel, "root").activeSelf);
@@ -165,7 +166,7 @@ public class CandidateActionJobs {
 		Assert.Equal(StaffType.Reporter, staff.Type);
 		Assert.Equal(money - cost, play.Human.Money);
 		Assert.Equal(1, play.Human.ReplaceStaffCount);
-		Assert.Contains(staff, play.Human.StaffHistory);
+		Assert.Equal(history, play.Human.StaffHistory.Select(s => s.Type));
 		Assert.False(staff.CanExecuteActions()); // starts on the next turn
 		Assert.Equal(new[] { "OpenReplaceStaffPanel", "Tutorial.Replacement", "TrackStaffAchievements", "ProcessReplaceStaff", "CloseReplaceStaffPanel" },
 			play.Signals.Skip(play.Signals.LastIndexOf("OpenReplaceStaffPanel")).Where(s => s.Contains("Replace") || s == "TrackStaffAchievements"));

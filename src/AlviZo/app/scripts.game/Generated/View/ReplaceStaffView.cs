@@ -107,6 +107,16 @@ public class ReplaceStaffView : ReplaceStaffViewViewBase
 
 		candidate.Withdraw(cost);
 
+		// The newcomer takes the staff's place (its token, its id in the reports); the history keeps who goes, so it
+		// holds a record of his type where it held the staff.
+		int entry = candidate.StaffHistory.IndexOf(selectedStaff);
+		if (entry >= 0)
+		{
+			StaffViewModel gone = GameManager.Container.Resolve<StaffController>().CreateStaff();
+			gone.Type = selectedStaff.Type;
+			candidate.StaffHistory[entry] = gone;
+		}
+
 		string name = staffTypeSelector.SelectedStaffName;
 		StaffController.SetStaffData(selectedStaff, staffTypeSelector.SelectedStaffData, candidate.ManagerIndex);
 		if (!string.IsNullOrEmpty(name))
