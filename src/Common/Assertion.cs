@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Common {
-	/// <summary>
-	/// Runtime checks. A failed assertion throws an exception carrying its message.
-	/// </summary>
+	// A failed assertion throws an exception carrying its message.
 	public static class Assertion {
 		public static void Assert(bool expression) {
 			Assert(expression, "Assertion failed.");

@@ -1,7 +1,5 @@
 namespace UtilityBrain {
-    /// <summary>
-    /// Base for considerations: no rank, no bonus and a neutral multiplier until the subclass sets them.
-    /// </summary>
+    // No rank, no bonus and a neutral multiplier until the subclass sets them.
     public class ConsiderationAdapter : IConsideration {
         private int rank;
         private float bonus;

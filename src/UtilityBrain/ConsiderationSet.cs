@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 
 namespace UtilityBrain {
-    /// <summary>
-    /// The considerations that score the options of one kind.
-    /// </summary>
     public class ConsiderationSet {
         private readonly List<IConsideration> considerations = new List<IConsideration>();
 
@@ -11,10 +8,8 @@ namespace UtilityBrain {
             considerations.Add(consideration);
         }
 
-        /// <summary>
-        /// Scores the option: the highest rank, and the summed bonuses times every multiplier as weight.
-        /// A multiplier of zero or less rules the option out (weight 0).
-        /// </summary>
+        // The highest rank, and the summed bonuses times every multiplier as weight; a multiplier of zero or less
+        // rules the option out (weight 0).
         public void Evaluate(Option option) {
             int rank = 0;
             float bonus = 0;

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 
 namespace UtilityBrain {
-    /// <summary>
-    /// One of the choices the brain weighs, with the parameters its considerations read.
-    /// </summary>
     public class Option {
         private readonly string id;
         private readonly string considerationSetId;

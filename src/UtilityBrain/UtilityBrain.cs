@@ -1,12 +1,7 @@
 using System.Collections.Generic;
-using System.Linq;
 using Common;
 
 namespace UtilityBrain {
-    /// <summary>
-    /// Weighs options with the consideration set each was added for, and keeps the ones worth considering
-    /// sorted best first (higher rank, then higher weight).
-    /// </summary>
     public class UtilityBrain {
         private readonly Dictionary<string, ConsiderationSet> setMap = new Dictionary<string, ConsiderationSet>();
         private readonly List<Option> options = new List<Option>();
@@ -31,20 +26,28 @@ namespace UtilityBrain {
             consideredOptions.Clear();
         }
 
+        // The options worth considering, best first (higher rank, then higher weight); equal ones keep the order they
+        // were added in.
         public void ProcessOptions() {
             consideredOptions.Clear();
             for (int i = 0; i < options.Count; i++) {
                 Option option = options[i];
                 setMap[option.ConsiderationSetId].Evaluate(option);
                 if (option.Weight > 0) {
-                    consideredOptions.Add(option);
+                    int index = consideredOptions.Count;
+                    while (index > 0 && IsBetter(option, consideredOptions[index - 1])) {
+                        index--;
+                    }
+                    consideredOptions.Insert(index, option);
                 }
             }
+        }
 
-            // Stable: equal options keep the order they were added in
-            List<Option> sorted = consideredOptions.OrderByDescending(o => o.Rank).ThenByDescending(o => o.Weight).ToList();
-            consideredOptions.Clear();
-            consideredOptions.AddRange(sorted);
+        private static bool IsBetter(Option option, Option other) {
+            if (option.Rank != other.Rank) {
+                return option.Rank > other.Rank;
+            }
+            return option.Weight > other.Weight;
         }
 
         public int ConsideredOptionsCount {

@@ -2,9 +2,7 @@ using UnityEngine;
 
 namespace Common {
 	public static class BoundsExtensions {
-		/// <summary>
-		/// Whether the two bounds overlap on x and y (z ignored).
-		/// </summary>
+		// z ignored
 		public static bool Intersects2D(this Bounds bounds, Bounds other) {
 			return bounds.min.x <= other.max.x && bounds.max.x >= other.min.x
 				&& bounds.min.y <= other.max.y && bounds.max.y >= other.min.y;

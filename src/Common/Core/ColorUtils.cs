@@ -7,9 +7,7 @@ namespace Common {
 		public static readonly Color RED = Color.red;
 		public static readonly Color GREEN = Color.green;
 
-		/// <summary>
-		/// A color from 0-255 components.
-		/// </summary>
+		// 0-255 components
 		public static Color NewColor(int red, int green, int blue, int alpha = 255) {
 			return new Color(red / 255.0f, green / 255.0f, blue / 255.0f, alpha / 255.0f);
 		}

@@ -1,7 +1,5 @@
 namespace Common {
-	/// <summary>
-	/// Float comparisons that tolerate rounding errors.
-	/// </summary>
+	// Float comparisons that tolerate rounding errors.
 	public static class Comparison {
 		private const float TOLERANCE = 0.0001f;
 

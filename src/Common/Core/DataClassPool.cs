@@ -1,10 +1,7 @@
 using UnityEngine;
 
 namespace Common.Query {
-	/// <summary>
-	/// A component holding data objects (set in the inspector) found by their id.
-	/// (In Common.Query because that is where its user reaches it.)
-	/// </summary>
+	// (In Common.Query because that is where its user reaches it.)
 	public class DataClassPool<T> : MonoBehaviour where T : class, Identifiable {
 		[SerializeField]
 		private T[] dataClasses;

@@ -1,7 +1,4 @@
 namespace Common {
-	/// <summary>
-	/// A test on an instance.
-	/// </summary>
 	public interface ICondition<T> {
 		bool IsMet(T instance);
 	}

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Common {
-	/// <summary>
-	/// A dictionary that also keeps its values in the order they were added, reachable by index.
-	/// </summary>
+	// Also keeps its values in the order they were added, reachable by index.
 	public class ListDictionary<TKey, TValue> {
 		private readonly Dictionary<TKey, TValue> map = new Dictionary<TKey, TValue>();
 		private readonly List<TValue> list = new List<TValue>();
@@ -33,16 +31,12 @@ namespace Common {
 			get { return this.list.Count; }
 		}
 
-		/// <summary>
-		/// The values in the order they were added (a new array).
-		/// </summary>
+		// In the order they were added (a new array).
 		public TValue[] Values {
 			get { return this.list.ToArray(); }
 		}
 
-		/// <summary>
-		/// Sorts the values (their index order); keys are unaffected.
-		/// </summary>
+		// The values' index order; keys are unaffected.
 		public void Sort(Comparison<TValue> comparison) {
 			this.list.Sort(comparison);
 		}

@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 
 namespace Common {
-	/// <summary>
-	/// A key/value string pair.
-	/// </summary>
 	[Serializable]
 	public class Property {
 		[SerializeField]

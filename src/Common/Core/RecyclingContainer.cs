@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common.Signal {
-	/// <summary>
-	/// Keeps recyclable objects by id; Recycle(id) takes one out and recycles it.
-	/// (In Common.Signal because that is where its users reach it.)
-	/// </summary>
+	// (In Common.Signal because that is where its users reach it.)
 	public class RecyclingContainer {
 		private readonly Dictionary<string, IRecyclable> map = new Dictionary<string, IRecyclable>();
 

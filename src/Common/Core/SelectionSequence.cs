@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common {
-	/// <summary>
-	/// A list of options with a current one, moved forward and back (wrapping around).
-	/// </summary>
+	// Moved forward and back, wrapping around.
 	public class SelectionSequence<T> {
 		private readonly List<T> items;
 		private int currentIndex;

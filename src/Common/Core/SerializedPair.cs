@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 
 namespace Common {
-	/// <summary>
-	/// Two values shown together in the inspector (subclass it with concrete types to serialize it).
-	/// </summary>
+	// Subclass it with concrete types to serialize it.
 	[Serializable]
 	public class SerializedPair<TFirst, TSecond> {
 		[SerializeField]
@@ -22,9 +20,7 @@ namespace Common {
 		}
 	}
 
-	/// <summary>
-	/// A key and its value, serializable (subclass it with concrete types).
-	/// </summary>
+	// Subclass it with concrete types to serialize it.
 	[Serializable]
 	public class SerializedKeyValue<TKey, TValue> {
 		[SerializeField]

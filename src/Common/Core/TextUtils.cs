@@ -1,20 +1,13 @@
 using System.Globalization;
 
 namespace Common {
-	/// <summary>
-	/// Number and text formatting for labels.
-	/// </summary>
 	public static class TextUtils {
-		/// <summary>
-		/// 1234567 -> "1,234,567".
-		/// </summary>
+		// 1234567 -> "1,234,567"
 		public static string AsCommaSeparated(this int value) {
 			return value.ToString("N0", CultureInfo.InvariantCulture);
 		}
 
-		/// <summary>
-		/// 5 -> "+5", -5 -> "-5", 0 -> "0".
-		/// </summary>
+		// 5 -> "+5", -5 -> "-5", 0 -> "0"
 		public static string AsSignedText(this int value) {
 			if(value > 0) {
 				return "+" + value.ToString(CultureInfo.InvariantCulture);
@@ -22,9 +15,7 @@ namespace Common {
 			return value.ToString(CultureInfo.InvariantCulture);
 		}
 
-		/// <summary>
-		/// Signed, in thousands when a whole number of them: 5000 -> "+5K", -250 -> "-250".
-		/// </summary>
+		// In thousands when a whole number of them: 5000 -> "+5K", -250 -> "-250"
 		public static string AsKiloSignedText(this int value) {
 			if(value != 0 && value % 1000 == 0) {
 				int kilo = value / 1000;
@@ -33,25 +24,19 @@ namespace Common {
 			return AsSignedText(value);
 		}
 
-		/// <summary>
-		/// A ratio as a whole percent: 0.456 -> "46%".
-		/// </summary>
+		// 0.456 -> "46%"
 		public static string ToPercentText(float ratio) {
 			int percent = (int)System.Math.Round(ratio * 100.0f, System.MidpointRounding.AwayFromZero);
 			return percent.ToString(CultureInfo.InvariantCulture) + "%";
 		}
 
-		/// <summary>
-		/// A ratio as a signed whole percent: 0.25 -> "+25%", -0.1 -> "-10%".
-		/// </summary>
+		// 0.25 -> "+25%", -0.1 -> "-10%"
 		public static string ToSignedPercentText(this float ratio) {
 			string text = ToPercentText(ratio);
 			return ratio > 0 && text != "0%" ? "+" + text : text;
 		}
 
-		/// <summary>
-		/// Trims white space; null stays null.
-		/// </summary>
+		// null stays null
 		public static string Trim(string text) {
 			return text == null ? null : text.Trim();
 		}

@@ -2,15 +2,10 @@ using System;
 using System.Reflection;
 
 namespace Common {
-	/// <summary>
-	/// Reflection helpers for building objects from data (class names, variable properties).
-	/// </summary>
 	public static class TypeUtils {
 		public static readonly object[] EMPTY_PARAMETERS = new object[0];
 
-		/// <summary>
-		/// Finds a type by its full name in the loaded assemblies; null if none has it.
-		/// </summary>
+		// Searches the loaded assemblies; null if none has it.
 		public static Type GetType(string className) {
 			Type type = Type.GetType(className);
 			if(type != null) {
@@ -33,9 +28,7 @@ namespace Common {
 			return constructor;
 		}
 
-		/// <summary>
-		/// A variable property is one that can be both read and written publicly.
-		/// </summary>
+		// Can be both read and written publicly.
 		public static bool IsVariableProperty(PropertyInfo property) {
 			return property.CanRead && property.CanWrite && property.GetSetMethod() != null && property.GetGetMethod() != null;
 		}

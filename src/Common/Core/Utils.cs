@@ -1,14 +1,10 @@
 using Common;
 using UnityEngine;
 
-/// <summary>
-/// Scene helpers. (In the global namespace: its users reach it from namespace Game with only Common.Query imported,
-/// and from the global namespace with Common and Common.Signal imported.)
-/// </summary>
+// In the global namespace: its users reach it from namespace Game with only Common.Query imported,
+// and from the global namespace with Common and Common.Signal imported.
 public static class Utils {
-	/// <summary>
-	/// The component of the named game object; both must exist.
-	/// </summary>
+	// Both must exist.
 	public static T GetRequiredComponent<T>(string gameObjectName) where T : Component {
 		GameObject gameObject = GameObject.Find(gameObjectName);
 		Assertion.AssertNotNull(gameObject, "GameObject " + gameObjectName);

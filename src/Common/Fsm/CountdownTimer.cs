@@ -1,9 +1,7 @@
 using Common.Time;
 
 namespace Common.Fsm {
-	/// <summary>
-	/// Counts a duration down on a time reference; call Update() once a frame.
-	/// </summary>
+	// Call Update() once a frame.
 	public class CountdownTimer {
 		private readonly TimeReference timeReference;
 		private float countdownTime;
@@ -41,9 +39,7 @@ namespace Common.Fsm {
 			return this.polledTime >= this.countdownTime;
 		}
 
-		/// <summary>
-		/// Elapsed part of the countdown, from 0 to 1.
-		/// </summary>
+		// From 0 to 1.
 		public float GetRatio() {
 			if(this.countdownTime <= 0) {
 				return 1.0f;

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common.Fsm {
-	/// <summary>
-	/// A finite state machine. States hold actions; events move the machine along the current state's transitions.
-	/// Update() (called once a frame by the owner) updates the current state's actions.
-	/// </summary>
+	// Update() (called once a frame by the owner) updates the current state's actions.
 	public class Fsm {
 		private readonly string name;
 		private readonly Dictionary<string, FsmState> stateMap = new Dictionary<string, FsmState>();
@@ -31,9 +28,6 @@ namespace Common.Fsm {
 			return this.currentState;
 		}
 
-		/// <summary>
-		/// Enters the named state (leaving the current one, if any).
-		/// </summary>
 		public void Start(string stateName) {
 			FsmState state = GetState(stateName);
 			Assertion.AssertNotNull(state, "Fsm " + this.name + " state " + stateName);
@@ -56,9 +50,7 @@ namespace Common.Fsm {
 			}
 		}
 
-		/// <summary>
-		/// Follows the current state's transition for the event; an event it has no transition for is ignored.
-		/// </summary>
+		// An event the current state has no transition for is ignored.
 		public void SendEvent(string eventId) {
 			if(this.currentState == null) {
 				return;

@@ -1,7 +1,5 @@
 namespace Common.Fsm {
-	/// <summary>
-	/// Something a state does: called when the state is entered, every update while it is current, and when it is left.
-	/// </summary>
+	// Called when the state is entered, every update while it is current, and when it is left.
 	public interface FsmAction {
 		FsmState GetOwner();
 

@@ -1,7 +1,5 @@
 namespace Common.Fsm {
-	/// <summary>
-	/// An FsmAction that does nothing by default; subclasses override what they need.
-	/// </summary>
+	// Does nothing by default; subclasses override what they need.
 	public abstract class FsmActionAdapter : FsmAction {
 		private readonly FsmState owner;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 
 namespace Common.Fsm {
-	/// <summary>
-	/// A component that owns an Fsm and updates it every frame.
-	/// </summary>
+	// Updates its Fsm every frame.
 	public class FsmComponent : MonoBehaviour {
 		private Fsm fsm;
 

@@ -1,7 +1,5 @@
 namespace Common.Fsm {
-	/// <summary>
-	/// An action made of delegates for enter, update and exit (any may be null).
-	/// </summary>
+	// Any of the routines may be null.
 	public class FsmDelegateAction : FsmActionAdapter {
 		public delegate void FsmActionRoutine(FsmState owner);
 

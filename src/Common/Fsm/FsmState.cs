@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 
 namespace Common.Fsm {
-	/// <summary>
-	/// A state of an Fsm: its actions and its transitions (event id -> next state).
-	/// </summary>
 	public class FsmState {
 		private readonly string name;
 		private readonly Fsm owner;
@@ -39,9 +36,6 @@ namespace Common.Fsm {
 			return destination;
 		}
 
-		/// <summary>
-		/// Sends the event to the owning Fsm.
-		/// </summary>
 		public void SendEvent(string eventId) {
 			this.owner.SendEvent(eventId);
 		}

@@ -1,9 +1,7 @@
 using System;
 
 namespace Game {
-	/// <summary>
-	/// A game variable (see GameVariablesQuery) read when its Value is asked, so instances can be static fields.
-	/// </summary>
+	// Read when its Value is asked, so instances can be static fields.
 	public abstract class GameVariable<T> {
 		private readonly string name;
 		private readonly Func<string, T> read;

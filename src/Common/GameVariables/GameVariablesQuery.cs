@@ -6,11 +6,7 @@ using Common.Xml;
 using UnityEngine;
 
 namespace Game {
-	/// <summary>
-	/// Reads the game's tuning variables from StreamingAssets/GameVariables.xml (loaded on first use):
-	/// <![CDATA[<GameVariables><Variable name="NumberOfDays" value="30" /> ...</GameVariables>]]>
-	/// Asking for a variable the file doesn't have is an error.
-	/// </summary>
+	// From StreamingAssets/GameVariables.xml, loaded on first use. A variable the file doesn't have is an error.
 	public static class GameVariablesQuery {
 		private const string FILE_NAME = "GameVariables.xml";
 

@@ -4,11 +4,7 @@ using Common.Xml;
 using UnityEngine;
 
 namespace Game {
-	/// <summary>
-	/// Translates term ids into the texts the game shows, from StreamingAssets/Terms.xml (loaded on first use):
-	/// <![CDATA[<Terms><Term key="Days">days</Term> ...</Terms>]]>
-	/// A term the file doesn't have translates to its own id.
-	/// </summary>
+	// From StreamingAssets/Terms.xml, loaded on first use. A term the file doesn't have translates to its own id.
 	public static class LocalizationCenter {
 		private const string FILE_NAME = "Terms.xml";
 

@@ -1,7 +1,5 @@
 namespace Common.Logger {
-	/// <summary>
-	/// The application's log (written to the Unity console).
-	/// </summary>
+	// Written to the Unity console.
 	public class Logger {
 		private static Logger instance;
 

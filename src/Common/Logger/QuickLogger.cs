@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common.Logger {
-	/// <summary>
-	/// A scratch log for debugging dumps: collects lines until cleared.
-	/// </summary>
+	// A scratch log for debugging dumps: collects lines until cleared.
 	public class QuickLogger {
 		private static QuickLogger instance;
 

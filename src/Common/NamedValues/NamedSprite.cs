@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 
 namespace Common {
-	/// <summary>
-	/// A sprite with a name, set in the inspector.
-	/// </summary>
 	[Serializable]
 	public class NamedSprite {
 		[SerializeField]

@@ -2,10 +2,7 @@ using System;
 using UnityEngine;
 
 namespace Common {
-	/// <summary>
-	/// A named variable (of an event, a consideration...). It may instead take its value from another holder:
-	/// the variable named OtherHolderName of the parent library.
-	/// </summary>
+	// May instead take its value from the variable named OtherHolderName of the parent library.
 	[Serializable]
 	public abstract class NamedValue {
 		[SerializeField]
@@ -32,16 +29,10 @@ namespace Common {
 			set { this.otherHolderName = value; }
 		}
 
-		/// <summary>
-		/// A copy: name, holder and value.
-		/// </summary>
 		public NamedValue Clone() {
 			return (NamedValue)MemberwiseClone();
 		}
 
-		/// <summary>
-		/// Takes the value of another named value of the same kind.
-		/// </summary>
 		public abstract void CopyValueFrom(NamedValue other);
 	}
 

@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 
 namespace Common {
-	/// <summary>
-	/// The named variables of an event, action, condition or consideration, by kind.
-	/// </summary>
+	// The named variables of an event, action, condition or consideration, by kind.
 	[Serializable]
 	public class NamedValueLibrary {
 		[SerializeField]
@@ -28,9 +26,6 @@ namespace Common {
 			get { return this.floats; }
 		}
 
-		/// <summary>
-		/// Whether a property of this type can hold a named value of the library.
-		/// </summary>
 		public static bool IsSupported(Type type) {
 			return NamedValueType.Of(type) != null;
 		}
@@ -58,9 +53,6 @@ namespace Common {
 			}
 		}
 
-		/// <summary>
-		/// Adds copies of all the variables to the other library.
-		/// </summary>
 		public void CopyTo(NamedValueLibrary other) {
 			this.strings.CopyTo(other.strings);
 			this.integers.CopyTo(other.integers);

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 namespace Common {
-	/// <summary>
-	/// Named values of one kind, in the order they were added, found by name.
-	/// </summary>
+	// In the order they were added.
 	[Serializable]
 	public class NamedValueMap<T> where T : NamedValue {
 		[SerializeField]
@@ -41,9 +39,6 @@ namespace Common {
 			get { return this.items; }
 		}
 
-		/// <summary>
-		/// Adds copies of all the values to the other map.
-		/// </summary>
 		public void CopyTo(NamedValueMap<T> other) {
 			for(int i = 0; i < this.items.Count; ++i) {
 				other.Add((T)this.items[i].Clone());

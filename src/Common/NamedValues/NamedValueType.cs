@@ -1,9 +1,7 @@
 using System;
 
 namespace Common {
-	/// <summary>
-	/// The kinds of named values. Label is the class name data files use ("NamedInt"...).
-	/// </summary>
+	// Label is the class name data files use ("NamedInt"...).
 	public class NamedValueType {
 		public static readonly NamedValueType INT = new NamedValueType("NamedInt", typeof(NamedInt));
 		public static readonly NamedValueType FLOAT = new NamedValueType("NamedFloat", typeof(NamedFloat));
@@ -23,9 +21,7 @@ namespace Common {
 			get { return this.label; }
 		}
 
-		/// <summary>
-		/// The kind whose named value class is the given one (typeof(NamedInt)...); null if none is.
-		/// </summary>
+		// null if none is
 		public static NamedValueType Of(Type valueClass) {
 			for(int i = 0; i < ALL_TYPES.Length; ++i) {
 				if(ALL_TYPES[i].valueClass == valueClass) {

@@ -3,10 +3,7 @@ using System.Reflection;
 
 namespace Common {
 	public static class NamedValueUtils {
-		/// <summary>
-		/// Sets each named-value property of the instance to the library's variable of the same name.
-		/// A variable that uses another holder gets its value from the parent library's variable of that name.
-		/// </summary>
+		// A variable that uses another holder gets its value from the parent library's variable of that name.
 		public static void InjectNamedProperties(NamedValueLibrary parentLibrary, NamedValueLibrary library, Type type, object instance) {
 			PropertyInfo[] properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance);
 			for(int i = 0; i < properties.Length; ++i) {

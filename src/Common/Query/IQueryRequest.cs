@@ -1,7 +1,4 @@
 namespace Common.Query {
-	/// <summary>
-	/// A query in progress: its id and the named parameters its resolver reads.
-	/// </summary>
 	public interface IQueryRequest {
 		string QueryId { get; }
 

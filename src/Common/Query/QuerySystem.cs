@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 
 namespace Common.Query {
-	/// <summary>
-	/// Lets code ask for values by query id without knowing who provides them.
-	/// Providers register a resolver under an id; callers Start() a request, add parameters and Complete() it,
-	/// or Query() directly when there are no parameters.
-	/// </summary>
+	// Providers register a resolver under an id; callers Start() a request, add parameters and Complete() it,
+	// or Query() when there are no parameters.
 	public static class QuerySystem {
 		private class Request : IQueryRequest, IMutableQueryResult {
 			private readonly string queryId;

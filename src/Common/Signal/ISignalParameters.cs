@@ -1,7 +1,4 @@
 namespace Common.Signal {
-	/// <summary>
-	/// The named parameters a signal hands to its listeners.
-	/// </summary>
 	public interface ISignalParameters {
 		object GetParameter(string key);
 

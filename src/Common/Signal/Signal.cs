@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common.Signal {
-	/// <summary>
-	/// A named event. Listeners are called on Dispatch() with the parameters added since the last ClearParameters().
-	/// </summary>
+	// Listeners get the parameters added since the last ClearParameters().
 	public class Signal : ISignalParameters {
 		public delegate void SignalListener(ISignalParameters parameters);
 

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 namespace Common.Signal {
-	/// <summary>
-	/// Keeps the listeners a component adds and removes them all when the component is destroyed.
-	/// </summary>
+	// Removes the listeners a component added when the component is destroyed.
 	public class SignalIntegrityHandler : MonoBehaviour {
 		private struct Entry {
 			public Signal signal;

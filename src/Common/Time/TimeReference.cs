@@ -1,8 +1,5 @@
 namespace Common.Time {
-	/// <summary>
-	/// A named time scale. Timers driven by it advance by the frame's real delta time times its scale,
-	/// so pausing a reference (scale 0) freezes only the timers that use it.
-	/// </summary>
+	// Timers driven by it advance by the frame's delta time times its scale: scale 0 freezes only them.
 	public class TimeReference {
 		private float timeScale = 1.0f;
 		private bool affectsGlobalTimeScale;
@@ -17,9 +14,7 @@ namespace Common.Time {
 			}
 		}
 
-		/// <summary>
-		/// When set, changing the scale also changes Unity's global Time.timeScale.
-		/// </summary>
+		// Changing the scale also changes Unity's Time.timeScale.
 		public bool AffectsGlobalTimeScale {
 			get { return this.affectsGlobalTimeScale; }
 			set {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common.Time {
-	/// <summary>
-	/// Holds the named time references (e.g. "WorldTime", "SystemTime").
-	/// </summary>
+	// e.g. "WorldTime", "SystemTime"
 	public class TimeReferencePool {
 		private static TimeReferencePool instance;
 
@@ -26,9 +24,7 @@ namespace Common.Time {
 			return timeReference;
 		}
 
-		/// <summary>
-		/// Returns the named reference; one not added yet is created with scale 1.
-		/// </summary>
+		// One not added yet is created with scale 1.
 		public TimeReference Get(string name) {
 			if(string.IsNullOrEmpty(name)) {
 				return this.defaultReference;

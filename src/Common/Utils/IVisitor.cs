@@ -1,7 +1,4 @@
 namespace Common.Utils {
-	/// <summary>
-	/// Receives each item of a traversal.
-	/// </summary>
 	public interface IVisitor<T> {
 		void Visit(T item);
 	}

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common.Utils {
-	/// <summary>
-	/// Picks items at random, each with a chance proportional to its weight.
-	/// </summary>
+	// Each with a chance proportional to its weight.
 	public class Roulette<T> {
 		private readonly List<T> items = new List<T>();
 		private readonly List<float> weights = new List<float>();

@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 namespace Common.Utils {
-	/// <summary>
-	/// A growable list of items found by index.
-	/// </summary>
 	public class SimpleList<T> : IEnumerable<T> {
 		private readonly List<T> items = new List<T>();
 

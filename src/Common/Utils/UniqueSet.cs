@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 
 namespace Common.Utils {
-	/// <summary>
-	/// A set that keeps its items in the order they were first added.
-	/// </summary>
+	// Keeps its items in the order they were first added.
 	public class UniqueSet<T> {
 		private readonly HashSet<T> set = new HashSet<T>();
 		private readonly List<T> items = new List<T>();

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Globalization;
 
 namespace Common.Xml {
-	/// <summary>
-	/// An element read by SimpleXmlReader: tag name, attributes, children and text content.
-	/// </summary>
 	public class SimpleXmlNode {
 		private readonly string tagName;
 		private readonly SimpleXmlNode parent;
@@ -29,9 +26,7 @@ namespace Common.Xml {
 			get { return this.children; }
 		}
 
-		/// <summary>
-		/// The text inside the element (not counting its children's elements).
-		/// </summary>
+		// Not counting its children's elements.
 		public string Content {
 			get { return this.content; }
 			set { this.content = value; }
@@ -45,9 +40,7 @@ namespace Common.Xml {
 			return this.attributes.ContainsKey(name);
 		}
 
-		/// <summary>
-		/// The attribute's value, or null when the element doesn't have it.
-		/// </summary>
+		// null when the element doesn't have it
 		public string GetAttribute(string name) {
 			string value;
 			this.attributes.TryGetValue(name, out value);
@@ -62,9 +55,7 @@ namespace Common.Xml {
 			return float.Parse(GetRequiredAttribute(name), NumberStyles.Float, CultureInfo.InvariantCulture);
 		}
 
-		/// <summary>
-		/// "true"/"false" (any case); a missing attribute is false.
-		/// </summary>
+		// "true"/"false" (any case); a missing attribute is false.
 		public bool GetAttributeAsBool(string name) {
 			string value = GetAttribute(name);
 			if(string.IsNullOrEmpty(value)) {
@@ -73,9 +64,7 @@ namespace Common.Xml {
 			return bool.Parse(value.Trim());
 		}
 
-		/// <summary>
-		/// The first element with the tag among the descendants, searching depth first; null if none.
-		/// </summary>
+		// Depth first; null if none.
 		public SimpleXmlNode FindFirstNodeInChildren(string tagName) {
 			for(int i = 0; i < this.children.Count; ++i) {
 				SimpleXmlNode child = this.children[i];

@@ -2,9 +2,7 @@ using System.IO;
 using System.Xml;
 
 namespace Common.Xml {
-	/// <summary>
-	/// Reads XML text into a tree of SimpleXmlNode. Read() returns a nameless root node whose child is the document element.
-	/// </summary>
+	// Read() returns a nameless root node whose child is the document element.
 	public class SimpleXmlReader {
 		public SimpleXmlNode Read(string xmlText) {
 			SimpleXmlNode root = new SimpleXmlNode("", null);

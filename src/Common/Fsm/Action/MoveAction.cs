@@ -1,10 +1,7 @@
 using UnityEngine;
 
 namespace Common.Fsm.Action {
-	/// <summary>
-	/// Moves a transform from one position to another over a duration (on a named time reference),
-	/// then sends the finish event.
-	/// </summary>
+	// Over a duration on a named time reference, then sends the finish event.
 	public class MoveAction : FsmActionAdapter {
 		private readonly CountdownTimer timer;
 

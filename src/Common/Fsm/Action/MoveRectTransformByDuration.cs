@@ -1,10 +1,7 @@
 using UnityEngine;
 
 namespace Common.Fsm.Action {
-	/// <summary>
-	/// Moves a RectTransform's anchored position from one point to another over a duration (on a named time reference),
-	/// then sends the finish event.
-	/// </summary>
+	// Over a duration on a named time reference, then sends the finish event.
 	public class MoveRectTransformByDuration : FsmActionAdapter {
 		private readonly CountdownTimer timer;
 

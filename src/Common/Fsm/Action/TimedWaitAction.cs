@@ -1,8 +1,6 @@
 
 namespace Common.Fsm.Action {
-	/// <summary>
-	/// Waits a time (on a named time reference) after the state is entered, then sends the finish event.
-	/// </summary>
+	// Waits on a named time reference after the state is entered, then sends the finish event.
 	public class TimedWaitAction : FsmActionAdapter {
 		private readonly CountdownTimer timer;
 		private readonly string finishEvent;

@@ -3,16 +3,12 @@ using Common.Query;
 using Game;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// Saves the campaign (ModelCenter and EventsSystem) into named files and loads it back
-/// in the steps of the load sequence:
-/// Load (file chosen) -> ProcessLoadCandidates (candidates, before they are initialized)
-/// -> ProcessLoad (district manager, once the districts exist)
-/// -> ProcessLoadAfterMapLoaded (districts' state, candidates' staff, issues and bonuses, campaign and events).
-/// </summary>
+// Saves the campaign (ModelCenter and EventsSystem) into named files and loads it back in the steps of the load sequence:
+// Load (file chosen) -> ProcessLoadCandidates (candidates, before they are initialized) -> ProcessLoad (district manager,
+// once the districts exist) -> ProcessLoadAfterMapLoaded (districts' state, candidates' staff, issues and bonuses,
+// campaign and events).
 public class PersistenceManagerController : PersistenceManagerControllerBase
 {
 	private const string SAVE_FOLDER = "Saves";
@@ -40,16 +36,26 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 	// saves, the most recent first
 	private static List<string> GetSaveNames()
 	{
+		List<string> names = new List<string>();
 		if (!Directory.Exists(SaveDirectory))
 		{
-			return new List<string>();
+			return names;
 		}
 
-		return new DirectoryInfo(SaveDirectory).GetFiles("*" + SAVE_EXTENSION)
-			.OrderByDescending(file => file.LastWriteTimeUtc)
-			.ThenBy(file => file.Name)
-			.Select(file => Path.GetFileNameWithoutExtension(file.Name))
-			.ToList();
+		FileInfo[] files = new DirectoryInfo(SaveDirectory).GetFiles("*" + SAVE_EXTENSION);
+		System.Array.Sort(files, CompareSaves);
+		for (int i = 0; i < files.Length; ++i)
+		{
+			names.Add(Path.GetFileNameWithoutExtension(files[i].Name));
+		}
+		return names;
+	}
+
+	// the newer first, then by name
+	private static int CompareSaves(FileInfo a, FileInfo b)
+	{
+		int newer = b.LastWriteTimeUtc.CompareTo(a.LastWriteTimeUtc);
+		return newer != 0 ? newer : string.Compare(a.Name, b.Name);
 	}
 
 	public static int SlotCount
@@ -134,7 +140,7 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 			Game.DistrictData data = Game.CoreUtils.GetDistrictData(modelCenter.DistrictsManager.SelectedDistrictSet, district.Identifier);
 			foreach (CandidateBonusViewModel bonus in district.Bonuses)
 			{
-				bonus.Data = data.Bonuses.First(b => b.Id == bonus.Id);
+				bonus.Data = FindBonusData(data, bonus.Id);
 			}
 		}
 		ProcessLoadCandidatesAfterMapLoaded(stream, modelCenter);
@@ -142,7 +148,11 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 		stream.ReadInto(persistenceManager.EventsSystem, "EventsSystem");
 		// an event entry is saved without its data (the event data center's): each gets it again by its event id
 		EventsSystemViewModel eventsSystem = persistenceManager.EventsSystem;
-		foreach (EventEntryViewModel entry in eventsSystem.Entries.Concat(eventsSystem.ForcedEntries))
+		foreach (EventEntryViewModel entry in eventsSystem.Entries)
+		{
+			entry.Data = eventsSystem.DataCenter.Find(entry.EventId);
+		}
+		foreach (EventEntryViewModel entry in eventsSystem.ForcedEntries)
 		{
 			entry.Data = eventsSystem.DataCenter.Find(entry.EventId);
 		}
@@ -176,8 +186,7 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 			foreach (CandidateBonusViewModel bonus in candidate.Bonuses)
 			{
 				// a captured district's bonus, or a trait or flaw (saved under its entry's id)
-				CandidateBonusViewModel districtBonus = modelCenter.DistrictsManager.CurrentMapDistricts
-					.SelectMany(district => district.Bonuses).FirstOrDefault(b => b.Id == bonus.Id);
+				CandidateBonusViewModel districtBonus = FindDistrictBonus(modelCenter, bonus.Id);
 				if (districtBonus != null)
 				{
 					bonus.Data = districtBonus.Data;
@@ -193,6 +202,35 @@ public class PersistenceManagerController : PersistenceManagerControllerBase
 			candidate.StaffHistory.Clear();
 			candidate.StaffHistory.AddRange(stream.ReadArray<StaffViewModel>(null, "ModelCenter", "CandidatesManager", "Candidates", index, "StaffHistory"));
 		}
+	}
+
+	private static CandidateBonusData FindBonusData(Game.DistrictData data, string id)
+	{
+		foreach (CandidateBonusData bonus in data.Bonuses)
+		{
+			if (bonus.Id == id)
+			{
+				return bonus;
+			}
+		}
+		Assertion.Assert(false, "District bonus not found: " + id);
+		return null;
+	}
+
+	// null if no district has it
+	private static CandidateBonusViewModel FindDistrictBonus(ModelCenterViewModel modelCenter, string id)
+	{
+		foreach (DistrictViewModel district in modelCenter.DistrictsManager.CurrentMapDistricts)
+		{
+			foreach (CandidateBonusViewModel bonus in district.Bonuses)
+			{
+				if (bonus.Id == id)
+				{
+					return bonus;
+				}
+			}
+		}
+		return null;
 	}
 
 	private JsonStream ResolveLoadingStream(PersistenceManagerViewModel persistenceManager)
