@@ -1,4 +1,4 @@
-// The data files as the game reads them, the election count and save/load, on a campaign set up as the game sets it up.
+// The data files as the game reads them and the election count, on a campaign set up as the game sets it up.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -119,42 +119,5 @@ public class ElectionRules {
 		Assert.Equal(new[] { "District5", "District6", "District7", "District8" }, order.Skip(4).OrderBy(id => id).ToArray());
 		Assert.Equal((920 + 620 + 200 + 4 * 400) / 8000f, (float)Call(manager, "ResolveCandidate1Percentage"), 4);
 		Assert.Equal((3340 - 3540) / 8000f, (float)Call(manager, "ResolveWinningPercentage"), 4);
-	}
-}
-
-public class SaveRules {
-	[Fact]
-	public void ASavedCampaignLoadsBackItsCandidatesDistrictsAndDays() {
-		World saved = World.New();
-		saved.Human.Money = 1234;
-		saved.Reputations("District2", 111, 222);
-		saved.Candidates.CampaignManager.DayCount = 17;
-		PersistenceManagerController persistence = World.Ctl<PersistenceManagerController>();
-		PersistenceManagerViewModel save = World.Make<PersistenceManagerViewModel>();
-		save.ModelCenter = saved.ModelCenter;
-		save.EventsSystem = World.Make<EventsSystemViewModel>();
-		string name = "RoundTrip" + Guid.NewGuid().ToString("N");
-		persistence.Save(save, name);
-		Assert.True(PersistenceManagerController.HasFile(name));
-		string humanId = saved.Human.Identifier, humanName = saved.Human.Name;
-
-		string savesFolder = UnityEngine.Application.persistentDataPath;
-		World loaded = World.New();
-		UnityEngine.Application.persistentDataPath = savesFolder; // the same player's saves
-		persistence = World.Ctl<PersistenceManagerController>();
-		PersistenceManagerViewModel load = World.Make<PersistenceManagerViewModel>();
-		load.ModelCenter = loaded.ModelCenter;
-		load.EventsSystem = World.Make<EventsSystemViewModel>();
-		persistence.Load(load, name);
-		persistence.ProcessLoadCandidates(load);
-		CandidateViewModel human = loaded.Candidates.LoadedCandidates[0];
-		Assert.Equal(new[] { humanId, humanName, "1234" }, new[] { human.Identifier, human.Name, human.Money.ToString() });
-		persistence.ProcessLoad(load);
-		persistence.ProcessLoadAfterMapLoaded(load);
-		DistrictViewModel d2 = loaded.District("District2");
-		Assert.Equal(new[] { 111, 222 }, d2.ReputationCollection.Select(r => r.Value).ToArray());
-		Assert.Equal(17, loaded.Candidates.CampaignManager.DayCount);
-		PersistenceManagerController.DeleteSave(name);
-		Assert.False(PersistenceManagerController.HasFile(name));
 	}
 }

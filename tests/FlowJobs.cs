@@ -1,4 +1,5 @@
-// The turn flow's jobs (C1, C3, C5, C6, C9, C10, D2-D4), seen on a campaign day played through as the start program plays it.
+// The turn flow's jobs (C1, C3, C5, C6, C9, C10, D2-D4) and the bribe and salary jobs (B7, B22), seen on a campaign day played
+// through as the start program plays it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,11 +16,11 @@ using Xunit;
 public sealed class CampaignDay {
 	internal readonly Play Play;
 	public readonly DistrictViewModel Hq, S;
-	public int CorruptionAfterBribe, CorruptionSent = -1;
+	public int BribeSpent, CorruptionAfterBribe, CorruptionSent = -1;
 	public int ReputationBefore, ReputationAfter, RelationshipBefore;
 	public int[] RelationshipsAfter;
-	public int AiMoneyBeforeSalary, AiMoneyAfterSalary, AiSalaries;
-	public bool AiStaffPaid;
+	public int AiMoneyBeforeSalary, AiMoneyAfterSalary, AiSalaries, HumanMoneyBeforeSalary, HumanMoneyAfterSalary, HumanSalaries;
+	public bool AiStaffPaid, HumanStaffPaid;
 	public CandidateBonusViewModel[] HumanBonusesAfterGift;
 	public GameObject RelationshipResult, Hearts;
 	public bool ResultShownAfterGift, HeartsShownAfterGift, HqFullyOwnedAfterGift, HumanTurnOnDay2;
@@ -56,7 +57,9 @@ public sealed class CampaignDay {
 		Play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", human.StaffList.First(s => s.Type != StaffType.Candidate));
 		Play.Send("RequestBribe");
 		Play.Scene.Get<BribeView>().ExecuteSetBudget(3000);
+		BribeSpent = human.Money;
 		Play.Send("BribeView.ExecuteDoBribe");
+		BribeSpent -= human.Money;
 		CorruptionAfterBribe = human.CorruptionPoints;
 		Signal.SignalListener corruption = p => CorruptionSent = (int)p.GetParameter("Value");
 		GameSignals.CORRUPTION_CHANGED.AddListener(corruption);
@@ -106,7 +109,12 @@ public sealed class CampaignDay {
 		HumanCommandPoints = human.CommandPoints;
 		ExpectedCommandPoints = 10 + CandidateBonusController.GetTotalBonusAmount(human.Bonuses, CandidateBonusType.ADD_COMMAND_POINTS)
 			+ CandidateBonusController.GetTotalBonusAmount(human.Bonuses, CandidateBonusType.LAZY);
+		HumanMoneyBeforeSalary = human.Money;
+		HumanSalaries = human.StaffList.Where(s => s.Type != StaffType.Candidate).Sum(s => s.DailySalary);
 		Play.Send("PayStaffSalaryView.ProceedPayment");
+		Play.Until("ProcessStaffSalaryDone", 10);
+		HumanMoneyAfterSalary = human.Money;
+		HumanStaffPaid = human.StaffList.All(s => s.SalaryPaid);
 		Play.Until("CandidateTurnControlStarted", 30);
 		HumanTurnOnDay2 = Play.Candidates.CurrentCandidate == human;
 		DayCountOnDay2 = Play.Campaign.DayCount;
@@ -177,6 +185,18 @@ public class FlowJobs : IClassFixture<CampaignDay> {
 		Assert.Equal(play.Campaign.TotalDays - 1, day.DayCountOnDay2);
 		Assert.Equal(2, day.DayNumberOnDay2);
 		Assert.True(day.HumanTurnOnDay2);
+	}
+
+	[Fact]
+	public void B7_BribeSpendsTheBudgetSetOnThePanel() {
+		Assert.Equal(3000, day.BribeSpent);
+		Assert.True(play.Dispatched("BribeExecuted"));
+	}
+
+	[Fact]
+	public void B22_NextMorningTheHumanPaysTheStaffSalaries() {
+		Assert.Equal(day.HumanMoneyBeforeSalary - day.HumanSalaries, day.HumanMoneyAfterSalary);
+		Assert.True(day.HumanStaffPaid);
 	}
 
 	[Fact]

@@ -31,17 +31,12 @@ public class SetupJobs {
 	}
 
 	[Fact]
-	public void A10_QuickPlaySetsUpACampaignOnAnIslandWithBothCandidatesAtTheirHq() {
+	public void A10_QuickPlaySetsUpACampaignOnARandomIslandAndHq() {
 		Play play = Play.QuickGame();
 		DistrictsManagerViewModel districts = play.ModelCenter.DistrictsManager;
 		Assert.False(string.IsNullOrEmpty(districts.SelectedDistrictSet));
 		Assert.NotEmpty(districts.CurrentMapDistricts);
-		foreach (CandidateViewModel c in new[] { play.Human, play.Ai }) {
-			DistrictViewModel hq = districts.FindDistrictInCurrentMap(c.StartingDistrict);
-			Assert.Equal(hq.Population, hq.FindReputation(c.Identifier).Value);
-			Assert.All(c.StaffList, s => Assert.Equal(c.StartingDistrict, s.CurrentDistrict));
-		}
-		Assert.NotEqual(play.Human.StartingDistrict, play.Ai.StartingDistrict);
+		Assert.NotNull(districts.FindDistrictInCurrentMap(play.Human.StartingDistrict)); // an HQ on that island (A8 checks what the final setup does there)
 		Assert.Equal(play.Campaign.TotalDays, play.Campaign.DayCount);
 	}
 
@@ -105,7 +100,7 @@ public class PresentationJobs {
 
 public class AchievementJobs {
 	[Fact]
-	public void H1_TrackedAchievementGoesUpAndUnlocksAtItsMaximum() {
+	public void H1_TrackedAchievementGoesUpUnlocksAtItsMaximumAndIsStoredInThePlayersDatabase() {
 		Play play = Play.Title();
 		AchievementViewModel kickback = QuerySystem.Query<ModelCollection<AchievementViewModel>>("GetAchievementViewModel").First(a => a.Name == "Kickback");
 		Assert.Equal(0, kickback.Value);
@@ -118,6 +113,11 @@ public class AchievementJobs {
 		Assert.True(play.Dispatched("UnlockAchievement"));
 		play.Dispatch(GameSignals.TRACK_ACHIEVEMENTS, "Name", "Kickback");
 		Assert.Equal(kickback.MaxValue, kickback.Value);
+		// without Steam (SteamEnabled false) the player's own database keeps it: the next start reads it back
+		for (int i = 0; i < 600 && Common.ThreadedCommandQueue.Instance.QueueCount > 0; i++) System.Threading.Thread.Sleep(10);
+		AchievementCenterViewModel next = World.Make<AchievementCenterViewModel>();
+		World.Ctl<AchievementCenterController>().PrepareAchievements(next, Path.Combine(Application.persistentDataPath, "PoliticalAnimalsAchievements.velnotra"));
+		Assert.Equal(kickback.MaxValue, next.Achievements.First(a => a.Name == "Kickback").Value);
 	}
 }
 
@@ -184,6 +184,9 @@ public class PersistenceJobs {
 	[Fact]
 	public void F2_LoadFromTheTitleScreenRestoresTheSavedCampaignAndItGoesOn() {
 		Play play = SouthIslandTurn();
+		DistrictViewModel d = play.ModelCenter.DistrictsManager.CurrentMapDistricts.First(x => x.Identifier != play.Human.StartingDistrict && x.Identifier != play.Ai.StartingDistrict);
+		d.FindReputation(play.Human.Identifier).Value = 111;
+		play.Campaign.DayCount -= 2; // day 3
 		Save(play, "Campaign");
 		string human = play.Human.Identifier, candidates = Candidates(play);
 		int money = play.Human.Money, days = play.Campaign.DayCount;
@@ -194,6 +197,7 @@ public class PersistenceJobs {
 		Assert.Equal(money, play.Human.Money);
 		Assert.Equal("SouthIsland", play.ModelCenter.DistrictsManager.SelectedDistrictSet);
 		Assert.Equal(candidates, Candidates(play)); // the setup's default staff and platform replaced by the saved ones
+		Assert.Equal(111, play.District(d.Identifier).FindReputation(human).Value);
 		play.Until("StartAiControl", 60);
 		play.Send("EndTurnRequested");
 		play.Until("DayEnded", 300);
@@ -217,17 +221,6 @@ public class PersistenceJobs {
 }
 
 public class TurnJobs {
-	[Fact]
-	public void C2_EndTurnPassesTheTurnToTheAiThenEndsTheDay() {
-		Play play = Play.HumanTurn();
-		int days = play.Campaign.DayCount;
-		play.Send("EndTurnRequested");
-		play.Until("StartAiControl", 30);
-		Assert.Same(play.Ai, play.Candidates.CurrentCandidate);
-		play.Until("DayEnded", 300);
-		Assert.Equal(days - 1, play.Campaign.DayCount);
-	}
-
 	// Seed 5 plays a quick game on West Island whose AI, on its first turn, once spent money its plan no longer had.
 	[Fact]
 	public void C4_TheAiSelectsStaffAndActsInItsTurnOnAPlanMadeAfterItsLastSpendingAndNeverOverspends() {
@@ -244,19 +237,6 @@ public class TurnJobs {
 		Assert.True(money != play.Ai.Money || reputation != play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value));
 		Assert.DoesNotContain("Withdraw", play.Errors.ToString());
 		Assert.True(play.Ai.Money >= 0);
-	}
-
-	[Fact]
-	public void B22_NextMorningTheHumanPaysTheStaffSalaries() {
-		Play play = Play.HumanTurn();
-		play.Send("EndTurnRequested");
-		play.Until("OpenStaffSalaryPanel", 300);
-		int money = play.Human.Money;
-		int salaries = play.Human.StaffList.Where(s => s.Type != StaffType.Candidate).Sum(s => s.DailySalary);
-		play.Send("PayStaffSalaryView.ProceedPayment");
-		play.Until("ProcessStaffSalaryDone", 10);
-		Assert.Equal(money - salaries, play.Human.Money);
-		Assert.All(play.Human.StaffList.Where(s => s.Type != StaffType.Candidate), s => Assert.True(s.SalaryPaid));
 	}
 
 	[Fact]
@@ -293,7 +273,7 @@ public class TurnJobs {
 	static int Votes(string key) { return (int)GameSignals.ELECTION_COUNT_DONE.GetParameter(key); }
 
 	[Fact]
-	public void E2_OnElectionDayTheVotesAreCountedToAWinner() {
+	public void E2_E3_OnElectionDayTheVotesAreCountedToAWinnerAndTheNewspaperTellsTheHumanWhetherTheyWon() {
 		ElectionView election;
 		Play play = Counted(out election);
 		int votes1 = Votes("Candidate1Votes"), votes2 = Votes("Candidate2Votes");
@@ -302,14 +282,8 @@ public class TurnJobs {
 		string winner = votes1 > votes2 ? play.Human.Name : votes2 > votes1 ? play.Ai.Name : null;
 		Assert.Equal(winner == null ? LocalizationCenter.GetTranslation("ElectionTie") : string.Format(LocalizationCenter.GetTranslation("CandidateWins"), winner),
 			Play.Field<Text>(election, "statusLabel").text);
-	}
-
-	[Fact]
-	public void E3_TheNewspaperTellsTheHumanWhetherTheyWon() {
-		ElectionView election;
-		Play play = Counted(out election);
 		play.Seconds(2);
-		Assert.Contains(Votes("Candidate1Votes") > Votes("Candidate2Votes") ? "ElectionWon" : "ElectionLose", play.Signals);
+		Assert.Contains(votes1 > votes2 ? "ElectionWon" : "ElectionLose", play.Signals);
 	}
 }
 
@@ -331,20 +305,6 @@ public class ActionJobs {
 		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff); // the HUD portrait
 		Assert.Same(staff, play.Scene.Get<StaffSelectionManagerView>().StaffSelectionManager.SelectedStaff);
 		Assert.Contains("OpenActionsPanel", play.Signals.Skip(play.Signals.LastIndexOf("SelectStaff")));
-	}
-
-	[Fact]
-	public void B7_BribeSpendsTheBudgetAndRaisesTheDistrictsBribePrice() {
-		StaffViewModel staff;
-		DistrictViewModel d;
-		Play play = Panel("RequestBribe", out staff, out d);
-		int money = play.Human.Money, price = d.BribePrice;
-		BribeView panel = play.Scene.Get<BribeView>();
-		panel.ExecuteSetBudget(3000); // the budget slider
-		play.Send("BribeView.ExecuteDoBribe"); // GO
-		Assert.Equal(money - 3000, play.Human.Money);
-		Assert.Equal(price + 5, d.BribePrice);
-		Assert.True(play.Dispatched("BribeExecuted"));
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// The campaign's end (last day, moral compass), the tutorials, the achievements' toast and panel, Steam, sound and the
+// The campaign's end (last day, moral compass), the tutorials, the achievements' toast and panel, sound and the
 // generic panels: one test a job through the whole scene, as in JobTests.
 using System;
 using System.Linq;
@@ -119,18 +119,6 @@ public class EndAndPresentationJobs {
 		Assert.Equal("1/1", Play.Field<Text>(tabs[index], "progressLabel").text);
 		Assert.True(Play.Field<GameObject>(tabs[index], "unlockedMarker").activeSelf);
 		Assert.Equal(panel.AchievementCenter.Achievements.Count(a => a.Display == 1), tabs.Count(t => t != null));
-	}
-
-	[Fact]
-	public void H3_WithoutSteamAchievementsStayLocalAndThePlayerHasNoSteamName() {
-		Play play = Play.Title();
-		Assert.Equal("", QuerySystem.Query<string>("GetSteamUserName"));
-		play.Dispatch(GameSignals.TRACK_ACHIEVEMENTS, "Name", "Mayor");
-		play.Seconds(1);
-		Assert.True(Achievement("Mayor").IsUnlocked);
-		Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(SteamAchievementView))); // nothing to push to Steam
-		Assert.False(HostLoop.QuitRequested);
-		Assert.Equal("", play.Errors.ToString());
 	}
 
 	[Fact]

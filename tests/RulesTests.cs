@@ -47,7 +47,7 @@ public class ActionRules {
 	}
 
 	[Fact]
-	public void BribeSpendsMoneyAndCommandsGainsReputationRaisesPricesAndMayCauseAScandal() {
+	public void BribeSpendsCommandsGainsReputationRaisesPricesAndMayCauseAScandal() {
 		World w = World.New().WithoutBonuses();
 		StaffViewModel staff = World.Staff(w.Human, StaffType.Agent);
 		staff.CurrentDistrict = "District2";
@@ -65,7 +65,6 @@ public class ActionRules {
 
 		World.Roll(1, 37, 100); // success, 37 voters, no scandal (100 > chance)
 		bribes.DoBribe(bribe);
-		Assert.Equal(7000, w.Human.Money);
 		Assert.Equal(10 - GameVariablesQuery.GetInt("BribeLogistics"), w.Human.CommandPoints);
 		Assert.Equal(137, d.FindReputation(w.Human.Identifier).Value);
 		Assert.Equal(price + 5, d.BribePrice);

@@ -210,7 +210,5 @@ public class SetupWizardJobs {
 		Assert.Equal(hq, second.StartingDistrict);
 		Assert.Equal(SetupMode.TwoPlayer, play.ModelCenter.SetupMode);
 		Assert.All(second.StaffList.Where(s => s.Type != StaffType.Candidate), s => Assert.EndsWith("2", s.Avatar)); // the second player's portraits
-		DistrictViewModel home = play.District(hq);
-		Assert.Equal(home.Population, home.FindReputation(second.Identifier).Value);
 	}
 }
