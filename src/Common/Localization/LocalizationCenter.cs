@@ -5,13 +5,8 @@ using Common.Xml;
 using UnityEngine;
 
 namespace Game {
-	/// <summary>
-	/// Translates term ids into the texts the game shows, from StreamingAssets/Terms.xml (loaded on first use), one
-	/// Language element a language, in the order of the game menu's list:
-	/// <![CDATA[<Terms><Language name="English"><Term key="Days">days</Term> ...</Language> ...</Terms>]]>
-	/// A term the file doesn't have translates to its own id.
-	/// The menu's CHANGE_LANGUAGE ("Index") switches the language (I2's too) and sends LANGUAGE_CHANGED.
-	/// </summary>
+	// From StreamingAssets/Terms.xml, loaded on first use: one Language element a language, in the order of the game menu's
+	// list; the menu's CHANGE_LANGUAGE ("Index") switches it. A term the file doesn't have translates to its own id.
 	public static class LocalizationCenter {
 		private const string FILE_NAME = "Terms.xml";
 
