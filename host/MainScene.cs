@@ -46,12 +46,13 @@ namespace Host {
 
 		// A player's input, as the scene's buttons give it:
 		//  - "SignalName" or "SignalName Key=Value ...": the signal by name with those string parameters (SignalDispatcher);
+		//    a value in double quotes may hold spaces (Sql="INSERT INTO ...");
 		//  - "Type.Method" or "Type[i].Method": a button whose click calls that public parameterless method of the
 		//    (i-th, from 0) active component of that type.
 		// The game's errors are logged; false if the line names nothing.
 		public bool Send(string line) {
 			try {
-				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				string[] words = Words(line);
 				if (GameSignals.HasSignal(words[0])) {
 					Common.NamedStringMap parameters = new Common.NamedStringMap();
 					for (int i = 1; i < words.Length; i++) {
@@ -103,16 +104,17 @@ namespace Host {
 		// ---- Entry point ----
 
 		// Builds the main scene and wakes it (Awake/OnEnable). Anything from an earlier Build is destroyed first and the
-		// game's container is new. Run frames afterwards (HostLoop.Frame...) to start it.
-		public static MainScene Build() {
+		// game's container is new. Run frames afterwards (HostLoop.Frame...) to start it. The start's arguments place a
+		// developer's tools in it before it wakes (Tools).
+		public static MainScene Build(params string[] args) {
 			HostLoop.Reset();
 			GameManager.Container = new GameContainer();
 			MainScene scene = new MainScene();
-			scene.Make();
+			scene.Make(args);
 			return scene;
 		}
 
-		void Make() {
+		void Make(string[] args) {
 			Root = new GameObject("MainScene");
 			Root.SetActive(false);
 			Prefabs = new GameObject("Prefabs");
@@ -121,6 +123,7 @@ namespace Host {
 			AddObjects();
 			AddPrefabs();
 			SetFields();
+			Tools(args);
 			SetCounts(Root);
 			SetCounts(Prefabs);
 			for (int pass = 0; pass < 3; pass++) {
@@ -143,6 +146,78 @@ namespace Host {
 			SceneEvents(Root);
 
 			Root.SetActive(true);
+		}
+
+		// ---- A developer's tools ----
+
+		// The start's arguments, as a developer's scene holds the tools (the developer jobs):
+		//  --add "Type field=value ...": an object carrying the component, its serialized fields set;
+		//  --set "Type.field=value": a field of the scene's component of that type.
+		// "a.b=value" sets b of the object field a points at (a new child carrying a's type if unset). A value is text (in
+		// double quotes if it holds spaces), a number, true/false or an enum name; a list is comma-separated; an object
+		// field takes the scene's component of the type named, else a new child carrying the types named
+		// ("GridRow+EventRowEntry"), a prefab if the field holds one. The rest is wired as for the scene's own objects.
+		void Tools(string[] args) {
+			for (int i = 0; i < args.Length; i += 2) {
+				if (i + 1 == args.Length || (args[i] != "--add" && args[i] != "--set")) {
+					throw new ArgumentException("Unknown argument " + args[i] + " (--add \"Type field=value ...\" places a tool, --set \"Type.field=value\" sets a field of the scene's component)");
+				}
+				string[] words = args[i] == "--add" ? Words(args[i + 1]) : new[] { args[i + 1] };
+				int dot = words[0].IndexOf('.');
+				Component target = args[i] == "--add" ? Add(words[0], TypeOrNull(words[0])) : dot > 0 ? Get(words[0].Substring(0, dot)) : null;
+				if (target == null) throw new ArgumentException("The scene has no component for " + words[0] + " (--set \"Type.field=value\")");
+				if (args[i] == "--set") words = new[] { "", words[0].Substring(dot + 1) };
+				foreach (string assignment in words.Skip(1)) SetPath(target, assignment);
+			}
+		}
+
+		void SetPath(Component target, string assignment) {
+			int eq = assignment.IndexOf('=');
+			string[] path = assignment.Substring(0, Math.Max(eq, 0)).Split('.');
+			for (int i = 0; i < path.Length; i++) {
+				FieldInfo f = FieldNamed(target.GetType(), path[i]);
+				if (f == null || eq < 0) throw new ArgumentException(target.GetType().Name + " has no field " + path[i] + " (field=value)");
+				if (i + 1 == path.Length) {
+					f.SetValue(target, Convert(Parsed(target, f.Name, f.FieldType, assignment.Substring(eq + 1)), f.FieldType));
+				} else {
+					if (IsNullObject(f.GetValue(target))) f.SetValue(target, NewChild(target.gameObject, path[i]).AddComponent(ConcreteType(f.FieldType)));
+					target = (Component)f.GetValue(target);
+				}
+			}
+		}
+
+		object Parsed(Component owner, string field, Type type, string text) {
+			Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+			if (element != null) return text.Split(',').Select(item => Parsed(owner, field, element, item.Trim())).ToList();
+			if (type == typeof(string)) return text;
+			if (type.IsEnum) return Enum.Parse(type, text, true);
+			if (!typeof(UnityEngine.Object).IsAssignableFrom(type)) return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+			string[] names = text.Split('+');
+			Component inScene = names.Length == 1 ? Find(ComponentType(names[0])) : null;
+			if (inScene != null) return inScene;
+			GameObject carrier = NewChild(field.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 ? Prefabs : owner.gameObject, field);
+			foreach (string name in names) {
+				if (ComponentType(name) == null) throw new ArgumentException("No component type " + name);
+				carrier.AddComponent(ComponentType(name));
+			}
+			return type == typeof(GameObject) ? (object)carrier : carrier.GetComponent(type);
+		}
+
+		// A line's words, split at spaces; a part in double quotes may hold spaces (Sql="INSERT INTO ..."), the quotes left out.
+		public static string[] Words(string line) {
+			List<string> words = new List<string>();
+			System.Text.StringBuilder word = new System.Text.StringBuilder();
+			bool quoted = false;
+			foreach (char ch in line) {
+				if (ch == '"') quoted = !quoted;
+				else if (ch != ' ' || quoted) word.Append(ch);
+				else if (word.Length > 0) {
+					words.Add(word.ToString());
+					word.Clear();
+				}
+			}
+			if (word.Length > 0) words.Add(word.ToString());
+			return words.ToArray();
 		}
 
 		// ---- The scene's objects ----

@@ -1,10 +1,12 @@
 // The start program: plays the part of the Unity player for the game's main scene, headless.
 //
-//   dotnet run --project host
+//   dotnet run --project host [-- --add "Type field=value ..." --set "Type.field=value" ...]
 //
-// It builds the scene (MainScene.Build), opens the title screen, then reads standard input line by line:
+// It builds the scene (MainScene.Build, with the developer's tools the arguments place in it: MainScene.Tools), opens the
+// title screen (unless a QuickSetupView sets up the game itself), then reads standard input line by line:
 //  - a signal name (GameSignals' names: "RequestQuickPlay", "EndTurnRequested", "WeekendReportClosed", "OpenElectionNews"...),
-//    dispatched as the scene's buttons dispatch it (SignalDispatcher), optionally with string parameters "Name Key=Value";
+//    dispatched as the scene's buttons dispatch it (SignalDispatcher), optionally with string parameters "Name Key=Value"
+//    (Key="a value with spaces");
 //  - "Type.Method" (or "Type[i].Method"): a button whose click calls that public method of the scene's component
 //    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu").
 // and the objects and values a click, a slider or a text field gives (Input):
@@ -22,6 +24,8 @@
 // player's turn their staff by number, at setup's end the districts, in the event window its choices, in the save and
 // load panels the saves.
 // "Keys LeftShift+M": keys pressed together, the last released (the game tracker's dump).
+// "Wait N": N seconds of game time run (a tool working over the frames); the OnGUI labels the tools show are written as
+// "[GUI] text" when they change.
 // "Quit" (or the game's own Application.Quit) or the end of the input ends the program.
 // The game's log (Debug.Log) goes to standard output, errors to standard error; the candidates' recorded actions are
 // written as "[Day N] Name: Action ..." lines and the count's result as "[Election] ...". PARTY_ANIMALS_TRACE=1 also
@@ -63,7 +67,12 @@ namespace Host {
 		public static int Main(string[] args) {
 			Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "PartyAnimals", "Saves");
 			Console.WriteLine("Building the main scene...");
-			scene = MainScene.Build();
+			try {
+				scene = MainScene.Build(args);
+			} catch (Exception e) when (e is ArgumentException || e is FormatException) { // the arguments
+				Console.Error.WriteLine(e.Message);
+				return 2;
+			}
 			foreach (Common.Signal.Signal signal in WaitingSignals) signal.AddListener(p => OnWaiting(signal.Name, p));
 			// a campaign plays from its first turn to the title screen (the turn sequence keeps the last one's state meanwhile)
 			GameSignals.START_AI_CONTROL.AddListener(p => playing = true);
@@ -74,10 +83,11 @@ namespace Host {
 				Districts().CurrentMapDistricts.Select(d => d.Identifier + " " + d.Name + " (next to " + string.Join(" ", d.Neighbors) + ")"))));
 			GameSignals.OPEN_SAVE_PANEL.AddListener(p => Saves());
 			GameSignals.OPEN_LOAD_PANEL.AddListener(p => Saves());
+			GameSignals.OPEN_EVENTS_MENU.AddListener(p => EventRows());
 			HostLoop.Frame();
 			Narrate();
 			waitingFor = null;
-			scene.OpenTitleScreen();
+			if (scene.Get("QuickSetupView") == null) scene.OpenTitleScreen();
 			Settle();
 			Console.WriteLine("Ready. Type a signal name (RequestQuickPlay, EndTurnRequested...), a button as Type.Method, or Quit.");
 
@@ -89,7 +99,13 @@ namespace Host {
 				waitingFor = null;
 				if (line == "Quit") Application.Quit();
 				else if (line.StartsWith("Keys ")) UnityEngine.Input.Type(line.Substring(5).Split('+').Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k)).ToArray());
-				else if (!Input(line)) scene.Send(line);
+				else if (line.StartsWith("Wait ")) {
+					float seconds;
+					if (!float.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Debug.LogError("Wait N: N seconds of game time");
+					HostLoop.Frames((int)(seconds * 30));
+					Console.WriteLine("(waited " + seconds + " s" + Status() + ")");
+					continue;
+				} else if (!Input(line)) scene.Send(line);
 				Settle();
 			}
 			Settle();
@@ -251,6 +267,14 @@ namespace Host {
 			waitedFor = waitingFor;
 		}
 
+		// The events menu's rows (a developer's tool) as the list shows them: EventRowEntry[i].Load opens the i-th.
+		static void EventRows() {
+			Component row;
+			for (int i = 0; (row = MainScene.Active("EventRowEntry[" + i + "]")) != null; i++) {
+				Console.WriteLine("  EventRowEntry[" + i + "]: " + string.Join(" / ", row.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text)));
+			}
+		}
+
 		static void Saves() {
 			List<string> names = new List<string>();
 			for (int i = 0; i < PersistenceManagerController.SlotCount; i++) names.Add(PersistenceManagerController.GetName(i));
@@ -263,7 +287,7 @@ namespace Host {
 		// (MainScene.Send). The game's errors are logged.
 		static bool Input(string line) {
 			try {
-				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				string[] words = MainScene.Words(line);
 				// any of GameSignals' signals by its name (not only those the buttons may name)
 				Common.Signal.Signal signal = MainScene.Signals().FirstOrDefault(s => s.Name == words[0]);
 				if (signal != null) {

@@ -123,17 +123,24 @@ public class AchievementJobs {
 
 public class DeveloperJobs {
 	[Fact]
-	public void J6_SqliteSmokeTestInsertsARowAndReadsItBack() {
-		HostLoop.Reset();
-		string log = Play.Log(() => new GameObject("SqliteTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.SqliteTest")));
-		string inserted = log.Split('\n').First(l => l.StartsWith("Executed SQL")).Split('\'')[1];
+	public void J6_TheSqliteSmokeTestsInsertRowsAndReadThemBack() {
+		string log = Play.Log(() => {
+			Play.Built("--add", "SqliteTest", "--add", "VelnotraTest", "--add", "ThreadedSqliteTest");
+			for (int i = 0; i < 600 && Common.ThreadedCommandQueue.Instance.QueueCount > 0; i++) System.Threading.Thread.Sleep(100);
+			HostLoop.Frame(); // the labels of the last two (OnGUI)
+		});
+		string[] lines = log.Split('\n');
+		string inserted = lines.First(l => l.StartsWith("Executed SQL")).Split('\'')[1];
 		Assert.Contains(", " + inserted + "]", log);
+		string shown = lines.First(l => l.StartsWith("[GUI] Executed SQL")).Split('\'')[1];
+		Assert.Contains("[GUI] Queried [", log);
+		Assert.Contains(", " + shown + "]", log);
+		Assert.Equal(11, lines.Count(l => l.StartsWith("[GUI] Executed SQL")));
 	}
 
 	[Fact]
 	public void J7_LoggerTestLogsItsLine() {
-		HostLoop.Reset();
-		string log = Play.Log(() => new GameObject("LoggerTest").AddComponent(typeof(GameSignals).Assembly.GetType("Game.LoggerTest")));
+		string log = Play.Log(() => Play.Built("--add", "LoggerTest"));
 		Assert.Contains("Test Log", log);
 	}
 }

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Common.Query;
@@ -53,13 +52,9 @@ public class QLearningJobs {
 
 	[Fact]
 	public void J3_TheQLearningAiRaisesItsExploitationAndPlaysItsTurnOnTheActionValues() {
-		Play play = Play.Title();
 		// the training scene's AI handler: the second candidate on the Q-learning strategy and its scorer set
-		AiHandlerView handler = play.Scene.Get<AiHandlerView>();
-		AiStrategy[] strategies = Play.Field<AiStrategy[]>(handler, "aiStrategies");
-		AiStrategy q = strategies[1] = (AiStrategy)strategies[1].gameObject.AddComponent(GameType("QTableTrainingStrategy"));
-		object scorerSets = Play.Field<object>(handler, "strategiesHandler");
-		q.SetScorerSet((ScorerSetData)scorerSets.GetType().GetMethod("Find", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(scorerSets, new object[] { "QLearning" }));
+		Play play = Play.Title("--set", "AiHandlerView.aiStrategies=StandardStrategy,QTableTrainingStrategy", "--set", "AiHandlerView.scorerIds=Standard,QLearning");
+		AiStrategy q = Play.Field<AiStrategy[]>(play.Scene.Get<AiHandlerView>(), "aiStrategies")[1];
 
 		play.Send("RequestQuickPlay");
 		play.Until("GameSetupFinished", 30);
@@ -91,17 +86,11 @@ public class QLearningJobs {
 			c.Commit();
 		}
 
-		HostLoop.Reset(); // a scene of its own
-		GameObject go = new GameObject("QTableRegression");
-		go.SetActive(false);
-		Component regression = go.AddComponent(GameType("QTableRegression"));
-		Host.MainScene.SetField(regression, "dbPath", db);
-		Host.MainScene.SetField(regression, "rewardModel", "Harass");
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
 		try {
-			go.SetActive(true);
+			Play.Built("--add", "QTableRegression dbPath=\"" + db + "\" rewardModel=Harass");
 			HostLoop.RunUntil(() => log.ToString().Contains("Finished"), 3000);
 		} finally {
 			Console.SetOut(console);

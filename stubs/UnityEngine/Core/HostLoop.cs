@@ -35,7 +35,7 @@ namespace UnityEngine {
 
 		// ---- Driving ----
 
-		// One frame: pending Start calls, Update, coroutines, Invoke calls, LateUpdate, then the pending destroys.
+		// One frame: pending Start calls, Update, coroutines, Invoke calls, LateUpdate, OnGUI, then the pending destroys.
 		public static void Frame() {
 			Time.Advance();
 			foreach (MonoBehaviour b in Behaviours.ToArray()) {
@@ -51,6 +51,8 @@ namespace UnityEngine {
 			}
 			RunInvokes();
 			SendToStarted("LateUpdate");
+			SendToStarted("OnGUI");
+			GUILayout.EndFrame();
 			foreach (PendingDestroy d in destroys.ToArray()) {
 				if (Time.Reached(d.due)) {
 					destroys.Remove(d);
