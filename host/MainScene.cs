@@ -46,12 +46,17 @@ namespace Host {
 
 		// A player's input, as the scene's buttons give it:
 		//  - "SignalName" or "SignalName Key=Value ...": the signal by name with those string parameters (SignalDispatcher);
-		//  - "Type.Method" or "Type[i].Method": a button whose click calls that public parameterless method of the
-		//    (i-th, from 0) active component of that type.
-		// The game's errors are logged; false if the line names nothing.
+		//    an action's request is a click on its toggle (ToggleSignalDispatcher), "DistrictSelected DistrictId=ID" one
+		//    on that district of the map (DistrictSelection);
+		//  - "Type.Method" or "Type[i].Method": a click on the button that calls that public parameterless method of the
+		//    (i-th, from 0) active component of that type (where the scene has no such button, the method is called).
+		// The game's errors are logged; false if the line names nothing or its widget is hidden or greyed out.
 		public bool Send(string line) {
 			try {
 				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (words[0] == "DistrictSelected" && words.Length == 2 && words[1].StartsWith("DistrictId=")) return SelectDistrict(words[1].Substring(11));
+				UnityEngine.UI.Selectable toggle = SignalToggle(words[0]);
+				if (toggle != null && words.Length == 1) return Click(toggle, words[0]);
 				if (GameSignals.HasSignal(words[0])) {
 					Common.NamedStringMap parameters = new Common.NamedStringMap();
 					for (int i = 1; i < words.Length; i++) {
@@ -72,12 +77,78 @@ namespace Host {
 					Debug.LogError("No signal or button named " + line + " (signals are GameSignals' names, e.g. RequestQuickPlay; buttons Type.Method).");
 					return false;
 				}
+				UnityEngine.UI.Selectable button = Calling(target, click.Name);
+				if (button != null) return Click(button, line);
 				click.Invoke(target, null);
 				return true;
 			} catch (Exception e) {
 				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
 				return false;
 			}
+		}
+
+		// The toggle that requests an action (its ToggleSignalDispatcher sends the signal when it is switched on): the
+		// shown one if several do; null if none.
+		UnityEngine.UI.Selectable SignalToggle(string signal) {
+			UnityEngine.UI.Selectable found = null;
+			foreach (Component c in Root.GetComponentsInChildren<Component>(true)) {
+				if (c.GetType().Name != "ToggleSignalDispatcher" || (string)Member(c, "signalOnTrue") != signal) continue;
+				if (found == null || !found.IsActive()) found = c.GetComponent<UnityEngine.UI.Toggle>();
+			}
+			return found;
+		}
+
+		// A click on a district of the island's map: the districts take it while the map asks for one (the actions panel's
+		// select-district indicator shows), and the district's widget sends it if the district is selectable.
+		bool SelectDistrict(string id) {
+			GameObject selecting = (GameObject)Member(Get("ActionsPanelHandler"), "selectDistrictIndicatorView");
+			if (!selecting.activeInHierarchy) return Says("No district is asked for now (RequestMoveToken first); nothing done.");
+			DistrictsManagerView districts = Get<DistrictsManagerView>();
+			DistrictVisualElements district = districts == null || districts.DistrictsManager.FindDistrictInCurrentMap(id) == null ? null
+				: Root.GetComponentsInChildren<DistrictVisualElements>().FirstOrDefault(d => d.DistrictId == id);
+			if (district == null) {
+				Debug.LogError("No district " + id + " on the island's map.");
+				return false;
+			}
+			if (!district.Selectable) return Says(id + " is greyed out on the map; nothing done.");
+			district.GetComponent<BoundedTouchRoutines>().NotifyTouchReleasedInside();
+			return true;
+		}
+
+		static bool Says(string line) {
+			Console.WriteLine(line);
+			return false;
+		}
+
+		// The widget whose event calls that member of the component ("Method", "Method(1)"), or null.
+		public UnityEngine.UI.Selectable Calling(Component target, string call) {
+			UnityEngine.UI.Selectable widget;
+			return calls.TryGetValue((target, call.Replace(" ", "")), out widget) ? widget : null;
+		}
+
+		readonly Dictionary<(Component, string), UnityEngine.UI.Selectable> calls = new Dictionary<(Component, string), UnityEngine.UI.Selectable>();
+
+		// A click on a button or toggle, as the player's pointer gives it: false, with a line saying so, if it is hidden
+		// (its panel closed) or greyed out.
+		public static bool Click(UnityEngine.UI.Selectable widget, string what) {
+			if (!widget.IsActive()) return Says(what + " is hidden now; nothing done.");
+			if (!widget.interactable) return Says(what + " is greyed out; nothing done.");
+			((UnityEngine.EventSystems.IPointerClickHandler)widget).OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
+			return true;
+		}
+
+		// Typing into a text field (its edit ended, as Enter does), dragging a slider or setting a toggle: the widget's
+		// events raised as the player's would; false, with a line, if it is hidden or greyed out.
+		public static bool Enter(UnityEngine.UI.Selectable widget, string value, string what) {
+			if (!widget.IsActive()) return Says(what + " is hidden now; nothing done.");
+			if (!widget.interactable) return Says(what + " is greyed out; nothing done.");
+			UnityEngine.UI.InputField field = widget as UnityEngine.UI.InputField;
+			if (field != null) {
+				field.text = value;
+				field.onEndEdit.Invoke(field.text);
+			} else if (widget is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)widget).value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+			else ((UnityEngine.UI.Toggle)widget).isOn = bool.Parse(value);
+			return true;
 		}
 
 		static MethodInfo Button(string line, out Component target) {
@@ -140,6 +211,7 @@ namespace Host {
 			SetTypeValues(Root);
 			SetTypeValues(Prefabs);
 			ShareViewModels();
+			PanelToggles();
 			SceneEvents(Root);
 
 			Root.SetActive(true);
@@ -191,11 +263,15 @@ namespace Host {
 			foreach (string name in SceneBehaviours) Add(name, name);
 			ActionPanels();
 
-			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia), the modal message, the
-			// Quit button's handler.
+			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia, and those holding a view's
+			// widgets: the salary panel, the platform step, the election's newspaper), the modal message, the Quit button's handler.
 			foreach (string[] panel in new[] { new[] { "Credits", "OpenCredits", "CloseCredits" },
-					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" } }) {
-				Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", panel[1], "closeSignal", panel[2]);
+					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" },
+					new[] { "PayStaffSalaryView", "OpenStaffSalaryPanel", "CloseStaffSalaryPanel" },
+					new[] { "PlatformSelectionView", "OpenPlatformSelectionSetup", "ClosePlatformSelectionSetup" },
+					new[] { "ElectionNewsView", "OpenElectionPanel", "CloseElectionPanel" } }) {
+				Component handler = Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", panel[1], "closeSignal", panel[2]);
+				if (panel[0].EndsWith("View")) viewPanels[panel[0]] = handler;
 			}
 			Add("ModalMessagePanel", "ModalMessagePanelHandler");
 			// The input layers the game adds its world widgets to (the event button, the staff tokens): a layer pushed over
@@ -225,7 +301,7 @@ namespace Host {
 			"HotseatMapSelectionSetupView", "MapSelectionView", "PlatformSelectionView", "StaffSelectionView", "DifficultySettingsView",
 			"CampaignLengthSelectionView", "StartingFundsSelectionView", "FinalSetupView", "DistrictsManagerResolverView", "CandidatesSplashView",
 			// the campaign
-			"GameTrackerView", "DistrictSelectionManagerView", "StaffSelectionManagerView", "StaffSelectionManagerHudView", "StaffActionsManagerView",
+			"GameTrackerView", "DistrictSelectionManagerView", "StaffSelectionManagerView", "StaffSelectionManagerHudView",
 			"ActionsPanelResponderView", "PayStaffSalaryView", "ReplaceStaffView", "WeekendReportView", "ReputationDecayManagerView", "DayCountView", "DayNightView",
 			"CommandPointsView", "CurrentCandidateMoneyView", "MainHudCandidateAvatarView", "MainInfoHudView", "MainInfoGridView",
 			"CandidateInfoPanelView", "DistrictInfoPanelView", "DistrictStrategyView", "StaffStrategyView",
@@ -249,7 +325,8 @@ namespace Host {
 
 		// Plain behaviours of the scene (handlers, managers), each on its own object.
 		static readonly string[] SceneBehaviours = {
-			"TurnSequenceManager", "FadeTransitionHandler", "TurnIntermissionHandler", "EndTurnHandler", "ActionsPanelHandler", "UseCommandPointsHandler",
+			// (the actions' resolver view after the actions panel: it greys the panel's toggles after what the panel did)
+			"TurnSequenceManager", "FadeTransitionHandler", "TurnIntermissionHandler", "EndTurnHandler", "ActionsPanelHandler", "StaffActionsManagerView", "UseCommandPointsHandler",
 			"ActionToggleButtonsHandler", "StaffStatusPanel", "DialogUiManager", "StandardEventRenderer", "EventOpenerButton",
 			"ActionResultHandler", "EffectsManager", "CorruptionTurnManager", "CorruptionCameraHandler", "MapEnvironmentEffect", "ElectionWorldTimeHandler",
 			"ElectionEffectsHandler", "ElectionFireworks", "AchievementsElectionHandler", "AchievementsNotificationHandler",
@@ -379,6 +456,12 @@ namespace Host {
 				// A scroll view has its scrollbar.
 				UnityEngine.UI.ScrollRect scroll = c as UnityEngine.UI.ScrollRect;
 				if (scroll != null && scroll.verticalScrollbar == null) scroll.verticalScrollbar = NewChild(scroll.gameObject, "Scrollbar").AddComponent<UnityEngine.UI.Scrollbar>();
+				// The music starts on the clean clip (a campaign starts clean), playing as a source that plays on awake does.
+				if (c.GetType().Name == "MusicHandler") {
+					AudioSource music = (AudioSource)Member(c, "musicSource");
+					music.clip = (AudioClip)Member(c, "entries[0].clip");
+					music.Play();
+				}
 				// Sprite animations: every animator's library holds the clips the game plays.
 				tk2dSpriteAnimator animator = c as tk2dSpriteAnimator;
 				if (animator != null && animator.Library == null) animator.Library = AnimationLibrary(animator.gameObject);
@@ -467,32 +550,136 @@ namespace Host {
 			}
 		}
 
-		// The widgets' events the scene wires to its behaviours (persistent listeners): a toggle's onValueChanged calling
-		// a method with the new value. Component type, its toggle field, the method of the component.
-		static readonly string[] ToggleEvents = { "StaffPaySalaryDisplay", "yesToggle", "WillPay",
-			"SortieView", "concernToggles[0]", "set_ToggleConcern1", "SortieView", "concernToggles[1]", "set_ToggleConcern2" };
+		// The widgets' events the scene wires to its behaviours (persistent listeners): component type, its widget (a field,
+		// a list's entry "field[i]", a field's field "a.b"; "" the widget on its own object, else a button of its own), the
+		// member called: by a button's click, by a toggle's, slider's or input field's change with the new value, by an input
+		// field's end of edit if it takes nothing; "Method(1)" with that argument. The toggles of one list are a group (one
+		// on at a time). A widget of a panel's view sits under the panel's root (PanelRoot): hidden while it is closed.
+		static readonly string[] WidgetEvents = {
+			"StaffPaySalaryDisplay", "yesToggle", "WillPay", "PayStaffSalaryView", "executeButton", "ProceedPayment",
+			"SortieView", "concernToggles[0]", "set_ToggleConcern1", "SortieView", "concernToggles[1]", "set_ToggleConcern2",
+			"CampaignView", "concernToggles[0]", "set_ToggleConcern1", "CampaignView", "concernToggles[1]", "set_ToggleConcern2",
+			"GiftView", "patronTabs[0].toggle", "TogglePatronAt(0)", "GiftView", "patronTabs[1].toggle", "TogglePatronAt(1)",
+			"GiftView", "patronTabs[2].toggle", "TogglePatronAt(2)", "StaffActionBudgetHandler", "budgetSlider", "set_Budget",
+			"CandidateSelectionSetupView", "nameField", "set_NameValue", "StaffTypeSelector", "nameField", "set_SelectedStaffName",
+			"StaffTypeSelector", "nameField", "OnEndEditName",
+			"GameMenuHandler", "musicVolumeSlider", "set_MusicVolume", "GameMenuHandler", "soundsVolumeSlider", "set_SoundsVolume",
+			"GameMenuHandler", "masterVolumeSlider", "set_MasterVolume", "SliderSignalDispatcher", "", "set_Value",
+			"ToggleSignalDispatcher", "", "set_ToggleValue",
+			"PlatformSelectionView", "nextButton", "DoNext", "ElectionNewsView", "", "OpenMainMenu", "ChoiceDisplay", "selectChoiceButton", "SelectChoice",
+			// the action panels' GO
+			"CampaignView", "goButton", "ExecuteDoCampaign", "SortieView", "goButton", "ExecuteDoSortie", "BribeView", "goButton", "ExecuteDoBribe",
+			"GiftView", "goButton", "ExecuteDoGift", "RaiseFundsView", "goButton", "ExecuteDoRaiseFunds", "BlockadeView", "goButton", "ExecuteDoBlockade",
+			"FabricateView", "executeButton", "ExecuteDoFabricate", "TerrorizeView", "executeButton", "ExecuteDoTerrorize",
+			"SettleView", "executeButton", "ExecuteDoSettle", "InvestigateView", "executeButton", "ExecuteDoInvestigate",
+			"ExpelView", "executeButton", "ExecuteDoExpel", "ReportView", "goButton", "ExecuteDoReport", "PeoplePowerView", "goButton", "ExecuteDoPeoplePower",
+			"InspireView", "goButton", "ExecuteDoInspire",
+		};
 
-		// An input field's onValueChanged calling a setter with the text typed: component type, its field, the setter.
-		static readonly string[] InputEvents = { "CandidateSelectionSetupView", "nameField", "set_NameValue", "StaffTypeSelector", "nameField", "set_SelectedStaffName" };
+		// The actions panel's toggles (ActionsPanelHandler's fields, under its view, in its group: one on at a time, a click
+		// on the one on sends it again): each requests its action when switched on and closes its panel when switched off
+		// (ToggleSignalDispatcher), and the action's resolver view greys it (StaffActionsManagerView's field, its display's
+		// toggle). Field, resolver, action.
+		static readonly string[] ActionToggles = {
+			"moveButton", "", "MoveToken", "raiseFundsButton", "raiseFunds", "RaiseFunds", "campaignButton", "rally", "Rally",
+			"sortieButton", "campaign", "Campaign", "giftButton", "gift", "Gift", "bribeButton", "bribe", "Bribe", "blockadeButton", "blockade", "Blockade",
+			"fabricateButton", "fabricate", "Fabricate", "terrorizeButton", "threaten", "Terrorize", "settleButton", "settle", "Settle",
+			"expelButton", "expel", "Expel", "investigateButton", "investigate", "Investigate", "extraMoveButton", "extraMove", "ExtraMove",
+			"reportButton", "report", "Report", "peoplePowerButton", "peoplePower", "PeoplePower", "inspireButton", "inspire", "Inspire",
+		};
+
+		void PanelToggles() {
+			Component panel = Get("ActionsPanelHandler"), resolvers = Get("StaffActionsManagerView"), gift = Get("GiftView");
+			if (gift != null) SetField(gift, "defaultSelectedPatronToggle", Member(gift, "patronTabs[0].toggle"));
+			if (panel == null || resolvers == null) return;
+			UnityEngine.UI.ToggleGroup group = (UnityEngine.UI.ToggleGroup)Member(panel, "actionsToggleGroup");
+			List<object> actions = new List<object>();
+			for (int i = 0; i + 2 < ActionToggles.Length; i += 3) {
+				UnityEngine.UI.Toggle toggle = (UnityEngine.UI.Toggle)Member(panel, ActionToggles[i]);
+				toggle.transform.SetParent(((GameObject)Member(panel, "view")).transform, false);
+				toggle.group = group;
+				string close = "Close" + ActionToggles[i + 2] + "ActionPanel";
+				Component dispatcher = toggle.gameObject.AddComponent(TypeNamed("Game.ToggleSignalDispatcher"));
+				SetField(dispatcher, "signalOnTrue", "Request" + ActionToggles[i + 2]);
+				SetField(dispatcher, "signalOnFalse", GameSignals.HasSignal(close) ? close : "CloseDistrictSelection");
+				if (ActionToggles[i + 1].Length == 0) continue;
+				SetField(((Component)Member(resolvers, ActionToggles[i + 1])).GetComponent<StaffActionToggleDisplay>(), "toggle", toggle);
+				actions.Add(toggle);
+			}
+			SetField(panel, "actionButtons", actions);
+			// A candidate's unique action shows that action's toggle; Investigate and Expel only a candidate has.
+			foreach (object entry in (IList)Member(panel, "candidateActionButtons")) {
+				string id = (string)Member(entry, "first");
+				SetField(entry, "second", Member(panel, id == "Hop" ? "extraMoveButton" : char.ToLower(id[0]) + id.Substring(1) + "Button"));
+			}
+			SetField(panel, "candidateOnlyActions", new[] { Member(panel, "investigateButton"), Member(panel, "expelButton") });
+		}
 
 		void SceneEvents(GameObject root) {
+			Dictionary<string, UnityEngine.UI.ToggleGroup> groups = new Dictionary<string, UnityEngine.UI.ToggleGroup>();
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
-				for (int i = 0; i + 2 < InputEvents.Length; i += 3) {
-					if (c.GetType().Name != InputEvents[i]) continue;
-					UnityEngine.UI.InputField input = FieldNamed(c.GetType(), InputEvents[i + 1]).GetValue(c) as UnityEngine.UI.InputField;
-					MethodInfo method = c.GetType().GetMethod(InputEvents[i + 2], new[] { typeof(string) });
-					if (input != null && method != null) input.onValueChanged.AddListener((UnityEngine.Events.UnityAction<string>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<string>), c, method));
-				}
-				for (int i = 0; i + 2 < ToggleEvents.Length; i += 3) {
-					if (c.GetType().Name != ToggleEvents[i]) continue;
-					string[] field = ToggleEvents[i + 1].Split('[', ']'); // a field, or a list's entry "field[i]"
-					object value = FieldNamed(c.GetType(), field[0]).GetValue(c);
-					UnityEngine.UI.Toggle toggle = (field.Length > 1 ? ((IList)value)[int.Parse(field[1])] : value) as UnityEngine.UI.Toggle;
-					MethodInfo method = c.GetType().GetMethod(ToggleEvents[i + 2], new[] { typeof(bool) });
-					if (toggle != null && method != null) toggle.onValueChanged.AddListener((UnityEngine.Events.UnityAction<bool>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<bool>), c, method));
+				for (int i = 0; i + 2 < WidgetEvents.Length; i += 3) {
+					if (c.GetType().Name != WidgetEvents[i]) continue;
+					string path = WidgetEvents[i + 1], call = WidgetEvents[i + 2];
+					UnityEngine.UI.Selectable widget = path.Length > 0 ? (UnityEngine.UI.Selectable)Member(c, path) : c.GetComponent<UnityEngine.UI.Selectable>()
+						?? NewChild(c.gameObject, call).AddComponent<UnityEngine.UI.Button>();
+					GameObject panel = PanelRoot(c);
+					if (panel != null) widget.transform.SetParent(panel.transform, false);
+					if (path.Contains("[")) {
+						string list = c.GetInstanceID() + path.Substring(0, path.IndexOf('['));
+						if (!groups.ContainsKey(list)) groups[list] = c.gameObject.AddComponent<UnityEngine.UI.ToggleGroup>();
+						((UnityEngine.UI.Toggle)widget).group = groups[list];
+					}
+					Listen(widget, c, call);
 				}
 			}
 		}
+
+		// The widget's event calls the component's member (see WidgetEvents).
+		void Listen(UnityEngine.UI.Selectable widget, Component c, string call) {
+			int paren = call.IndexOf('(');
+			string name = paren < 0 ? call : call.Substring(0, paren);
+			MethodInfo method = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == name && m.GetParameters().Length < 2);
+			object[] given = paren < 0 ? null : new object[] { int.Parse(call.Substring(paren + 1, call.Length - paren - 2)) };
+			Action<object> run = value => method.Invoke(c, given ?? (method.GetParameters().Length == 0 ? null : new[] { value }));
+			calls[(c, call)] = widget;
+			if (widget is UnityEngine.UI.Button) ((UnityEngine.UI.Button)widget).onClick.AddListener(() => run(null));
+			else if (widget is UnityEngine.UI.Toggle) ((UnityEngine.UI.Toggle)widget).onValueChanged.AddListener(v => run(v));
+			else if (widget is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)widget).onValueChanged.AddListener(v => run(v));
+			else if (method.GetParameters().Length == 0) ((UnityEngine.UI.InputField)widget).onEndEdit.AddListener(v => run(v));
+			else ((UnityEngine.UI.InputField)widget).onValueChanged.AddListener(v => run(v));
+		}
+
+		// What a field path of an object holds ("field", "field[i]", "a.b"), private fields included; null if it has none.
+		public static object Member(object owner, string path) {
+			foreach (string part in path.Split('.')) {
+				string[] field = part.Split('[', ']');
+				FieldInfo f = owner == null ? null : FieldNamed(owner.GetType(), field[0]);
+				owner = f == null ? null : f.GetValue(owner);
+				if (field.Length > 1 && owner != null) owner = ((IList)owner)[int.Parse(field[1])];
+			}
+			return owner;
+		}
+
+		// The root of the panel that shows the component (or an object above it): a panel handler (GuiPanelHandler) holding
+		// it in a field, or the one placed for its view (ViewPanels); null if none.
+		GameObject PanelRoot(Component c) {
+			GuiPanelHandler[] handlers = Root.GetComponentsInChildren<GuiPanelHandler>(true);
+			for (Transform t = c.transform; t != null; t = t.parent) {
+				foreach (Component each in t.GetComponents<Component>()) {
+					Component placed;
+					if (viewPanels.TryGetValue(each.GetType().Name, out placed)) return (GameObject)Member(placed, "panelRoot");
+					foreach (GuiPanelHandler handler in handlers) {
+						foreach (FieldInfo f in SerializedFields(handler.GetType(), typeof(MonoBehaviour))) {
+							if (ReferenceEquals(f.GetValue(handler), each)) return (GameObject)Member(handler, "panelRoot");
+						}
+					}
+				}
+			}
+			return null;
+		}
+
+		readonly Dictionary<string, Component> viewPanels = new Dictionary<string, Component>();
 
 		// ---- The island map's objects ----
 
@@ -690,9 +877,21 @@ namespace Host {
 			Set("EventDataCenter", "entries", EventEntries());
 			Component animators = Get("CandidateSpriteAnimatorPool");
 			if (animators != null) SetField(animators, "animators", Characters.Select(c => (object)NewChild(animators.gameObject, c[0]).AddComponent<tk2dSpriteAnimator>()).ToList());
-			Component actionsPanel = Get("ActionsPanelHandler");
-			if (actionsPanel != null) SetField(actionsPanel, "candidateActionButtons", CandidateActionIds().Select(id => Data(TypeNamed("Game.ActionsPanelHandler+CandidateActionButtonEntry"),
-				"first", id, "second", NewChild(actionsPanel.gameObject, id + "Toggle").AddComponent<UnityEngine.UI.Toggle>())).ToList());
+			Set("ActionsPanelHandler", "candidateActionButtons", CandidateActionIds().Select(id => Data(TypeNamed("Game.ActionsPanelHandler+CandidateActionButtonEntry"), "first", id)).ToList());
+			// The game menu's volume sliders (at full volume) each send their value too (SliderSignalDispatcher).
+			Component menu = Get("GameMenuHandler");
+			foreach (string[] volume in menu == null ? new string[0][] : new[] { new[] { "musicVolumeSlider", "SetBgmVolume" },
+					new[] { "soundsVolumeSlider", "SetSoundsVolume" }, new[] { "masterVolumeSlider", "SetMasterVolume" } }) {
+				UnityEngine.UI.Slider slider = NewChild(menu.gameObject, volume[0]).AddComponent<UnityEngine.UI.Slider>();
+				slider.value = 1f;
+				SetField(menu, volume[0], slider);
+				SetField(slider.gameObject.AddComponent(TypeNamed("Game.SliderSignalDispatcher")), "signalName", volume[1]);
+			}
+			// The newspaper's name labels each sit under a parent of their own (the two-player headline hides the parents).
+			Component news = Get("ElectionNewsView");
+			foreach (string label in news == null ? new string[0] : new[] { "candidateNameLabel", "opponentNameLabel" }) {
+				SetField(news, label, NewChild(NewChild(news.gameObject, label + "Parent"), label, typeof(Candlelight.UI.HyperText), 0));
+			}
 			// Candidate selection: the first bonus selector picks a trait, the second a flaw; each avoids the other's match.
 			Component selection = Get("CandidateSelectionSetupView");
 			if (selection != null) {

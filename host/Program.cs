@@ -89,7 +89,7 @@ namespace Host {
 				waitingFor = null;
 				if (line == "Quit") Application.Quit();
 				else if (line.StartsWith("Keys ")) UnityEngine.Input.Type(line.Substring(5).Split('+').Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k)).ToArray());
-				else if (!Input(line)) scene.Send(line);
+				else Type(scene, line);
 				Settle();
 			}
 			Settle();
@@ -259,16 +259,23 @@ namespace Host {
 
 		// ---- What the scene's widgets give besides a signal's strings and a parameterless click ----
 
-		// A line that gives the game objects or values (see the top of the file); false if it is of the scene's own forms
+		// A line of the player's input (see the top of the file), as the scene's widgets give it; false if nothing took it:
+		// a hidden or greyed out widget (a line says so), a name the scene doesn't have or the game's error (logged).
+		public static bool Type(MainScene scene, string line) {
+			Program.scene = scene;
+			return Input(line) ?? scene.Send(line);
+		}
+
+		// A line that gives the game objects or values (see the top of the file); null if it is of the scene's own forms
 		// (MainScene.Send). The game's errors are logged.
-		static bool Input(string line) {
+		static bool? Input(string line) {
 			try {
 				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 				// any of GameSignals' signals by its name (not only those the buttons may name)
 				Common.Signal.Signal signal = MainScene.Signals().FirstOrDefault(s => s.Name == words[0]);
 				if (signal != null) {
-					// the scene's buttons' signals with text alone go through them (MainScene.Send)
-					if (GameSignals.HasSignal(words[0]) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return false;
+					// the scene's buttons' signals with text alone, and a click on a district, go through them (MainScene.Send)
+					if ((GameSignals.HasSignal(words[0]) || signal == GameSignals.DISTRICT_SELECTED) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return null;
 					signal.ClearParameters();
 					foreach (string w in words.Skip(1)) {
 						int eq = w.IndexOf('=');
@@ -280,36 +287,31 @@ namespace Host {
 					return true;
 				}
 				int paren = line.IndexOf('('), equals = line.IndexOf('=');
-				if (paren > 0 && line.EndsWith(")")) {
+				if (paren > 0 && line.EndsWith(")") && (equals < 0 || paren < equals)) {
 					int dot = line.LastIndexOf('.', paren);
 					Component target = Target(line.Substring(0, dot));
 					string[] args = line.Substring(paren + 1, line.Length - paren - 2).Split(',').Select(a => a.Trim()).Where(a => a.Length > 0).ToArray();
+					// a widget wired to call it so (a patron's toggle...), else the method called as a widget would
+					UnityEngine.UI.Selectable widget = scene.Calling(target, line.Substring(dot + 1, paren - dot - 1) + "(" + string.Join(",", args) + ")");
+					if (widget != null) return MainScene.Click(widget, line);
 					MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 						.First(m => m.Name == line.Substring(dot + 1, paren - dot - 1) && m.GetParameters().Length == args.Length);
 					method.Invoke(target, method.GetParameters().Select((p, i) => Value(p.ParameterType, args[i])).ToArray());
 					return true;
 				}
-				if (equals > 0 && line.LastIndexOf('.', equals) > 0) {
-					int dot = line.LastIndexOf('.', equals);
+				if (equals > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < equals) {
+					// only a text field, slider or toggle the component holds (its field, a list's entry, a field's field)
+					int dot = line.IndexOf('.');
 					Component target = Target(line.Substring(0, dot));
 					string name = line.Substring(dot + 1, equals - dot - 1).Trim(), value = line.Substring(equals + 1).Trim();
-					for (Type t = target.GetType(); t != null; t = t.BaseType) {
-						FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-						PropertyInfo property = field != null ? null : t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-						if (field == null && property == null) continue;
-						object member = field != null ? field.GetValue(target) : (property.CanRead ? property.GetValue(target) : null);
-						if (member is UnityEngine.UI.InputField) ((UnityEngine.UI.InputField)member).text = value;
-						else if (member is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)member).value = (float)Value(typeof(float), value);
-						else if (field != null) field.SetValue(target, Value(field.FieldType, value));
-						else property.SetValue(target, Value(property.PropertyType, value));
-						return true;
-					}
-					throw new ArgumentException(target.GetType().Name + " has no field or property " + name);
+					UnityEngine.UI.Selectable widget = MainScene.Member(target, name) as UnityEngine.UI.Selectable;
+					if (widget is UnityEngine.UI.InputField || widget is UnityEngine.UI.Slider || widget is UnityEngine.UI.Toggle) return MainScene.Enter(widget, value, line);
+					throw new ArgumentException(target.GetType().Name + " has no text field, slider or toggle " + name + " (e.g. inputField, budgetHandler.budgetSlider, concernToggles[1])");
 				}
-				return false;
+				return null;
 			} catch (Exception e) {
 				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
-				return true;
+				return false;
 			}
 		}
 

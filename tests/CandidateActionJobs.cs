@@ -19,7 +19,7 @@ public class CandidateActionJobs {
 			staff.Type = type;
 		}
 		district = play.District(staff.CurrentDistrict);
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 		return play;
 	}
 
@@ -41,8 +41,8 @@ public class CandidateActionJobs {
 		DistrictViewModel d;
 		Play play = Picked(StaffType.Candidate, "Investigate", out candidate, out d);
 		Toggle[] toggles = play.Scene.Get("ActionsPanelHandler").GetComponentsInChildren<Toggle>(true);
-		Assert.True(toggles.Single(t => t.name == "InvestigateToggle").gameObject.activeSelf); // the candidate's unique action only
-		Assert.False(toggles.Single(t => t.name == "ExpelToggle").gameObject.activeSelf);
+		Assert.True(toggles.Single(t => t.name == "investigateButton").gameObject.activeSelf); // the candidate's unique action only
+		Assert.False(toggles.Single(t => t.name == "expelButton").gameObject.activeSelf);
 		ScandalViewModel scandal = d.FindScandal(play.Ai.Identifier);
 		scandal.TokenCount = 2; // hidden
 		int money = play.Human.Money;
@@ -60,6 +60,8 @@ public class CandidateActionJobs {
 		StaffViewModel candidate;
 		DistrictViewModel d;
 		Play play = Picked(StaffType.Candidate, "Expel", out candidate, out d);
+		play.Send("RequestExpel");
+		Assert.False(Host.Program.Type(play.Scene, "ExpelView.ExecuteDoExpel")); // greyed out: no opponent staff here
 		StaffViewModel target = play.Ai.StaffList.Last();
 		target.CurrentDistrict = d.Identifier;
 		int money = play.Human.Money;
@@ -76,6 +78,7 @@ public class CandidateActionJobs {
 		StaffViewModel reporter;
 		DistrictViewModel d;
 		Play play = Picked(StaffType.Reporter, null, out reporter, out d);
+		Assert.False(Host.Program.Type(play.Scene, "RequestInvestigate")); // a candidate's action: hidden for a staff member
 		d.FindReputation(play.Human.Identifier).Value = 0;
 		d.FindReputation(play.Ai.Identifier).Value = d.Population;
 		d.FindScandal(play.Ai.Identifier).TokenCount = 1;
@@ -126,7 +129,7 @@ public class CandidateActionJobs {
 		d.FindReputation(play.Human.Identifier).Value = d.Population - 100; // 100 undecided
 		int money = play.Human.Money;
 		play.Send("RequestDistractVoters");
-		play.Scene.Get<DistractVotersView>().ExecuteSetBudget(4000); // the budget slider
+		play.Send("DistractVotersView.budgetHandler.budgetSlider=4000");
 		play.Send("DistractVotersView.ExecuteDoDistractVoters");
 		Assert.Equal(money - 4000, play.Human.Money);
 		Assert.Equal(1, d.ElectionDayActionCount);
@@ -145,7 +148,7 @@ public class CandidateActionJobs {
 		d.FindReputation(play.Human.Identifier).Value = supporters;
 		d.FindReputation(play.Ai.Identifier).Value = 300;
 		play.Send("RequestPowerInterruption");
-		play.Scene.Get<PowerInterruptionView>().ExecuteSetBudget(6000); // the least: the human saves none of his supporters
+		play.Send("PowerInterruptionView.budgetHandler.budgetSlider=6000"); // the least: the human saves none of his supporters
 		play.Send("PowerInterruptionView.ExecuteDoPowerInterruption");
 		int[] votes = ElectionDayVotes(play, d);
 		Assert.Equal(new[] { supporters - supporters / 2, 150, supporters / 2 + 150 }, votes);

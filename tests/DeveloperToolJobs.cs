@@ -75,7 +75,7 @@ public class DeveloperToolJobs {
 		Assert.True(Guid.TryParse(play.ModelCenter.CampaignId, out campaign));
 
 		StaffViewModel staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 		play.Send("RequestRaiseFunds");
 		play.Send("RaiseFundsView.ExecuteDoRaiseFunds");
 		GameEventViewModel tracked = play.Scene.Get<GameTrackerView>().GameTracker.GameEvents.Last();
@@ -98,7 +98,6 @@ public class DeveloperToolJobs {
 	public void J9_TheTestEventOpensFirstAndTheEventsMenuOpensAnyEvent() {
 		using (new Variables("EventTestingEnabled", "true", "EventToTest", "TvInterview")) {
 			RectTransform list = null;
-			InputField filter = null;
 			Play play = DevScene(p => {
 				GameObject row = new GameObject("EventRow"); // the rows' prefab
 				row.transform.SetParent(p.Scene.Prefabs.transform, false);
@@ -107,7 +106,7 @@ public class DeveloperToolJobs {
 				foreach (string label in new[] { "eventIdLabel", "eventHeaderLabel", "eventTextLabel" }) MainScene.SetField(entry, label, Label<Text>(entry, label));
 				Component grid = Tool(p, "Common.GridContainer", "rowPrefab", row.GetComponent<Common.GridRow>());
 				MainScene.SetField(grid, "rowsParent", list = Label<RectTransform>(grid, "Rows"));
-				Tool(p, "EventsMenuView", "gridContainer", grid, "filterField", filter = Label<InputField>(grid, "Filter"));
+				Tool(p, "EventsMenuView", "gridContainer", grid, "filterField", Label<InputField>(grid, "Filter"));
 			});
 			play.Scene.OpenTitleScreen();
 			play.Seconds(2);
@@ -121,7 +120,7 @@ public class DeveloperToolJobs {
 			Assert.Equal(play.Scene.Get<EventDataCenter>().Entries.Where(e => e.Enabled).Select(e => e.EventId).OrderBy(id => id, StringComparer.Ordinal), rows.Select(r => r.Id));
 			Component pothole = rows.Single(r => r.Id == "PotholeCrisis").GetComponent(typeof(GameSignals).Assembly.GetType("Game.EventRowEntry"));
 			Assert.Contains(pothole.GetComponentsInChildren<Text>(), t => t.text == "PotholeCrisis");
-			filter.text = "pothole"; // typed in the filter field, then applied
+			play.Send("EventsMenuView.filterField=pothole"); // typed in the filter field, then applied
 			play.Send("EventsMenuView.ApplyFilter");
 			Assert.Equal(new[] { "PotholeCrisis" }, rows.Where(r => r.gameObject.activeSelf).Select(r => r.Id));
 			play.Send("EventRowEntry.Load"); // the row shown

@@ -52,10 +52,11 @@ public sealed class CampaignDay {
 		World.Ctl<ScandalController>().CommitScandal(scandal); // as a corrupt action does when its scandal comes out
 		ai.CommandPoints = 0;
 
-		// The bribe at HQ, from the actions panel.
-		Play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", human.StaffList.First(s => s.Type != StaffType.Candidate));
+		// The bribe at HQ (all its people but one for the human: one left to win), from the actions panel.
+		Hq.FindReputation(human.Identifier).Value = Hq.Population - 1;
+		Play.Send("SelectStaff StaffViewModel=" + human.StaffList.First(s => s.Type != StaffType.Candidate).Identifier);
 		Play.Send("RequestBribe");
-		Play.Scene.Get<BribeView>().ExecuteSetBudget(3000);
+		Play.Send("BribeView.budgetHandler.budgetSlider=3000");
 		Play.Send("BribeView.ExecuteDoBribe");
 		CorruptionAfterBribe = human.CorruptionPoints;
 		Signal.SignalListener corruption = p => CorruptionSent = (int)p.GetParameter("Value");
@@ -65,11 +66,11 @@ public sealed class CampaignDay {
 		// The gift at HQ: patrons at 78, the funds patron's gift enough for an average of 80.
 		Relationships(Hq, 78);
 		StaffViewModel giver = human.StaffList.Last(s => s.Type != StaffType.Candidate);
-		Play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", giver);
+		Play.Send("SelectStaff StaffViewModel=" + giver.Identifier);
 		Play.Send("RequestGift");
 		GiftView gift = Play.Scene.Get<GiftView>();
-		gift.ExecuteSetPatronType(PatronType.Funds);
-		for (int budget = 100; gift.Gift.RelationshipChange < 6; budget += 100) gift.ExecuteSetBudget(budget); // the budget slider
+		Play.Send("GiftView.TogglePatronAt(" + Hq.Patrons.IndexOf(Hq.FindPatronByType(PatronType.Funds)) + ")");
+		for (int budget = 100; gift.Gift.RelationshipChange < 6; budget += 100) Play.Send("GiftView.budgetHandler.budgetSlider=" + budget);
 		Play.Send("GiftView.ExecuteDoGift");
 		HumanBonusesAfterGift = human.Bonuses.ToArray();
 		HqFullyOwnedAfterGift = Hq.IsFullyOwned(human.Identifier);

@@ -92,8 +92,7 @@ public class PresentationJobs {
 		play.Send("OpenGameMenu");
 		play.Seconds(1);
 		Assert.True(play.Dispatched("PauseWorld"));
-		Component menu = play.Scene.Get("GameMenuHandler"); // the music slider sets its MusicVolume
-		menu.GetType().GetProperty("MusicVolume").SetValue(menu, 0.25f);
+		play.Send("GameMenuHandler.musicVolumeSlider=0.25");
 		Assert.Equal(0.25f, PlayerPrefs.GetFloat("PoliticalAnimals.Settings.MusicVolume"));
 		play.Send("GameMenuHandler.NextLanguage");
 		Assert.True(play.Dispatched("ChangeLanguage"));
@@ -152,17 +151,16 @@ public class PersistenceJobs {
 	// The save panel: the name typed, then Save.
 	static void Save(Play play, string name) {
 		play.Send("OpenSavePanel");
-		Play.Field<InputField>(play.Scene.Get<SavePanelView>(), "inputField").text = name;
+		play.Send("SavePanelView.inputField=" + name);
 		play.Send("SavePanelView.DoSave");
 	}
 
-	// Back to the title screen, the load panel opened and the save's row picked.
+	// Back to the title screen, the load panel opened and the save's name typed.
 	static void PickOnTitleScreen(Play play, string name) {
 		play.Send("GameMenuHandler.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
 		play.Send("OpenLoadPanel");
-		Component row = Play.Field<System.Collections.IList>(play.Scene.Get<LoadPanelView>(), "items").Cast<Component>().Single(r => (string)r.GetType().GetField("fileName").GetValue(r) == name);
-		row.GetType().GetMethod("Select").Invoke(row, new object[] { true });
+		play.Send("LoadPanelView.inputField=" + name);
 	}
 
 	// Each candidate's platform, traits (and captured districts' bonuses) and staff with where they are.
@@ -255,6 +253,7 @@ public class TurnJobs {
 		int salaries = play.Human.StaffList.Where(s => s.Type != StaffType.Candidate).Sum(s => s.DailySalary);
 		play.Send("PayStaffSalaryView.ProceedPayment");
 		play.Until("ProcessStaffSalaryDone", 10);
+		Assert.False(Host.Program.Type(play.Scene, "PayStaffSalaryView.ProceedPayment")); // the panel closed: paid once
 		Assert.Equal(money - salaries, play.Human.Money);
 		Assert.All(play.Human.StaffList.Where(s => s.Type != StaffType.Candidate), s => Assert.True(s.SalaryPaid));
 	}
@@ -310,6 +309,8 @@ public class TurnJobs {
 		Play play = Counted(out election);
 		play.Seconds(2);
 		Assert.Contains(Votes("Candidate1Votes") > Votes("Candidate2Votes") ? "ElectionWon" : "ElectionLose", play.Signals);
+		play.Send("ElectionNewsView.OpenMainMenu"); // its main-menu button: the moral compass in a one-player game
+		play.Until("OpenMoralCompass", 10);
 	}
 }
 
@@ -319,7 +320,7 @@ public class ActionJobs {
 		Play play = Play.HumanTurn();
 		staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
 		district = play.District(staff.CurrentDistrict);
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 		play.Send(request);
 		return play;
 	}
@@ -328,7 +329,7 @@ public class ActionJobs {
 	public void B1_PickingAStaffOnTheHudSelectsItAndOpensItsActions() {
 		Play play = Play.HumanTurn();
 		StaffViewModel staff = play.Human.StaffList.Last();
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff); // the HUD portrait
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier); // the HUD portrait
 		Assert.Same(staff, play.Scene.Get<StaffSelectionManagerView>().StaffSelectionManager.SelectedStaff);
 		Assert.Contains("OpenActionsPanel", play.Signals.Skip(play.Signals.LastIndexOf("SelectStaff")));
 	}
@@ -339,8 +340,8 @@ public class ActionJobs {
 		DistrictViewModel d;
 		Play play = Panel("RequestBribe", out staff, out d);
 		int money = play.Human.Money, price = d.BribePrice;
-		BribeView panel = play.Scene.Get<BribeView>();
-		panel.ExecuteSetBudget(3000); // the budget slider
+		d.FindReputation(play.Human.Identifier).Value = d.Population / 2; // voters left to win at HQ
+		play.Send("BribeView.budgetHandler.budgetSlider=3000");
 		play.Send("BribeView.ExecuteDoBribe"); // GO
 		Assert.Equal(money - 3000, play.Human.Money);
 		Assert.Equal(price + 5, d.BribePrice);
@@ -370,7 +371,7 @@ public class EventJobs {
 		Assert.Same(play.Human, events.CurrentCandidate);
 		play.Send("OpenEventWindow"); // the event button on the map
 		EventChoiceViewModel choice = events.CurrentEvent.Choices.First(c => c.Selectable);
-		play.Dispatch(GameSignals.PICK_EVENT_CHOICE, "ChoiceId", choice.ChoiceId); // a choice's button
+		play.Send("PickEventChoice ChoiceId=" + choice.ChoiceId); // a choice's button
 		play.Until("EventDone", 30);
 		Assert.Contains(play.Signals.Skip(play.Signals.LastIndexOf("PickEventChoice")), s => s.StartsWith("Event") && s.EndsWith("Changed"));
 	}

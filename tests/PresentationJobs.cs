@@ -18,6 +18,7 @@ public class EndAndPresentationJobs {
 	[Fact]
 	public void E1_AfterTheLastDayTheHudGoesAndTheElectionPanelOpens() {
 		Play play = Play.HumanTurn();
+		Assert.False(Host.Program.Type(play.Scene, "ElectionNewsView.OpenMainMenu")); // the newspaper's button: not before the election
 		play.Campaign.DayCount = 1; // the last day
 		play.Send("EndTurnRequested");
 		play.Until("OpenElectionPanel", 300);
@@ -136,20 +137,21 @@ public class EndAndPresentationJobs {
 	[Fact]
 	public void I2_SoundSignalsPlayTheirClipAtTheSetVolumeAndTheMusicChanges() {
 		Play play = Play.Title();
-		play.Dispatch(GameSignals.SET_MASTER_VOLUME, "Value", 0.5f); // the menu's sliders
-		play.Dispatch(GameSignals.SET_SOUNDS_VOLUME, "Value", 0.8f);
+		AudioSource music = Play.Field<AudioSource>(Play.Field<Array>(play.Scene.Get("BgmHandler"), "bgmHandlers").GetValue(0), "musicSource");
+		Assert.True(music.isPlaying && music.clip.name == "Clean"); // as a campaign starts
+		play.Send("GameMenuHandler.masterVolumeSlider=0.5"); // the menu's sliders
+		play.Send("GameMenuHandler.soundsVolumeSlider=0.8");
 		play.Send("PositiveEvent");
 		AudioSource sound = UnityEngine.Object.FindObjectsOfType<AudioSource>().Single(a => a.clip != null && a.clip.name == "PositiveEvent");
 		Assert.True(sound.isPlaying);
 		Assert.Equal(0.4f, sound.volume, 3);
-		play.Dispatch(GameSignals.SET_SOUNDS_VOLUME, "Value", 0f);
+		play.Send("GameMenuHandler.soundsVolumeSlider=0");
 		play.Seconds(1); // the first has played
 		play.Send("NegativeEvent");
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name == "NegativeEvent" && a.isPlaying);
-		play.Dispatch(GameSignals.SET_BGM_VOLUME, "Value", 0.6f);
+		play.Send("GameMenuHandler.musicVolumeSlider=0.6");
 		play.Send("ChangeMusicCorrupt"); // as the corruption meter does
 		play.Seconds(1); // the old music fades out
-		AudioSource music = Play.Field<AudioSource>(Play.Field<Array>(play.Scene.Get("BgmHandler"), "bgmHandlers").GetValue(0), "musicSource");
 		Assert.Equal("Corrupt", music.clip.name);
 		Assert.True(music.isPlaying);
 		Assert.Equal(0.3f, music.volume, 3);

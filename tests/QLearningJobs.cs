@@ -30,9 +30,10 @@ public class QLearningJobs {
 
 			StaffViewModel staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
 			DistrictViewModel d = play.District(staff.CurrentDistrict);
-			play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+			d.FindReputation(play.Human.Identifier).Value = d.Population / 2; // voters left to win at HQ
+			play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 			play.Send("RequestBribe");
-			play.Scene.Get<BribeView>().ExecuteSetBudget(3000);
+			play.Send("BribeView.budgetHandler.budgetSlider=3000");
 			play.Send("BribeView.ExecuteDoBribe");
 			// more actions, as the action views announce them: 39 in all fill the replay buffer (20) and learn 20 times, then save
 			for (int i = 0; i < 38; i++) Act("Rally", play.Human, d);

@@ -16,9 +16,11 @@ public class SetupWizardJobs {
 		return play;
 	}
 
-	// The Next buttons of these steps, in turn (each step's panel set up on the next frame).
+	// The Next buttons of these steps, in turn (each step's panel set up on the next frame; the platform's points spread
+	// at random first if the player left some: its Next is greyed out until then).
 	static void Next(Play play, params string[] views) {
 		foreach (string view in views) {
+			if (view == "PlatformSelectionView" && !Play.Field<Button>(play.Scene.Get<PlatformSelectionView>(), "nextButton").interactable) play.Send("PlatformSelectionView.DoRandom");
 			play.Send(view + ".DoNext");
 			play.Seconds(0.1f);
 		}
@@ -36,7 +38,8 @@ public class SetupWizardJobs {
 		CharacterStaticData character = QuerySystem.Query<CharacterStaticData[]>("GetAllCharacterStaticData").Single(c => c.Id == candidate.CharacterId);
 		Assert.NotEqual(first, character.Id);
 		Assert.Equal(character.Name, candidate.Name); // the name field shows the character's name
-		Play.Field<InputField>(play.Scene.Get<CandidateSelectionSetupView>(), "nameField").text = "Mayor Moose"; // the player types a name
+		play.Send("CandidateSelectionSetupView.nameField=Mayor Moose"); // the player types a name
+		Assert.False(Host.Program.Type(play.Scene, "CandidateSelectionSetupView.NameValue=Moose")); // only into the field
 		Assert.Equal("Mayor Moose", candidate.Name);
 		Next(play, "CandidateSelectionSetupView");
 		Assert.Equal(new[] { character.StartingTraitId, character.StartingFlawId }, candidate.Traits.ToArray());
@@ -78,12 +81,13 @@ public class SetupWizardJobs {
 		Assert.Equal(new[] { 1, 1 }, Values(candidate)); // a point each, the rest to allocate
 		Button next = Play.Field<Button>(view, "nextButton");
 		Assert.False(next.interactable);
-		for (int i = 2; i < points; i++) view.IncrementPlatform(0); // the first issue's + button
+		Assert.False(Host.Program.Type(play.Scene, "PlatformSelectionView.DoNext"));
+		for (int i = 2; i < points; i++) play.Send("PlatformSelectionView.IncrementPlatform(0)"); // the first issue's + button
 		Assert.Equal(new[] { points - 1, 1 }, Values(candidate));
 		Assert.True(next.interactable);
 		ConcernSelector concern = Play.Field<ConcernSelector[]>(view, "concernSelectors")[1];
 		concern.SelectNext(); // the second concern's arrow
-		view.OnChangePlatform(1);
+		play.Send("PlatformSelectionView.OnChangePlatform(1)");
 		Assert.Equal(concern.SelectedConcern.Id, candidate.Issues[1].Name);
 		Assert.NotEqual(candidate.Issues[0].Name, candidate.Issues[1].Name);
 		Next(play, "PlatformSelectionView");
@@ -110,13 +114,14 @@ public class SetupWizardJobs {
 		StaffSelectionView view = play.Scene.Get<StaffSelectionView>();
 		StaffTypeSelector slot = Play.Field<StaffTypeSelector[]>(view, "staffSelectors")[0];
 		StaffType before = slot.SelectedStaffData.Type;
-		slot.SelectNextStaff(); // the first slot's arrow
-		view.OnSelectedStaffChanged(0);
+		play.Send("StaffTypeSelector[0].SelectNextStaff"); // the first slot's arrow
+		play.Send("StaffSelectionView.OnSelectedStaffChanged(0)");
 		StaffStaticData data = slot.SelectedStaffData;
 		Assert.NotEqual(before, data.Type);
-		InputField name = Play.Field<InputField>(slot, "nameField");
-		name.text = "Rex"; // the player types a name
+		play.Send("StaffTypeSelector[0].nameField=Rex"); // the player types a name
+		play.Send("StaffTypeSelector[1].nameField="); // and empties the next one's: its name comes back
 		Next(play, "StaffSelectionView");
+		Assert.NotEqual("", play.Human.StaffList[2].Name);
 		StaffViewModel staff = play.Human.StaffList[1];
 		Assert.Equal(data.Type, staff.Type);
 		Assert.Equal("Rex", staff.Name);
@@ -188,10 +193,9 @@ public class SetupWizardJobs {
 		play.Until("StartUiSetup", 10);
 		Assert.Equal(SetupMode.TwoPlayer, play.ModelCenter.SetupMode);
 		Assert.Equal(new[] { "Human", "Human" }, play.Candidates.Candidates.Select(c => c.PlayerType).ToArray());
-		HotseatMapSelectionSetupView hotseat = play.Scene.Get<HotseatMapSelectionSetupView>();
 		play.Send("HotseatMapSelectionSetupView.SelectNextMap");
 		string island = play.ModelCenter.DistrictsManager.SelectedDistrictSet;
-		Play.Field<StartingFundsSelectionView[]>(hotseat, "startingFundsSelectionViews")[1].SelectNext(); // the second player's funds
+		play.Send("StartingFundsSelectionView[2].SelectNext"); // the second player's funds
 		Assert.Equal(new[] { 10000, 15000 }, play.Candidates.Candidates.Select(c => c.Money).ToArray());
 		play.Send("HotseatMapSelectionSetupView.GoToNextSetup");
 		play.Seconds(0.1f);

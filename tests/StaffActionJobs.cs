@@ -11,19 +11,13 @@ public class StaffActionJobs {
 	static Play Picked(StaffType type, out StaffViewModel staff) {
 		Play play = Play.HumanTurn();
 		staff = World.Staff(play.Human, type);
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 		return play;
 	}
 
 	static DistrictViewModel[] Neighbours(Play play, StaffViewModel staff) {
 		DistrictViewModel here = play.District(staff.CurrentDistrict);
 		return play.ModelCenter.DistrictsManager.CurrentMapDistricts.Where(d => d != here && here.IsNeighbor(d.Identifier)).ToArray();
-	}
-
-	// A district of the map clicked (its touch released inside, as the mouse processor tells it).
-	static void Click(string districtId) {
-		DistrictSelection district = Object.FindObjectsOfType<DistrictSelection>().First(d => d.GetComponent<DistrictVisualElements>().DistrictId == districtId);
-		district.GetComponent<BoundedTouchRoutines>().NotifyTouchReleasedInside();
 	}
 
 	// A district of the map right-clicked (its right button's touch released inside).
@@ -68,16 +62,16 @@ public class StaffActionJobs {
 		closed.MarkAsBlocked(play.Ai.Identifier);
 		int visits = to.FindVisit(play.Human.Identifier).Count;
 		play.Send("RequestMoveToken");
-		Click(closed.Identifier); // not selectable
+		Assert.False(Host.Program.Type(play.Scene, "DistrictSelected DistrictId=" + closed.Identifier)); // greyed on the map
 		Assert.NotEqual(closed.Identifier, staff.CurrentDistrict);
-		Click(to.Identifier);
+		play.Send("DistrictSelected DistrictId=" + to.Identifier);
 		Assert.Equal(to.Identifier, staff.CurrentDistrict);
 		Assert.Equal(visits + 1, to.FindVisit(play.Human.Identifier).Count);
 		Assert.True(play.Dispatched("MoveExecuted"));
 		play.Until("MoveCompleted", 20); // the token walked there
 		// another staff sent there by a right click on the district
 		StaffViewModel other = play.Human.StaffList.First(s => s != staff);
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", other);
+		play.Send("SelectStaff StaffViewModel=" + other.Identifier);
 		RightClick(closed.Identifier);
 		Assert.NotEqual(closed.Identifier, other.CurrentDistrict);
 		RightClick(to.Identifier);
@@ -93,7 +87,8 @@ public class StaffActionJobs {
 		int visits = to.FindVisit(play.Human.Identifier).Count, points = play.Human.CommandPoints;
 		int logistics = MoveController.ResolveExtraMoveLogistics(staff);
 		play.Send("RequestExtraMove");
-		Click(to.Identifier);
+		play.Send("DistrictSelected DistrictId=" + to.Identifier);
+		Assert.False(Host.Program.Type(play.Scene, "RequestExtraMove")); // greyed out: the hop used the action
 		Assert.Equal(to.Identifier, staff.CurrentDistrict);
 		Assert.Equal(visits + 1, to.FindVisit(play.Human.Identifier).Count);
 		Assert.False(staff.CanExecuteActions());
@@ -108,7 +103,7 @@ public class StaffActionJobs {
 		int money = play.Human.Money;
 		play.Send("RequestRally");
 		CampaignView panel = play.Scene.Get<CampaignView>();
-		panel.ExecuteSetBudget(3000);
+		play.Send("CampaignView.budgetHandler.budgetSlider=3000");
 		ConcernViewModel concern = d.FindConcern(panel.Campaign.Concern);
 		int value = concern.Value;
 		play.Send("CampaignView.ExecuteDoCampaign");
@@ -128,7 +123,7 @@ public class StaffActionJobs {
 		int money = play.Human.Money, reputation = d.FindReputation(play.Human.Identifier).Value;
 		play.Send("RequestCampaign");
 		SortieView panel = play.Scene.Get<SortieView>();
-		panel.ExecuteSetBudget(3000);
+		play.Send("SortieView.budgetHandler.budgetSlider=3000");
 		play.Send("SortieView.ExecuteDoSortie");
 		Assert.Equal(money - 3000, play.Human.Money);
 		Assert.True(panel.Sortie.ReputationChange > 0);
@@ -145,7 +140,9 @@ public class StaffActionJobs {
 		int money = play.Human.Money;
 		play.Send("RequestGift");
 		GiftView panel = play.Scene.Get<GiftView>();
-		panel.ExecuteSetBudget(2000);
+		play.Send("GiftView.TogglePatronAt(1)"); // the second patron's tab
+		Assert.Equal(d.Patrons[1].Type, panel.Gift.PatronType);
+		play.Send("GiftView.budgetHandler.budgetSlider=2000");
 		RelationshipViewModel relationship = d.FindPatronByType(panel.Gift.PatronType).FindRelationship(play.Human.Identifier);
 		int value = relationship.Value;
 		play.Send("GiftView.ExecuteDoGift");
@@ -194,7 +191,7 @@ public class StaffActionJobs {
 		StaffViewModel staff;
 		Play play = Picked(StaffType.Thug, out staff);
 		staff.CurrentDistrict = play.Ai.StartingDistrict; // where the opponent's staff stand
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 		TerrorizeView panel = play.Scene.Get<TerrorizeView>();
 		play.Human.Money = 0;
 		play.Send("RequestTerrorize");

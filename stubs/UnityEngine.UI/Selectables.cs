@@ -1,5 +1,6 @@
 // Stand-in for Unity (UnityEngine.UI): Selectable, Button, Toggle, ToggleGroup, Slider, Scrollbar, InputField, Dropdown.
-// They hold their values (a toggle or an input field raises its event when code sets it); nothing is drawn.
+// They hold their values (a toggle, slider or input field raises its event when code sets it) and take a click as Unity's
+// pointer does (only when active and interactable); nothing is drawn.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;
@@ -29,10 +30,20 @@ namespace UnityEngine.UI {
 		public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
 	}
 
-	public class Button : Selectable {
+	public class Button : Selectable, IPointerClickHandler {
+		public class ButtonClickedEvent : UnityEvent { }
+
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+		public virtual void OnPointerClick(PointerEventData eventData) {
+			if (!IsActive() || !interactable) {
+				return;
+			}
+			onClick.Invoke();
+		}
 	}
 
-	public class Toggle : Selectable {
+	public class Toggle : Selectable, IPointerClickHandler {
 		public class ToggleEvent : UnityEvent<bool> { }
 
 		[SerializeField] private bool m_IsOn;
@@ -40,6 +51,14 @@ namespace UnityEngine.UI {
 		public ToggleEvent onValueChanged = new ToggleEvent();
 
 		public bool isOn { get { return m_IsOn; } set { Set(value); } }
+
+		// A click switches it over (a group may keep it on).
+		public virtual void OnPointerClick(PointerEventData eventData) {
+			if (!IsActive() || !interactable) {
+				return;
+			}
+			isOn = !isOn;
+		}
 
 		public ToggleGroup group {
 			get { return m_Group; }
@@ -122,9 +141,12 @@ namespace UnityEngine.UI {
 	}
 
 	public class Slider : Selectable {
+		public class SliderEvent : UnityEvent<float> { }
+
 		[SerializeField] private float m_MinValue;
 		[SerializeField] private float m_MaxValue = 1f;
 		[SerializeField] private float m_Value;
+		public SliderEvent onValueChanged = new SliderEvent();
 
 		public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value); } }
 
@@ -140,7 +162,14 @@ namespace UnityEngine.UI {
 			Set(m_Value);
 		}
 
-		private void Set(float input) { m_Value = Mathf.Clamp(input, m_MinValue, m_MaxValue); }
+		private void Set(float input) {
+			float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+			if (m_Value == newValue) {
+				return;
+			}
+			m_Value = newValue;
+			onValueChanged.Invoke(newValue);
+		}
 	}
 
 	public class Scrollbar : Selectable {
@@ -152,11 +181,15 @@ namespace UnityEngine.UI {
 
 	public class InputField : Selectable {
 		public class OnChangeEvent : UnityEvent<string> { }
+		public class SubmitEvent : UnityEvent<string> { }
 
 		[SerializeField] private string m_Text = "";
 		[SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
+		[SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
 
 		public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } }
+		// Raised when the edit ends (Enter, or the field left).
+		public SubmitEvent onEndEdit { get { return m_OnEndEdit; } }
 
 		public string text {
 			get { return m_Text; }
