@@ -325,7 +325,7 @@ namespace Host {
 
 		// Plain behaviours of the scene (handlers, managers), each on its own object.
 		static readonly string[] SceneBehaviours = {
-			// (the actions' resolver view after the actions panel: it greys the panel's toggles after what the panel did)
+			// (the actions' resolvers' view after the actions panel: it greys the panel's toggles after what the panel did)
 			"TurnSequenceManager", "FadeTransitionHandler", "TurnIntermissionHandler", "EndTurnHandler", "ActionsPanelHandler", "StaffActionsManagerView", "UseCommandPointsHandler",
 			"ActionToggleButtonsHandler", "StaffStatusPanel", "DialogUiManager", "StandardEventRenderer", "EventOpenerButton",
 			"ActionResultHandler", "EffectsManager", "CorruptionTurnManager", "CorruptionCameraHandler", "MapEnvironmentEffect", "ElectionWorldTimeHandler",
@@ -553,10 +553,12 @@ namespace Host {
 		// The widgets' events the scene wires to its behaviours (persistent listeners): component type, its widget (a field,
 		// a list's entry "field[i]", a field's field "a.b"; "" the widget on its own object, else a button of its own), the
 		// member called: by a button's click, by a toggle's, slider's or input field's change with the new value, by an input
-		// field's end of edit if it takes nothing; "Method(1)" with that argument. The toggles of one list are a group (one
-		// on at a time). A widget of a panel's view sits under the panel's root (PanelRoot): hidden while it is closed.
+		// field's end of edit if it takes nothing; "Method(1)" with that argument, "Type.Method" that scene component's. The
+		// toggles of one list are a group (one on at a time). The widgets of a panel's view sit under the panel's root
+		// (PanelRoot): hidden while it is closed.
 		static readonly string[] WidgetEvents = {
-			"StaffPaySalaryDisplay", "yesToggle", "WillPay", "PayStaffSalaryView", "executeButton", "ProceedPayment",
+			"StaffPaySalaryDisplay", "yesToggle", "WillPay", "StaffPaySalaryDisplay", "yesToggle", "PayStaffSalaryView.ToggleStaffToPay",
+			"PayStaffSalaryView", "executeButton", "ProceedPayment",
 			"SortieView", "concernToggles[0]", "set_ToggleConcern1", "SortieView", "concernToggles[1]", "set_ToggleConcern2",
 			"CampaignView", "concernToggles[0]", "set_ToggleConcern1", "CampaignView", "concernToggles[1]", "set_ToggleConcern2",
 			"GiftView", "patronTabs[0].toggle", "TogglePatronAt(0)", "GiftView", "patronTabs[1].toggle", "TogglePatronAt(1)",
@@ -636,13 +638,14 @@ namespace Host {
 		}
 
 		// The widget's event calls the component's member (see WidgetEvents).
-		void Listen(UnityEngine.UI.Selectable widget, Component c, string call) {
-			int paren = call.IndexOf('(');
-			string name = paren < 0 ? call : call.Substring(0, paren);
+		void Listen(UnityEngine.UI.Selectable widget, Component owner, string call) {
+			int paren = call.IndexOf('('), dot = call.IndexOf('.');
+			Component c = dot < 0 ? owner : Get(call.Substring(0, dot));
+			string name = paren < 0 ? call.Substring(dot + 1) : call.Substring(dot + 1, paren - dot - 1);
 			MethodInfo method = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == name && m.GetParameters().Length < 2);
 			object[] given = paren < 0 ? null : new object[] { int.Parse(call.Substring(paren + 1, call.Length - paren - 2)) };
-			Action<object> run = value => method.Invoke(c, given ?? (method.GetParameters().Length == 0 ? null : new[] { value }));
-			calls[(c, call)] = widget;
+			Action<object> run = value => method.Invoke(c, BindingFlags.DoNotWrapExceptions, null, given ?? (method.GetParameters().Length == 0 ? null : new[] { value }), null);
+			calls[(owner, call)] = widget;
 			if (widget is UnityEngine.UI.Button) ((UnityEngine.UI.Button)widget).onClick.AddListener(() => run(null));
 			else if (widget is UnityEngine.UI.Toggle) ((UnityEngine.UI.Toggle)widget).onValueChanged.AddListener(v => run(v));
 			else if (widget is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)widget).onValueChanged.AddListener(v => run(v));
@@ -662,7 +665,7 @@ namespace Host {
 		}
 
 		// The root of the panel that shows the component (or an object above it): a panel handler (GuiPanelHandler) holding
-		// it in a field, or the one placed for its view (ViewPanels); null if none.
+		// it in a field, or the one placed for its view (AddObjects); null if none.
 		GameObject PanelRoot(Component c) {
 			GuiPanelHandler[] handlers = Root.GetComponentsInChildren<GuiPanelHandler>(true);
 			for (Transform t = c.transform; t != null; t = t.parent) {

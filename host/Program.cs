@@ -5,17 +5,21 @@
 // It builds the scene (MainScene.Build), opens the title screen, then reads standard input line by line:
 //  - a signal name (GameSignals' names: "RequestQuickPlay", "EndTurnRequested", "WeekendReportClosed", "OpenElectionNews"...),
 //    dispatched as the scene's buttons dispatch it (SignalDispatcher), optionally with string parameters "Name Key=Value";
-//  - "Type.Method" (or "Type[i].Method"): a button whose click calls that public method of the scene's component
-//    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu").
-// and the objects and values a click, a slider or a text field gives (Input):
+//    an action's request ("RequestRally"...) is a click on its toggle in the actions panel, "DistrictSelected DistrictId=ID"
+//    a click on that district of the map;
+//  - "Type.Method" (or "Type[i].Method"): a click on the button that calls that public method of the scene's component
+//    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu"); where the scene has none, the method.
+// A widget takes the input only while it is shown and not greyed out (else a line says so and nothing changes).
+// And the objects and values a click, a slider or a text field gives (Input):
 //  - a signal parameter named after a view model takes the object the value names: "SelectStaff StaffViewModel=2" (the
 //    current candidate's staff number 2 as listed, or by name or id), a CandidateViewModel (1, 2 or a name), a DistrictViewModel
 //    (its id or name), as the HUD portraits and map tokens give them;
-//  - "Type.Method(arg, ...)" (or "Type[i].Method(...)"): a widget that calls a method with arguments, e.g. a slider's
-//    "BribeView.ExecuteSetBudget(3000)", a patron toggle's "GiftView.TogglePatronAt(1)"; numbers, true/false, enum names,
-//    text and the objects above;
-//  - "Type.field=text" (or "Type[i].field=text"): typing into a panel's input field (a slider's value, a property),
-//    e.g. "SavePanelView.inputField=First".
+//  - "Type.Method(arg, ...)" (or "Type[i].Method(...)"): a widget that calls a method with arguments, e.g. a patron's
+//    toggle "GiftView.TogglePatronAt(1)", a + button's "PlatformSelectionView.IncrementPlatform(0)"; numbers, true/false,
+//    enum names, text and the objects above;
+//  - "Type.field=text" (or "Type[i].field=text"): the text field, slider or toggle the component holds (its field, a list's
+//    entry "field[i]", a field's field "a.b") typed into (its edit then ended, as Enter does), dragged or set, e.g.
+//    "SavePanelView.inputField=First", "CampaignView.budgetHandler.budgetSlider=1500", "CampaignView.concernToggles[1]=true".
 // After each line the frames run until the game waits for the player (see WaitingSignals, WaitingState) or nothing has
 // happened for a few seconds (a panel, a setup step), at most ten minutes of game time, and a line "(waiting: ...)" tells
 // what it waits for, the day and both candidates' funds and voters; then what the player may name (Hints): on the
