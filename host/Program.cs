@@ -6,18 +6,21 @@
 // title screen (unless a QuickSetupView sets up the game itself), then reads standard input line by line:
 //  - a signal name (GameSignals' names: "RequestQuickPlay", "EndTurnRequested", "WeekendReportClosed", "OpenElectionNews"...),
 //    dispatched as the scene's buttons dispatch it (SignalDispatcher), optionally with string parameters "Name Key=Value"
-//    (Key="a value with spaces");
-//  - "Type.Method" (or "Type[i].Method"): a button whose click calls that public method of the scene's component
-//    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu").
-// and the objects and values a click, a slider or a text field gives (Input):
+//    (Key="a value with spaces"); an action's request ("RequestRally"...) is a click on its toggle in the actions panel,
+//    "DistrictSelected DistrictId=ID" a click on that district of the map;
+//  - "Type.Method" (or "Type[i].Method"): a click on the button that calls that public method of the scene's component
+//    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu"); where the scene has none, the method.
+// A widget takes the input only while it is shown and not greyed out (else a line says so and nothing changes).
+// And the objects and values a click, a slider or a text field gives (Input):
 //  - a signal parameter named after a view model takes the object the value names: "SelectStaff StaffViewModel=2" (the
 //    current candidate's staff number 2 as listed, or by name or id), a CandidateViewModel (1, 2 or a name), a DistrictViewModel
 //    (its id or name), as the HUD portraits and map tokens give them;
-//  - "Type.Method(arg, ...)" (or "Type[i].Method(...)"): a widget that calls a method with arguments, e.g. a slider's
-//    "BribeView.ExecuteSetBudget(3000)", a patron toggle's "GiftView.TogglePatronAt(1)"; numbers, true/false, enum names,
-//    text and the objects above;
-//  - "Type.field=text" (or "Type[i].field=text"): typing into a panel's input field (a slider's value, a property),
-//    e.g. "SavePanelView.inputField=First".
+//  - "Type.Method(arg, ...)" (or "Type[i].Method(...)"): a widget that calls a method with arguments, e.g. a patron's
+//    toggle "GiftView.TogglePatronAt(1)", a + button's "PlatformSelectionView.IncrementPlatform(0)"; numbers, true/false,
+//    enum names, text and the objects above;
+//  - "Type.field=text" (or "Type[i].field=text"): the text field, slider or toggle the component holds (its field, a list's
+//    entry "field[i]", a field's field "a.b") typed into (its edit then ended, as Enter does), dragged or set, e.g.
+//    "SavePanelView.inputField=First", "CampaignView.budgetHandler.budgetSlider=1500", "CampaignView.concernToggles[1]=true".
 // After each line the frames run until the game waits for the player (see WaitingSignals, WaitingState) or nothing has
 // happened for a few seconds (a panel, a setup step), at most ten minutes of game time, and a line "(waiting: ...)" tells
 // what it waits for, the day and both candidates' funds and voters; then what the player may name (Hints): on the
@@ -105,7 +108,7 @@ namespace Host {
 					HostLoop.Frames((int)(seconds * 30));
 					Console.WriteLine("(waited " + seconds + " s" + Status() + ")");
 					continue;
-				} else if (!Input(line)) scene.Send(line);
+				} else Type(scene, line);
 				Settle();
 			}
 			Settle();
@@ -286,16 +289,23 @@ namespace Host {
 
 		// ---- What the scene's widgets give besides a signal's strings and a parameterless click ----
 
-		// A line that gives the game objects or values (see the top of the file); false if it is of the scene's own forms
+		// A line of the player's input (see the top of the file), as the scene's widgets give it; false if nothing took it:
+		// a hidden or greyed out widget (a line says so), a name the scene doesn't have or the game's error (logged).
+		public static bool Type(MainScene scene, string line) {
+			Program.scene = scene;
+			return Input(line) ?? scene.Send(line);
+		}
+
+		// A line that gives the game objects or values (see the top of the file); null if it is of the scene's own forms
 		// (MainScene.Send). The game's errors are logged.
-		static bool Input(string line) {
+		static bool? Input(string line) {
 			try {
 				string[] words = MainScene.Words(line);
 				// any of GameSignals' signals by its name (not only those the buttons may name)
 				Common.Signal.Signal signal = MainScene.Signals().FirstOrDefault(s => s.Name == words[0]);
 				if (signal != null) {
-					// the scene's buttons' signals with text alone go through them (MainScene.Send)
-					if (GameSignals.HasSignal(words[0]) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return false;
+					// the scene's buttons' signals with text alone, and a click on a district, go through them (MainScene.Send)
+					if ((GameSignals.HasSignal(words[0]) || signal == GameSignals.DISTRICT_SELECTED) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return null;
 					signal.ClearParameters();
 					foreach (string w in words.Skip(1)) {
 						int eq = w.IndexOf('=');
@@ -307,36 +317,31 @@ namespace Host {
 					return true;
 				}
 				int paren = line.IndexOf('('), equals = line.IndexOf('=');
-				if (paren > 0 && line.EndsWith(")")) {
+				if (paren > 0 && line.EndsWith(")") && (equals < 0 || paren < equals)) {
 					int dot = line.LastIndexOf('.', paren);
 					Component target = Target(line.Substring(0, dot));
 					string[] args = line.Substring(paren + 1, line.Length - paren - 2).Split(',').Select(a => a.Trim()).Where(a => a.Length > 0).ToArray();
+					// a widget wired to call it so (a patron's toggle...), else the method called as a widget would
+					UnityEngine.UI.Selectable widget = scene.Calling(target, line.Substring(dot + 1, paren - dot - 1) + "(" + string.Join(",", args) + ")");
+					if (widget != null) return MainScene.Click(widget, line);
 					MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 						.First(m => m.Name == line.Substring(dot + 1, paren - dot - 1) && m.GetParameters().Length == args.Length);
 					method.Invoke(target, method.GetParameters().Select((p, i) => Value(p.ParameterType, args[i])).ToArray());
 					return true;
 				}
-				if (equals > 0 && line.LastIndexOf('.', equals) > 0) {
-					int dot = line.LastIndexOf('.', equals);
+				if (equals > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < equals) {
+					// only a text field, slider or toggle the component holds (its field, a list's entry, a field's field)
+					int dot = line.IndexOf('.');
 					Component target = Target(line.Substring(0, dot));
 					string name = line.Substring(dot + 1, equals - dot - 1).Trim(), value = line.Substring(equals + 1).Trim();
-					for (Type t = target.GetType(); t != null; t = t.BaseType) {
-						FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-						PropertyInfo property = field != null ? null : t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-						if (field == null && property == null) continue;
-						object member = field != null ? field.GetValue(target) : (property.CanRead ? property.GetValue(target) : null);
-						if (member is UnityEngine.UI.InputField) ((UnityEngine.UI.InputField)member).text = value;
-						else if (member is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)member).value = (float)Value(typeof(float), value);
-						else if (field != null) field.SetValue(target, Value(field.FieldType, value));
-						else property.SetValue(target, Value(property.PropertyType, value));
-						return true;
-					}
-					throw new ArgumentException(target.GetType().Name + " has no field or property " + name);
+					UnityEngine.UI.Selectable widget = MainScene.Member(target, name) as UnityEngine.UI.Selectable;
+					if (widget is UnityEngine.UI.InputField || widget is UnityEngine.UI.Slider || widget is UnityEngine.UI.Toggle) return MainScene.Enter(widget, value, line);
+					throw new ArgumentException(target.GetType().Name + " has no text field, slider or toggle " + name + " (e.g. inputField, budgetHandler.budgetSlider, concernToggles[1])");
 				}
-				return false;
+				return null;
 			} catch (Exception e) {
 				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
-				return true;
+				return false;
 			}
 		}
 

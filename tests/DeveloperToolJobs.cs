@@ -49,7 +49,7 @@ public class DeveloperToolJobs {
 		Assert.True(Guid.TryParse(play.ModelCenter.CampaignId, out campaign));
 
 		StaffViewModel staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 		play.Send("RequestRaiseFunds");
 		play.Send("RaiseFundsView.ExecuteDoRaiseFunds");
 		GameEventViewModel tracked = play.Scene.Get<GameTrackerView>().GameTracker.GameEvents.Last();
@@ -95,7 +95,7 @@ public class DeveloperToolJobs {
 			Assert.Equal(play.Scene.Get<EventDataCenter>().Entries.Where(e => e.Enabled).Select(e => e.EventId).OrderBy(id => id, StringComparer.Ordinal), rows.Select(r => r.Id));
 			Component pothole = rows.Single(r => r.Id == "PotholeCrisis").GetComponent(typeof(GameSignals).Assembly.GetType("Game.EventRowEntry"));
 			Assert.Contains(pothole.GetComponentsInChildren<Text>(), t => t.text == "PotholeCrisis");
-			Play.Field<InputField>(menu, "filterField").text = "pothole"; // typed in the filter field, then applied
+			play.Send("EventsMenuView.filterField=pothole"); // typed in the filter field, then applied
 			play.Send("EventsMenuView.ApplyFilter");
 			Assert.Equal(new[] { "PotholeCrisis" }, rows.Where(r => r.gameObject.activeSelf).Select(r => r.Id));
 			play.Send("EventRowEntry.Load"); // the row shown

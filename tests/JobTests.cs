@@ -87,8 +87,7 @@ public class PresentationJobs {
 		play.Send("OpenGameMenu");
 		play.Seconds(1);
 		Assert.True(play.Dispatched("PauseWorld"));
-		Component menu = play.Scene.Get("GameMenuHandler"); // the music slider sets its MusicVolume
-		menu.GetType().GetProperty("MusicVolume").SetValue(menu, 0.25f);
+		play.Send("GameMenuHandler.musicVolumeSlider=0.25");
 		Assert.Equal(0.25f, PlayerPrefs.GetFloat("PoliticalAnimals.Settings.MusicVolume"));
 		play.Send("GameMenuHandler.NextLanguage");
 		Assert.True(play.Dispatched("ChangeLanguage"));
@@ -159,17 +158,16 @@ public class PersistenceJobs {
 	// The save panel: the name typed, then Save.
 	static void Save(Play play, string name) {
 		play.Send("OpenSavePanel");
-		Play.Field<InputField>(play.Scene.Get<SavePanelView>(), "inputField").text = name;
+		play.Send("SavePanelView.inputField=" + name);
 		play.Send("SavePanelView.DoSave");
 	}
 
-	// Back to the title screen, the load panel opened and the save's row picked.
+	// Back to the title screen, the load panel opened and the save's name typed.
 	static void PickOnTitleScreen(Play play, string name) {
 		play.Send("GameMenuHandler.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
 		play.Send("OpenLoadPanel");
-		Component row = Play.Field<System.Collections.IList>(play.Scene.Get<LoadPanelView>(), "items").Cast<Component>().Single(r => (string)r.GetType().GetField("fileName").GetValue(r) == name);
-		row.GetType().GetMethod("Select").Invoke(row, new object[] { true });
+		play.Send("LoadPanelView.inputField=" + name);
 	}
 
 	// Each candidate's platform, traits (and captured districts' bonuses) and staff with where they are.
@@ -291,6 +289,8 @@ public class TurnJobs {
 			Play.Field<Text>(election, "statusLabel").text);
 		play.Seconds(2);
 		Assert.Contains(votes1 > votes2 ? "ElectionWon" : "ElectionLose", play.Signals);
+		play.Send("ElectionNewsView.OpenMainMenu"); // its main-menu button: the moral compass in a one-player game
+		play.Until("OpenMoralCompass", 10);
 	}
 }
 
@@ -300,7 +300,7 @@ public class ActionJobs {
 		Play play = Play.HumanTurn();
 		staff = play.Human.StaffList.First(s => s.Type != StaffType.Candidate);
 		district = play.District(staff.CurrentDistrict);
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff);
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
 		play.Send(request);
 		return play;
 	}
@@ -309,7 +309,7 @@ public class ActionJobs {
 	public void B1_PickingAStaffOnTheHudSelectsItAndOpensItsActions() {
 		Play play = Play.HumanTurn();
 		StaffViewModel staff = play.Human.StaffList.Last();
-		play.Dispatch(GameSignals.SELECT_STAFF, "StaffViewModel", staff); // the HUD portrait
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier); // the HUD portrait
 		Assert.Same(staff, play.Scene.Get<StaffSelectionManagerView>().StaffSelectionManager.SelectedStaff);
 		Assert.Contains("OpenActionsPanel", play.Signals.Skip(play.Signals.LastIndexOf("SelectStaff")));
 	}
@@ -337,7 +337,7 @@ public class EventJobs {
 		Assert.Same(play.Human, events.CurrentCandidate);
 		play.Send("OpenEventWindow"); // the event button on the map
 		EventChoiceViewModel choice = events.CurrentEvent.Choices.First(c => c.Selectable);
-		play.Dispatch(GameSignals.PICK_EVENT_CHOICE, "ChoiceId", choice.ChoiceId); // a choice's button
+		play.Send("PickEventChoice ChoiceId=" + choice.ChoiceId); // a choice's button
 		play.Until("EventDone", 30);
 		Assert.Contains(play.Signals.Skip(play.Signals.LastIndexOf("PickEventChoice")), s => s.StartsWith("Event") && s.EndsWith("Changed"));
 	}
