@@ -57,6 +57,7 @@ namespace Host {
 		static string waitingFor, waitedFor;
 		static bool playing;
 		static int idleFrames;
+		static object countStep;
 
 		static MainScene scene;
 
@@ -224,15 +225,24 @@ namespace Host {
 		public static void Settle() {
 			HostLoop.Frame();
 			idleFrames = 0;
-			HostLoop.RunUntil(() => waitingFor != null || WaitingState() || HostLoop.QuitRequested || idleFrames++ >= IdleFrames, MaxFrames);
+			bool settled = HostLoop.RunUntil(() => waitingFor != null || WaitingState() || HostLoop.QuitRequested || Idle(), MaxFrames);
 			if (HostLoop.QuitRequested) {
 				HostLoop.Frames(2);
 				return;
 			}
 			HostLoop.Frames(AfterFrames);
-			if (waitingFor == null && idleFrames > IdleFrames) waitingFor = "the player (nothing moves)";
+			if (waitingFor == null && settled) waitingFor = "the player (nothing moves)";
 			Console.WriteLine("(waiting: " + (waitingFor ?? "nothing more within " + MaxFrames / 30 + " s of game time") + Status() + ")");
 			Hints();
+		}
+
+		// Nothing has happened for IdleFrames: no signal, no step of the election count (its view's state; a district's
+		// undecided voters are counted between two 2 s waits, more than IdleFrames in all with no signal).
+		static bool Idle() {
+			object step = State("ElectionView", "currentState");
+			if (!Equals(step, countStep)) idleFrames = 0;
+			countStep = step;
+			return idleFrames++ >= IdleFrames;
 		}
 
 		// What the player may name in the next line: their staff as their turn begins, the choices of the event window.

@@ -311,6 +311,44 @@ public class TurnJobs {
 		play.Seconds(2);
 		Assert.Contains(Votes("Candidate1Votes") > Votes("Candidate2Votes") ? "ElectionWon" : "ElectionLose", play.Signals);
 	}
+
+	// The start program, the last turn ended as typed, plays on through the count to its Continue button, though a step
+	// of the count may go longer than its 5 s of "nothing moves" without a signal: here a district with no staff (none
+	// acting as it is counted), all the human's, its voters kept home by a power interruption (the bars count down).
+	[Fact]
+	public void E2_TheStartProgramPlaysTheLastTurnsEndOnToTheCountsContinueButton() {
+		Common.Signal.Signal.SignalListener seed = null, lastDay = null;
+		seed = p => { // the same game each run
+			GameSignals.OPEN_TITLE_SCREEN.RemoveListener(seed);
+			UnityEngine.Random.InitState(Play.Seed);
+		};
+		lastDay = p => { // at the human's first turn
+			GameSignals.START_AI_CONTROL.RemoveListener(lastDay);
+			CandidatesManagerViewModel candidates = Object.FindObjectOfType<CandidatesManagerView>().CandidatesManager;
+			candidates.CampaignManager.DayCount = 1;
+			candidates.Candidate2.CommandPoints = 0; // the AI moves no staff
+			DistrictViewModel d = candidates.ParentModelCenter.DistrictsManager.CurrentMapDistricts.OrderBy(x => x.Population)
+				.Last(x => candidates.Candidates.All(c => c.StaffList.All(s => s.CurrentDistrict != x.Identifier)));
+			d.FindReputation(candidates.Candidate1.Identifier).Value = d.Population;
+			d.FindReputation(candidates.Candidate2.Identifier).Value = 0;
+			d.AddElectionDayAction(new PowerInterruptionAction(d, d.Population, 0));
+		};
+		GameSignals.OPEN_TITLE_SCREEN.AddListener(seed);
+		GameSignals.START_AI_CONTROL.AddListener(lastDay);
+		TextReader input = System.Console.In;
+		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\n"));
+		string log;
+		try {
+			log = Play.Log(() => Host.Program.Main(new string[0]));
+		} finally {
+			System.Console.SetIn(input);
+			foreach (KeyValuePair<Common.Signal.Signal, List<Common.Signal.Signal.SignalListener>> heard in World.Listeners()) {
+				heard.Value.RemoveAll(l => l.Method.DeclaringType.FullName.StartsWith("Host.Program")); // the program's own
+			}
+		}
+		log = log.Substring(log.IndexOf("> EndTurnRequested"));
+		Assert.StartsWith("(waiting: ElectionView ShowContinue", log.Substring(log.IndexOf("(waiting:"))); // what the line ran to
+	}
 }
 
 public class ActionJobs {
