@@ -658,7 +658,7 @@ namespace Host {
 		};
 
 		// The actions panel's toggles (ActionsPanelHandler's fields, under its view, in its group: one on at a time, a click
-		// on the one on sends it again): each requests its action when switched on and closes its panel when switched off
+		// on the one on switches it off): each requests its action when switched on and closes its panel when switched off
 		// (ToggleSignalDispatcher), and the action's resolver view greys it (StaffActionsManagerView's field, its display's
 		// toggle). Field, resolver, action.
 		static readonly string[] ActionToggles = {
@@ -674,11 +674,16 @@ namespace Host {
 			if (gift != null) SetField(gift, "defaultSelectedPatronToggle", Member(gift, "patronTabs[0].toggle"));
 			if (panel == null || resolvers == null) return;
 			UnityEngine.UI.ToggleGroup group = (UnityEngine.UI.ToggleGroup)Member(panel, "actionsToggleGroup");
+			group.allowSwitchOff = true; // ActionToggleButtonsHandler switches them all off
 			List<object> actions = new List<object>();
 			for (int i = 0; i + 2 < ActionToggles.Length; i += 3) {
 				UnityEngine.UI.Toggle toggle = (UnityEngine.UI.Toggle)Member(panel, ActionToggles[i]);
 				toggle.transform.SetParent(((GameObject)Member(panel, "view")).transform, false);
 				toggle.group = group;
+				// after the action the game switches it off (its panel closes)
+				foreach (Common.Signal.Signal off in Signals()) {
+					if (off.Name == "ToggleOff" + ActionToggles[i + 2]) off.AddListener(p => toggle.isOn = false);
+				}
 				string close = "Close" + ActionToggles[i + 2] + "ActionPanel";
 				Component dispatcher = toggle.gameObject.AddComponent(TypeNamed("Game.ToggleSignalDispatcher"));
 				SetField(dispatcher, "signalOnTrue", "Request" + ActionToggles[i + 2]);

@@ -65,7 +65,8 @@ public class CandidateActionJobs {
 		StaffViewModel target = play.Ai.StaffList.Last();
 		target.CurrentDistrict = d.Identifier;
 		int money = play.Human.Money;
-		play.Send("RequestExpel"); // the target toggles show the opponent's staff in the district, the first one on
+		play.Send("RequestExpel"); // off, and on again: the target toggles show the opponent's staff in the district, the first one on
+		play.Send("RequestExpel");
 		int price = play.Scene.Get<ExpelView>().Expel.Budget;
 		play.Send("ExpelView.ExecuteDoExpel");
 		Assert.Contains(target.CurrentDistrict, d.Neighbors);

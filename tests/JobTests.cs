@@ -362,6 +362,7 @@ public class ActionJobs {
 		int raised = play.Human.Money - money;
 		Assert.True(raised > 0);
 		Assert.Equal(available - raised, d.FindFunds(play.Human.Identifier).Available);
+		Assert.False(Host.Program.Type(play.Scene, "RaiseFundsView.ExecuteDoRaiseFunds")); // its toggle off, the panel closed: raised once
 	}
 }
 

@@ -197,6 +197,7 @@ public class StaffActionJobs {
 		play.Send("RequestTerrorize");
 		Assert.False(Play.Field<Button>(panel, "executeButton").interactable); // GO off: too dear
 		play.Human.Money = 50000;
+		play.Send("RequestTerrorize"); // off, and on again
 		play.Send("RequestTerrorize");
 		Assert.True(Play.Field<Button>(panel, "executeButton").interactable);
 		int money = play.Human.Money, corrupt = play.Human.ScandalousActionCount, price = panel.Terrorize.Budget;
