@@ -300,9 +300,11 @@ namespace Host {
 		// ---- What the scene's widgets give besides a signal's strings and a parameterless click ----
 
 		// A line of the player's input (see the top of the file), as the scene's widgets give it; false if nothing took it:
-		// a hidden or greyed out widget (a line says so), a name the scene doesn't have or the game's error (logged).
+		// a hidden or greyed out widget or one under a tutorial's cover (a line says so), a name the scene doesn't have or
+		// the game's error (logged).
 		public static bool Type(MainScene scene, string line) {
 			Program.scene = scene;
+			if (scene.Covered(line)) return false;
 			return Input(line) ?? scene.Send(line);
 		}
 

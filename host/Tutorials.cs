@@ -71,6 +71,19 @@ namespace Host {
 			return false;
 		}
 
+		// A tutorial's raised cover takes the pointer: a click on anything but its own panel (its buttons, CloseTutorial)
+		// does nothing; true, with a line saying so, if the line's widget lies under it.
+		public bool Covered(string line) {
+			foreach (Component panel in Object.FindObjectsOfType(TypeNamed("Game.TutorialPanelBehaviour"))) {
+				if (!((Image)Member(panel, "cover")).raycastTarget) continue;
+				string first = Words(line)[0];
+				Component target = first.LastIndexOf('.') > 0 ? Active(first.Substring(0, first.LastIndexOf('.'))) : null;
+				if (first == "CloseTutorial" || (target != null && target.transform.root == panel.transform.root)) return false;
+				return !Says("The tutorial covers the screen (TutorialSetPanel.Next, CloseTutorial); nothing done.");
+			}
+			return false;
+		}
+
 		// The open tutorial's header and page, as the player reads them (null if none is open).
 		public static string OpenTutorial() {
 			Component pages = Active("TutorialSetPanel");

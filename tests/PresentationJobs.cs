@@ -68,6 +68,7 @@ public class EndAndPresentationJobs {
 		Assert.Equal(Game.LocalizationCenter.GetTranslation("Tutorial/CandidateGeneration.1"), Page());
 		play.Dispatch(GameSignals.TUTORIAL_OVERLAY); // one at a time
 		Assert.False(Loaded("Tutorial.Overlay"));
+		Assert.False(Host.Program.Type(play.Scene, "CandidateSelectionSetupView.DoNext")); // under its cover
 		play.Send("CloseTutorial"); // its panel's button
 		play.Until("UnloadTutorial", 5);
 		play.Seconds(0.1f);
@@ -96,8 +97,7 @@ public class EndAndPresentationJobs {
 		Assert.True(play.Campaign.IsTutorialMode);
 		Assert.Equal(GameVariablesQuery.GetInt("NumberOfDays"), play.Campaign.DayCount);
 		Assert.False(save.interactable);
-		play.Seconds(1);
-		play.Send("CloseTutorial");
+		play.CloseTutorial();
 		foreach (string step in new[] { "CandidateSelectionSetupView.DoNext", "MapSelectionView.DoNext", "PlatformSelectionView.DoRandom", "PlatformSelectionView.DoNext",
 				"StaffSelectionView.DoNext", "DifficultySettingsView.DoPlay" }) {
 			play.Send(step);
@@ -196,6 +196,7 @@ public class EndAndPresentationJobs {
 		play.Send("StartNewOnePlayerGame");
 		play.Until("CloseTitleScreen", 5); // the transition's fade
 		Assert.Equal("Normal", Cursor.Texture.name);
+		play.CloseTutorial();
 		// the island step's concern icon: the pointer enters and leaves it (its EventTrigger calls the dispatcher)
 		play.Send("CandidateSelectionSetupView.DoNext");
 		ConcernIconDisplay display = (ConcernIconDisplay)Play.Field<Array>(play.Scene.Get<MapSelectionView>(), "concernIconDisplays").GetValue(0);

@@ -13,6 +13,7 @@ public class SetupWizardJobs {
 		Play play = Play.Title();
 		play.Send("StartNewOnePlayerGame");
 		play.Until("Tutorial.CandidateGeneration", 10);
+		play.CloseTutorial();
 		return play;
 	}
 
@@ -191,6 +192,7 @@ public class SetupWizardJobs {
 		Play play = Play.Title();
 		play.Send("StartNewTwoPlayerGame");
 		play.Until("StartUiSetup", 10);
+		play.CloseTutorial();
 		Assert.Equal(SetupMode.TwoPlayer, play.ModelCenter.SetupMode);
 		Assert.Equal(new[] { "Human", "Human" }, play.Candidates.Candidates.Select(c => c.PlayerType).ToArray());
 		play.Send("HotseatMapSelectionSetupView.SelectNextMap");
