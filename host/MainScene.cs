@@ -639,6 +639,7 @@ namespace Host {
 			"StaffPaySalaryDisplay", "yesToggle", "WillPay", "StaffPaySalaryDisplay", "yesToggle", "PayStaffSalaryView.ToggleStaffToPay",
 			"PayStaffSalaryView", "executeButton", "ProceedPayment",
 			"SortieView", "concernToggles[0]", "set_ToggleConcern1", "SortieView", "concernToggles[1]", "set_ToggleConcern2",
+			"StaffSelectButton", "button", "Select",
 			"CampaignView", "concernToggles[0]", "set_ToggleConcern1", "CampaignView", "concernToggles[1]", "set_ToggleConcern2",
 			"GiftView", "patronTabs[0].toggle", "TogglePatronAt(0)", "GiftView", "patronTabs[1].toggle", "TogglePatronAt(1)",
 			"GiftView", "patronTabs[2].toggle", "TogglePatronAt(2)", "StaffActionBudgetHandler", "budgetSlider", "set_Budget",
@@ -1052,6 +1053,7 @@ namespace Host {
 			"CapturedNotificationView", "reputationChangeLabels", 2, "CapturedNotificationView", "patronDisplays", 3,
 			"LostSupportNotificationView", "reputationChangeLabels", 2, "LostSupportNotificationView", "patronDisplays", 3,
 			"TurnIntermissionHandler", "intermissions", 2, "TurnIntermissionHandler", "displays", 2, "ReplaceStaffView", "staffDisplays", 3,
+			"StaffSelectionManagerHudView", "staffSelectButtons", 4,
 		};
 
 		void SetCounts(GameObject root) {

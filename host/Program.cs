@@ -318,6 +318,11 @@ namespace Host {
 				if (signal != null) {
 					// the scene's buttons' signals with text alone, and a click on a district, go through them (MainScene.Send)
 					if ((GameSignals.HasSignal(words[0]) || signal == GameSignals.DISTRICT_SELECTED) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return null;
+					// the current candidate's staff: a click on their HUD portrait (it switches the actions panel's toggles off first)
+					object staff = signal == GameSignals.SELECT_STAFF && words.Length == 2 ? Named(typeof(StaffViewModel), words[1].Substring(words[1].IndexOf('=') + 1)) : null;
+					foreach (StaffSelectButton portrait in UnityEngine.Object.FindObjectsOfType<StaffSelectButton>()) {
+						if (staff != null && portrait.Staff == staff) return MainScene.Click((UnityEngine.UI.Selectable)MainScene.Member(portrait, "button"), line);
+					}
 					signal.ClearParameters();
 					foreach (string w in words.Skip(1)) {
 						int eq = w.IndexOf('=');

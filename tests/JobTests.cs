@@ -346,10 +346,13 @@ public class ActionJobs {
 	[Fact]
 	public void B1_PickingAStaffOnTheHudSelectsItAndOpensItsActions() {
 		Play play = Play.HumanTurn();
+		play.Send("SelectStaff StaffViewModel=0");
+		play.Send("RequestRaiseFunds");
 		StaffViewModel staff = play.Human.StaffList.Last();
 		play.Send("SelectStaff StaffViewModel=" + staff.Identifier); // the HUD portrait
 		Assert.Same(staff, play.Scene.Get<StaffSelectionManagerView>().StaffSelectionManager.SelectedStaff);
 		Assert.Contains("OpenActionsPanel", play.Signals.Skip(play.Signals.LastIndexOf("SelectStaff")));
+		Assert.True(play.Dispatched("CloseRaiseFundsActionPanel")); // the portrait switched the last staff's action off
 	}
 
 	[Fact]
