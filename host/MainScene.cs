@@ -28,7 +28,6 @@ namespace Host {
 		readonly Dictionary<Type, Component> byType = new Dictionary<Type, Component>();
 		readonly List<Component> sceneComponents = new List<Component>();
 		readonly HashSet<Component> wired = new HashSet<Component>();
-		SignalDispatcher buttons;
 
 		static readonly Assembly GameAssembly = typeof(MainSceneManager).Assembly;
 		const BindingFlags InstanceFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -44,60 +43,36 @@ namespace Host {
 			GameSignals.OPEN_TITLE_SCREEN.Dispatch();
 		}
 
-		// A player's input, as the scene's buttons give it:
-		//  - "SignalName" or "SignalName Key=Value ...": the signal by name with those string parameters (SignalDispatcher);
-		//    a value in double quotes may hold spaces (Sql="INSERT INTO ..."); the title's buttons that start a game send
-		//    the game's mode too (TitleButtons); an action's request is a click on its toggle (ToggleSignalDispatcher),
-		//    "DistrictSelected DistrictId=ID" one on that district of the map (DistrictSelection);
-		//  - "Type.Method" or "Type[i].Method": a click on the button that calls that public parameterless method of the
-		//    (i-th, from 0) active component of that type (where the scene has no such button, the method is called).
-		// The game's errors are logged; false if the line names nothing or its widget is hidden or greyed out.
+		// A player's input, as the scene's widgets give it:
+		//  - "SignalName": a click on the widget that sends that signal (SignalWidget: a button, a toggle switched on, or
+		//    off for its Close... twin, the modal's choice); "DistrictSelected DistrictId=ID" a click on that district of
+		//    the map (DistrictSelection);
+		//  - "Type.Method", "Type.Method(1)" or "Type[i].Method": a click on the button that calls that method of the
+		//    component (the (i-th, from 0) active one; without an index, the one whose button is shown).
+		// The game's errors are logged; false if the line names no widget or its widget is hidden, greyed out or covered.
 		public bool Send(string line) {
 			try {
 				string[] words = Words(line);
-				if (TitleButton(words[0])) return true;
 				if (words[0] == "DistrictSelected" && words.Length == 2 && words[1].StartsWith("DistrictId=")) return SelectDistrict(words[1].Substring(11));
-				UnityEngine.UI.Selectable toggle = SignalToggle(words[0]);
-				if (toggle != null && words.Length == 1) return Click(toggle, words[0]);
-				if (GameSignals.HasSignal(words[0])) {
-					Common.NamedStringMap parameters = new Common.NamedStringMap();
-					for (int i = 1; i < words.Length; i++) {
-						int eq = words[i].IndexOf('=');
-						Common.NamedString p = new Common.NamedString();
-						p.Name = eq < 0 ? words[i] : words[i].Substring(0, eq);
-						p.Value = eq < 0 ? "" : words[i].Substring(eq + 1);
-						parameters.Add(p);
+				if (words.Length == 1 && GameSignals.HasSignal(words[0])) {
+					UnityEngine.UI.Selectable widget = SignalWidget(words[0]);
+					if (widget == null) return Says("No button sends " + line + " now; nothing done.");
+					UnityEngine.UI.Toggle toggle = widget as UnityEngine.UI.Toggle;
+					if (toggle != null && toggle.isOn == ((string)Member(toggle.GetComponent(TypeNamed("Game.ToggleSignalDispatcher")), "signalOnTrue") == line)) {
+						return Says(line + ": its toggle is " + (toggle.isOn ? "on" : "off") + " already; nothing done.");
 					}
-					buttons.signalToDispatch = words[0];
-					SetField(buttons, "stringParameters", parameters);
-					buttons.DispatchSignal();
-					return true;
+					return Click(widget, line);
 				}
-				Component target;
-				MethodInfo click = Button(line, out target);
-				if (click == null) {
-					Debug.LogError("No signal or button named " + line + " (signals are GameSignals' names, e.g. RequestQuickPlay; buttons Type.Method).");
+				UnityEngine.UI.Selectable button = Button(line);
+				if (button == null) {
+					Debug.LogError("No signal or button named " + line + " (signals are the scene's buttons' GameSignals names, e.g. RequestQuickPlay; buttons Type.Method).");
 					return false;
 				}
-				UnityEngine.UI.Selectable button = Calling(target, click.Name);
-				if (button != null) return Click(button, line);
-				click.Invoke(target, null);
-				return true;
+				return Click(button, line);
 			} catch (Exception e) {
 				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
 				return false;
 			}
-		}
-
-		// The toggle that requests an action (its ToggleSignalDispatcher sends the signal when it is switched on): the
-		// shown one if several do; null if none.
-		UnityEngine.UI.Selectable SignalToggle(string signal) {
-			UnityEngine.UI.Selectable found = null;
-			foreach (Component c in Root.GetComponentsInChildren<Component>(true)) {
-				if (c.GetType().Name != "ToggleSignalDispatcher" || (string)Member(c, "signalOnTrue") != signal) continue;
-				if (found == null || !found.IsActive()) found = c.GetComponent<UnityEngine.UI.Toggle>();
-			}
-			return found;
 		}
 
 		// A click on a district of the island's map: the districts take it while the map asks for one (the actions panel's
@@ -113,7 +88,27 @@ namespace Host {
 				return false;
 			}
 			if (!district.Selectable) return Says(id + " is greyed out on the map; nothing done.");
-			district.GetComponent<BoundedTouchRoutines>().NotifyTouchReleasedInside();
+			return Touch(district, id);
+		}
+
+		// A click on a district of the map outside a selection (DistrictWorldSelection: its info panel); an id the
+		// island's map doesn't have is refused.
+		public bool SelectDistrictInWorld(string id) {
+			DistrictsManagerView districts = Get<DistrictsManagerView>();
+			Component world = districts == null || districts.DistrictsManager.FindDistrictInCurrentMap(id) == null ? null
+				: Root.GetComponentsInChildren<DistrictWorldSelection>(true).FirstOrDefault(w => ((DistrictVisualElements)Member(w, "districtVisual")).DistrictId == id);
+			if (world == null) return Says("No district " + id + " on the island's map; nothing done.");
+			return Touch(world, id);
+		}
+
+		// A touch on a world widget (BoundedTouchRoutines): false, with a line, if it is hidden, covered by a panel, or
+		// its input layer takes no input now (a layer pushed over it: a dialog, the district selection, a fade).
+		bool Touch(Component touchable, string what) {
+			if (!touchable.gameObject.activeInHierarchy) return Says(what + " is hidden now; nothing done.");
+			string cover = CoveredBy(touchable);
+			if (cover != null) return Says(what + " is covered by " + cover + " (shown over it); nothing done.");
+			if (touchable.GetComponents<InputProcessor>().Any(p => !p.enabled)) return Says(what + " takes no clicks now (a dialog or a selection is over the map); nothing done.");
+			touchable.GetComponent<BoundedTouchRoutines>().NotifyTouchReleasedInside();
 			return true;
 		}
 
@@ -122,28 +117,45 @@ namespace Host {
 			return false;
 		}
 
-		// The widget whose event calls that member of the component ("Method", "Method(1)"), or null.
+		// The widget whose event calls that member of the component ("Method", "Method(1)"), or null. A copy of a prefab
+		// (a tool's row) gets its widgets' events as the scene's objects have theirs (SceneEvents).
 		public UnityEngine.UI.Selectable Calling(Component target, string call) {
+			if (!eventsWired.Contains(target)) SceneEvents(target.gameObject);
 			UnityEngine.UI.Selectable widget;
 			return calls.TryGetValue((target, call.Replace(" ", "")), out widget) ? widget : null;
 		}
 
 		readonly Dictionary<(Component, string), UnityEngine.UI.Selectable> calls = new Dictionary<(Component, string), UnityEngine.UI.Selectable>();
+		readonly HashSet<Component> eventsWired = new HashSet<Component>();
+
+		// The button that calls the method a line names ("Type.Method", "Type.Method(1)", "Type[i].Method"): the (i-th,
+		// from 0) active component's, or without an index the shown one of the type's; null if none.
+		UnityEngine.UI.Selectable Button(string line) {
+			int paren = line.IndexOf('('), dot = line.LastIndexOf('.', paren < 0 ? line.Length - 1 : paren);
+			Type type = dot <= 0 ? null : ComponentType(line.Substring(0, dot).Split('[')[0]);
+			if (type == null) return null;
+			IEnumerable<Component> targets = line.Substring(0, dot).EndsWith("]") ? new[] { Active(line.Substring(0, dot)) }
+				: Root.GetComponentsInChildren<Component>(true).Where(type.IsInstanceOfType).Concat(UnityEngine.Object.FindObjectsOfType(type).Cast<Component>());
+			UnityEngine.UI.Selectable found = null;
+			foreach (Component target in targets) {
+				UnityEngine.UI.Selectable widget = target == null ? null : Calling(target, line.Substring(dot + 1));
+				if (widget != null && (found == null || !found.IsActive())) found = widget;
+			}
+			return found;
+		}
 
 		// A click on a button or toggle, as the player's pointer gives it: false, with a line saying so, if it is hidden
-		// (its panel closed) or greyed out.
-		public static bool Click(UnityEngine.UI.Selectable widget, string what) {
-			if (!widget.IsActive()) return Says(what + " is hidden now; nothing done.");
-			if (!widget.interactable) return Says(what + " is greyed out; nothing done.");
+		// (its panel closed), greyed out or covered by a panel over it.
+		public bool Click(UnityEngine.UI.Selectable widget, string what) {
+			if (!Takes(widget, what)) return false;
 			((UnityEngine.EventSystems.IPointerClickHandler)widget).OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
 			return true;
 		}
 
 		// Typing into a text field (its edit ended, as Enter does), dragging a slider or setting a toggle: the widget's
-		// events raised as the player's would; false, with a line, if it is hidden or greyed out.
-		public static bool Enter(UnityEngine.UI.Selectable widget, string value, string what) {
-			if (!widget.IsActive()) return Says(what + " is hidden now; nothing done.");
-			if (!widget.interactable) return Says(what + " is greyed out; nothing done.");
+		// events raised as the player's would; false, with a line, if it is hidden, greyed out or covered.
+		public bool Enter(UnityEngine.UI.Selectable widget, string value, string what) {
+			if (!Takes(widget, what)) return false;
 			UnityEngine.UI.InputField field = widget as UnityEngine.UI.InputField;
 			if (field != null) {
 				field.text = value;
@@ -153,10 +165,14 @@ namespace Host {
 			return true;
 		}
 
-		static MethodInfo Button(string line, out Component target) {
-			int dot = line.LastIndexOf('.');
-			target = dot <= 0 ? null : Active(line.Substring(0, dot));
-			return target == null ? null : target.GetType().GetMethod(line.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+		// Whether the widget takes the pointer now; if not, a line says why.
+		bool Takes(UnityEngine.UI.Selectable widget, string what) {
+			if (!widget.IsActive()) return Says(what + " is hidden now; nothing done.");
+			if (!widget.interactable) return Says(what + " is greyed out; nothing done.");
+			string cover = CoveredBy(widget);
+			if (cover == "the tutorial") return Says("The tutorial covers the screen (TutorialSetPanel.Next, CloseTutorial); nothing done.");
+			if (cover != null) return Says(what + " is covered by " + cover + " (shown over it); nothing done.");
+			return true;
 		}
 
 		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or the engine's) type of that name; null
@@ -217,7 +233,10 @@ namespace Host {
 			SetTypeValues(Prefabs);
 			ShareViewModels();
 			PanelToggles();
+			PlaceInfoToggles();
+			PlaceSignalButtons(Root);
 			SceneEvents(Root);
+			PlaceCovers();
 
 			Root.SetActive(true);
 		}
@@ -300,7 +319,6 @@ namespace Host {
 		// the controllers), then the data the others query in their Awake/Start, then the flow's managers and views.
 		void AddObjects() {
 			Add("MainSceneManager", typeof(MainSceneManager));
-			buttons = (SignalDispatcher)Add("SignalDispatcher", typeof(SignalDispatcher));
 
 			// Static data and services
 			Add("RandomNumberGenerator", typeof(RandomNumberGenerator));
@@ -340,16 +358,34 @@ namespace Host {
 			foreach (string name in SceneBehaviours) Add(name, name);
 			ActionPanels();
 
-			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia, and those holding a view's
-			// widgets: the salary panel, the platform step, the election's newspaper), the modal message, the Quit button's handler.
+			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia, and those holding a
+			// component's widgets: the title screen, the setup steps, the salary panel, the load panel, the game menu, the
+			// command points' question, the election and its newspaper, the moral compass...), the modal message, the Quit
+			// button's handler.
 			foreach (string[] panel in new[] { new[] { "Credits", "OpenCredits", "CloseCredits" },
 					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" },
-					new[] { "PayStaffSalaryView", "OpenStaffSalaryPanel", "CloseStaffSalaryPanel" },
+					new[] { "TitleScreenView", "OpenTitleScreen", "CloseTitleScreen" },
+					new[] { "QuickPlaySettingsView", "OpenQuickPlaySettings", "CloseQuickPlaySettings" },
+					new[] { "AchievementPanelView", "OpenAchievementsPanel", "CloseAchievementsPanel" },
+					new[] { "LoadPanelView", "OpenLoadPanel", "CloseLoadPanel" },
+					new[] { "HotseatMapSelectionSetupView", "OpenHotseatMapSelectionSetup", "CloseHotseatMapSelectionSetup", "StartNewTwoPlayerGame" },
+					new[] { "MapSelectionView", "OpenMapSelectionSetup", "CloseMapSelectionSetup" },
 					new[] { "PlatformSelectionView", "OpenPlatformSelectionSetup", "ClosePlatformSelectionSetup" },
-					new[] { "ElectionNewsView", "OpenElectionPanel", "CloseElectionPanel" } }) {
+					new[] { "StaffSelectionView", "OpenStaffSelectionSetup", "CloseStaffSelectionSetup" },
+					new[] { "DifficultySettingsView", "OpenDifficultySetup", "CloseDifficultySetup" },
+					new[] { "PayStaffSalaryView", "OpenStaffSalaryPanel", "CloseStaffSalaryPanel" },
+					new[] { "UseCommandPointsHandler", "OpenUseCommandPointsPanel", "CloseUseCommandPointsPanel" },
+					new[] { "GameMenuHandler", "OpenGameMenu", "CloseGameMenu" },
+					new[] { "ElectionNewsView", "OpenElectionPanel", "CloseElectionPanel" },
+					new[] { "MoralCompassView", "OpenMoralCompass", "CloseMoralCompass" } }) {
 				Component handler = Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", panel[1], "closeSignal", panel[2]);
-				if (panel[0].EndsWith("View")) viewPanels[panel[0]] = handler;
+				if (TypeOrNull(panel[0]) != null) viewPanels[panel[0]] = handler;
+				// a further signal that opens it (the title's two-player button opens the island step)
+				GameObject root = NewChild(handler.gameObject, "panelRoot");
+				SetField(handler, "panelRoot", root);
+				foreach (string open in panel.Skip(3)) Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", open, "closeSignal", panel[2], "panelRoot", root);
 			}
+			viewPanels["ElectionView"] = viewPanels["ElectionNewsView"]; // the count's screen, under the newspaper
 			Add("ModalMessagePanel", "ModalMessagePanelHandler");
 			// The input layers the game adds its world widgets to (the event button, the staff tokens): a layer pushed over
 			// them (a dialog, the district selection, a fade) takes their input.
@@ -655,19 +691,56 @@ namespace Host {
 			"FabricateView", "executeButton", "ExecuteDoFabricate", "TerrorizeView", "executeButton", "ExecuteDoTerrorize",
 			"SettleView", "executeButton", "ExecuteDoSettle", "InvestigateView", "executeButton", "ExecuteDoInvestigate",
 			"ExpelView", "executeButton", "ExecuteDoExpel", "ReportView", "goButton", "ExecuteDoReport", "PeoplePowerView", "goButton", "ExecuteDoPeoplePower",
-			"InspireView", "goButton", "ExecuteDoInspire",
+			"InspireView", "goButton", "ExecuteDoInspire", "DistractVotersView", "goButton", "ExecuteDoDistractVoters",
+			"PowerInterruptionView", "goButton", "ExecuteDoPowerInterruption",
+			"TerrorizeView", "", "IncreaseBudget", "TerrorizeView", "", "DecreaseBudget", "BlockadeView", "", "IncreaseBudget", "BlockadeView", "", "DecreaseBudget",
+			"PeoplePowerView", "", "DoNext", "PeoplePowerView", "", "DoPrevious",
+			// the setup steps'
+			"CandidateSelectionSetupView", "", "SelectNextCandidate", "CandidateSelectionSetupView", "", "SelectPreviousCandidate",
+			"CandidateSelectionSetupView", "", "DoRandom", "CandidateSelectionSetupView", "nextButton", "DoNext", "CandidateSelectionSetupView", "", "DoPrevious",
+			"MapSelectionView", "mapSelectionButtons[0]", "DoNextMap", "MapSelectionView", "mapSelectionButtons[1]", "DoPreviousMap",
+			"MapSelectionView", "districtNext", "DoNextDistrict", "MapSelectionView", "districtPrev", "DoPreviousDistrict",
+			"MapSelectionView", "", "DoRandom", "MapSelectionView", "nextButton", "DoNext", "MapSelectionView", "", "DoBack",
+			"PlatformSelectionView", "", "IncrementPlatform(0)", "PlatformSelectionView", "", "DecrementPlatform(0)",
+			"PlatformSelectionView", "", "IncrementPlatform(1)", "PlatformSelectionView", "", "DecrementPlatform(1)",
+			"PlatformSelectionView", "", "DoRandom", "PlatformSelectionView", "", "DoBack",
+			"ConcernSelector", "", "SelectNext", "ConcernSelector", "", "SelectPrevious",
+			"StaffTypeSelector", "", "SelectNextStaff", "StaffTypeSelector", "", "SelectPreviousStaff", "StaffTypeSelector", "", "SelectRandomStaff",
+			"StaffSelectionView", "", "DoRandom", "StaffSelectionView", "", "DoNext", "StaffSelectionView", "", "DoBack",
+			"DifficultySettingsView", "", "SelectNextDifficulty", "DifficultySettingsView", "", "SelectPreviousDifficulty",
+			"DifficultySettingsView", "", "SelectNextOpponentType", "DifficultySettingsView", "", "SelectPreviousOpponentType",
+			"DifficultySettingsView", "", "DoPlay", "DifficultySettingsView", "", "DoBack",
+			"StartingFundsSelectionView", "", "SelectNext", "StartingFundsSelectionView", "", "SelectPrevious",
+			"CampaignLengthSelectionView", "", "SelectNext", "CampaignLengthSelectionView", "", "SelectPrevious",
+			"HotseatMapSelectionSetupView", "", "SelectNextMap", "HotseatMapSelectionSetupView", "", "SelectPreviousMap",
+			"HotseatMapSelectionSetupView", "", "Randomize", "HotseatMapSelectionSetupView", "", "GoToNextSetup",
+			"HotseatMapSelectionSetupView", "", "OpenTitleScreen",
+			"QuickPlaySettingsView", "", "SelectNextDifficulty", "QuickPlaySettingsView", "", "SelectPreviousDifficulty",
+			"QuickPlaySettingsView", "", "SeletNextCampaignLength", "QuickPlaySettingsView", "", "SelectPreviousCampaignLength",
+			"QuickPlaySettingsView", "", "SelectNextStartingFunds", "QuickPlaySettingsView", "", "SelectPreviousStartingFunds",
+			// the panels'
+			"ReplaceStaffView", "", "SelectStaff(0)", "ReplaceStaffView", "", "SelectStaff(1)", "ReplaceStaffView", "", "SelectStaff(2)",
+			"ReplaceStaffView", "", "DoReplace", "SavePanelView", "", "DoSave", "LoadPanelView", "", "DoLoad", "LoadPanelView", "", "DoDelete",
+			"ModalMessagePanelHandler", "", "SelectChoice1", "ModalMessagePanelHandler", "", "SelectChoice2",
+			"GameMenuHandler", "", "NextLanguage", "GameMenuHandler", "", "PreviousLanguage", "GameMenuHandler", "inGameControls[0]", "OpenMainMenu",
+			"MoralCompassView", "mainMenuButton", "OpenMainMenu", "LastDaySettingsView", "", "OnClickGo",
+			"TutorialSetPanel", "nextButton", "Next", "TutorialSetPanel", "", "Previous",
+			// the developer's event browser
+			"EventsMenuView", "", "ApplyFilter", "EventRowEntry", "", "Load",
 		};
 
 		// The actions panel's toggles (ActionsPanelHandler's fields, under its view, in its group: one on at a time, a click
 		// on the one on switches it off): each requests its action when switched on and closes its panel when switched off
 		// (ToggleSignalDispatcher), and the action's resolver view greys it (StaffActionsManagerView's field, its display's
-		// toggle). Field, resolver, action.
+		// toggle). Field ("" a toggle of its own), resolver, action.
 		static readonly string[] ActionToggles = {
 			"moveButton", "", "MoveToken", "raiseFundsButton", "raiseFunds", "RaiseFunds", "campaignButton", "rally", "Rally",
 			"sortieButton", "campaign", "Campaign", "giftButton", "gift", "Gift", "bribeButton", "bribe", "Bribe", "blockadeButton", "blockade", "Blockade",
 			"fabricateButton", "fabricate", "Fabricate", "terrorizeButton", "threaten", "Terrorize", "settleButton", "settle", "Settle",
 			"expelButton", "expel", "Expel", "investigateButton", "investigate", "Investigate", "extraMoveButton", "extraMove", "ExtraMove",
 			"reportButton", "report", "Report", "peoplePowerButton", "peoplePower", "PeoplePower", "inspireButton", "inspire", "Inspire",
+			// the election day's actions: toggles the handler doesn't hold (their displays are the resolvers' view's)
+			"", "distractVotersToggleDisplay", "DistractVoters", "", "powerInterruptionToggleDisplay", "PowerInterruption",
 		};
 
 		void PanelToggles() {
@@ -678,7 +751,8 @@ namespace Host {
 			group.allowSwitchOff = true; // ActionToggleButtonsHandler switches them all off
 			List<object> actions = new List<object>();
 			for (int i = 0; i + 2 < ActionToggles.Length; i += 3) {
-				UnityEngine.UI.Toggle toggle = (UnityEngine.UI.Toggle)Member(panel, ActionToggles[i]);
+				UnityEngine.UI.Toggle toggle = ActionToggles[i].Length > 0 ? (UnityEngine.UI.Toggle)Member(panel, ActionToggles[i])
+					: NewChild(panel.gameObject, ActionToggles[i + 2]).AddComponent<UnityEngine.UI.Toggle>();
 				toggle.transform.SetParent(((GameObject)Member(panel, "view")).transform, false);
 				toggle.group = group;
 				// after the action the game switches it off (its panel closes)
@@ -690,8 +764,9 @@ namespace Host {
 				SetField(dispatcher, "signalOnTrue", "Request" + ActionToggles[i + 2]);
 				SetField(dispatcher, "signalOnFalse", GameSignals.HasSignal(close) ? close : "CloseDistrictSelection");
 				if (ActionToggles[i + 1].Length == 0) continue;
-				SetField(((Component)Member(resolvers, ActionToggles[i + 1])).GetComponent<StaffActionToggleDisplay>(), "toggle", toggle);
-				actions.Add(toggle);
+				Component resolver = (Component)Member(resolvers, ActionToggles[i + 1]);
+				SetField(resolver as StaffActionToggleDisplay ?? resolver.GetComponent<StaffActionToggleDisplay>(), "toggle", toggle);
+				if (ActionToggles[i].Length > 0) actions.Add(toggle);
 			}
 			SetField(panel, "actionButtons", actions);
 			// A candidate's unique action shows that action's toggle; Investigate and Expel only a candidate has.
@@ -705,14 +780,23 @@ namespace Host {
 		void SceneEvents(GameObject root) {
 			Dictionary<string, UnityEngine.UI.ToggleGroup> groups = new Dictionary<string, UnityEngine.UI.ToggleGroup>();
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				if (!eventsWired.Add(c)) continue;
+				// the component's own widgets sit under the panel that shows it
+				GameObject shownBy = c.GetType().Assembly == GameAssembly ? PanelRoot(c) : null;
+				foreach (FieldInfo f in shownBy == null ? new FieldInfo[0] : SerializedFields(c.GetType(), typeof(MonoBehaviour))) {
+					UnityEngine.UI.Selectable own = f.GetValue(c) as UnityEngine.UI.Selectable;
+					if (own != null && !Under(own.transform, shownBy)) own.transform.SetParent(shownBy.transform, false);
+				}
 				for (int i = 0; i + 2 < WidgetEvents.Length; i += 3) {
 					if (c.GetType().Name != WidgetEvents[i]) continue;
 					string path = WidgetEvents[i + 1], call = WidgetEvents[i + 2];
-					UnityEngine.UI.Selectable widget = path.Length > 0 ? (UnityEngine.UI.Selectable)Member(c, path) : c.GetComponent<UnityEngine.UI.Selectable>()
-						?? NewChild(c.gameObject, call).AddComponent<UnityEngine.UI.Button>();
+					object member = path.Length > 0 ? Member(c, path) : c.GetComponent<UnityEngine.UI.Selectable>() ?? NewChild(c.gameObject, call).AddComponent<UnityEngine.UI.Button>();
+					GameObject holder = member as GameObject; // a button's object
+					UnityEngine.UI.Selectable widget = holder == null ? (UnityEngine.UI.Selectable)member
+						: holder.GetComponent<UnityEngine.UI.Selectable>() ?? holder.AddComponent<UnityEngine.UI.Button>();
 					GameObject panel = PanelRoot(c);
 					if (panel != null) widget.transform.SetParent(panel.transform, false);
-					if (path.Contains("[")) {
+					if (widget is UnityEngine.UI.Toggle && path.Contains("[")) {
 						string list = c.GetInstanceID() + path.Substring(0, path.IndexOf('['));
 						if (!groups.ContainsKey(list)) groups[list] = c.gameObject.AddComponent<UnityEngine.UI.ToggleGroup>();
 						((UnityEngine.UI.Toggle)widget).group = groups[list];
@@ -720,17 +804,35 @@ namespace Host {
 					Listen(widget, c, call);
 				}
 			}
+			// A view's selectors' buttons also tell the view which of them changed (SelectorLists).
+			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				for (int i = 0; i + 2 < SelectorLists.Length; i += 3) {
+					if (c.GetType().Name != SelectorLists[i]) continue;
+					IList selectors = (IList)Member(c, SelectorLists[i + 1]);
+					for (int n = 0; n < selectors.Count; n++) {
+						foreach (KeyValuePair<(Component, string), UnityEngine.UI.Selectable> each in calls.ToArray()) {
+							if (each.Key.Item1 == selectors[n] && each.Value is UnityEngine.UI.Button) Listen(each.Value, c, SelectorLists[i + 2] + "(" + n + ")", false);
+						}
+					}
+				}
+			}
 		}
 
+		// The views whose selectors' buttons (in the list) also call the view's method with the selector's index: view,
+		// list, method.
+		static readonly string[] SelectorLists = {
+			"StaffSelectionView", "staffSelectors", "OnSelectedStaffChanged", "PlatformSelectionView", "concernSelectors", "OnChangePlatform",
+		};
+
 		// The widget's event calls the component's member (see WidgetEvents).
-		void Listen(UnityEngine.UI.Selectable widget, Component owner, string call) {
+		void Listen(UnityEngine.UI.Selectable widget, Component owner, string call, bool named = true) {
 			int paren = call.IndexOf('('), dot = call.IndexOf('.');
 			Component c = dot < 0 ? owner : Get(call.Substring(0, dot));
 			string name = paren < 0 ? call.Substring(dot + 1) : call.Substring(dot + 1, paren - dot - 1);
 			MethodInfo method = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == name && m.GetParameters().Length < 2);
 			object[] given = paren < 0 ? null : new object[] { int.Parse(call.Substring(paren + 1, call.Length - paren - 2)) };
 			Action<object> run = value => method.Invoke(c, BindingFlags.DoNotWrapExceptions, null, given ?? (method.GetParameters().Length == 0 ? null : new[] { value }), null);
-			calls[(owner, call)] = widget;
+			if (named) calls[(owner, call)] = widget;
 			if (widget is UnityEngine.UI.Button) ((UnityEngine.UI.Button)widget).onClick.AddListener(() => run(null));
 			else if (widget is UnityEngine.UI.Toggle) ((UnityEngine.UI.Toggle)widget).onValueChanged.AddListener(v => run(v));
 			else if (widget is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)widget).onValueChanged.AddListener(v => run(v));
@@ -750,13 +852,20 @@ namespace Host {
 		}
 
 		// The root of the panel that shows the component (or an object above it): a panel handler (GuiPanelHandler) holding
-		// it in a field, or the one placed for its view (AddObjects); null if none.
+		// it in a field, the one placed for its view (AddObjects), a panel handler's own, the root a view shows and hides
+		// itself (OwnRoots), or for the candidate step the setup view's (shown for the one-player game's first step and
+		// each candidate's first in two); null if none.
 		GameObject PanelRoot(Component c) {
 			GuiPanelHandler[] handlers = Root.GetComponentsInChildren<GuiPanelHandler>(true);
 			for (Transform t = c.transform; t != null; t = t.parent) {
 				foreach (Component each in t.GetComponents<Component>()) {
 					Component placed;
 					if (viewPanels.TryGetValue(each.GetType().Name, out placed)) return (GameObject)Member(placed, "panelRoot");
+					if (each.GetType().Name == "CandidateSelectionSetupView") return (GameObject)Member(Get("CandidateSetupView"), "viewRoot");
+					if (each is GuiPanelHandler) return (GameObject)Member(each, "panelRoot");
+					for (int i = 0; i + 1 < OwnRoots.Length; i += 2) {
+						if (each.GetType().Name == OwnRoots[i]) return (GameObject)Member(each, OwnRoots[i + 1]);
+					}
 					foreach (GuiPanelHandler handler in handlers) {
 						foreach (FieldInfo f in SerializedFields(handler.GetType(), typeof(MonoBehaviour))) {
 							if (ReferenceEquals(f.GetValue(handler), each)) return (GameObject)Member(handler, "panelRoot");
@@ -766,6 +875,12 @@ namespace Host {
 			}
 			return null;
 		}
+
+		// The views that show and hide a root of their own: view, the field holding it (the scene holds the panels closed).
+		static readonly string[] OwnRoots = {
+			"SavePanelView", "root", "ReplaceStaffView", "root", "WeekendReportView", "root", "MainInfoHudView", "viewRoots[0]",
+			"CandidateSetupView", "background",
+		};
 
 		readonly Dictionary<string, Component> viewPanels = new Dictionary<string, Component>();
 
@@ -782,6 +897,11 @@ namespace Host {
 				Component e = Child(manager.gameObject, districts[i], TypeNamed("DistrictVisualElements"));
 				Attach(e.gameObject, TypeNamed("DistrictSelection"));
 				SetField(Child(e.gameObject, "RightClick", TypeNamed("Game.MoveToDistrictOnRightClick")), "districtVisual", e); // the right button's
+				// a click on the district in the world (its info panel), in the world's input layer
+				Component world = Child(e.gameObject, "WorldSelection", TypeNamed("Game.DistrictWorldSelection"));
+				SetField(world, "districtVisual", e);
+				Attach(world.gameObject, typeof(InputProcessor));
+				worldElements.Add(Attach(world.gameObject, typeof(InputLayerElement)));
 				e.transform.localPosition = new Vector3(i % 4 * 4f, i / 4 * 4f, 0f);
 				SetField(e, "districtId", districts[i]);
 				SetField(e, "texturedSpriteName", districts[i] + "Textured");
@@ -791,7 +911,10 @@ namespace Host {
 				elements.Add(e);
 			}
 			SetField(manager, "elements", elements);
+			Set("InputLayer", "elements", worldElements);
 		}
+
+		readonly List<object> worldElements = new List<object>();
 
 		// ---- Prefab pools ----
 
@@ -1012,8 +1135,13 @@ namespace Host {
 			Component hotseat = Get("HotseatMapSelectionSetupView");
 			if (hotseat != null) {
 				SetField((Component)Many(hotseat, "startingFundsSelectionViews", 2)[1], "candidateIndex", 1);
-				SetField(hotseat, "guiPanelHandler", Add("HotseatMapSelectionPanel", "SignalledGuiPanelHandler",
-					"openSignal", "OpenHotseatMapSelectionSetup", "closeSignal", "CloseHotseatMapSelectionSetup"));
+				SetField(hotseat, "guiPanelHandler", viewPanels["HotseatMapSelectionSetupView"]);
+				// its own campaign length selector (the difficulty step's sits in that step, below)
+				SetField(hotseat, "campaignLengthView", NewChild(hotseat.gameObject, "campaignLengthView", TypeNamed("CampaignLengthSelectionView"), 0));
+			}
+			// The difficulty step holds the one-player game's starting funds and campaign length selectors.
+			foreach (string selector in new[] { "StartingFundsSelectionView", "CampaignLengthSelectionView" }) {
+				if (Get(selector) != null && Get("DifficultySettingsView") != null) Get(selector).transform.SetParent(Get("DifficultySettingsView").transform, false);
 			}
 			Set("GameTheme", "colors", new List<object> { Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate1Color", "color", new Color(0.2f, 0.4f, 1f, 1f)),
 				Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate2Color", "color", new Color(1f, 0.3f, 0.2f, 1f)) });
@@ -1053,7 +1181,7 @@ namespace Host {
 			"CapturedNotificationView", "reputationChangeLabels", 2, "CapturedNotificationView", "patronDisplays", 3,
 			"LostSupportNotificationView", "reputationChangeLabels", 2, "LostSupportNotificationView", "patronDisplays", 3,
 			"TurnIntermissionHandler", "intermissions", 2, "TurnIntermissionHandler", "displays", 2, "ReplaceStaffView", "staffDisplays", 3,
-			"StaffSelectionManagerHudView", "staffSelectButtons", 4,
+			"StaffSelectionManagerHudView", "staffSelectButtons", 4, "MapSelectionView", "mapSelectionButtons", 2,
 		};
 
 		void SetCounts(GameObject root) {
@@ -1238,7 +1366,7 @@ namespace Host {
 		}
 
 		// A component type of the game, else of the engine (stand-in), by its name.
-		static Type ComponentType(string name) {
+		public static Type ComponentType(string name) {
 			return TypeOrNull(name) ?? Named(typeof(GameObject).Assembly, name);
 		}
 

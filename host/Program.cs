@@ -52,7 +52,7 @@ namespace Host {
 		// The signals by which the game asks the player for something: it waits for input after them.
 		static readonly Common.Signal.Signal[] WaitingSignals = {
 			GameSignals.OPEN_TITLE_SCREEN, GameSignals.START_AI_CONTROL, GameSignals.OPEN_STAFF_SALARY_PANEL, GameSignals.OPEN_WEEKEND_REPORT,
-			GameSignals.OPEN_EVENT_WINDOW, GameSignals.ELECTION_COUNT_DONE, GameSignals.OPEN_MORAL_COMPASS,
+			GameSignals.OPEN_EVENT_WINDOW, GameSignals.ELECTION_COUNT_DONE,
 		};
 
 		// States in which a scene component waits for a button (component type, its state field, the state).
@@ -166,6 +166,12 @@ namespace Host {
 			string turn = TurnWaiting();
 			if (turn != null) {
 				waitingFor = turn;
+				return true;
+			}
+			// the moral compass waits for its main-menu button, shown once its verdict is counted
+			GameObject compass = (GameObject)MainScene.Member(scene.Get("MoralCompassView"), "mainMenuButton");
+			if (compass != null && compass.activeInHierarchy) {
+				waitingFor = "MoralCompassView.OpenMainMenu";
 				return true;
 			}
 			for (int i = 0; i + 2 < WaitingStates.Length; i += 3) {
@@ -300,11 +306,9 @@ namespace Host {
 		// ---- What the scene's widgets give besides a signal's strings and a parameterless click ----
 
 		// A line of the player's input (see the top of the file), as the scene's widgets give it; false if nothing took it:
-		// a hidden or greyed out widget or one under a tutorial's cover (a line says so), a name the scene doesn't have or
-		// the game's error (logged).
+		// a hidden, greyed out or covered widget (a line says so), a name the scene doesn't have or the game's error (logged).
 		public static bool Type(MainScene scene, string line) {
 			Program.scene = scene;
-			if (scene.Covered(line)) return false;
 			return Input(line) ?? scene.Send(line);
 		}
 
@@ -313,46 +317,41 @@ namespace Host {
 		static bool? Input(string line) {
 			try {
 				string[] words = MainScene.Words(line);
-				// any of GameSignals' signals by its name (not only those the buttons may name)
-				Common.Signal.Signal signal = MainScene.Signals().FirstOrDefault(s => s.Name == words[0]);
-				if (signal != null) {
-					// the scene's buttons' signals with text alone, and a click on a district, go through them (MainScene.Send)
-					if ((GameSignals.HasSignal(words[0]) || signal == GameSignals.DISTRICT_SELECTED) && !words.Skip(1).Any(w => ViewModelType(w.Split('=')[0]) != null)) return null;
+				string value = words.Length == 2 ? words[1].Substring(words[1].IndexOf('=') + 1) : null;
+				if (words[0] == GameSignals.SELECT_STAFF.Name && value != null) {
 					// the current candidate's staff: a click on their HUD portrait (it switches the actions panel's toggles off first)
-					object staff = signal == GameSignals.SELECT_STAFF && words.Length == 2 ? Named(typeof(StaffViewModel), words[1].Substring(words[1].IndexOf('=') + 1)) : null;
+					StaffViewModel staff = Staff(value);
 					foreach (StaffSelectButton portrait in UnityEngine.Object.FindObjectsOfType<StaffSelectButton>()) {
-						if (staff != null && portrait.Staff == staff) return MainScene.Click((UnityEngine.UI.Selectable)MainScene.Member(portrait, "button"), line);
+						if (staff != null && portrait.Staff == staff) return scene.Click((UnityEngine.UI.Selectable)MainScene.Member(portrait, "button"), line);
 					}
+					return Says("No portrait of " + value + " on the HUD now (the current candidate's staff); nothing done.");
+				}
+				if (words[0] == GameSignals.PICK_EVENT_CHOICE.Name && value != null) {
+					// the event window's choice: a click on its button
+					foreach (Component choice in UnityEngine.Object.FindObjectsOfType(MainScene.ComponentType("ChoiceDisplay"))) {
+						EventChoiceViewModel model = MainScene.Member(choice, "choiceModel") as EventChoiceViewModel;
+						if (model != null && model.ChoiceId == value) return scene.Click((UnityEngine.UI.Selectable)MainScene.Member(choice, "selectChoiceButton"), line);
+					}
+					return Says("No choice " + value + " in an open event window; nothing done.");
+				}
+				// a click on a district of the map, outside a selection (its info panel)
+				if (words[0] == GameSignals.DISTRICT_SELECTED_IN_WORLD.Name && value != null) return scene.SelectDistrictInWorld(value);
+				if (words[0] == GameSignals.EXECUTE_NON_QUERY.Name) {
+					// a developer tool's own signal (the database service's), which no widget and no game code sends
+					Common.Signal.Signal signal = GameSignals.EXECUTE_NON_QUERY;
 					signal.ClearParameters();
-					foreach (string w in words.Skip(1)) {
-						int eq = w.IndexOf('=');
-						string key = eq < 0 ? w : w.Substring(0, eq), value = eq < 0 ? "" : w.Substring(eq + 1);
-						Type type = ViewModelType(key);
-						signal.AddParameter(key, type == null ? value : Named(type, value));
-					}
+					foreach (string w in words.Skip(1)) signal.AddParameter(w.Substring(0, Math.Max(w.IndexOf('='), 0)), w.Substring(w.IndexOf('=') + 1));
 					signal.Dispatch();
 					return true;
 				}
-				int paren = line.IndexOf('('), equals = line.IndexOf('=');
-				if (paren > 0 && line.EndsWith(")") && (equals < 0 || paren < equals)) {
-					int dot = line.LastIndexOf('.', paren);
-					Component target = Target(line.Substring(0, dot));
-					string[] args = line.Substring(paren + 1, line.Length - paren - 2).Split(',').Select(a => a.Trim()).Where(a => a.Length > 0).ToArray();
-					// a widget wired to call it so (a patron's toggle...), else the method called as a widget would
-					UnityEngine.UI.Selectable widget = scene.Calling(target, line.Substring(dot + 1, paren - dot - 1) + "(" + string.Join(",", args) + ")");
-					if (widget != null) return MainScene.Click(widget, line);
-					MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-						.First(m => m.Name == line.Substring(dot + 1, paren - dot - 1) && m.GetParameters().Length == args.Length);
-					method.Invoke(target, method.GetParameters().Select((p, i) => Value(p.ParameterType, args[i])).ToArray());
-					return true;
-				}
-				if (equals > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < equals) {
+				int equals = line.IndexOf('='), paren = line.IndexOf('(');
+				if (equals > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < equals && (paren < 0 || paren > equals)) {
 					// only a text field, slider or toggle the component holds (its field, a list's entry, a field's field)
 					int dot = line.IndexOf('.');
 					Component target = Target(line.Substring(0, dot));
-					string name = line.Substring(dot + 1, equals - dot - 1).Trim(), value = line.Substring(equals + 1).Trim();
+					string name = line.Substring(dot + 1, equals - dot - 1).Trim();
 					UnityEngine.UI.Selectable widget = MainScene.Member(target, name) as UnityEngine.UI.Selectable;
-					if (widget is UnityEngine.UI.InputField || widget is UnityEngine.UI.Slider || widget is UnityEngine.UI.Toggle) return MainScene.Enter(widget, value, line);
+					if (widget is UnityEngine.UI.InputField || widget is UnityEngine.UI.Slider || widget is UnityEngine.UI.Toggle) return scene.Enter(widget, line.Substring(equals + 1).Trim(), line);
 					throw new ArgumentException(target.GetType().Name + " has no text field, slider or toggle " + name + " (e.g. inputField, budgetHandler.budgetSlider, concernToggles[1])");
 				}
 				return null;
@@ -362,6 +361,11 @@ namespace Host {
 			}
 		}
 
+		static bool Says(string line) {
+			Console.WriteLine(line);
+			return false;
+		}
+
 		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or Unity's) type of that name.
 		static Component Target(string typeName) {
 			Component target = MainScene.Active(typeName);
@@ -369,40 +373,15 @@ namespace Host {
 			return target;
 		}
 
-		// The game's view-model type a parameter is named after (StaffViewModel...), or null.
-		static Type ViewModelType(string name) {
-			Type type = typeof(MainSceneManager).Assembly.GetType("Game." + name) ?? typeof(MainSceneManager).Assembly.GetType(name);
-			return type != null && (type == typeof(StaffViewModel) || type == typeof(CandidateViewModel) || type == typeof(DistrictViewModel)) ? type : null;
-		}
-
-		// A typed argument from its text: numbers, true/false, enum names, text, or an object the value names.
-		static object Value(Type type, string text) {
-			if (type == typeof(string)) return text;
-			if (type.IsEnum) return Enum.Parse(type, text, true);
-			if (typeof(IConvertible).IsAssignableFrom(type)) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
-			return Named(type, text);
-		}
-
-		// The game object a click gives, by what the player sees: a staff of the current candidate by its number in the list
-		// printed on their turn, or any candidate's staff by name (spaces left out or not) or id; a candidate by 1, 2 or name;
-		// a district by id or name.
-		static object Named(Type type, string text) {
-			CandidatesManagerViewModel candidates = Candidates();
-			Func<string, bool> names = name => name != null && (string.Equals(name, text, StringComparison.OrdinalIgnoreCase)
-				|| string.Equals(name.Replace(" ", ""), text.Replace(" ", ""), StringComparison.OrdinalIgnoreCase));
-			object found = null;
+		// The staff a HUD portrait shows, by what the player sees: the current candidate's staff by their number in the list
+		// printed on their turn, or a staff by name (spaces left out or not) or id; null if none.
+		static StaffViewModel Staff(string text) {
+			CandidateViewModel current = Current();
 			int number;
-			if (type == typeof(StaffViewModel)) {
-				List<StaffViewModel> own = candidates.CurrentCandidate.StaffList.ToList();
-				found = int.TryParse(text, out number) && number >= 0 && number < own.Count ? own[number]
-					: candidates.Candidates.SelectMany(c => c.StaffList).FirstOrDefault(s => names(s.Name) || s.Identifier == text);
-			} else if (type == typeof(CandidateViewModel)) {
-				found = text == "1" ? candidates.Candidate1 : text == "2" ? candidates.Candidate2 : candidates.Candidates.FirstOrDefault(c => names(c.Name));
-			} else if (type == typeof(DistrictViewModel)) {
-				found = Districts().CurrentMapDistricts.FirstOrDefault(d => d.Identifier == text || names(d.Name));
-			}
-			if (found == null) throw new ArgumentException("No " + type.Name + " named " + text);
-			return found;
+			if (current == null) return null;
+			if (int.TryParse(text, out number)) return number >= 0 && number < current.StaffList.Count ? current.StaffList[number] : null;
+			return Candidates().Candidates.SelectMany(c => c.StaffList).FirstOrDefault(s => s.Identifier == text
+				|| (s.Name != null && string.Equals(s.Name.Replace(" ", ""), text.Replace(" ", ""), StringComparison.OrdinalIgnoreCase)));
 		}
 	}
 }

@@ -1,10 +1,12 @@
-// The tutorials' part of the scene: the tutorial scenes' objects, and the title's buttons that start a game.
+// The tutorials' part of the scene: the tutorial scenes' objects.
 //
 // The tutorial manager loads a tutorial set's scene by the set's name ("Tutorial.WorldMap") and unloads it on
 // UnloadTutorial. When the game loads one (SceneManager.sceneLoaded) its objects are built here as Build() builds the main
 // scene's, under a root object of the scene's name (the unload destroys it): the tutorial panel (TutorialPanelBehaviour:
 // its cover, its graphic root, and the done signal where the flow waits for one, "Tutorial.WorldMap.Done") holding the
-// set's pages (TutorialSetPanel: the header "Tutorial/WorldMap" and the pages "Tutorial/WorldMap.1", ".2"... the terms have).
+// set's pages (TutorialSetPanel: the header "Tutorial/WorldMap" and the pages "Tutorial/WorldMap.1", ".2"... the terms have),
+// its buttons: Next, Previous and the close button (CloseTutorial). While its cover is raised it takes every other click
+// (MainScene.CoveredBy).
 using System.Collections.Generic;
 using Game;
 using UnityEngine;
@@ -42,6 +44,8 @@ namespace Host {
 			SetField(pages, "tutorialTextLabel", NewChild(graphic, "Text").AddComponent<Text>());
 			SetField(pages, "nextButton", NewChild(graphic, "NextButton"));
 			SetField(pages, "dummyEventSystem", NewChild(graphic, "DummyEventSystem"));
+			PlaceSignalButtons(root); // its close button
+			SceneEvents(root); // its pages' buttons
 			root.SetActive(true);
 		}
 
@@ -50,38 +54,6 @@ namespace Host {
 			Component display = NewChild(parent, name).AddComponent(TypeNamed("Game.TutorialSequenceDisplay"));
 			SetField(display, "numberLabel", NewChild(display.gameObject, "Number").AddComponent<Text>());
 			return display;
-		}
-
-		// The title's buttons that start a game, and the signals each one's click sends in turn (SignalDispatcher.DispatchNamedSignal):
-		// the tutorial button the tutorial mode, then the new game's setup; the others the normal mode first.
-		static readonly string[][] TitleButtons = {
-			new[] { "EnableTutorialMode", "EnableTutorialMode", "StartNewOnePlayerGame" },
-			new[] { "StartNewOnePlayerGame", "EnableNormalMode", "StartNewOnePlayerGame" },
-			new[] { "StartNewTwoPlayerGame", "EnableNormalMode", "StartNewTwoPlayerGame" },
-			new[] { "RequestQuickPlay", "EnableNormalMode", "RequestQuickPlay" },
-		};
-
-		// Presses the title's button named so (true), or nothing if there is none (false).
-		bool TitleButton(string name) {
-			foreach (string[] button in TitleButtons) {
-				if (button[0] != name) continue;
-				for (int i = 1; i < button.Length; i++) buttons.DispatchNamedSignal(button[i]);
-				return true;
-			}
-			return false;
-		}
-
-		// A tutorial's raised cover takes the pointer: a click on anything but its own panel (its buttons, CloseTutorial)
-		// does nothing; true, with a line saying so, if the line's widget lies under it.
-		public bool Covered(string line) {
-			foreach (Component panel in Object.FindObjectsOfType(TypeNamed("Game.TutorialPanelBehaviour"))) {
-				if (!((Image)Member(panel, "cover")).raycastTarget) continue;
-				string first = Words(line)[0];
-				Component target = first.LastIndexOf('.') > 0 ? Active(first.Substring(0, first.LastIndexOf('.'))) : null;
-				if (first == "CloseTutorial" || (target != null && target.transform.root == panel.transform.root)) return false;
-				return !Says("The tutorial covers the screen (TutorialSetPanel.Next, CloseTutorial); nothing done.");
-			}
-			return false;
 		}
 
 		// The open tutorial's header and page, as the player reads them (null if none is open).

@@ -27,7 +27,7 @@ public class CandidateActionJobs {
 
 	// The human ends the last day; the election counts the district: its candidate 1 votes, candidate 2 votes and voters staying home.
 	static int[] ElectionDayVotes(Play play, DistrictViewModel district) {
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("DistrictSelectedDuringElection", 300);
 		foreach (object count in Play.Field<IList>(Play.Field<object>(play.Scene.Get<ElectionView>(), "electionCountManager"), "votingHandlerList")) {
 			if (Property(count, "District") == district) return new[] { (int)Property(count, "Candidate1Votes"), (int)Property(count, "Candidate2Votes"), (int)Property(count, "UndecidedVoters") };
@@ -65,7 +65,7 @@ public class CandidateActionJobs {
 		StaffViewModel target = play.Ai.StaffList.Last();
 		target.CurrentDistrict = d.Identifier;
 		int money = play.Human.Money;
-		play.Send("RequestExpel"); // off, and on again: the target toggles show the opponent's staff in the district, the first one on
+		play.Send("CloseExpelActionPanel"); // its toggle off, and on again: the target toggles show the opponent's staff in the district, the first one on
 		play.Send("RequestExpel");
 		int price = play.Scene.Get<ExpelView>().Expel.Budget;
 		play.Send("ExpelView.ExecuteDoExpel");
@@ -126,6 +126,7 @@ public class CandidateActionJobs {
 		StaffViewModel candidate;
 		DistrictViewModel d;
 		Play play = Picked(StaffType.Candidate, null, out candidate, out d);
+		play.AnswerEvent(); // its effects on the districts come before the votes are set
 		play.Campaign.DayCount = 1; // the last day
 		d.FindReputation(play.Human.Identifier).Value = d.Population - 100; // 100 undecided
 		int money = play.Human.Money;
@@ -144,6 +145,7 @@ public class CandidateActionJobs {
 		StaffViewModel candidate;
 		DistrictViewModel d;
 		Play play = Picked(StaffType.Candidate, null, out candidate, out d);
+		play.AnswerEvent();
 		play.Campaign.DayCount = 1;
 		int supporters = d.Population - 300; // no undecided
 		d.FindReputation(play.Human.Identifier).Value = supporters;

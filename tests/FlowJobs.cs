@@ -84,6 +84,7 @@ public sealed class CampaignDay {
 		Play.Seconds(8); // the result shown, its bar filled, then gone
 
 		// The AI's turn: its event, then the end of the day.
+		Play.AnswerEvent();
 		HumanSignalsFrom = Play.Signals.Count;
 		Play.Send("EndTurnRequested");
 		NotificationCenterViewModel news = Play.Scene.Get<NotificationCenterView>().NotificationCenter;
@@ -130,7 +131,7 @@ public sealed class CampaignDay {
 		AiEventShownOnDay2 = Shown(AiEvent);
 
 		// The AI's salary, at the start of its second turn.
-		Play.Send("EndTurnRequested");
+		Play.EndTurn();
 		Play.Until("Candidate2Turn", 30);
 		AiMoneyBeforeSalary = ai.Money;
 		AiSalaries = ai.StaffList.Where(s => s.Type != StaffType.Candidate).Sum(s => s.DailySalary);

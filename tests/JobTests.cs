@@ -14,6 +14,7 @@ public class SetupJobs {
 	public void A1_BackToTheTitleScreenFromAGameLoadsTheTitleBackdrop() {
 		Play play = Play.QuickGame();
 		Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("TitleMockGame").isLoaded);
+		play.Send("OpenGameMenu");
 		play.Send("GameMenuHandler.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
 		Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("TitleMockGame").isLoaded);
@@ -164,6 +165,7 @@ public class PersistenceJobs {
 
 	// Back to the title screen, the load panel opened and the save's name typed.
 	static void PickOnTitleScreen(Play play, string name) {
+		play.Send("OpenGameMenu");
 		play.Send("GameMenuHandler.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
 		play.Send("OpenLoadPanel");
@@ -204,7 +206,7 @@ public class PersistenceJobs {
 		Assert.Equal(candidates, Candidates(play)); // the setup's default staff and platform replaced by the saved ones
 		Assert.Equal(111, play.District(d.Identifier).FindReputation(human).Value);
 		play.Until("StartAiControl", 60);
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("DayEnded", 300);
 		Assert.Equal(days - 1, play.Campaign.DayCount);
 		Assert.Equal("", play.Errors.ToString());
@@ -235,7 +237,7 @@ public class TurnJobs {
 		play.Until("StartAiControl", 90);
 		int reputation = play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value);
 		int money = play.Ai.Money;
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("DayEnded", 300);
 		Assert.Contains("SelectStaff", play.Signals);
 		Assert.Contains(play.Signals, s => s.StartsWith("Execute") && s != "ExecuteFinalSetup");
@@ -248,7 +250,7 @@ public class TurnJobs {
 	public void C7_C8_AtTheWeeksEndReputationDecaysAndTheWeekendReportTalliesTheVotes() {
 		Play play = Play.HumanTurn();
 		play.Campaign.DayCount = play.Campaign.TotalDays - 6; // day 7
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("OpenWeekendReport", 300);
 		Assert.Contains("ReputationDecayApplied", play.Signals);
 		Assert.NotEmpty(play.Scene.Get<ReputationDecayManagerView>().ReputationDecayManager.DecayItems);
@@ -257,7 +259,7 @@ public class TurnJobs {
 		IEnumerable<DistrictViewModel> island = play.ModelCenter.DistrictsManager.CurrentMapDistricts;
 		Assert.Equal(island.Sum(d => d.FindReputation(play.Human.Identifier).Value), tally.Candidate1);
 		Assert.Equal(island.Sum(d => d.Population), tally.Candidate1 + tally.Candidate2 + tally.Undecided);
-		play.Send("WeekendReportClosed");
+		play.Send("CloseWeekendReport");
 		play.Until("DayEnded", 30);
 	}
 
@@ -265,7 +267,7 @@ public class TurnJobs {
 	static Play Counted(out ElectionView election) {
 		Play play = Play.HumanTurn();
 		play.Campaign.DayCount = 1; // the last day
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("OpenElectionPanel", 300);
 		election = play.Scene.Get<ElectionView>();
 		Button next = Play.Field<Button>(election, "continueButton");
@@ -319,6 +321,7 @@ public class TurnJobs {
 		TextReader input = System.Console.In;
 		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\n"));
 		string log;
+		using (new Variables("EventsEnabled", "false")) // no event of the day to answer before the turn ends
 		try {
 			log = Play.Log(() => Host.Program.Main(new string[0]));
 		} finally {

@@ -20,7 +20,7 @@ public class EndAndPresentationJobs {
 		Play play = Play.HumanTurn();
 		Assert.False(Host.Program.Type(play.Scene, "ElectionNewsView.OpenMainMenu")); // the newspaper's button: not before the election
 		play.Campaign.DayCount = 1; // the last day
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("OpenElectionPanel", 300);
 		Assert.True(play.Campaign.IsElectionDay);
 		Assert.True(play.Signals.LastIndexOf("ElectionDay") < play.Signals.LastIndexOf("OpenElectionPanel"));
@@ -76,7 +76,9 @@ public class EndAndPresentationJobs {
 		Assert.Null(GameObject.Find("Tutorial.CandidateGeneration")); // its objects gone with it
 		play.Dispatch(GameSignals.TUTORIAL_CANDIDATE_GENERATION); // once a session
 		Assert.False(Loaded("Tutorial.CandidateGeneration"));
-		play.Scene.Get<TutorialSettingsViewViewBase>().ExecuteSetTutorialsEnabled(false); // the settings' tutorials toggle
+		play.Send("OpenGameMenu");
+		play.Send("TutorialSettingsViewViewBase.ExecuteSetTutorialsEnabled"); // the settings' tutorials toggle, switched off
+		play.Send("CloseGameMenu");
 		play.Dispatch(GameSignals.TUTORIAL_OVERLAY);
 		Assert.False(Loaded("Tutorial.Overlay"));
 	}
@@ -112,6 +114,7 @@ public class EndAndPresentationJobs {
 		play.Until("StartAiControl", 30); // the first turn
 		Assert.True(play.Dispatched("Tutorial.WorldMap.Done"));
 		Assert.Same(play.Human, play.Candidates.CurrentCandidate);
+		play.Send("OpenGameMenu");
 		play.Send("GameMenuHandler.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
 		play.Send("RequestQuickPlay");
@@ -146,18 +149,20 @@ public class EndAndPresentationJobs {
 		Play play = Play.Title();
 		AudioSource music = Play.Field<AudioSource>(Play.Field<Array>(play.Scene.Get("BgmHandler"), "bgmHandlers").GetValue(0), "musicSource");
 		Assert.True(music.isPlaying && music.clip.name == "Clean"); // as a campaign starts
+		play.Send("OpenGameMenu");
 		play.Send("GameMenuHandler.masterVolumeSlider=0.5"); // the menu's sliders
 		play.Send("GameMenuHandler.soundsVolumeSlider=0.8");
-		play.Send("PositiveEvent");
+		play.Dispatch(GameSignals.POSITIVE_EVENT); // as an event's good outcome does
 		AudioSource sound = UnityEngine.Object.FindObjectsOfType<AudioSource>().Single(a => a.clip != null && a.clip.name == "PositiveEvent");
 		Assert.True(sound.isPlaying);
 		Assert.Equal(0.4f, sound.volume, 3);
 		play.Send("GameMenuHandler.soundsVolumeSlider=0");
 		play.Seconds(1); // the first has played
-		play.Send("NegativeEvent");
+		play.Dispatch(GameSignals.NEGATIVE_EVENT);
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name == "NegativeEvent" && a.isPlaying);
 		play.Send("GameMenuHandler.musicVolumeSlider=0.6");
-		play.Send("ChangeMusicCorrupt"); // as the corruption meter does
+		play.Send("CloseGameMenu"); // the world goes on
+		play.Dispatch(GameSignals.CHANGE_MUSIC_CORRUPT); // as the corruption meter does
 		play.Seconds(1); // the old music fades out
 		Assert.Equal("Corrupt", music.clip.name);
 		Assert.True(music.isPlaying);
@@ -167,7 +172,7 @@ public class EndAndPresentationJobs {
 	[Fact]
 	public void I3_TheDayChangeBringsTheWeatherOrANormalDayWithItsAmbientSound() {
 		Play play = Play.HumanTurn();
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("EndDayTransition", 300);
 		bool raining = After(play, "PlayRaining", "EndDayTransition") >= 0;
 		Assert.NotEqual(raining, After(play, "PlayNormalDay", "EndDayTransition") >= 0);
@@ -207,6 +212,9 @@ public class EndAndPresentationJobs {
 		Assert.Equal(LocalizationCenter.GetTranslation("Concerns/" + concern), Play.Field<Text>(hover, "label").text);
 		icon.GetType().GetMethod("OnExit").Invoke(icon, null);
 		Assert.False(Play.Field<GameObject>(hover, "displayRoot").activeSelf);
+		play.Send("MapSelectionView.DoBack"); // back to the title
+		play.Send("CandidateSelectionSetupView.DoPrevious");
+		play.Until("OpenTitleScreen", 10);
 		play.Send("QuitApplication"); // the title's Quit
 		Assert.True(HostLoop.QuitRequested);
 	}

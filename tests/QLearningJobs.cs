@@ -61,7 +61,7 @@ public class QLearningJobs {
 		play.Until("GameSetupFinished", 30);
 		play.Until("StartAiControl", 60);
 		Assert.Equal(GameVariablesQuery.GetFloat("Player1ExploitationRate") * 1.02f, Play.Field<float>(q, "exploitationRate"));
-		play.Send("EndTurnRequested");
+		play.EndTurn();
 		play.Until("DayEnded", 300);
 		Assert.Contains(play.Signals.Skip(play.Signals.IndexOf("EndTurnRequested")), s => s.StartsWith("Execute") && s != "ExecuteMove" && s != "ExecuteRaiseFunds");
 		IDictionary generators = Play.Field<IDictionary>(q, "generatorsMap"); // one a reward model: the turn's read their network's Q-values

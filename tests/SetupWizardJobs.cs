@@ -87,8 +87,7 @@ public class SetupWizardJobs {
 		Assert.Equal(new[] { points - 1, 1 }, Values(candidate));
 		Assert.True(next.interactable);
 		ConcernSelector concern = Play.Field<ConcernSelector[]>(view, "concernSelectors")[1];
-		concern.SelectNext(); // the second concern's arrow
-		play.Send("PlatformSelectionView.OnChangePlatform(1)");
+		play.Send("ConcernSelector[1].SelectNext"); // the second concern's arrow
 		Assert.Equal(concern.SelectedConcern.Id, candidate.Issues[1].Name);
 		Assert.NotEqual(candidate.Issues[0].Name, candidate.Issues[1].Name);
 		Next(play, "PlatformSelectionView");
@@ -116,7 +115,6 @@ public class SetupWizardJobs {
 		StaffTypeSelector slot = Play.Field<StaffTypeSelector[]>(view, "staffSelectors")[0];
 		StaffType before = slot.SelectedStaffData.Type;
 		play.Send("StaffTypeSelector[0].SelectNextStaff"); // the first slot's arrow
-		play.Send("StaffSelectionView.OnSelectedStaffChanged(0)");
 		StaffStaticData data = slot.SelectedStaffData;
 		Assert.NotEqual(before, data.Type);
 		play.Send("StaffTypeSelector[0].nameField=Rex"); // the player types a name

@@ -42,6 +42,7 @@ public class StaffActionJobs {
 		Assert.True(play.Dispatched("OpenUseCommandPointsPanel"));
 		play.Send("ConfirmUseCommandPoints"); // too few points
 		Assert.True(play.Dispatched("ShowModalMessage"));
+		play.Send("ModalMessagePanelHandler.SelectChoice1"); // the message's button closes it
 		Assert.Equal(points, play.Human.CommandPoints);
 		staff.CommandPrice = 4;
 		play.Dispatch(GameSignals.REQUEST_USE_COMMAND_POINTS, "StaffTokenViewRequester", Token(staff));
@@ -197,7 +198,7 @@ public class StaffActionJobs {
 		play.Send("RequestTerrorize");
 		Assert.False(Play.Field<Button>(panel, "executeButton").interactable); // GO off: too dear
 		play.Human.Money = 50000;
-		play.Send("RequestTerrorize"); // off, and on again
+		play.Send("CloseTerrorizeActionPanel"); // its toggle off, and on again
 		play.Send("RequestTerrorize");
 		Assert.True(Play.Field<Button>(panel, "executeButton").interactable);
 		int money = play.Human.Money, corrupt = play.Human.ScandalousActionCount, price = panel.Terrorize.Budget;

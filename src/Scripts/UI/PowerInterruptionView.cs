@@ -70,6 +70,7 @@ public class PowerInterruptionView : PowerInterruptionViewViewBase {
 	}
 	public override void BudgetChanged(int value) {
 		budgetHandler.UpdateView(value);
+		UpdateGoButton();
 	}
 	public override void SavedPercentageChanged(float savePercentage) {
 		if(PowerInterruption.District == null) {

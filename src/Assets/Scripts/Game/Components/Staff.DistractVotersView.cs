@@ -57,6 +57,7 @@ public class DistractVotersView : DistractVotersViewViewBase
 	{
 		base.BudgetChanged(value);
 		budgetHandler.UpdateView(value);
+		UpdateGoButton();
 
 		if (DistractVoters.District == null) return;
 

@@ -1,0 +1,187 @@
+// The scene's buttons that send a signal, and the panels that cover what lies under them.
+//
+// In Unity a button sends a signal through its SignalDispatcher (DispatchSignal on the button's click); a toggle sends
+// one when it is switched on and another when it is switched off (ToggleSignalDispatcher). A signal typed by name is a
+// click on the scene's widget that sends it (MainScene.Send): refused while it is hidden, greyed out or covered.
+// A full-screen panel takes every click on what lies under it (the title screen, a setup step, the load panel, the
+// game menu, the modal message, a tutorial's cover): Covers lists them from the bottom up.
+using System.Collections.Generic;
+using System.Linq;
+using Game;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host {
+	public sealed partial class MainScene {
+		// The buttons that send a signal: the component (or scene object) whose button it is, the field holding the
+		// button ("" a button of its own under the component's panel, PanelRoot), then what its click sends: the
+		// button's signal with its string parameters ("OpenGameMenu OpenedFrom=Title"), and "+Name" the other signals
+		// its click sends in that order (the title's game buttons send the game's mode too).
+		static readonly string[] SignalButtons = {
+			// the title's
+			"TitleScreenView", "", "+EnableNormalMode RequestQuickPlay", "TitleScreenView", "", "+EnableNormalMode StartNewOnePlayerGame",
+			"TitleScreenView", "", "+EnableNormalMode StartNewTwoPlayerGame", "TitleScreenView", "", "EnableTutorialMode +StartNewOnePlayerGame",
+			"TitleScreenView", "", "OpenLoadPanel", "TitleScreenView", "", "OpenGameMenu OpenedFrom=Title", "TitleScreenView", "", "OpenQuickPlaySettings",
+			"TitleScreenView", "", "OpenAchievementsPanel", "TitleScreenView", "", "OpenTutorialEncyclopediaScreen", "TitleScreenView", "", "OpenCredits",
+			"TitleScreenView", "", "QuitApplication",
+			// the HUD's
+			"EndTurnHandler", "endTurnButton", "EndTurnRequested", "EndTurnHandler", "openEventButton", "OpenEventWindow",
+			"MainInfoHudView", "saveLoadButton", "OpenSavePanel", "MainInfoHudView", "", "OpenReplaceStaffPanel", "MainInfoHudView", "", "OpenGameMenu",
+			// the panels'
+			"CreditsPanel", "", "CloseCredits", "TutorialEncyclopediaPanel", "", "CloseTutorialEncyclopediaScreen",
+			"QuickPlaySettingsView", "", "CloseQuickPlaySettings", "AchievementPanelView", "", "CloseAchievementsPanel",
+			"LoadPanelView", "", "CloseLoadPanel", "SavePanelView", "", "CloseSavePanel", "ReplaceStaffView", "", "CloseReplaceStaffPanel",
+			"UseCommandPointsHandler", "", "ConfirmUseCommandPoints", "UseCommandPointsHandler", "", "DeclineUseCommandPoints",
+			"WeekendReportView", "", "CloseWeekendReport", "ElectionView", "continueButton", "OpenElectionNews", "GameMenuHandler", "", "CloseGameMenu",
+			"TutorialPanelBehaviour", "", "CloseTutorial",
+		};
+
+		// The toggles that send a signal when switched on and its Close... twin when switched off: the HUD's info panels
+		// and overlays (MainInfoHudView's, in its group, greyed with its selectables), the election's fast forward.
+		static readonly string[] InfoToggles = {
+			"CandidateInfoPanel", "MainInfoGrid", "PopulationOverlay", "ReputationOverlay", "UndecidedOverlay", "ConcernsOverlay", "FundsOverlay",
+			"BonusOverlay", "FundsPatronOverlay", "CampaignPatronOverlay", "CommandRequirements",
+		};
+
+		// The full-screen panels, from the bottom up: the component (or scene object) and the field holding the panel
+		// ("" the panel that shows the component, PanelRoot). While one is shown, a click on what lies under it does nothing.
+		static readonly string[] Covers = {
+			"CandidateSetupView", "background", "MapSelectionView", "", "PlatformSelectionView", "",
+			"StaffSelectionView", "", "DifficultySettingsView", "", "HotseatMapSelectionSetupView", "",
+			"TitleScreenView", "", "TitleScreenView", "inputCover", "LoadPanelView", "", "QuickPlaySettingsView", "", "AchievementPanelView", "",
+			"CreditsPanel", "", "TutorialEncyclopediaPanel", "", "SavePanelView", "", "GameMenuHandler", "", "ModalMessagePanelHandler", "",
+		};
+
+		readonly List<KeyValuePair<GameObject, string>> covers = new List<KeyValuePair<GameObject, string>>();
+
+		// The buttons of SignalButtons on the objects under root (the main scene's, a tutorial scene's).
+		void PlaceSignalButtons(GameObject root) {
+			for (int i = 0; i + 2 < SignalButtons.Length; i += 3) {
+				foreach (Component owner in Owners(root, SignalButtons[i])) {
+					string[] sent = SignalButtons[i + 2].Split(' ');
+					string signal = sent.First(s => !s.StartsWith("+") && !s.Contains("="));
+					Selectable button = SignalButtons[i + 1].Length > 0 ? (Selectable)Member(owner, SignalButtons[i + 1])
+						: NewChild(PanelRoot(owner) ?? owner.gameObject, signal).AddComponent<Button>();
+					SignalDispatcher dispatcher = button.gameObject.AddComponent<SignalDispatcher>();
+					dispatcher.signalToDispatch = signal;
+					Common.NamedStringMap parameters = new Common.NamedStringMap();
+					foreach (string word in sent.Where(s => s.Contains("="))) {
+						parameters.Add(new Common.NamedString { Name = word.Substring(0, word.IndexOf('=')), Value = word.Substring(word.IndexOf('=') + 1) });
+					}
+					SetField(dispatcher, "stringParameters", parameters);
+					foreach (string s in sent.Where(s => !s.Contains("="))) {
+						string other = s.TrimStart('+');
+						((Button)button).onClick.AddListener(() => {
+							if (other == signal) dispatcher.DispatchSignal();
+							else dispatcher.DispatchNamedSignal(other);
+						});
+					}
+				}
+			}
+		}
+
+		// The components of that type under root, or the object of that name (a panel placed for no view).
+		static IEnumerable<Component> Owners(GameObject root, string name) {
+			System.Type type = TypeOrNull(name);
+			Transform named = type == null ? root.transform.Find(name) : null;
+			if (named != null) return new[] { named.GetComponent<GuiPanelHandler>() };
+			return root.GetComponentsInChildren<Component>(true).Where(c => type != null && type.IsInstanceOfType(c));
+		}
+
+		// The HUD's info toggles and the election's fast forward, each with its ToggleSignalDispatcher; the settings'
+		// tutorials toggle.
+		void PlaceInfoToggles() {
+			Component hud = Get("MainInfoHudView"), election = Get("ElectionView");
+			if (hud != null) {
+				GameObject root = (GameObject)Member(hud, "viewRoots[0]");
+				ToggleGroup group = (ToggleGroup)Member(hud, "infoToggleGroup");
+				group.allowSwitchOff = true; // MainInfoHudView switches them all off
+				List<object> toggles = new List<object>();
+				foreach (string info in InfoToggles) {
+					Toggle toggle = NewChild(root, info).AddComponent<Toggle>();
+					toggle.group = group;
+					SignalToggle(toggle, "Open" + info, "Close" + info);
+					toggles.Add(toggle);
+				}
+				SetField(hud, "selectables", toggles);
+			}
+			if (election != null) SignalToggle((Toggle)Member(election, "fastForwardToggle"), "SpeedUpElectionTime", "NormalizeElectionTime");
+			// the settings' tutorials toggle, in the game menu (on: the contextual tutorials are on from the start)
+			Component tutorials = Get("TutorialSettingsViewViewBase"), menu = Get("GameMenuHandler");
+			if (tutorials != null && menu != null) {
+				Toggle toggle = NewChild(PanelRoot(menu), "tutorialsToggle").AddComponent<Toggle>();
+				toggle.isOn = true;
+				Listen(toggle, tutorials, "ExecuteSetTutorialsEnabled");
+			}
+		}
+
+		static void SignalToggle(Toggle toggle, string onTrue, string onFalse) {
+			Component dispatcher = toggle.gameObject.AddComponent(TypeNamed("Game.ToggleSignalDispatcher"));
+			SetField(dispatcher, "signalOnTrue", onTrue);
+			SetField(dispatcher, "signalOnFalse", onFalse);
+		}
+
+		// The objects of Covers, in their order; the roots that views show themselves start closed (OwnRoots), the setup's
+		// view on its backdrop.
+		void PlaceCovers() {
+			Component setup = Get("CandidateSetupView");
+			if (setup != null) ((GameObject)Member(setup, "viewRoot")).transform.SetParent(((GameObject)Member(setup, "background")).transform, false);
+			for (int i = 0; i + 1 < OwnRoots.Length; i += 2) {
+				foreach (Component view in Owners(Root, OwnRoots[i])) ((GameObject)Member(view, OwnRoots[i + 1])).SetActive(false);
+			}
+			for (int i = 0; i + 1 < Covers.Length; i += 2) {
+				foreach (Component owner in Owners(Root, Covers[i]).Take(1)) {
+					GameObject cover = Covers[i + 1].Length > 0 ? (GameObject)Member(owner, Covers[i + 1]) : PanelRoot(owner);
+					covers.Add(new KeyValuePair<GameObject, string>(cover, Covers[i] + (Covers[i + 1].Length > 0 ? "." + Covers[i + 1] : "")));
+				}
+			}
+		}
+
+		// The shown panel that lies over the widget (a tutorial's raised cover, one of Covers above the one that holds
+		// it), by its owner's name, or null.
+		public string CoveredBy(Component widget) {
+			foreach (Component panel in Object.FindObjectsOfType(TypeNamed("Game.TutorialPanelBehaviour"))) {
+				if (((Image)Member(panel, "cover")).raycastTarget && widget.transform.root != panel.transform.root) return "the tutorial";
+			}
+			if (widget.transform.root != Root.transform) return null; // a tutorial scene's: over the main scene
+			int level = -1;
+			for (int i = 0; i < covers.Count; i++) {
+				if (Under(widget.transform, covers[i].Key)) level = i;
+			}
+			for (int i = covers.Count - 1; i > level; i--) {
+				if (covers[i].Key.activeInHierarchy) return covers[i].Value;
+			}
+			return null;
+		}
+
+		static bool Under(Transform t, GameObject root) {
+			for (; t != null; t = t.parent) {
+				if (t == root.transform) return true;
+			}
+			return false;
+		}
+
+		// The widget that sends the signal (a button's SignalDispatcher, a toggle's ToggleSignalDispatcher when switched
+		// on, or off for its Close... twin, the open modal's choice): the shown one where several do; null if none does.
+		Selectable SignalWidget(string signal) {
+			Selectable found = null;
+			foreach (Component c in Root.GetComponentsInChildren<Component>(true).Concat(Object.FindObjectsOfType<Component>())) {
+				Selectable widget = c.GetComponent<Selectable>();
+				bool sends = c is SignalDispatcher ? ((SignalDispatcher)c).signalToDispatch == signal
+					: c.GetType().Name == "ToggleSignalDispatcher" ? (string)Member(c, "signalOnTrue") == signal || (string)Member(c, "signalOnFalse") == signal
+					: c is ModalMessagePanelHandler && ModalChoice(c, signal, out widget);
+				if (sends && widget != null && (found == null || !found.IsActive())) found = widget;
+			}
+			return found;
+		}
+
+		// The modal's button whose choice (as it was last opened) is the signal.
+		bool ModalChoice(Component modal, string signal, out Selectable widget) {
+			widget = null;
+			for (int choice = 1; choice <= 2; choice++) {
+				if ((string)Member(modal, "choice" + choice) == signal) widget = Calling(modal, "SelectChoice" + choice);
+			}
+			return widget != null;
+		}
+	}
+}
