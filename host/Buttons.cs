@@ -104,6 +104,7 @@ namespace Host {
 					toggles.Add(toggle);
 				}
 				SetField(hud, "selectables", toggles);
+				if (Get("HudPanelOpenerBehaviour") != null) SetField(Get("HudPanelOpenerBehaviour"), "displayRoot", root.transform); // it slides away in the AI's turn
 			}
 			if (election != null) SignalToggle((Toggle)Member(election, "fastForwardToggle"), "SpeedUpElectionTime", "NormalizeElectionTime");
 			// the settings' tutorials toggle, in the game menu (on: the contextual tutorials are on from the start)
@@ -170,9 +171,15 @@ namespace Host {
 				bool sends = c is SignalDispatcher ? ((SignalDispatcher)c).signalToDispatch == signal
 					: c.GetType().Name == "ToggleSignalDispatcher" ? (string)Member(c, "signalOnTrue") == signal || (string)Member(c, "signalOnFalse") == signal
 					: c is ModalMessagePanelHandler && ModalChoice(c, signal, out widget);
-				if (sends && widget != null && (found == null || !found.IsActive())) found = widget;
+				if (sends && widget != null && Shown(widget) > Shown(found)) found = widget;
 			}
 			return found;
+		}
+
+		// How far a widget takes the pointer, of several that name the same input: shown and not covered (2), shown (1).
+		int Shown(Selectable widget) {
+			if (widget == null) return -1;
+			return !widget.IsActive() ? 0 : CoveredBy(widget) == null ? 2 : 1;
 		}
 
 		// The modal's button whose choice (as it was last opened) is the signal.

@@ -54,26 +54,53 @@ namespace Host {
 			try {
 				string[] words = Words(line);
 				if (words[0] == "DistrictSelected" && words.Length == 2 && words[1].StartsWith("DistrictId=")) return SelectDistrict(words[1].Substring(11));
-				if (words.Length == 1 && GameSignals.HasSignal(words[0])) {
-					UnityEngine.UI.Selectable widget = SignalWidget(words[0]);
-					if (widget == null) return Says("No button sends " + line + " now; nothing done.");
-					UnityEngine.UI.Toggle toggle = widget as UnityEngine.UI.Toggle;
-					if (toggle != null && toggle.isOn == ((string)Member(toggle.GetComponent(TypeNamed("Game.ToggleSignalDispatcher")), "signalOnTrue") == line)) {
-						return Says(line + ": its toggle is " + (toggle.isOn ? "on" : "off") + " already; nothing done.");
-					}
-					return Click(widget, line);
+				UnityEngine.UI.Selectable widget = Widget(line);
+				if (widget == null) return false;
+				UnityEngine.UI.Toggle toggle = widget as UnityEngine.UI.Toggle;
+				Component dispatcher = toggle == null ? null : toggle.GetComponent(TypeNamed("Game.ToggleSignalDispatcher"));
+				if (dispatcher != null && GameSignals.HasSignal(line) && toggle.isOn == ((string)Member(dispatcher, "signalOnTrue") == line)) {
+					return Says(line + ": its toggle is " + (toggle.isOn ? "on" : "off") + " already; nothing done.");
 				}
-				UnityEngine.UI.Selectable button = Button(line);
-				if (button == null) {
-					Debug.LogError("No signal or button named " + line + " (signals are the scene's buttons' GameSignals names, e.g. RequestQuickPlay; buttons Type.Method).");
-					return false;
-				}
-				return Click(button, line);
+				return Click(widget, line);
 			} catch (Exception e) {
 				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
 				return false;
 			}
 		}
+
+		// The widget a line names: the one that sends the signal (SignalWidget) or calls the method (Button); null, with
+		// a line saying so, if there is none.
+		UnityEngine.UI.Selectable Widget(string line) {
+			if (GameSignals.HasSignal(line)) {
+				UnityEngine.UI.Selectable widget = SignalWidget(line);
+				if (widget == null) Says("No button sends " + line + " now; nothing done.");
+				return widget;
+			}
+			UnityEngine.UI.Selectable button = Button(line);
+			if (button == null) Debug.LogError("No signal or button named " + line + " (signals are the scene's buttons' GameSignals names, e.g. RequestQuickPlay; buttons Type.Method).");
+			return button;
+		}
+
+		// The pointer moved onto the widget a line names (as Send names it): the widget it was over hears it leave, this
+		// one hears it enter (its ChangePointerEventTrigger, a hover text's trigger); false, with a line, if it is hidden
+		// or covered. A line tells the pointer it shows.
+		public bool Hover(string line) {
+			UnityEngine.UI.Selectable widget = Widget(line);
+			if (widget == null) return false;
+			if (!widget.IsActive()) return Says(line + " is hidden now; nothing done.");
+			if (CoveredBy(widget) != null) return Says(line + " is covered by " + CoveredBy(widget) + " (shown over it); nothing done.");
+			foreach (UnityEngine.EventSystems.IPointerExitHandler left in hovered == null ? new UnityEngine.EventSystems.IPointerExitHandler[0] : hovered.GetComponents<UnityEngine.EventSystems.IPointerExitHandler>()) {
+				left.OnPointerExit(new UnityEngine.EventSystems.PointerEventData());
+			}
+			hovered = widget;
+			foreach (UnityEngine.EventSystems.IPointerEnterHandler entered in widget.GetComponents<UnityEngine.EventSystems.IPointerEnterHandler>()) {
+				entered.OnPointerEnter(new UnityEngine.EventSystems.PointerEventData());
+			}
+			Says("The pointer: " + (Cursor.Texture == null ? "none" : Cursor.Texture.name) + ".");
+			return true;
+		}
+
+		UnityEngine.UI.Selectable hovered;
 
 		// A click on a district of the island's map: the districts take it while the map asks for one (the actions panel's
 		// select-district indicator shows), and the district's widget sends it if the district is selectable.
@@ -139,7 +166,7 @@ namespace Host {
 			UnityEngine.UI.Selectable found = null;
 			foreach (Component target in targets) {
 				UnityEngine.UI.Selectable widget = target == null ? null : Calling(target, line.Substring(dot + 1));
-				if (widget != null && (found == null || !found.IsActive())) found = widget;
+				if (widget != null && Shown(widget) > Shown(found)) found = widget;
 			}
 			return found;
 		}
@@ -169,6 +196,10 @@ namespace Host {
 		bool Takes(UnityEngine.UI.Selectable widget, string what) {
 			if (!widget.IsActive()) return Says(what + " is hidden now; nothing done.");
 			if (!widget.interactable) return Says(what + " is greyed out; nothing done.");
+			Component slide = Get("HudPanelOpenerBehaviour");
+			if (slide != null && !(bool)Member(slide, "opened") && Under(widget.transform, ((Component)Member(slide, "displayRoot")).gameObject)) {
+				return Says(what + " is out of view (the HUD slides away in the opponent's turn); nothing done.");
+			}
 			string cover = CoveredBy(widget);
 			if (cover == "the tutorial") return Says("The tutorial covers the screen (TutorialSetPanel.Next, CloseTutorial); nothing done.");
 			if (cover != null) return Says(what + " is covered by " + cover + " (shown over it); nothing done.");
@@ -403,6 +434,7 @@ namespace Host {
 			// The mouse pointer and its cursors.
 			Add("MousePointer", "Game.MousePointer", "pointers", new[] { "Normal", "Interactable" }.Select(id => Data(TypeNamed("Game.MousePointerData"), "id", id, "texture", Asset<Texture2D>(id))).ToList());
 			Add("QuitApplicationHandler", "QuitApplicationHandler");
+			Add("HudPanelOpener", "HudPanelOpenerBehaviour", "openSignal", "ShowHud", "closeSignal", "HideHud", "destination", new Vector3(0f, -200f, 0f)); // the HUD's slide
 			Add("SteamData", "SteamData"); // answers GetSteamUserName
 		}
 
@@ -781,11 +813,14 @@ namespace Host {
 			Dictionary<string, UnityEngine.UI.ToggleGroup> groups = new Dictionary<string, UnityEngine.UI.ToggleGroup>();
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
 				if (!eventsWired.Add(c)) continue;
-				// the component's own widgets sit under the panel that shows it
-				GameObject shownBy = c.GetType().Assembly == GameAssembly ? PanelRoot(c) : null;
+				// a view's own widgets and labels (objects of the engine's components alone) sit under the panel that shows it
+				GameObject shownBy = c.GetType().Assembly == GameAssembly ? PanelRoot(c, true) : null;
 				foreach (FieldInfo f in shownBy == null ? new FieldInfo[0] : SerializedFields(c.GetType(), typeof(MonoBehaviour))) {
-					UnityEngine.UI.Selectable own = f.GetValue(c) as UnityEngine.UI.Selectable;
-					if (own != null && !Under(own.transform, shownBy)) own.transform.SetParent(shownBy.transform, false);
+					Component own = f.GetValue(c) as Component;
+					if (own == null || own is Transform || own.gameObject == c.gameObject || Under(shownBy.transform, own.gameObject) || Under(own.transform, shownBy)) continue;
+					if (own is UnityEngine.UI.Selectable || (own.transform.parent == c.transform && own.GetComponents<Component>().All(each => each.GetType().Assembly != GameAssembly))) {
+						own.transform.SetParent(shownBy.transform, false);
+					}
 				}
 				for (int i = 0; i + 2 < WidgetEvents.Length; i += 3) {
 					if (c.GetType().Name != WidgetEvents[i]) continue;
@@ -814,6 +849,12 @@ namespace Host {
 							if (each.Key.Item1 == selectors[n] && each.Value is UnityEngine.UI.Button) Listen(each.Value, c, SelectorLists[i + 2] + "(" + n + ")", false);
 						}
 					}
+				}
+			}
+			// The buttons and toggles turn the pointer to the hand while it is over them.
+			foreach (UnityEngine.UI.Selectable widget in root.GetComponentsInChildren<UnityEngine.UI.Selectable>(true)) {
+				if ((widget is UnityEngine.UI.Button || widget is UnityEngine.UI.Toggle) && widget.GetComponent(TypeNamed("Game.ChangePointerEventTrigger")) == null) {
+					widget.gameObject.AddComponent(TypeNamed("Game.ChangePointerEventTrigger"));
 				}
 			}
 		}
@@ -851,13 +892,13 @@ namespace Host {
 			return owner;
 		}
 
-		// The root of the panel that shows the component (or an object above it): a panel handler (GuiPanelHandler) holding
+		// The root of the panel that shows the component (or an object above it, unless own): a panel handler (GuiPanelHandler) holding
 		// it in a field, the one placed for its view (AddObjects), a panel handler's own, the root a view shows and hides
 		// itself (OwnRoots), or for the candidate step the setup view's (shown for the one-player game's first step and
 		// each candidate's first in two); null if none.
-		GameObject PanelRoot(Component c) {
+		GameObject PanelRoot(Component c, bool own = false) {
 			GuiPanelHandler[] handlers = Root.GetComponentsInChildren<GuiPanelHandler>(true);
-			for (Transform t = c.transform; t != null; t = t.parent) {
+			for (Transform t = c.transform; t != null && (!own || t == c.transform); t = t.parent) {
 				foreach (Component each in t.GetComponents<Component>()) {
 					Component placed;
 					if (viewPanels.TryGetValue(each.GetType().Name, out placed)) return (GameObject)Member(placed, "panelRoot");
@@ -879,7 +920,8 @@ namespace Host {
 		// The views that show and hide a root of their own: view, the field holding it (the scene holds the panels closed).
 		static readonly string[] OwnRoots = {
 			"SavePanelView", "root", "ReplaceStaffView", "root", "WeekendReportView", "root", "MainInfoHudView", "viewRoots[0]",
-			"CandidateSetupView", "background",
+			"CandidateSetupView", "background", "CandidateInfoPanelView", "rootView", "DistrictInfoPanelView", "rootView",
+			"StandardEventRenderer", "root", "CandidatesSplashView", "rootDisplay",
 		};
 
 		readonly Dictionary<string, Component> viewPanels = new Dictionary<string, Component>();

@@ -3,24 +3,22 @@
 //   dotnet run --project host [-- --add "Type field=value ..." --set "Type.field=value" ...]
 //
 // It builds the scene (MainScene.Build, with the developer's tools the arguments place in it: MainScene.Tools), opens the
-// title screen (unless a QuickSetupView sets up the game itself), then reads standard input line by line:
-//  - a signal name (GameSignals' names: "RequestQuickPlay", "EndTurnRequested", "WeekendReportClosed", "OpenElectionNews"...),
-//    dispatched as the scene's buttons dispatch it (SignalDispatcher), optionally with string parameters "Name Key=Value"
-//    (Key="a value with spaces"); an action's request ("RequestRally"...) is a click on its toggle in the actions panel,
-//    "DistrictSelected DistrictId=ID" a click on that district of the map;
-//  - "Type.Method" (or "Type[i].Method"): a click on the button that calls that public method of the scene's component
-//    (e.g. "PayStaffSalaryView.ProceedPayment", "ElectionNewsView.OpenMainMenu"); where the scene has none, the method.
-// A widget takes the input only while it is shown and not greyed out (else a line says so and nothing changes).
-// And the objects and values a click, a slider or a text field gives (Input):
-//  - a signal parameter named after a view model takes the object the value names: "SelectStaff StaffViewModel=2" (the
-//    current candidate's staff number 2 as listed, or by name or id), a CandidateViewModel (1, 2 or a name), a DistrictViewModel
-//    (its id or name), as the HUD portraits and map tokens give them;
-//  - "Type.Method(arg, ...)" (or "Type[i].Method(...)"): a widget that calls a method with arguments, e.g. a patron's
-//    toggle "GiftView.TogglePatronAt(1)", a + button's "PlatformSelectionView.IncrementPlatform(0)"; numbers, true/false,
-//    enum names, text and the objects above;
+// title screen (unless a QuickSetupView sets up the game itself), then reads standard input line by line, each what the
+// player's pointer or keyboard gives on a widget of the scene (MainScene.Send and Input below):
+//  - a signal name (GameSignals' names: "RequestQuickPlay", "EndTurnRequested", "OpenGameMenu"...): a click on the scene's
+//    button that sends it (SignalDispatcher), or on the toggle that sends it when switched on or off (an action's request,
+//    an info panel or overlay), or the modal message's choice ("DeleteLoad");
+//  - "Type.Method", "Type.Method(1)" or "Type[i].Method": a click on the button that calls that method of the scene's
+//    component (e.g. "PayStaffSalaryView.ProceedPayment", "GiftView.TogglePatronAt(1)");
 //  - "Type.field=text" (or "Type[i].field=text"): the text field, slider or toggle the component holds (its field, a list's
 //    entry "field[i]", a field's field "a.b") typed into (its edit then ended, as Enter does), dragged or set, e.g.
-//    "SavePanelView.inputField=First", "CampaignView.budgetHandler.budgetSlider=1500", "CampaignView.concernToggles[1]=true".
+//    "SavePanelView.inputField=First", "CampaignView.budgetHandler.budgetSlider=1500", "CampaignView.concernToggles[1]=true";
+//  - "SelectStaff StaffViewModel=2": the HUD portrait of the current candidate's staff number 2 as listed (or by name or
+//    id); "PickEventChoice ChoiceId=ID" that choice's button in the event window; "DistrictSelected DistrictId=ID" and
+//    "DistrictSelectedInWorld DistrictId=ID" a click on that district of the map, in a selection or outside one;
+//  - "Hover LINE": the pointer moved onto the widget LINE names.
+// A widget takes the input only while it is shown, not greyed out and not covered by a panel over it (else a line says so
+// and nothing changes). The one signal typed without a widget is a developer tool's own, "ExecuteNonQuery Sql=...".
 // After each line the frames run until the game waits for the player (see WaitingSignals, WaitingState) or nothing has
 // happened for a few seconds (a panel, a setup step), at most ten minutes of game time, and a line "(waiting: ...)" tells
 // what it waits for, the day and both candidates' funds and voters; then what the player may name (Hints): on the
@@ -334,6 +332,8 @@ namespace Host {
 					}
 					return Says("No choice " + value + " in an open event window; nothing done.");
 				}
+				// the pointer over a widget (named as a click names it)
+				if (words[0] == "Hover" && words.Length > 1) return scene.Hover(line.Substring(6).Trim());
 				// a click on a district of the map, outside a selection (its info panel)
 				if (words[0] == GameSignals.DISTRICT_SELECTED_IN_WORLD.Name && value != null) return scene.SelectDistrictInWorld(value);
 				if (words[0] == GameSignals.EXECUTE_NON_QUERY.Name) {

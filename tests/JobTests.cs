@@ -238,12 +238,36 @@ public class TurnJobs {
 		int reputation = play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value);
 		int money = play.Ai.Money;
 		play.EndTurn();
+		play.Until("HideHud", 30);
+		play.Seconds(2);
+		Assert.False(Host.Program.Type(play.Scene, "OpenGameMenu")); // the HUD slid away in the AI's turn
 		play.Until("DayEnded", 300);
 		Assert.Contains("SelectStaff", play.Signals);
 		Assert.Contains(play.Signals, s => s.StartsWith("Execute") && s != "ExecuteFinalSetup");
 		Assert.True(money != play.Ai.Money || reputation != play.ModelCenter.DistrictsManager.CurrentMapDistricts.Sum(d => d.FindReputation(play.Ai.Identifier).Value));
 		Assert.DoesNotContain("Withdraw", play.Errors.ToString());
 		Assert.True(play.Ai.Money >= 0);
+	}
+
+	[Fact]
+	public void C2_TheTurnTakesOnlyTheWidgetsShownThatNoPanelCovers() {
+		Play play = Play.HumanTurn();
+		string name = play.Human.Name;
+		int day = play.Campaign.DayCount;
+		play.Send("OpenGameMenu");
+		Assert.False(Host.Program.Type(play.Scene, "OpenSavePanel")); // the menu covers the HUD
+		play.Send("CloseGameMenu");
+		// the title's, the setup steps', closed panels' and the end's buttons, no confirmation asked, no such district
+		foreach (string hidden in new[] { "EnableTutorialMode", "CandidateSelectionSetupView.nameField=Hacker", "DifficultySettingsView.DoPlay",
+				"ReplaceStaffView.DoReplace", "SavePanelView.DoSave", "GameMenuHandler.OpenMainMenu", "MoralCompassView.OpenMainMenu", "DeleteLoad",
+				"DistrictSelectedInWorld DistrictId=Nowhere" }) {
+			Assert.False(Host.Program.Type(play.Scene, hidden));
+		}
+		play.Seconds(2);
+		Assert.Equal(name, play.Human.Name);
+		Assert.Equal(day, play.Campaign.DayCount);
+		Assert.DoesNotContain("EnableTutorialMode", play.Signals);
+		Assert.DoesNotContain("RequestSceneTransition", play.Signals.Skip(play.Signals.LastIndexOf("StartAiControl")));
 	}
 
 	[Fact]
@@ -380,10 +404,15 @@ public class EventJobs {
 		Assert.Contains("OpenRandomEvent", play.Signals); // day 1 has an event
 		Assert.NotNull(events.CurrentEvent);
 		Assert.Same(play.Human, events.CurrentCandidate);
+		Assert.False(Host.Program.Type(play.Scene, "EndTurnRequested")); // greyed out till the event is answered
 		play.Send("OpenEventWindow"); // the event button on the map
 		EventChoiceViewModel choice = events.CurrentEvent.Choices.First(c => c.Selectable);
 		play.Send("PickEventChoice ChoiceId=" + choice.ChoiceId); // a choice's button
 		play.Until("EventDone", 30);
 		Assert.Contains(play.Signals.Skip(play.Signals.LastIndexOf("PickEventChoice")), s => s.StartsWith("Event") && s.EndsWith("Changed"));
+		int money = play.Human.Money;
+		Assert.False(Host.Program.Type(play.Scene, "OpenEventWindow")); // answered: its button gone, and the window's
+		Assert.False(Host.Program.Type(play.Scene, "PickEventChoice ChoiceId=" + choice.ChoiceId));
+		Assert.Equal(money, play.Human.Money);
 	}
 }

@@ -76,6 +76,8 @@ public class EndAndPresentationJobs {
 		Assert.Null(GameObject.Find("Tutorial.CandidateGeneration")); // its objects gone with it
 		play.Dispatch(GameSignals.TUTORIAL_CANDIDATE_GENERATION); // once a session
 		Assert.False(Loaded("Tutorial.CandidateGeneration"));
+		play.Send("CandidateSelectionSetupView.DoPrevious"); // back at the title, its game menu
+		play.Until("OpenTitleScreen", 10);
 		play.Send("OpenGameMenu");
 		play.Send("TutorialSettingsViewViewBase.ExecuteSetTutorialsEnabled"); // the settings' tutorials toggle, switched off
 		play.Send("CloseGameMenu");
@@ -195,8 +197,8 @@ public class EndAndPresentationJobs {
 		play.Send("ModalMessagePanelHandler.SelectChoice1");
 		Assert.True(play.Dispatched("DeleteLoad"));
 		Assert.False(Play.Field<GameObject>(modal, "panelRoot").activeSelf);
-		// a button's ChangePointerEventTrigger turns the pointer to the hand; leaving the title turns it back
-		play.Dispatch(GameSignals.CHANGE_POINTER, "Id", "Interactable");
+		// over a button its ChangePointerEventTrigger turns the pointer to the hand; leaving the title turns it back
+		play.Send("Hover StartNewOnePlayerGame");
 		Assert.Equal("Interactable", Cursor.Texture.name);
 		play.Send("StartNewOnePlayerGame");
 		play.Until("CloseTitleScreen", 5); // the transition's fade
