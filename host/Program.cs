@@ -275,6 +275,9 @@ namespace Host {
 				Console.WriteLine("  staff (SelectStaff StaffViewModel=N): " + string.Join(", ", candidate.StaffList.Select((s, i) =>
 					i + " " + s.Name + " (" + s.Type + (s.Type == StaffType.Candidate ? ", unique action " + candidate.UniqueAction : "") + " in " + s.CurrentDistrict + ")")));
 			}
+			// the HUD's event button: the day's event waits for its answer (End Turn is greyed out till then)
+			UnityEngine.UI.Selectable eventButton = (UnityEngine.UI.Selectable)MainScene.Member(scene.Get("EndTurnHandler"), "openEventButton");
+			if (waitingFor == "the player's turn" && eventButton != null && eventButton.IsActive()) Console.WriteLine("  the day's event waits for its answer (OpenEventWindow)");
 			EventWindow window = scene.Get<EventWindow>();
 			EventsSystemViewModel events = window == null ? null : window.EventsSystem;
 			if (waitingFor == "OpenEventWindow" && events != null && events.CurrentEvent != null) {
