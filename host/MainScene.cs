@@ -1054,6 +1054,7 @@ namespace Host {
 			"LostSupportNotificationView", "reputationChangeLabels", 2, "LostSupportNotificationView", "patronDisplays", 3,
 			"TurnIntermissionHandler", "intermissions", 2, "TurnIntermissionHandler", "displays", 2, "ReplaceStaffView", "staffDisplays", 3,
 			"StaffSelectionManagerHudView", "staffSelectButtons", 4,
+			"BlockadeView", "worldCharacters", 4, "BlockadeView", "worldCharactersRoot", 4, // the opponent's staff, the candidate included
 		};
 
 		void SetCounts(GameObject root) {

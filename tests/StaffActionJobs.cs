@@ -158,7 +158,11 @@ public class StaffActionJobs {
 		Play play = Picked(StaffType.Security, out staff);
 		DistrictViewModel d = play.District(staff.CurrentDistrict);
 		int money = play.Human.Money, corrupt = play.Human.ScandalousActionCount;
+		play.Ai.StaffList[play.Ai.StaffList.Count - 1].CurrentDistrict = Neighbours(play, staff)[0].Identifier; // shown past the panel's first slot
+		play.Human.Money = BlockadeController.ResolveBudget(1) - 1;
 		play.Send("RequestBlockade");
+		Assert.False(Host.Program.Type(play.Scene, "BlockadeView.ExecuteDoBlockade")); // too few funds: GO greyed out
+		play.Human.Money = money;
 		play.Send("BlockadeView.IncreaseBudget"); // two days
 		BlockadeView panel = play.Scene.Get<BlockadeView>();
 		int price = panel.Blockade.Budget;
