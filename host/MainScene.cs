@@ -957,7 +957,7 @@ namespace Host {
 			});
 			Set("OpponentTypeDataManager", "types", new object[] {
 				Data(TypeNamed("Game.OpponentTypeData"), "id", "Normal", "random", true, "uniqueAction", "", "traits", new string[0], "staffTypes", new StaffType[0], "scandalThreshold", 3),
-				Data(TypeNamed("Game.OpponentTypeData"), "id", "Schemer", "random", false, "uniqueAction", "Investigate", "traits", new[] { "SmoothTalker", "Stingy" },
+				Data(TypeNamed("Game.OpponentTypeData"), "id", "Aggressive", "random", false, "uniqueAction", "Investigate", "traits", new[] { "SmoothTalker", "Stingy" },
 					"staffTypes", new[] { StaffType.Agent, StaffType.Thug, StaffType.Lawyer }, "scandalThreshold", 4),
 			});
 			Set("NamesPool", "entries", new[] { "Alex", "Billie", "Casey", "Dana", "Emery", "Frankie" }.Select(n => Data<NameEntry>("name", n)).ToList());

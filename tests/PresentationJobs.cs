@@ -217,7 +217,8 @@ public class EndAndPresentationJobs {
 		DistrictViewModel d = play.ModelCenter.DistrictsManager.CurrentMapDistricts.Last();
 		play.Dispatch(GameSignals.DISTRICT_SELECTED_IN_WORLD, "DistrictId", d.Identifier); // the district info panel
 		play.Send("OpenEventWindow");
-		Text[] labels = { Play.Field<Text>(play.Scene.Get<CampaignLengthSelectionView>(), "campaignLengthLabel"), // a setup step's
+		Text[] labels = { Play.Field<Text>(play.Scene.Get<CampaignLengthSelectionView>(), "campaignLengthLabel"), // setup steps'
+			Play.Field<Text>(play.Scene.Get<MapSelectionView>(), "mapNameLabel"),
 			Play.Field<Text>(play.Scene.Get("StandardEventRenderer"), "header"), Play.Field<Text>(play.Scene.Get<DistrictInfoPanelView>(), "districtNameLabel") };
 		string[] english = labels.Select(l => l.text).ToArray();
 		play.Send("OpenGameMenu");

@@ -2,6 +2,7 @@
 // and fields as the player uses them, and what the campaign is set up with.
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Common.Query;
 using Game;
 using UnityEngine.UI;
@@ -27,6 +28,12 @@ public class SetupWizardJobs {
 		}
 	}
 
+	// No label shown reads as a term's id ("TraitDescriptions/Charismatic", "Difficulty/Moderate"): the terms have a text
+	// for every key the step looks up.
+	static void NoTermIds() {
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Text>(), t => Regex.IsMatch(t.text, @"^\w+/\w", RegexOptions.Multiline));
+	}
+
 	static int[] Values(CandidateViewModel candidate) { return candidate.Issues.Select(i => i.Value).ToArray(); }
 
 	[Fact]
@@ -39,6 +46,7 @@ public class SetupWizardJobs {
 		CharacterStaticData character = QuerySystem.Query<CharacterStaticData[]>("GetAllCharacterStaticData").Single(c => c.Id == candidate.CharacterId);
 		Assert.NotEqual(first, character.Id);
 		Assert.Equal(character.Name, candidate.Name); // the name field shows the character's name
+		NoTermIds();
 		play.Send("CandidateSelectionSetupView.nameField=Mayor Moose"); // the player types a name
 		Assert.False(Host.Program.Type(play.Scene, "CandidateSelectionSetupView.NameValue=Moose")); // only into the field
 		Assert.Equal("Mayor Moose", candidate.Name);
@@ -119,6 +127,7 @@ public class SetupWizardJobs {
 		play.Send("StaffSelectionView.OnSelectedStaffChanged(0)");
 		StaffStaticData data = slot.SelectedStaffData;
 		Assert.NotEqual(before, data.Type);
+		NoTermIds();
 		play.Send("StaffTypeSelector[0].nameField=Rex"); // the player types a name
 		play.Send("StaffTypeSelector[1].nameField="); // and empties the next one's: its name comes back
 		Next(play, "StaffSelectionView");
@@ -141,12 +150,13 @@ public class SetupWizardJobs {
 		play.Send("StartingFundsSelectionView.SelectNext");
 		play.Send("CampaignLengthSelectionView.SelectPrevious");
 		Assert.Equal("Hard", play.ModelCenter.Difficulty);
-		Assert.Equal("Schemer", play.ModelCenter.OpponentType);
+		Assert.Equal("Aggressive", play.ModelCenter.OpponentType);
+		NoTermIds();
 		Assert.Equal(15000, play.Human.Money);
 		Assert.Equal(25, play.Campaign.TotalDays);
 		play.Send("DifficultySettingsView.DoPlay");
 		play.Until("GameSetupFinished", 30);
-		// the Schemer's (as the scene's opponent types give it) and Hard's starting funds, whoever the opponent is
+		// the Aggressive type's (as the scene's opponent types give it) and Hard's starting funds, whoever the opponent is
 		Assert.Equal("Investigate", play.Ai.UniqueAction);
 		Assert.Equal(new[] { StaffType.Agent, StaffType.Thug, StaffType.Lawyer }, play.Ai.StaffList.Where(s => s.Type != StaffType.Candidate).Select(s => s.Type).ToArray());
 		Assert.Equal(4, play.Ai.ScandalThreshold);
