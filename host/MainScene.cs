@@ -183,6 +183,7 @@ namespace Host {
 			GameManager.Container = new GameContainer();
 			MainScene scene = new MainScene();
 			UnityEngine.SceneManagement.SceneManager.sceneLoaded += scene.TutorialSceneLoaded;
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += scene.IslandSceneLoaded;
 			scene.Make(args);
 			return scene;
 		}
@@ -405,7 +406,7 @@ namespace Host {
 			// (the actions' resolvers' view after the actions panel: it greys the panel's toggles after what the panel did)
 			"TurnSequenceManager", "FadeTransitionHandler", "TurnIntermissionHandler", "EndTurnHandler", "ActionsPanelHandler", "StaffActionsManagerView", "UseCommandPointsHandler",
 			"ActionToggleButtonsHandler", "StaffStatusPanel", "DialogUiManager", "StandardEventRenderer", "EventOpenerButton",
-			"ActionResultHandler", "EffectsManager", "CorruptionTurnManager", "CorruptionCameraHandler", "MapEnvironmentEffect", "ElectionWorldTimeHandler",
+			"ActionResultHandler", "EffectsManager", "CorruptionTurnManager", "CorruptionCameraHandler", "ElectionWorldTimeHandler",
 			"ElectionEffectsHandler", "ElectionFireworks", "AchievementsElectionHandler", "AchievementsNotificationHandler",
 			"AchievementsStaffHandler", "ReputationDecayScreen", "GameMenuHandler", "SoundEffectHandler", "BgmHandler",
 			"StaffTokenAvatarManager", "CandidateSpriteAnimatorPool", "MainHudReputationHandler", "GameSetupBackgroundHandler",
@@ -516,12 +517,9 @@ namespace Host {
 			"TutorialManagerViewBase", "_TutorialsEnabled", true,
 			"Game.ImageCollectionColorSetter", "colorSets", (Func<object>)(() => new List<object> { ColorSet("FirstPlayer", new Color(0f, 0f, 1f, 1f)), ColorSet("SecondPlayer", Color.red) }),
 			"Game.IconDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite", "Game.ImageSeriesDisplay", "spriteQueryId", "GetSmallCharacterAvatarSprite",
-			"Game.MapEnvironmentEffect", "effectAmbientSignalName", "PlayRaining",
 			"Game.GameMenuHandler", "languages", new[] { "English", "Español" }, // the order of Terms.xml's Language elements
 			"Game.SoundEffectHandler", "entries", (Func<object>)(() => SoundSignals().Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),
 			"Game.SoundEffectHandler", "mappingEntries", (Func<object>)(() => SoundSignals().Select(id => Data(TypeNamed("Game.SignalMappedSoundEntry"), "signalName", id, "soundClipId", id)).ToList()),
-			"Game.MusicHandler", "entries", (Func<object>)(() => new[] { "Clean", "Pragmatic", "Corrupt" }.Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList()),
-			"Game.MusicHandler", "mappingEntries", (Func<object>)(() => new[] { "Clean", "Pragmatic", "Corrupt" }.Select(id => Data(TypeNamed("Game.SignalMappedSoundEntry"), "signalName", "ChangeMusic" + id, "soundClipId", id)).ToList()),
 		};
 
 		void SetTypeValues(GameObject root) {
@@ -535,7 +533,8 @@ namespace Host {
 				// A scroll view has its scrollbar.
 				UnityEngine.UI.ScrollRect scroll = c as UnityEngine.UI.ScrollRect;
 				if (scroll != null && scroll.verticalScrollbar == null) scroll.verticalScrollbar = NewChild(scroll.gameObject, "Scrollbar").AddComponent<UnityEngine.UI.Scrollbar>();
-				// The music starts on the clean clip (a campaign starts clean), playing as a source that plays on awake does.
+				// The music starts on the clean clip (a campaign starts clean), the ambient sound on a normal day's, playing as a
+				// source that plays on awake does.
 				if (c.GetType().Name == "MusicHandler") {
 					AudioSource music = (AudioSource)Member(c, "musicSource");
 					music.clip = (AudioClip)Member(c, "entries[0].clip");
@@ -793,6 +792,27 @@ namespace Host {
 			SetField(manager, "elements", elements);
 		}
 
+		// Each island's weather (its map scene's MapEnvironmentEffect signals it): the four seasons' islands', and the same
+		// for the island each one's president unlocks (the districts files' achievementName).
+		static readonly string[] IslandWeather = {
+			"SummerIsland", "PlayRaining", "SouthIsland", "PlayRaining", "SpringIsland", "PlaySakuraLeaves", "EastIsland", "PlaySakuraLeaves",
+			"AutumnIsland", "PlayAutumnLeaves", "WestIsland", "PlayAutumnLeaves", "WinterIsland", "PlaySnowing", "NorthIsland", "PlaySnowing",
+		};
+
+		// When the game loads an island's map scene (FinalSetupView), its weather effect is built under a root object of the
+		// island's name (the unload destroys it): on each day's change it plays the island's weather or a normal day, and
+		// sends the ambient sound's signal.
+		void IslandSceneLoaded(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode) {
+			int i = Array.IndexOf(IslandWeather, scene.name);
+			if (i < 0 || i % 2 != 0) return;
+			GameObject root = new GameObject(scene.name);
+			root.SetActive(false);
+			Component effect = NewChild(root, "MapEnvironmentEffect").AddComponent(TypeNamed("Game.MapEnvironmentEffect"));
+			SetField(effect, "effect", NewChild(effect.gameObject, "Effect").AddComponent<ParticleSystem>());
+			SetField(effect, "effectAmbientSignalName", IslandWeather[i + 1]);
+			root.SetActive(true);
+		}
+
 		// ---- Prefab pools ----
 
 		// The prefab pools (PrefabManager) of the scene: owner type, field, then the prefabs by name with their components
@@ -1015,6 +1035,11 @@ namespace Host {
 				SetField(hotseat, "guiPanelHandler", Add("HotseatMapSelectionPanel", "SignalledGuiPanelHandler",
 					"openSignal", "OpenHotseatMapSelectionSetup", "closeSignal", "CloseHotseatMapSelectionSetup"));
 			}
+			// The background sound (BgmHandler sets each one's volume): the music, a clip for each of the corruption meter's
+			// ChangeMusic signals, and beside it the ambient sound, a clip for each day's weather the island's effect signals.
+			Component bgm = Get("BgmHandler");
+			if (bgm != null) SetField(bgm, "bgmHandlers", new[] { MusicHandler(bgm.gameObject, "Music", "ChangeMusic", "Clean", "Pragmatic", "Corrupt"),
+				MusicHandler(bgm.gameObject, "Ambient", "Play", "NormalDay", "Raining", "Snowing", "AutumnLeaves", "SakuraLeaves") });
 			Set("GameTheme", "colors", new List<object> { Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate1Color", "color", new Color(0.2f, 0.4f, 1f, 1f)),
 				Data(TypeNamed("Game.GameTheme+ThemeColorEntry"), "name", "Candidate2Color", "color", new Color(1f, 0.3f, 0.2f, 1f)) });
 			Set("GameSetupBackgroundHandler", "backgrounds", DistrictSetIds().Select(id => Data<NamedSprite>("name", id, "value", Asset<Sprite>(id + "Background"))).ToList());
@@ -1024,6 +1049,15 @@ namespace Host {
 				new[] { "Employment", "Health" }, new[] { StaffType.Security, StaffType.Agent, StaffType.Courier }));
 			Set("CandidatesInitializer", "candidate2", Candidate("Eagle", "Edna Eagle", districts[districts.Length - 1], "Player2Type", "Investigate",
 				new[] { "LawOrder", "Education" }, new[] { StaffType.Thug, StaffType.Lawyer, StaffType.Reporter }));
+		}
+
+		// A MusicHandler on a child object with its own source: its clips by id, each played on the signal prefix + id.
+		static Component MusicHandler(GameObject owner, string name, string signalPrefix, params string[] clips) {
+			Component handler = NewChild(owner, name).AddComponent(TypeNamed("Game.MusicHandler"));
+			SetField(handler, "musicSource", handler.gameObject.AddComponent<AudioSource>());
+			SetField(handler, "entries", clips.Select(id => Data(TypeNamed("Game.SoundClipEntry"), "id", id, "clip", Asset<AudioClip>(id))).ToList());
+			SetField(handler, "mappingEntries", clips.Select(id => Data(TypeNamed("Game.SignalMappedSoundEntry"), "signalName", signalPrefix + id, "soundClipId", id)).ToList());
+			return handler;
 		}
 
 		// Fields holding several child objects (or entries) in the scene: component type, field, how many. It applies to

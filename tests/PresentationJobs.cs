@@ -165,13 +165,20 @@ public class EndAndPresentationJobs {
 	}
 
 	[Fact]
-	public void I3_TheDayChangeBringsTheWeatherOrANormalDayWithItsAmbientSound() {
-		Play play = Play.HumanTurn();
+	public void I3_TheDayChangeBringsTheIslandsWeatherOrANormalDayWithItsAmbientSound() {
+		Play play = Play.Built("--add", "QuickSetupView districtSetId=WinterIsland startingDistrict=Winter1");
+		play.Until("StartAiControl", 60);
 		play.Send("EndTurnRequested");
 		play.Until("EndDayTransition", 300);
-		bool raining = After(play, "PlayRaining", "EndDayTransition") >= 0;
-		Assert.NotEqual(raining, After(play, "PlayNormalDay", "EndDayTransition") >= 0);
-		Assert.Equal(raining, Play.Field<ParticleSystem>(play.Scene.Get("MapEnvironmentEffect"), "effect").isPlaying);
+		bool snowing = After(play, "PlaySnowing", "EndDayTransition") >= 0;
+		Assert.NotEqual(snowing, After(play, "PlayNormalDay", "EndDayTransition") >= 0);
+		Assert.DoesNotContain("PlayRaining", play.Signals);
+		Component effect = Host.MainScene.Active("MapEnvironmentEffect");
+		Assert.Equal("WinterIsland", effect.transform.root.name); // the island's map scene's
+		Assert.Null(Host.MainScene.Active("MapEnvironmentEffect[1]"));
+		Assert.Equal(snowing, Play.Field<ParticleSystem>(effect, "effect").isPlaying);
+		play.Seconds(1); // the ambient sound fades over
+		Assert.Equal(snowing ? "Snowing" : "NormalDay", Play.Field<AudioSource>(Play.Field<Array>(play.Scene.Get("BgmHandler"), "bgmHandlers").GetValue(1), "musicSource").clip.name);
 	}
 
 	[Fact]
