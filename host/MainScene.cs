@@ -160,7 +160,7 @@ namespace Host {
 		}
 
 		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or the engine's) type of that name; null
-		// if there is none.
+		// if there is none. Those under one parent (a list's rows) count in the order it shows them (Shown).
 		public static Component Active(string typeName) {
 			int index = 0, bracket = typeName.IndexOf('[');
 			if (bracket > 0 && typeName.EndsWith("]")) {
@@ -169,8 +169,20 @@ namespace Host {
 			}
 			Type type = ComponentType(typeName);
 			if (type == null) return null;
-			UnityEngine.Object[] active = UnityEngine.Object.FindObjectsOfType(type);
-			return index < active.Length ? (Component)active[index] : null;
+			Component[] active = Shown(UnityEngine.Object.FindObjectsOfType(type));
+			return index < active.Length ? active[index] : null;
+		}
+
+		// The components found (in the order they were made), those under one parent in the order of its children (as the
+		// game orders a list's rows, GridContainer.Sort), in the places they hold among the others.
+		static Component[] Shown(UnityEngine.Object[] found) {
+			Component[] shown = found.Cast<Component>().ToArray();
+			foreach (Transform parent in shown.Select(c => c.transform.parent).Where(p => p != null).Distinct().ToArray()) {
+				int[] places = Enumerable.Range(0, shown.Length).Where(i => shown[i].transform.parent == parent).ToArray();
+				Component[] siblings = parent.Cast<Transform>().SelectMany(child => places.Select(i => shown[i]).Where(c => c.transform == child)).ToArray();
+				for (int i = 0; i < places.Length; i++) shown[places[i]] = siblings[i];
+			}
+			return shown;
 		}
 
 		// ---- Entry point ----

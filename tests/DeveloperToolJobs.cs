@@ -93,6 +93,8 @@ public class DeveloperToolJobs {
 			Common.GridContainer grid = Play.Field<Common.GridContainer>(menu, "gridContainer");
 			Common.GridRow[] rows = Enumerable.Range(0, grid.RowCount).Select(grid.GetRowAt).ToArray();
 			Assert.Equal(play.Scene.Get<EventDataCenter>().Entries.Where(e => e.Enabled).Select(e => e.EventId).OrderBy(id => id, StringComparer.Ordinal), rows.Select(r => r.Id));
+			play.Send("EventRowEntry[1].Load"); // the second row shown
+			Assert.Equal(rows[1].Id, events.CurrentEvent.EventId);
 			Component pothole = rows.Single(r => r.Id == "PotholeCrisis").GetComponent(typeof(GameSignals).Assembly.GetType("Game.EventRowEntry"));
 			Assert.Contains(pothole.GetComponentsInChildren<Text>(), t => t.text == "PotholeCrisis");
 			play.Send("EventsMenuView.filterField=pothole"); // typed in the filter field, then applied
