@@ -23,9 +23,9 @@
 //    "SavePanelView.inputField=First", "CampaignView.budgetHandler.budgetSlider=1500", "CampaignView.concernToggles[1]=true".
 // After each line the frames run until the game waits for the player (see WaitingSignals, WaitingState) or nothing has
 // happened for a few seconds (a panel, a setup step), at most ten minutes of game time, and a line "(waiting: ...)" tells
-// what it waits for, the day and both candidates' funds and voters; then what the player may name (Hints): on the
-// player's turn their staff by number, at setup's end the districts, in the event window its choices, in the save and
-// load panels the saves, an open tutorial's page.
+// what it waits for and, in a campaign, the day as the HUD shows it and both candidates' funds and voters; then what the
+// player may name (Hints): on the player's turn their staff by number, at setup's end the districts, in the event window
+// its choices, in the save and load panels the saves, an open tutorial's page.
 // "Keys LeftShift+M": keys pressed together, the last released (the game tracker's dump).
 // "Wait N": N seconds of game time run (a tool working over the frames); the OnGUI labels the tools show are written as
 // "[GUI] text" when they change.
@@ -211,12 +211,15 @@ namespace Host {
 			return Candidates().ParentModelCenter.DistrictsManager;
 		}
 
-		// Where the campaign stands: the day and whose turn it is (the turn sequence's state).
+		// Where the campaign stands: the day as the HUD shows it (its day and days left; on election day, no day left, it keeps
+		// the last day's: the campaign manager's DayNumber counts one past the last) and whose turn it is (the turn sequence's
+		// state); nothing out of a campaign (before its first turn, back at the title).
 		static string Status() {
 			CandidatesManagerViewModel model = Candidates();
-			if (model == null || model.CurrentCandidate == null || model.CampaignManager == null) return "";
-			return string.Format("; day {0} of {1}, {2}'s turn ({3}); {4}", model.CampaignManager.DayNumber, model.CampaignManager.TotalDays,
-				model.CurrentCandidate.Name, State("TurnSequenceManager", "currentState"), Standing(model.Candidate1) + ", " + Standing(model.Candidate2));
+			if (!playing || model == null || model.CurrentCandidate == null || model.CampaignManager == null) return "";
+			return string.Format("; {0} ({1}), {2}'s turn ({3}); {4}", ((UnityEngine.UI.Text)State("DayNightView", "dayText")).text,
+				((UnityEngine.UI.Text)State("DayCountView", "turnCountLabel")).text, model.CurrentCandidate.Name, State("TurnSequenceManager", "currentState"),
+				Standing(model.Candidate1) + ", " + Standing(model.Candidate2));
 		}
 
 		// A candidate's funds and voters (reputation summed over the island's districts).

@@ -295,10 +295,12 @@ public class TurnJobs {
 
 	// The start program, the last turn ended as typed, plays on through the count to its Continue button, though a step
 	// of the count may go longer than its 5 s of "nothing moves" without a signal: here a district with no staff (none
-	// acting as it is counted), all the human's, its voters kept home by a power interruption (the bars count down).
+	// acting as it is counted), all the human's, its voters kept home by a power interruption (the bars count down). Its
+	// status line shows the day as the HUD does, and no campaign back at the title.
 	[Fact]
 	public void E2_TheStartProgramPlaysTheLastTurnsEndOnToTheCountsContinueButton() {
 		Common.Signal.Signal.SignalListener seed = null, lastDay = null;
+		int days = 0;
 		seed = p => { // the same game each run
 			GameSignals.OPEN_TITLE_SCREEN.RemoveListener(seed);
 			UnityEngine.Random.InitState(Play.Seed);
@@ -307,6 +309,7 @@ public class TurnJobs {
 			GameSignals.START_AI_CONTROL.RemoveListener(lastDay);
 			CandidatesManagerViewModel candidates = Object.FindObjectOfType<CandidatesManagerView>().CandidatesManager;
 			candidates.CampaignManager.DayCount = 1;
+			days = candidates.CampaignManager.TotalDays;
 			candidates.Candidate2.CommandPoints = 0; // the AI moves no staff
 			DistrictViewModel d = candidates.ParentModelCenter.DistrictsManager.CurrentMapDistricts.OrderBy(x => x.Population)
 				.Last(x => candidates.Candidates.All(c => c.StaffList.All(s => s.CurrentDistrict != x.Identifier)));
@@ -317,7 +320,7 @@ public class TurnJobs {
 		GameSignals.OPEN_TITLE_SCREEN.AddListener(seed);
 		GameSignals.START_AI_CONTROL.AddListener(lastDay);
 		TextReader input = System.Console.In;
-		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\n"));
+		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\nOpenGameMenu\nGameMenuHandler.OpenMainMenu\n"));
 		string log;
 		try {
 			log = Play.Log(() => Host.Program.Main(new string[0]));
@@ -328,7 +331,10 @@ public class TurnJobs {
 			}
 		}
 		log = log.Substring(log.IndexOf("> EndTurnRequested"));
-		Assert.StartsWith("(waiting: ElectionView ShowContinue", log.Substring(log.IndexOf("(waiting:"))); // what the line ran to
+		// what the line ran to; the day as the HUD shows it: the last, none left (the campaign's DayNumber is one past it)
+		Assert.StartsWith("(waiting: ElectionView ShowContinue; " + LocalizationCenter.GetTranslation("Day") + " " + days + " ("
+			+ LocalizationCenter.GetTranslation("DaysLeft") + ": 0), ", log.Substring(log.IndexOf("(waiting:")));
+		Assert.Contains("> GameMenuHandler.OpenMainMenu" + System.Environment.NewLine + "(waiting: OpenTitleScreen)" + System.Environment.NewLine, log); // no campaign at the title
 	}
 }
 
