@@ -29,6 +29,8 @@
 // "Keys LeftShift+M": keys pressed together, the last released (the game tracker's dump).
 // "Wait N": N seconds of game time run (a tool working over the frames); the OnGUI labels the tools show are written as
 // "[GUI] text" when they change.
+// "Look": the texts the screen shows now, the labels (Text, HyperText, tk2dTextMesh) on active objects, under a heading for
+// the object of a scene's root each sits in ("[MainScene/CandidateInfoPanelView]"); no frames run.
 // "Quit" (or the game's own Application.Quit) or the end of the input ends the program.
 // The game's log (Debug.Log) goes to standard output, errors to standard error; the candidates' recorded actions are
 // written as "[Day N] Name: Action ..." lines and the count's result as "[Election] ...". PARTY_ANIMALS_TRACE=1 also
@@ -103,7 +105,10 @@ namespace Host {
 				waitingFor = null;
 				if (line == "Quit") Application.Quit();
 				else if (line.StartsWith("Keys ")) UnityEngine.Input.Type(line.Substring(5).Split('+').Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k)).ToArray());
-				else if (line.StartsWith("Wait ")) {
+				else if (line == "Look") {
+					Look(); // no frames run
+					continue;
+				} else if (line.StartsWith("Wait ")) {
 					float seconds;
 					if (!float.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Debug.LogError("Wait N: N seconds of game time");
 					HostLoop.Frames((int)(seconds * 30));
@@ -288,6 +293,19 @@ namespace Host {
 			Component row;
 			for (int i = 0; (row = MainScene.Active("EventRowEntry[" + i + "]")) != null; i++) {
 				Console.WriteLine("  EventRowEntry[" + i + "]: " + string.Join(" / ", row.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text)));
+			}
+		}
+
+		// "Look": the labels the screen shows now (the active Text, HyperText and tk2dTextMesh, empty ones left out), under a
+		// heading for each object of a scene's root they sit in.
+		public static void Look() {
+			foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) {
+				foreach (Transform panel in root) {
+					string[] texts = panel.GetComponentsInChildren<Behaviour>().Where(b => b.enabled)
+						.Select(b => b is UnityEngine.UI.Text ? ((UnityEngine.UI.Text)b).text : b is tk2dTextMesh ? ((tk2dTextMesh)b).text : null)
+						.Where(t => !string.IsNullOrWhiteSpace(t)).ToArray();
+					if (texts.Length > 0) Console.WriteLine("  [" + root.name + "/" + panel.name + "]\n    " + string.Join("\n    ", texts.Select(t => t.Replace("\n", " / "))));
+				}
 			}
 		}
 

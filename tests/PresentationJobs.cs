@@ -1,5 +1,5 @@
 // The campaign's end (last day, moral compass), the tutorials, the achievements' toast and panel, sound, the menu's
-// language and the generic panels: one test a job through the whole scene, as in JobTests.
+// language, the generic panels and the console's Look: one test a job through the whole scene, as in JobTests.
 using System;
 using System.Linq;
 using Common.Query;
@@ -233,5 +233,31 @@ public class EndAndPresentationJobs {
 		HostLoop.Frames(2);
 		Assert.Equal("Español", Play.Field<Text>(play.Scene.Get("GameMenuHandler"), "languageLabel").text);
 		Assert.EndsWith(" días", Play.Field<Text>(play.Scene.Get<CampaignLengthSelectionView>(), "campaignLengthLabel").text);
+	}
+
+	// A typed Look's panel (its heading to the next one).
+	static string Looked(string panel) {
+		string look = Play.Log(Host.Program.Look), heading = "  [MainScene/" + panel + "]\n";
+		if (!look.Contains(heading)) return null;
+		look = look.Substring(look.IndexOf(heading));
+		return look.IndexOf("\n  [") < 0 ? look : look.Substring(0, look.IndexOf("\n  [") + 1);
+	}
+
+	[Fact]
+	public void I6_LookPrintsTheLabelsShownNowUnderTheirPanel() {
+		Play play = Play.HumanTurn();
+		play.Send("OpenCandidateInfoPanel");
+		Assert.Contains("\n    " + play.Human.Name + "\n", Looked("CandidateInfoPanelView"));
+		Assert.Contains("\n    " + play.Human.Issues[0].Value + "\n", Looked("CandidateInfoPanelView"));
+		play.Send("SelectStaff StaffViewModel=1");
+		play.Send("RequestRally");
+		play.Send("CampaignView.budgetHandler.budgetSlider=3000");
+		play.Send("CampaignView.ExecuteDoCampaign");
+		Text rally = Play.Field<Text>(UnityEngine.Object.FindObjectOfType<CampaignResultView>(), "actionText"); // the result's popup
+		string shown = rally.text;
+		Assert.StartsWith("  [MainScene/ActionResultHandler]\n    " + shown + "\n", Looked("ActionResultHandler"));
+		play.Seconds(8); // the result shown, then gone
+		Assert.Null(Looked("ActionResultHandler"));
+		Assert.Equal(shown, rally.text); // hidden, its text kept
 	}
 }
