@@ -155,6 +155,19 @@ namespace Host {
 			return null;
 		}
 
+		// Whether the screen shows the object now: active, no view above it (or it) with its panel closed, and no panel
+		// over it (CoveredBy).
+		public bool Shown(Component c) {
+			if (!c.gameObject.activeInHierarchy || CoveredBy(c) != null) return false;
+			for (Transform t = c.transform; t != null; t = t.parent) {
+				foreach (Component each in t.GetComponents<Component>()) {
+					GameObject panel = each.GetType().Assembly == GameAssembly ? PanelRoot(each, true) : null;
+					if (panel != null && !panel.activeInHierarchy) return false;
+				}
+			}
+			return true;
+		}
+
 		static bool Under(Transform t, GameObject root) {
 			for (; t != null; t = t.parent) {
 				if (t == root.transform) return true;

@@ -419,6 +419,7 @@ namespace Host {
 					new[] { "DifficultySettingsView", "OpenDifficultySetup", "CloseDifficultySetup" },
 					new[] { "PayStaffSalaryView", "OpenStaffSalaryPanel", "CloseStaffSalaryPanel" },
 					new[] { "UseCommandPointsHandler", "OpenUseCommandPointsPanel", "CloseUseCommandPointsPanel" },
+					new[] { "MainInfoGridView", "OpenMainInfoGrid", "CloseMainInfoGrid" },
 					new[] { "GameMenuHandler", "OpenGameMenu", "CloseGameMenu" },
 					new[] { "ElectionNewsView", "OpenElectionPanel", "CloseElectionPanel" },
 					new[] { "MoralCompassView", "OpenMoralCompass", "CloseMoralCompass" } }) {
@@ -932,7 +933,7 @@ namespace Host {
 		static readonly string[] OwnRoots = {
 			"SavePanelView", "root", "ReplaceStaffView", "root", "WeekendReportView", "root", "MainInfoHudView", "viewRoots[0]",
 			"CandidateSetupView", "background", "CandidateInfoPanelView", "rootView", "DistrictInfoPanelView", "rootView",
-			"StandardEventRenderer", "root", "CandidatesSplashView", "rootDisplay",
+			"StandardEventRenderer", "root", "CandidatesSplashView", "rootDisplay", "TitleScreenView", "inputCover",
 		};
 
 		readonly Dictionary<string, Component> viewPanels = new Dictionary<string, Component>();

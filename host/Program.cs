@@ -267,10 +267,11 @@ namespace Host {
 			Hints();
 		}
 
-		// Nothing has happened for IdleFrames: no signal, no step of the election count (its view's state; a district's
-		// undecided voters are counted between two 2 s waits, more than IdleFrames in all with no signal).
+		// Nothing has happened for IdleFrames: no signal, no step of the election count or the moral compass (their views'
+		// states; a district's undecided voters are counted between two 2 s waits, more than IdleFrames in all with no
+		// signal, and the compass counts its verdict up for some 10 s).
 		static bool Idle() {
-			object step = State("ElectionView", "currentState");
+			object step = State("ElectionView", "currentState") + "/" + State("MoralCompassView", "currentState");
 			if (!Equals(step, countStep)) idleFrames = 0;
 			countStep = step;
 			return idleFrames++ >= IdleFrames;
@@ -306,12 +307,12 @@ namespace Host {
 			}
 		}
 
-		// "Look": the labels the screen shows now (the active Text, HyperText and tk2dTextMesh, empty ones left out), under a
-		// heading for each object of a scene's root they sit in.
+		// "Look": the labels the screen shows now (the active Text, HyperText and tk2dTextMesh whose view's panel is open and
+		// not covered: MainScene.Shown; empty ones left out), under a heading for each object of a scene's root they sit in.
 		public static void Look() {
 			foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) {
 				foreach (Transform panel in root) {
-					string[] texts = panel.GetComponentsInChildren<Behaviour>().Where(b => b.enabled)
+					string[] texts = panel.GetComponentsInChildren<Behaviour>().Where(b => b.enabled && scene.Shown(b))
 						.Select(b => b is UnityEngine.UI.Text ? ((UnityEngine.UI.Text)b).text : b is tk2dTextMesh ? ((tk2dTextMesh)b).text : null)
 						.Where(t => !string.IsNullOrWhiteSpace(t)).ToArray();
 					if (texts.Length > 0) Console.WriteLine("  [" + root.name + "/" + panel.name + "]\n    " + string.Join("\n    ", texts.Select(t => t.Replace("\n", " / "))));

@@ -346,7 +346,7 @@ public class TurnJobs {
 		GameSignals.OPEN_TITLE_SCREEN.AddListener(seed);
 		GameSignals.START_AI_CONTROL.AddListener(lastDay);
 		TextReader input = System.Console.In;
-		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\nOpenGameMenu\nGameMenuHandler.OpenMainMenu\n"));
+		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\nOpenElectionNews\nElectionNewsView.OpenMainMenu\nMoralCompassView.OpenMainMenu\n"));
 		string log;
 		using (new Variables("EventsEnabled", "false")) // no event of the day to answer before the turn ends
 		try {
@@ -361,7 +361,7 @@ public class TurnJobs {
 		// what the line ran to; the day as the HUD shows it: the last, none left (the campaign's DayNumber is one past it)
 		Assert.StartsWith("(waiting: ElectionView ShowContinue; " + LocalizationCenter.GetTranslation("Day") + " " + days + " ("
 			+ LocalizationCenter.GetTranslation("DaysLeft") + ": 0), ", log.Substring(log.IndexOf("(waiting:")));
-		Assert.Contains("> GameMenuHandler.OpenMainMenu" + System.Environment.NewLine + "(waiting: OpenTitleScreen)" + System.Environment.NewLine, log); // no campaign at the title
+		Assert.Contains("> MoralCompassView.OpenMainMenu" + System.Environment.NewLine + "(waiting: OpenTitleScreen)" + System.Environment.NewLine, log); // no campaign at the title
 	}
 }
 
