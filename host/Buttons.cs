@@ -32,12 +32,12 @@ namespace Host {
 			"QuickPlaySettingsView", "", "CloseQuickPlaySettings", "AchievementPanelView", "", "CloseAchievementsPanel",
 			"LoadPanelView", "", "CloseLoadPanel", "SavePanelView", "", "CloseSavePanel", "ReplaceStaffView", "", "CloseReplaceStaffPanel",
 			"UseCommandPointsHandler", "", "ConfirmUseCommandPoints", "UseCommandPointsHandler", "", "DeclineUseCommandPoints",
-			"WeekendReportView", "", "CloseWeekendReport", "ElectionView", "continueButton", "OpenElectionNews", "GameMenuHandler", "", "CloseGameMenu",
-			"TutorialPanelBehaviour", "", "CloseTutorial",
+			"StandardEventRenderer", "", "MinimizeEventWindow", "WeekendReportView", "", "CloseWeekendReport",
+			"ElectionView", "continueButton", "OpenElectionNews", "GameMenuHandler", "", "CloseGameMenu", "TutorialPanelBehaviour", "", "CloseTutorial",
 		};
 
-		// The toggles that send a signal when switched on and its Close... twin when switched off: the HUD's info panels
-		// and overlays (MainInfoHudView's, in its group, greyed with its selectables), the election's fast forward.
+		// The HUD's toggles that send "Open" and the name when switched on, "Close" and the name when switched off: its info
+		// panels and overlays (MainInfoHudView's, in its group, greyed with its selectables).
 		static readonly string[] InfoToggles = {
 			"CandidateInfoPanel", "MainInfoGrid", "PopulationOverlay", "ReputationOverlay", "UndecidedOverlay", "ConcernsOverlay", "FundsOverlay",
 			"BonusOverlay", "FundsPatronOverlay", "CampaignPatronOverlay", "CommandRequirements",
@@ -184,13 +184,13 @@ namespace Host {
 				bool sends = c is SignalDispatcher ? ((SignalDispatcher)c).signalToDispatch == signal
 					: c.GetType().Name == "ToggleSignalDispatcher" ? (string)Member(c, "signalOnTrue") == signal || (string)Member(c, "signalOnFalse") == signal
 					: c is ModalMessagePanelHandler && ModalChoice(c, signal, out widget);
-				if (sends && widget != null && Shown(widget) > Shown(found)) found = widget;
+				if (sends && widget != null && Reach(widget) > Reach(found)) found = widget;
 			}
 			return found;
 		}
 
 		// How far a widget takes the pointer, of several that name the same input: shown and not covered (2), shown (1).
-		int Shown(Selectable widget) {
+		int Reach(Selectable widget) {
 			if (widget == null) return -1;
 			return !widget.IsActive() ? 0 : CoveredBy(widget) == null ? 2 : 1;
 		}

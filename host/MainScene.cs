@@ -77,7 +77,12 @@ namespace Host {
 				return widget;
 			}
 			UnityEngine.UI.Selectable button = Button(line);
-			if (button == null) Debug.LogError("No signal or button named " + line + " (signals are the scene's buttons' GameSignals names, e.g. RequestQuickPlay; buttons Type.Method).");
+			int dot = line.LastIndexOf('.', Math.Max(line.IndexOf('('), 0) > 0 ? line.IndexOf('(') : line.Length - 1);
+			if (button == null && dot > 0 && calls.Keys.Any(k => k.Item1.GetType().Name == line.Substring(0, dot).Split('[')[0] && k.Item2 == line.Substring(dot + 1))) {
+				Says(line + " is hidden now; nothing done."); // none of the type's is shown
+			} else if (button == null) {
+				Debug.LogError("No signal or button named " + line + " (signals are the scene's buttons' GameSignals names, e.g. RequestQuickPlay; buttons Type.Method).");
+			}
 			return button;
 		}
 
@@ -166,7 +171,7 @@ namespace Host {
 			UnityEngine.UI.Selectable found = null;
 			foreach (Component target in targets) {
 				UnityEngine.UI.Selectable widget = target == null ? null : Calling(target, line.Substring(dot + 1));
-				if (widget != null && Shown(widget) > Shown(found)) found = widget;
+				if (widget != null && Reach(widget) > Reach(found)) found = widget;
 			}
 			return found;
 		}

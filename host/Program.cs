@@ -63,6 +63,7 @@ namespace Host {
 
 		static string waitingFor, waitedFor, toldTutorial;
 		static bool playing;
+		static int animating; // the staff animations going on (the player waits for their staff to finish acting)
 		static int idleFrames;
 		static object countStep;
 
@@ -81,6 +82,8 @@ namespace Host {
 			// a campaign plays from its first turn to the title screen (the turn sequence keeps the last one's state meanwhile)
 			GameSignals.START_AI_CONTROL.AddListener(p => playing = true);
 			GameSignals.OPEN_TITLE_SCREEN.AddListener(p => playing = false);
+			GameSignals.STAFF_ANIMATION_STARTED.AddListener(p => animating++);
+			GameSignals.STAFF_ANIMATION_ENDED.AddListener(p => animating = Math.Max(0, animating - 1));
 			if (Environment.GetEnvironmentVariable("PARTY_ANIMALS_TRACE") == "1") TraceSignals();
 			foreach (Common.Signal.Signal s in MainScene.Signals()) s.AddListener(p => idleFrames = 0);
 			GameSignals.GAME_SETUP_FINISHED.AddListener(p => Console.WriteLine("  districts (DistrictSelected DistrictId=...): " + string.Join(", ",
@@ -186,14 +189,15 @@ namespace Host {
 			return false;
 		}
 
-		// The turn sequence's states that wait for a human candidate: their turn, the salary panel, the weekend report.
+		// The turn sequence's states that wait for a human candidate: their turn (once their staff has finished acting), the
+		// salary panel, the weekend report.
 		static string TurnWaiting() {
 			string state = State("TurnSequenceManager", "currentState") as string;
 			CandidateViewModel candidate = Current();
 			if (state == null || candidate == null || !playing) return null;
 			if (state == "WeekendReport") return "OpenWeekendReport";
 			if (candidate.IsAiControlled()) return null;
-			if (state.StartsWith("WaitForTurn") || state == "Candidate1Turn" || state == "Candidate2Turn") return "the player's turn";
+			if (state.StartsWith("WaitForTurn") || state == "Candidate1Turn" || state == "Candidate2Turn") return animating > 0 ? null : "the player's turn";
 			if (state.EndsWith("SalaryWait")) return "OpenStaffSalaryPanel";
 			return null;
 		}
@@ -284,14 +288,19 @@ namespace Host {
 				Console.WriteLine("  staff (SelectStaff StaffViewModel=N): " + string.Join(", ", candidate.StaffList.Select((s, i) =>
 					i + " " + s.Name + " (" + s.Type + (s.Type == StaffType.Candidate ? ", unique action " + candidate.UniqueAction : "") + " in " + s.CurrentDistrict + ")")));
 			}
-			// the HUD's event button: the day's event waits for its answer (End Turn is greyed out till then)
-			UnityEngine.UI.Selectable eventButton = (UnityEngine.UI.Selectable)MainScene.Member(scene.Get("EndTurnHandler"), "openEventButton");
-			if (waitingFor == "the player's turn" && eventButton != null && eventButton.IsActive()) Console.WriteLine("  the day's event waits for its answer (OpenEventWindow)");
+			// the event window's choices while it shows them, else the HUD's event button: the day's event waits for its
+			// answer (End Turn is greyed out till then)
 			EventWindow window = scene.Get<EventWindow>();
 			EventsSystemViewModel events = window == null ? null : window.EventsSystem;
-			if (waitingFor == "OpenEventWindow" && events != null && events.CurrentEvent != null) {
+			UnityEngine.UI.Selectable eventButton = (UnityEngine.UI.Selectable)MainScene.Member(scene.Get("EndTurnHandler"), "openEventButton");
+			Component[] choices = UnityEngine.Object.FindObjectsOfType(MainScene.ComponentType("ChoiceDisplay")).Cast<Component>().Where(scene.Shown).ToArray();
+			if (events != null && events.CurrentEvent != null && choices.Select(c => (UnityEngine.UI.Selectable)MainScene.Member(c, "selectChoiceButton")).Any(b => b.IsActive() && b.interactable)) {
 				Console.WriteLine("  event " + events.CurrentEvent.EventId + ", choices (PickEventChoice ChoiceId=...): " + string.Join(", ",
 					events.CurrentEvent.Choices.Select(c => c.ChoiceId + (c.Selectable ? "" : " (not now: " + c.Reason + ")"))));
+			} else if (choices.Length > 0) {
+				Console.WriteLine("  the event window shows the choice's result (MinimizeEventWindow closes it)");
+			} else if (waitingFor == "the player's turn" && eventButton != null && eventButton.IsActive()) {
+				Console.WriteLine("  the day's event waits for its answer (OpenEventWindow)");
 			}
 			string tutorial = MainScene.OpenTutorial();
 			if (tutorial != null && tutorial != toldTutorial) Console.WriteLine("  tutorial (TutorialSetPanel.Next, TutorialSetPanel.Previous, CloseTutorial): " + tutorial);
