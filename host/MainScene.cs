@@ -144,7 +144,8 @@ namespace Host {
 			return true;
 		}
 
-		static bool Says(string line) {
+		// A line to the player; false (nothing done).
+		public static bool Says(string line) {
 			Console.WriteLine(line);
 			return false;
 		}
@@ -212,7 +213,7 @@ namespace Host {
 		}
 
 		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or the engine's) type of that name; null
-		// if there is none. Those under one parent (a list's rows) count in the order it shows them (Shown).
+		// if there is none. Those under one parent (a list's rows) count in the order it shows them (InListOrder).
 		public static Component Active(string typeName) {
 			int index = 0, bracket = typeName.IndexOf('[');
 			if (bracket > 0 && typeName.EndsWith("]")) {
@@ -221,13 +222,13 @@ namespace Host {
 			}
 			Type type = ComponentType(typeName);
 			if (type == null) return null;
-			Component[] active = Shown(UnityEngine.Object.FindObjectsOfType(type));
+			Component[] active = InListOrder(UnityEngine.Object.FindObjectsOfType(type));
 			return index < active.Length ? active[index] : null;
 		}
 
 		// The components found (in the order they were made), those under one parent in the order of its children (as the
 		// game orders a list's rows, GridContainer.Sort), in the places they hold among the others.
-		static Component[] Shown(UnityEngine.Object[] found) {
+		static Component[] InListOrder(UnityEngine.Object[] found) {
 			Component[] shown = found.Cast<Component>().ToArray();
 			foreach (Transform parent in shown.Select(c => c.transform.parent).Where(p => p != null).Distinct().ToArray()) {
 				int[] places = Enumerable.Range(0, shown.Length).Where(i => shown[i].transform.parent == parent).ToArray();

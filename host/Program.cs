@@ -356,7 +356,7 @@ namespace Host {
 					foreach (StaffSelectButton portrait in UnityEngine.Object.FindObjectsOfType<StaffSelectButton>()) {
 						if (staff != null && portrait.Staff == staff) return scene.Click((UnityEngine.UI.Selectable)MainScene.Member(portrait, "button"), line);
 					}
-					return Says("No portrait of " + value + " on the HUD now (the current candidate's staff); nothing done.");
+					return MainScene.Says("No portrait of " + value + " on the HUD now (the current candidate's staff); nothing done.");
 				}
 				if (words[0] == GameSignals.PICK_EVENT_CHOICE.Name && value != null) {
 					// the event window's choice: a click on its button
@@ -364,7 +364,7 @@ namespace Host {
 						EventChoiceViewModel model = MainScene.Member(choice, "choiceModel") as EventChoiceViewModel;
 						if (model != null && model.ChoiceId == value) return scene.Click((UnityEngine.UI.Selectable)MainScene.Member(choice, "selectChoiceButton"), line);
 					}
-					return Says("No choice " + value + " in an open event window; nothing done.");
+					return MainScene.Says("No choice " + value + " in an open event window; nothing done.");
 				}
 				// the pointer over a widget (named as a click names it)
 				if (words[0] == "Hover" && words.Length > 1) return scene.Hover(line.Substring(6).Trim());
@@ -393,11 +393,6 @@ namespace Host {
 				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
 				return false;
 			}
-		}
-
-		static bool Says(string line) {
-			Console.WriteLine(line);
-			return false;
 		}
 
 		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or Unity's) type of that name.
