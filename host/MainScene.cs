@@ -864,7 +864,7 @@ namespace Host {
 					IList selectors = (IList)Member(c, SelectorLists[i + 1]);
 					for (int n = 0; n < selectors.Count; n++) {
 						foreach (KeyValuePair<(Component, string), UnityEngine.UI.Selectable> each in calls.ToArray()) {
-							if (each.Key.Item1 == selectors[n] && each.Value is UnityEngine.UI.Button) Listen(each.Value, c, SelectorLists[i + 2] + "(" + n + ")", false);
+							if (ReferenceEquals(each.Key.Item1, selectors[n]) && each.Value is UnityEngine.UI.Button) Listen(each.Value, c, SelectorLists[i + 2] + "(" + n + ")", false);
 						}
 					}
 				}
