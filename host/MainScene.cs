@@ -289,6 +289,21 @@ namespace Host {
 			PlaceCovers();
 
 			Root.SetActive(true);
+			// As Unity loads the scene, every object in it wakes, and starts at the first frame, those of the panels that start
+			// closed too: their roots (the panel handlers close theirs as they wake, the views' own start closed) are held open
+			// till then.
+			List<GameObject> closed = new List<GameObject>();
+			for (GameObject[] more = ClosedRoots(closed); more.Length > 0; more = ClosedRoots(closed)) {
+				closed.AddRange(more);
+				foreach (GameObject root in more) root.SetActive(true);
+			}
+			HostLoop.AfterNextStart(() => closed.ForEach(root => root.SetActive(false)));
+		}
+
+		GameObject[] ClosedRoots(List<GameObject> known) {
+			IEnumerable<GameObject> roots = Root.GetComponentsInChildren<GuiPanelHandler>(true).Select(handler => (GameObject)Member(handler, "panelRoot"));
+			for (int i = 0; i + 1 < OwnRoots.Length; i += 2) roots = roots.Concat(Owners(Root, OwnRoots[i]).Select(view => (GameObject)Member(view, OwnRoots[i + 1])).ToArray());
+			return roots.Where(root => root != null && !root.activeSelf && !known.Contains(root)).Distinct().ToArray();
 		}
 
 		// ---- A developer's tools ----

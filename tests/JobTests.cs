@@ -95,6 +95,13 @@ public class PresentationJobs {
 		play.Send("CloseGameMenu");
 		play.Seconds(1);
 		Assert.True(play.Dispatched("ResumeWorld"));
+		play = Play.Built(); // the next start, with the player's settings: the closed menu's sliders set the volumes
+		PlayerPrefs.SetFloat("PoliticalAnimals.Settings.MusicVolume", 0.25f);
+		PlayerPrefs.SetFloat("PoliticalAnimals.Settings.MasterVolume", 0.5f);
+		HostLoop.Frames(2);
+		Assert.True(play.Dispatched("SetBgmVolume") && play.Dispatched("SetMasterVolume"));
+		Assert.Equal(0.5f, Play.Field<Slider>(play.Scene.Get("GameMenuHandler"), "masterVolumeSlider").value);
+		Assert.Equal("", play.Errors.ToString());
 	}
 }
 

@@ -27,6 +27,7 @@ namespace UnityEngine {
 
 		static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
+		static readonly List<Action> afterStart = new List<Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 		static bool quitSent;
 
@@ -44,6 +45,8 @@ namespace UnityEngine {
 					Send(b, "Start");
 				}
 			}
+			foreach (Action action in afterStart.ToArray()) action();
+			afterStart.Clear();
 			SendToStarted("FixedUpdate");
 			SendToStarted("Update");
 			foreach (Coroutine c in Coroutines.ToArray()) {
@@ -65,6 +68,12 @@ namespace UnityEngine {
 					if (!b.destroyed && b.go.activeInHierarchy) Send(b, "OnApplicationQuit");
 				}
 			}
+		}
+
+		// Runs the action once, as the next frame's Start calls are done (the start program closes what the scene's load
+		// held open for them).
+		public static void AfterNextStart(Action action) {
+			afterStart.Add(action);
 		}
 
 		public static void Frames(int n) {
@@ -90,6 +99,7 @@ namespace UnityEngine {
 			Coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
+			afterStart.Clear();
 			Time.Reset();
 			UnityEngine.SceneManagement.SceneManager.Reset();
 			QuitRequested = false;
