@@ -123,10 +123,11 @@ namespace Host {
 		}
 
 		// The objects of Covers, in their order; the roots that views show themselves start closed (OwnRoots), the setup's
-		// view on its backdrop.
+		// view on its backdrop, the achievements' rows in their panel.
 		void PlaceCovers() {
-			Component setup = Get("CandidateSetupView");
+			Component setup = Get("CandidateSetupView"), achievements = Get("AchievementPanelView");
 			if (setup != null) ((GameObject)Member(setup, "viewRoot")).transform.SetParent(((GameObject)Member(setup, "background")).transform, false);
+			if (achievements != null) ((Transform)Member(achievements, "tabsRoot")).SetParent(PanelRoot(achievements).transform, false);
 			for (int i = 0; i + 1 < OwnRoots.Length; i += 2) {
 				foreach (Component view in Owners(Root, OwnRoots[i])) ((GameObject)Member(view, OwnRoots[i + 1])).SetActive(false);
 			}
