@@ -49,10 +49,11 @@ namespace Host {
 		// Once the game asks for the player, a little more time for what is still moving (fades, tweens).
 		const int AfterFrames = 30 * 2;
 
-		// The signals by which the game asks the player for something: it waits for input after them.
+		// The signals by which the game asks the player for something: it waits for input after them (the count's opening:
+		// its fast-forward toggle shows while the count goes on).
 		static readonly Common.Signal.Signal[] WaitingSignals = {
 			GameSignals.OPEN_TITLE_SCREEN, GameSignals.START_AI_CONTROL, GameSignals.OPEN_STAFF_SALARY_PANEL, GameSignals.OPEN_WEEKEND_REPORT,
-			GameSignals.OPEN_EVENT_WINDOW, GameSignals.ELECTION_COUNT_DONE,
+			GameSignals.OPEN_EVENT_WINDOW, GameSignals.OPEN_ELECTION_PANEL, GameSignals.ELECTION_COUNT_DONE,
 		};
 
 		// States in which a scene component waits for a button (component type, its state field, the state).

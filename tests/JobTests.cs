@@ -319,10 +319,11 @@ public class TurnJobs {
 		play.Until("OpenMoralCompass", 10);
 	}
 
-	// The start program, the last turn ended as typed, plays on through the count to its Continue button, though a step
-	// of the count may go longer than its 5 s of "nothing moves" without a signal: here a district with no staff (none
-	// acting as it is counted), all the human's, its voters kept home by a power interruption (the bars count down). Its
-	// status line shows the day as the HUD does, and no campaign back at the title.
+	// The start program, the last turn ended as typed, waits as the count opens (its fast forward typed then), then plays
+	// on through the count to its Continue button, though a step of the count may go longer than its 5 s of "nothing moves"
+	// without a signal: here a district with no staff (none acting as it is counted), all the human's, its voters kept home
+	// by a power interruption (the bars count down). Its status line shows the day as the HUD does, and no campaign back at
+	// the title.
 	[Fact]
 	public void E2_TheStartProgramPlaysTheLastTurnsEndOnToTheCountsContinueButton() {
 		Common.Signal.Signal.SignalListener seed = null, lastDay = null;
@@ -346,7 +347,7 @@ public class TurnJobs {
 		GameSignals.OPEN_TITLE_SCREEN.AddListener(seed);
 		GameSignals.START_AI_CONTROL.AddListener(lastDay);
 		TextReader input = System.Console.In;
-		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\nOpenElectionNews\nElectionNewsView.OpenMainMenu\nMoralCompassView.OpenMainMenu\n"));
+		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\nSpeedUpElectionTime\nOpenElectionNews\nElectionNewsView.OpenMainMenu\nMoralCompassView.OpenMainMenu\n"));
 		string log;
 		using (new Variables("EventsEnabled", "false")) // no event of the day to answer before the turn ends
 		try {
@@ -359,8 +360,10 @@ public class TurnJobs {
 		}
 		log = log.Substring(log.IndexOf("> EndTurnRequested"));
 		// what the line ran to; the day as the HUD shows it: the last, none left (the campaign's DayNumber is one past it)
-		Assert.StartsWith("(waiting: ElectionView ShowContinue; " + LocalizationCenter.GetTranslation("Day") + " " + days + " ("
+		Assert.StartsWith("(waiting: OpenElectionPanel; " + LocalizationCenter.GetTranslation("Day") + " " + days + " ("
 			+ LocalizationCenter.GetTranslation("DaysLeft") + ": 0), ", log.Substring(log.IndexOf("(waiting:")));
+		// the count's fast forward typed while the count goes on (the world's time sped up), then on to its Continue button
+		Assert.Contains("> SpeedUpElectionTime" + System.Environment.NewLine + "(waiting: ElectionView ShowContinue; ", log);
 		Assert.Contains("> MoralCompassView.OpenMainMenu" + System.Environment.NewLine + "(waiting: OpenTitleScreen)" + System.Environment.NewLine, log); // no campaign at the title
 	}
 }
