@@ -122,12 +122,17 @@ namespace Host {
 			SetField(dispatcher, "signalOnFalse", onFalse);
 		}
 
+		// The lists a view fills with copies of a row, in the view's panel: view, the field holding the list.
+		static readonly string[] PanelLists = { "AchievementPanelView", "tabsRoot", "EventsMenuView", "gridContainer" };
+
 		// The objects of Covers, in their order; the roots that views show themselves start closed (OwnRoots), the setup's
-		// view on its backdrop, the achievements' rows in their panel.
+		// view on its backdrop, the lists in their panels (PanelLists).
 		void PlaceCovers() {
-			Component setup = Get("CandidateSetupView"), achievements = Get("AchievementPanelView");
+			Component setup = Get("CandidateSetupView");
 			if (setup != null) ((GameObject)Member(setup, "viewRoot")).transform.SetParent(((GameObject)Member(setup, "background")).transform, false);
-			if (achievements != null) ((Transform)Member(achievements, "tabsRoot")).SetParent(PanelRoot(achievements).transform, false);
+			for (int i = 0; i + 1 < PanelLists.Length; i += 2) {
+				foreach (Component view in Owners(Root, PanelLists[i])) ((Component)Member(view, PanelLists[i + 1])).transform.SetParent(PanelRoot(view).transform, false);
+			}
 			for (int i = 0; i + 1 < OwnRoots.Length; i += 2) {
 				foreach (Component view in Owners(Root, OwnRoots[i])) ((GameObject)Member(view, OwnRoots[i + 1])).SetActive(false);
 			}

@@ -78,7 +78,9 @@ namespace Host {
 			}
 			UnityEngine.UI.Selectable button = Button(line);
 			int dot = line.LastIndexOf('.', Math.Max(line.IndexOf('('), 0) > 0 ? line.IndexOf('(') : line.Length - 1);
-			if (button == null && dot > 0 && calls.Keys.Any(k => k.Item1.GetType().Name == line.Substring(0, dot).Split('[')[0] && k.Item2 == line.Substring(dot + 1))) {
+			if (button == null && dot > 0 && line.Substring(0, dot).EndsWith("]") && ComponentType(line.Substring(0, dot).Split('[')[0]) != null && Active(line.Substring(0, dot)) == null) {
+				Says("No " + line.Substring(0, dot) + " shows now; nothing done."); // a list's row past those shown
+			} else if (button == null && dot > 0 && calls.Keys.Any(k => k.Item1.GetType().Name == line.Substring(0, dot).Split('[')[0] && k.Item2 == line.Substring(dot + 1))) {
 				Says(line + " is hidden now; nothing done."); // none of the type's is shown
 			} else if (button == null) {
 				Debug.LogError("No signal or button named " + line + " (signals are the scene's buttons' GameSignals names, e.g. RequestQuickPlay; buttons Type.Method).");
@@ -410,7 +412,7 @@ namespace Host {
 
 			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia, and those holding a
 			// component's widgets: the title screen, the setup steps, the salary panel, the load panel, the game menu, the
-			// command points' question, the election and its newspaper, the moral compass...), the modal message, the Quit
+			// command points' question, the election and its newspaper, the moral compass, the event browser...), the modal message, the Quit
 			// button's handler.
 			foreach (string[] panel in new[] { new[] { "Credits", "OpenCredits", "CloseCredits" },
 					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" },
@@ -428,7 +430,8 @@ namespace Host {
 					new[] { "MainInfoGridView", "OpenMainInfoGrid", "CloseMainInfoGrid" },
 					new[] { "GameMenuHandler", "OpenGameMenu", "CloseGameMenu" },
 					new[] { "ElectionNewsView", "OpenElectionPanel", "CloseElectionPanel" },
-					new[] { "MoralCompassView", "OpenMoralCompass", "CloseMoralCompass" } }) {
+					new[] { "MoralCompassView", "OpenMoralCompass", "CloseMoralCompass" },
+					new[] { "EventsMenuView", "OpenEventsMenu", "CloseEventsMenu" } }) {
 				Component handler = Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", panel[1], "closeSignal", panel[2]);
 				if (TypeOrNull(panel[0]) != null) viewPanels[panel[0]] = handler;
 				// a further signal that opens it (the title's two-player button opens the island step)

@@ -93,16 +93,20 @@ public class DeveloperToolJobs {
 			Common.GridContainer grid = Play.Field<Common.GridContainer>(menu, "gridContainer");
 			Common.GridRow[] rows = Enumerable.Range(0, grid.RowCount).Select(grid.GetRowAt).ToArray();
 			Assert.Equal(play.Scene.Get<EventDataCenter>().Entries.Where(e => e.Enabled).Select(e => e.EventId).OrderBy(id => id, StringComparer.Ordinal), rows.Select(r => r.Id));
-			play.Send("EventRowEntry[1].Load"); // the second row shown
-			Assert.Equal(rows[1].Id, events.CurrentEvent.EventId);
 			Component pothole = rows.Single(r => r.Id == "PotholeCrisis").GetComponent(typeof(GameSignals).Assembly.GetType("Game.EventRowEntry"));
 			Assert.Contains(pothole.GetComponentsInChildren<Text>(), t => t.text == "PotholeCrisis");
 			play.Send("EventsMenuView.filterField=pothole"); // typed in the filter field, then applied
 			play.Send("EventsMenuView.ApplyFilter");
 			Assert.Equal(new[] { "PotholeCrisis" }, rows.Where(r => r.gameObject.activeSelf).Select(r => r.Id));
-			play.Send("EventRowEntry.Load"); // the row shown
-			Assert.Equal("PotholeCrisis", events.CurrentEvent.EventId);
-			Assert.Contains("CloseEventsMenu", play.Signals);
+			Assert.Equal("No EventRowEntry[1] shows now; nothing done.", Play.Log(() => Host.Program.Type(play.Scene, "EventRowEntry[1].Load")).Trim());
+			play.Send("EventsMenuView.filterField="); // the filter cleared
+			play.Send("EventsMenuView.ApplyFilter");
+			Assert.True(play.Scene.Shown(pothole)); // as Look lists it
+			play.Send("EventRowEntry[1].Load"); // the second row shown
+			Assert.Equal(rows[1].Id, events.CurrentEvent.EventId);
+			play.Until("CloseEventsMenu", 1); // the menu closes: its rows gone from the screen, and from the pointer
+			Assert.False(play.Scene.Shown(pothole));
+			Assert.False(Host.Program.Type(play.Scene, "EventRowEntry.Load"));
 		}
 	}
 
