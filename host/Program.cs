@@ -322,7 +322,7 @@ namespace Host {
 		public static void Look() {
 			foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) {
 				foreach (Transform panel in root) {
-					string[] texts = panel.GetComponentsInChildren<Behaviour>().Where(b => b.enabled && scene.Shown(b))
+					string[] texts = panel.GetComponentsInChildren<Behaviour>().Where(b => b.enabled && (b is UnityEngine.UI.Text || b is tk2dTextMesh) && scene.Shown(b))
 						.Select(b => b is UnityEngine.UI.Text ? ((UnityEngine.UI.Text)b).text : b is tk2dTextMesh ? ((tk2dTextMesh)b).text : null)
 						.Where(t => !string.IsNullOrWhiteSpace(t)).ToArray();
 					if (texts.Length > 0) Console.WriteLine("  [" + root.name + "/" + panel.name + "]\n    " + string.Join("\n    ", texts.Select(t => t.Replace("\n", " / "))));
