@@ -135,6 +135,8 @@ namespace Host {
 					GameObject cover = Covers[i + 1].Length > 0 ? (GameObject)Member(owner, Covers[i + 1]) : PanelRoot(owner);
 					covers.Add(new KeyValuePair<GameObject, string>(cover, Covers[i] + (Covers[i + 1].Length > 0 ? "." + Covers[i + 1] : "")));
 				}
+				// the setup's candidate card beside the steps: over them, covering nothing
+				if (Covers[i] == "HotseatMapSelectionSetupView" && Get("CandidateSetupSplashHandler") != null) covers.Add(new KeyValuePair<GameObject, string>(Get("CandidateSetupSplashHandler").gameObject, null));
 			}
 		}
 
@@ -150,7 +152,7 @@ namespace Host {
 				if (Under(widget.transform, covers[i].Key)) level = i;
 			}
 			for (int i = covers.Count - 1; i > level; i--) {
-				if (covers[i].Key.activeInHierarchy) return covers[i].Value;
+				if (covers[i].Value != null && covers[i].Key.activeInHierarchy) return covers[i].Value;
 			}
 			return null;
 		}

@@ -287,6 +287,8 @@ namespace Host {
 			PlaceSignalButtons(Root);
 			SceneEvents(Root);
 			PlaceCovers();
+			PlaceDisplays(Root);
+			PlaceDisplays(Prefabs);
 
 			Root.SetActive(true);
 		}
@@ -620,6 +622,9 @@ namespace Host {
 				// A scroll view has its scrollbar.
 				UnityEngine.UI.ScrollRect scroll = c as UnityEngine.UI.ScrollRect;
 				if (scroll != null && scroll.verticalScrollbar == null) scroll.verticalScrollbar = NewChild(scroll.gameObject, "Scrollbar").AddComponent<UnityEngine.UI.Scrollbar>();
+				// A text field shows its text in a label of its own.
+				UnityEngine.UI.InputField field = c as UnityEngine.UI.InputField;
+				if (field != null && field.textComponent == null) field.textComponent = NewChild(field.gameObject, "Text").AddComponent<UnityEngine.UI.Text>();
 				// The music starts on the clean clip (a campaign starts clean), the ambient sound on a normal day's, playing as a
 				// source that plays on awake does.
 				if (c.GetType().Name == "MusicHandler") {
@@ -718,7 +723,8 @@ namespace Host {
 		// The widgets' events the scene wires to its behaviours (persistent listeners): component type, its widget (a field,
 		// a list's entry "field[i]", a field's field "a.b"; "" the widget on its own object, else a button of its own), the
 		// member called: by a button's click, by a toggle's, slider's or input field's change with the new value, by an input
-		// field's end of edit if it takes nothing; "Method(1)" with that argument, "Type.Method" that scene component's. The
+		// field's end of edit if it takes nothing; "Method(1)" with that argument, "Type.Method" that scene component's,
+		// "field.Method" (a list's entry "field[i].Method") the component's field's (its button, as that one's own). The
 		// toggles of one list are a group (one on at a time). The widgets of a panel's view sit under the panel's root
 		// (PanelRoot): hidden while it is closed.
 		static readonly string[] WidgetEvents = {
@@ -748,6 +754,9 @@ namespace Host {
 			// the setup steps'
 			"CandidateSelectionSetupView", "", "SelectNextCandidate", "CandidateSelectionSetupView", "", "SelectPreviousCandidate",
 			"CandidateSelectionSetupView", "", "DoRandom", "CandidateSelectionSetupView", "nextButton", "DoNext", "CandidateSelectionSetupView", "", "DoPrevious",
+			"CandidateSelectionSetupView", "traitNextButton", "bonusSelectors[0].SelectNextEntry", "CandidateSelectionSetupView", "traitPreviousButton", "bonusSelectors[0].SelectPreviousEntry",
+			"CandidateSelectionSetupView", "flawNextButton", "bonusSelectors[1].SelectNextEntry", "CandidateSelectionSetupView", "flawPreviousButton", "bonusSelectors[1].SelectPreviousEntry",
+			"CandidateSelectionSetupView", "actionNextButton", "actionSelector.SelectNextEntry", "CandidateSelectionSetupView", "actionPreviousButton", "actionSelector.SelectPreviousEntry",
 			"MapSelectionView", "mapSelectionButtons[0]", "DoNextMap", "MapSelectionView", "mapSelectionButtons[1]", "DoPreviousMap",
 			"MapSelectionView", "districtNext", "DoNextDistrict", "MapSelectionView", "districtPrev", "DoPreviousDistrict",
 			"MapSelectionView", "", "DoRandom", "MapSelectionView", "nextButton", "DoNext", "MapSelectionView", "", "DoBack",
@@ -829,15 +838,23 @@ namespace Host {
 
 		void SceneEvents(GameObject root) {
 			Dictionary<string, UnityEngine.UI.ToggleGroup> groups = new Dictionary<string, UnityEngine.UI.ToggleGroup>();
+			Dictionary<GameObject, GameObject> panels = new Dictionary<GameObject, GameObject>(); // the panel showing an object (PanelRoot)
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				GameObject above = null;
+				if (!panels.ContainsKey(c.gameObject)) panels[c.gameObject] = c.transform.parent != null && panels.TryGetValue(c.transform.parent.gameObject, out above) ? above : null;
+				above = panels[c.gameObject];
 				if (!eventsWired.Add(c)) continue;
-				// a view's own widgets and labels (objects of the engine's components alone) sit under the panel that shows it
+				// a view's own widgets and labels (objects of the engine's components alone; a list's too) sit under the panel
+				// that shows it, and the labels of its selectors beside that panel (StepSelectors) under it too
 				GameObject shownBy = c.GetType().Assembly == GameAssembly ? PanelRoot(c, true) : null;
+				if (shownBy != null) panels[c.gameObject] = shownBy;
+				bool beside = shownBy == null && StepSelectors.Contains(c.GetType().Name) && (shownBy = above) != null;
 				foreach (FieldInfo f in shownBy == null ? new FieldInfo[0] : SerializedFields(c.GetType(), typeof(MonoBehaviour))) {
-					Component own = f.GetValue(c) as Component;
-					if (own == null || own is Transform || own.gameObject == c.gameObject || Under(shownBy.transform, own.gameObject) || Under(own.transform, shownBy)) continue;
-					if (own is UnityEngine.UI.Selectable || (own.transform.parent == c.transform && own.GetComponents<Component>().All(each => each.GetType().Assembly != GameAssembly))) {
-						own.transform.SetParent(shownBy.transform, false);
+					foreach (Component own in f.GetValue(c) as Component[] ?? new[] { f.GetValue(c) as Component }) {
+						if (own == null || own is Transform || own.gameObject == c.gameObject || Under(shownBy.transform, own.gameObject) || Under(own.transform, shownBy)) continue;
+						if ((own is UnityEngine.UI.Selectable && !beside) || (own.transform.parent == c.transform && own.GetComponents<Component>().All(each => each.GetType().Assembly != GameAssembly))) {
+							own.transform.SetParent(shownBy.transform, false);
+						}
 					}
 				}
 				for (int i = 0; i + 2 < WidgetEvents.Length; i += 3) {
@@ -877,6 +894,11 @@ namespace Host {
 			}
 		}
 
+		// The setup steps' selectors (each on an object of its own beside the step's panel): their labels show with the step.
+		static readonly string[] StepSelectors = {
+			"BonusSetSelector", "CandidateActionSelector", "ConcernSelector", "StaffTypeSelector", "StartingFundsSelectionView", "CampaignLengthSelectionView",
+		};
+
 		// The views whose selectors' buttons (in the list) also call the view's method with the selector's index: view,
 		// list, method.
 		static readonly string[] SelectorLists = {
@@ -886,12 +908,13 @@ namespace Host {
 		// The widget's event calls the component's member (see WidgetEvents).
 		void Listen(UnityEngine.UI.Selectable widget, Component owner, string call, bool named = true) {
 			int paren = call.IndexOf('('), dot = call.IndexOf('.');
-			Component c = dot < 0 ? owner : Get(call.Substring(0, dot));
+			Component held = dot < 0 ? null : Member(owner, call.Substring(0, dot)) as Component; // "field.Method": the owner's field's
+			Component c = dot < 0 ? owner : held ?? Get(call.Substring(0, dot));
 			string name = paren < 0 ? call.Substring(dot + 1) : call.Substring(dot + 1, paren - dot - 1);
 			MethodInfo method = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == name && m.GetParameters().Length < 2);
 			object[] given = paren < 0 ? null : new object[] { int.Parse(call.Substring(paren + 1, call.Length - paren - 2)) };
 			Action<object> run = value => method.Invoke(c, BindingFlags.DoNotWrapExceptions, null, given ?? (method.GetParameters().Length == 0 ? null : new[] { value }), null);
-			if (named) calls[(owner, call)] = widget;
+			if (named) calls[held != null ? (held, call.Substring(dot + 1)) : (owner, call)] = widget;
 			if (widget is UnityEngine.UI.Button) ((UnityEngine.UI.Button)widget).onClick.AddListener(() => run(null));
 			else if (widget is UnityEngine.UI.Toggle) ((UnityEngine.UI.Toggle)widget).onValueChanged.AddListener(v => run(v));
 			else if (widget is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)widget).onValueChanged.AddListener(v => run(v));
@@ -943,6 +966,22 @@ namespace Host {
 		};
 
 		readonly Dictionary<string, Component> viewPanels = new Dictionary<string, Component>();
+
+		// Displays shown inside a root the game shows and hides: the turn intermission's cards (each display in its card's
+		// graphic), and the district overlays' figures (an overlay hides through its rootView).
+		void PlaceDisplays(GameObject root) {
+			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
+				if (c.GetType().Name == "TurnIntermissionHandler") {
+					IList displays = (IList)Member(c, "displays");
+					for (int i = 0; i < displays.Count; i++) ((Component)displays[i]).transform.SetParent((Transform)Member(c, "intermissions[" + i + "].graphicRoot"), false);
+				}
+				GameObject shown = c.GetType().Name.EndsWith("OverlayView") || c.GetType().Name == "CommandRequirementView" ? Member(c, "rootView") as GameObject : null;
+				foreach (FieldInfo f in shown == null ? new FieldInfo[0] : SerializedFields(c.GetType(), typeof(MonoBehaviour))) {
+					Component own = f.GetValue(c) as Component;
+					if (own != null && own.transform.parent == c.transform) own.transform.SetParent(shown.transform, false);
+				}
+			}
+		}
 
 		// ---- The island map's objects ----
 
@@ -1185,6 +1224,15 @@ namespace Host {
 				SetField(news, label, NewChild(NewChild(news.gameObject, label + "Parent"), label, typeof(Candlelight.UI.HyperText), 0));
 			}
 			// Candidate selection: the first bonus selector picks a trait, the second a flaw; each avoids the other's match.
+			// The setup's candidate card (the splash handler's, which the setup view fills as the player chooses) beside the
+			// steps, on the setup's backdrop: gone with it.
+			Component setup = Get("CandidateSetupView"), splash = Get("CandidateSetupSplashHandler");
+			if (setup != null && splash != null) {
+				SetField(setup, "background", NewChild(setup.gameObject, "background"));
+				splash.transform.SetParent(((GameObject)Member(setup, "background")).transform, false);
+				SetField(splash, "candidateDisplay", NewChild(splash.gameObject, "candidateDisplay", TypeNamed("Game.CandidateSplashDisplay"), 0));
+				SetField(setup, "candidateDisplay", Member(splash, "candidateDisplay"));
+			}
 			Component selection = Get("CandidateSelectionSetupView");
 			if (selection != null) {
 				IList selectors = Many(selection, "bonusSelectors", 2);

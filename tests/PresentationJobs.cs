@@ -264,6 +264,12 @@ public class EndAndPresentationJobs {
 	[Fact]
 	public void I6_LookPrintsTheLabelsShownNowUnderTheirPanel() {
 		Play play = Play.HumanTurn();
+		Assert.Null(Looked("TurnIntermissionHandler")); // the turn's card slid out
+		play.Send("OpenPopulationOverlay");
+		string population = Looked("DistrictOverlayUIManager");
+		play.Send("ClosePopulationOverlay");
+		Assert.Null(Looked("DistrictOverlayUIManager")); // the closed overlay's figures hidden with it
+		Assert.NotNull(population);
 		play.Send("OpenCandidateInfoPanel");
 		Assert.Contains("\n    " + play.Human.Name + "\n", Looked("CandidateInfoPanelView"));
 		Assert.Contains("\n    " + play.Human.Issues[0].Value + "\n", Looked("CandidateInfoPanelView"));

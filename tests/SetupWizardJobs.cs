@@ -58,6 +58,49 @@ public class SetupWizardJobs {
 	}
 
 	[Fact]
+	public void A3_TheTraitFlawAndActionArrowsChangeWhatDoNextTakes() {
+		Play play = Wizard();
+		CandidateSelectionSetupView view = play.Scene.Get<CandidateSelectionSetupView>();
+		BonusSetSelector[] bonuses = Play.Field<BonusSetSelector[]>(view, "bonusSelectors");
+		CandidateActionSelector action = Play.Field<CandidateActionSelector>(view, "actionSelector");
+		string trait = bonuses[0].SelectedBonusEntry.Id, flaw = bonuses[1].SelectedBonusEntry.Id, unique = action.SelectedEntry.Id;
+		play.Send("BonusSetSelector[0].SelectNextEntry"); // the trait's arrow
+		play.Send("BonusSetSelector[1].SelectPreviousEntry"); // the flaw's
+		play.Send("CandidateActionSelector.SelectNextEntry");
+		Assert.NotEqual(trait, bonuses[0].SelectedBonusEntry.Id);
+		Assert.NotEqual(flaw, bonuses[1].SelectedBonusEntry.Id);
+		Assert.NotEqual(unique, action.SelectedEntry.Id);
+		// the step shows its choices
+		Reads(play, bonuses.Select(b => Play.Field<Text>(b, "entryNameLabel")).Concat(new[] { Play.Field<Text>(action, "descriptionLabel"), Play.Field<InputField>(view, "nameField").textComponent }));
+		Next(play, "CandidateSelectionSetupView");
+		Assert.Equal(bonuses.Select(b => b.SelectedBonusEntry.Id), play.Human.Traits);
+		Assert.Equal(action.SelectedEntry.Id, play.Human.UniqueAction);
+	}
+
+	// Look at each step reads the step's own labels (its selectors'), and the candidate's card beside the steps till the game.
+	[Fact]
+	public void A3_A7_LookReadsEachStepAndTheCandidatesCardBesideIt() {
+		Play play = Wizard();
+		Next(play, "CandidateSelectionSetupView", "MapSelectionView");
+		PlatformSelectionView platform = play.Scene.Get<PlatformSelectionView>();
+		Reads(play, Play.Field<Text[]>(platform, "issueValueLabels").Concat(Play.Field<ConcernSelector[]>(platform, "concernSelectors").Select(c => Play.Field<Text>(c, "concernLabel"))));
+		Assert.Contains("\n    " + play.Human.Name.ToUpper() + "\n", Play.Log(Host.Program.Look)); // the card
+		Next(play, "PlatformSelectionView");
+		Reads(play, Play.Field<StaffTypeSelector[]>(play.Scene.Get<StaffSelectionView>(), "staffSelectors")
+			.SelectMany(s => new[] { Play.Field<InputField>(s, "nameField").textComponent, Play.Field<Text>(s, "typeLabel"), Play.Field<Text>(s, "costLabel") }));
+		Next(play, "StaffSelectionView");
+		Reads(play, new[] { Play.Field<Text>(play.Scene.Get<StartingFundsSelectionView>(), "fundsLabel"), Play.Field<Text>(play.Scene.Get<CampaignLengthSelectionView>(), "campaignLengthLabel") });
+		play.Send("DifficultySettingsView.DoPlay");
+		play.Until("GameSetupFinished", 30);
+		Assert.DoesNotContain("CandidateSetupSplashHandler", Play.Log(Host.Program.Look)); // gone with the setup
+	}
+
+	static void Reads(Play play, System.Collections.Generic.IEnumerable<Text> labels) {
+		string look = Play.Log(Host.Program.Look);
+		Assert.All(labels, label => Assert.Contains("\n    " + label.text.Replace("\n", " / ") + "\n", look));
+	}
+
+	[Fact]
 	public void A4_MapSelectionSetsTheIslandAndTheHqDistrict() {
 		Play play = Wizard();
 		Assert.DoesNotContain("DistrictMapSelectorManager", play.Errors.ToString()); // the maps' selectors set up

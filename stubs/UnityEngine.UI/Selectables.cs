@@ -186,7 +186,10 @@ namespace UnityEngine.UI {
 		[SerializeField] private string m_Text = "";
 		[SerializeField] private OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 		[SerializeField] private SubmitEvent m_OnEndEdit = new SubmitEvent();
+		[SerializeField] private Text m_TextComponent;
 
+		// The label that shows the field's text.
+		public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
 		public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } }
 		// Raised when the edit ends (Enter, or the field left).
 		public SubmitEvent onEndEdit { get { return m_OnEndEdit; } }
@@ -199,6 +202,7 @@ namespace UnityEngine.UI {
 					return;
 				}
 				m_Text = newText;
+				if (m_TextComponent != null) m_TextComponent.text = m_Text;
 				m_OnValueChanged.Invoke(m_Text);
 			}
 		}
