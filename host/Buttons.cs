@@ -104,6 +104,9 @@ namespace Host {
 					toggles.Add(toggle);
 				}
 				SetField(hud, "selectables", toggles);
+				// the End Turn and event buttons are the HUD's: they go with it
+				Component endTurn = Get("EndTurnHandler");
+				foreach (string button in endTurn == null ? new string[0] : new[] { "endTurnButton", "openEventButton" }) ((Component)Member(endTurn, button)).transform.SetParent(root.transform, false);
 				if (Get("HudPanelOpenerBehaviour") != null) SetField(Get("HudPanelOpenerBehaviour"), "displayRoot", root.transform); // it slides away in the AI's turn
 			}
 			if (election != null) SignalToggle((Toggle)Member(election, "fastForwardToggle"), "SpeedUpElectionTime", "NormalizeElectionTime");
