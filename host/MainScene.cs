@@ -190,11 +190,16 @@ namespace Host {
 		public bool Enter(UnityEngine.UI.Selectable widget, string value, string what) {
 			if (!Takes(widget, what)) return false;
 			UnityEngine.UI.InputField field = widget as UnityEngine.UI.InputField;
+			float number;
+			bool on;
 			if (field != null) {
 				field.text = value;
 				field.onEndEdit.Invoke(field.text);
-			} else if (widget is UnityEngine.UI.Slider) ((UnityEngine.UI.Slider)widget).value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
-			else ((UnityEngine.UI.Toggle)widget).isOn = bool.Parse(value);
+			} else if (widget is UnityEngine.UI.Slider) {
+				if (!float.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number)) return Says(what + ": a slider takes a number; nothing done.");
+				((UnityEngine.UI.Slider)widget).value = number;
+			} else if (!bool.TryParse(value, out on)) return Says(what + ": a toggle takes true or false; nothing done.");
+			else ((UnityEngine.UI.Toggle)widget).isOn = on;
 			return true;
 		}
 
@@ -905,7 +910,7 @@ namespace Host {
 				string[] field = part.Split('[', ']');
 				FieldInfo f = owner == null ? null : FieldNamed(owner.GetType(), field[0]);
 				owner = f == null ? null : f.GetValue(owner);
-				if (field.Length > 1 && owner != null) owner = ((IList)owner)[int.Parse(field[1])];
+				if (field.Length > 1 && owner != null) owner = int.Parse(field[1]) < ((IList)owner).Count ? ((IList)owner)[int.Parse(field[1])] : null; // none past the list's end
 			}
 			return owner;
 		}

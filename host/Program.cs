@@ -382,24 +382,18 @@ namespace Host {
 				if (equals > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < equals && (paren < 0 || paren > equals)) {
 					// only a text field, slider or toggle the component holds (its field, a list's entry, a field's field)
 					int dot = line.IndexOf('.');
-					Component target = Target(line.Substring(0, dot));
+					Component target = MainScene.Active(line.Substring(0, dot));
+					if (target == null) return MainScene.Says("No " + line.Substring(0, dot) + " shows now (a game's or Unity's component type; Type[i] the i-th from 0); nothing done.");
 					string name = line.Substring(dot + 1, equals - dot - 1).Trim();
 					UnityEngine.UI.Selectable widget = MainScene.Member(target, name) as UnityEngine.UI.Selectable;
 					if (widget is UnityEngine.UI.InputField || widget is UnityEngine.UI.Slider || widget is UnityEngine.UI.Toggle) return scene.Enter(widget, line.Substring(equals + 1).Trim(), line);
-					throw new ArgumentException(target.GetType().Name + " has no text field, slider or toggle " + name + " (e.g. inputField, budgetHandler.budgetSlider, concernToggles[1])");
+					return MainScene.Says(target.GetType().Name + " has no text field, slider or toggle " + name + " (e.g. inputField, budgetHandler.budgetSlider, concernToggles[1]); nothing done.");
 				}
 				return null;
 			} catch (Exception e) {
 				Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
 				return false;
 			}
-		}
-
-		// "Type" or "Type[i]": the (i-th, from 0) active component of the game's (or Unity's) type of that name.
-		static Component Target(string typeName) {
-			Component target = MainScene.Active(typeName);
-			if (target == null) throw new ArgumentException("No active component " + typeName + " (a game's or Unity's component type; Type[i] the i-th from 0)");
-			return target;
 		}
 
 		// The staff a HUD portrait shows, by what the player sees: the current candidate's staff by their number in the list

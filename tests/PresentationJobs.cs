@@ -29,6 +29,8 @@ public class EndAndPresentationJobs {
 		int from = play.Signals.Count;
 		play.Send("LastDaySettingsView.OnClickGo"); // the last-day panel's Go
 		Assert.Equal(new[] { "ClearAllDialog", "OpenElectionPanel" }, play.Signals.Skip(from).Where(s => s == "ClearAllDialog" || s == "OpenElectionPanel"));
+		HostLoop.RunUntil(() => Play.Field<string>(play.Scene.Get("ElectionView"), "currentState") == "ShowContinue", 30 * 300); // the count done
+		Assert.False(Host.Program.Type(play.Scene, "EndTurnRequested")); // the End Turn button went with the HUD
 	}
 
 	[Fact]
@@ -163,6 +165,12 @@ public class EndAndPresentationJobs {
 		play.Dispatch(GameSignals.NEGATIVE_EVENT);
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name == "NegativeEvent" && a.isPlaying);
 		play.Send("GameMenuHandler.musicVolumeSlider=0.6");
+		// a slider typed with no number, a list's entry past its end (three salary rows): one line each, nothing done
+		foreach (string wrong in new[] { "GameMenuHandler.musicVolumeSlider=abc", "StaffPaySalaryDisplay[3].yesToggle=false" }) {
+			int errors = play.Errors.ToString().Length;
+			Assert.Single(Play.Log(() => Assert.False(Host.Program.Type(play.Scene, wrong))).Trim().Split('\n'));
+			Assert.Equal(errors, play.Errors.ToString().Length);
+		}
 		play.Send("CloseGameMenu"); // the world goes on
 		play.Dispatch(GameSignals.CHANGE_MUSIC_CORRUPT); // as the corruption meter does
 		play.Seconds(1); // the old music fades out
