@@ -5,6 +5,7 @@
 // click on the scene's widget that sends it (MainScene.Send): refused while it is hidden, greyed out or covered.
 // A full-screen panel takes every click on what lies under it (the title screen, a setup step, the load panel, the
 // game menu, the modal message, a tutorial's cover): Covers lists them from the bottom up.
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Game;
@@ -104,6 +105,9 @@ namespace Host {
 					toggles.Add(toggle);
 				}
 				SetField(hud, "selectables", toggles);
+				// the candidates' hover texts on their avatars
+				SetField(hud, "candidateHoverText", ((IList)Member(hud, "candidateAvatarIcons")).Cast<Component>().Select(avatar => (object)avatar.gameObject.AddComponent(TypeNamed("Game.HoverTextDispatcher"))).ToList());
+				foreach (Component avatar in (IList)Member(hud, "candidateAvatarIcons")) avatar.gameObject.AddComponent(TypeNamed("Game.HoverTextEventTrigger"));
 				// the End Turn and event buttons are the HUD's: they go with it
 				Component endTurn = Get("EndTurnHandler");
 				foreach (string button in endTurn == null ? new string[0] : new[] { "endTurnButton", "openEventButton" }) ((Component)Member(endTurn, button)).transform.SetParent(root.transform, false);
@@ -148,6 +152,7 @@ namespace Host {
 				if (((Image)Member(panel, "cover")).raycastTarget && widget.transform.root != panel.transform.root) return "the tutorial";
 			}
 			if (widget.transform.root != Root.transform) return null; // a tutorial scene's: over the main scene
+			if (hoverTexts.Any(text => Under(widget.transform, text))) return null; // a hover text: over every panel
 			int level = -1;
 			for (int i = 0; i < covers.Count; i++) {
 				if (Under(widget.transform, covers[i].Key)) level = i;

@@ -86,26 +86,41 @@ namespace Host {
 			return button;
 		}
 
-		// The pointer moved onto the widget a line names (as Send names it): the widget it was over hears it leave, this
-		// one hears it enter (its ChangePointerEventTrigger, a hover text's trigger); false, with a line, if it is hidden
-		// or covered. A line tells the pointer it shows.
+		// The pointer moved onto the widget a line names (as Send names it, or a component's field holding it: "Type.field",
+		// an avatar, an icon): the objects it was over hear it leave, those it is over now hear it enter (Pointed: a
+		// ChangePointerEventTrigger, a hover text's HoverTextEventTrigger); false, with a line, if it is hidden or covered.
+		// A line tells the pointer it shows.
 		public bool Hover(string line) {
-			UnityEngine.UI.Selectable widget = Widget(line);
-			if (widget == null) return false;
-			if (!widget.IsActive()) return Says(line + " is hidden now; nothing done.");
+			int dot = line.IndexOf('.');
+			bool named = GameSignals.HasSignal(line) || Button(line) != null || dot < 0;
+			object held = named ? Widget(line) : Member(Active(line.Substring(0, dot)), line.Substring(dot + 1));
+			Component widget = held as Component ?? (held as GameObject)?.transform;
+			if (widget == null) return named ? false : Says("No " + line + " shows now; nothing done.");
 			if (CoveredBy(widget) != null) return Says(line + " is covered by " + CoveredBy(widget) + " (shown over it); nothing done.");
-			foreach (UnityEngine.EventSystems.IPointerExitHandler left in hovered == null ? new UnityEngine.EventSystems.IPointerExitHandler[0] : hovered.GetComponents<UnityEngine.EventSystems.IPointerExitHandler>()) {
-				left.OnPointerExit(new UnityEngine.EventSystems.PointerEventData());
+			if (!Shown(widget)) return Says(line + " is hidden now; nothing done.");
+			GameObject[] now = Pointed(widget).ToArray();
+			foreach (GameObject left in pointed.Where(o => o != null).Except(now)) {
+				foreach (UnityEngine.EventSystems.IPointerExitHandler exit in left.GetComponents<UnityEngine.EventSystems.IPointerExitHandler>()) exit.OnPointerExit(new UnityEngine.EventSystems.PointerEventData());
 			}
-			hovered = widget;
-			foreach (UnityEngine.EventSystems.IPointerEnterHandler entered in widget.GetComponents<UnityEngine.EventSystems.IPointerEnterHandler>()) {
-				entered.OnPointerEnter(new UnityEngine.EventSystems.PointerEventData());
+			foreach (GameObject entered in now.Except(pointed)) {
+				foreach (UnityEngine.EventSystems.IPointerEnterHandler enter in entered.GetComponents<UnityEngine.EventSystems.IPointerEnterHandler>()) enter.OnPointerEnter(new UnityEngine.EventSystems.PointerEventData());
 			}
+			pointed = now;
 			Says("The pointer: " + (Cursor.Texture == null ? "none" : Cursor.Texture.name) + ".");
 			return true;
 		}
 
-		UnityEngine.UI.Selectable hovered;
+		GameObject[] pointed = new GameObject[0];
+		readonly List<GameObject> hoverTexts = new List<GameObject>(); // the hover texts' objects (TextContext)
+
+		// The objects the pointer is over on a widget: its own, and the displays holding it (in Unity the widget sits on
+		// its display's object: an action's toggle on its StaffActionToggleDisplay, a patron's tab on its PatronTab).
+		IEnumerable<GameObject> Pointed(Component widget) {
+			yield return widget.gameObject;
+			foreach (Component c in Root.GetComponentsInChildren<Component>(true).Where(c => c.GetType().Assembly == GameAssembly)) {
+				if (SerializedFields(c.GetType(), typeof(MonoBehaviour)).Any(f => ReferenceEquals(f.GetValue(c), widget))) yield return c.gameObject;
+			}
+		}
 
 		// A click on a district of the island's map: the districts take it while the map asks for one (the actions panel's
 		// select-district indicator shows), and the district's widget sends it if the district is selectable.
@@ -453,8 +468,12 @@ namespace Host {
 			// The hover texts (TextContext), one per signal pair the widgets dispatch; the overlapping one closes when the
 			// last opener has closed it.
 			foreach (string kind in new[] { "", "Long", "Overlapping" }) {
-				Add(kind + "HoverText", "Game.TextContext", "openSignal", "Open" + kind + "HoverText", "closeSignal", "Close" + kind + "HoverText",
+				Component text = Add(kind + "HoverText", "Game.TextContext", "openSignal", "Open" + kind + "HoverText", "closeSignal", "Close" + kind + "HoverText",
 					"closeByOpenCount", kind == "Overlapping");
+				GameObject shown = NewChild(text.gameObject, "displayRoot");
+				hoverTexts.Add(text.gameObject);
+				SetField(text, "displayRoot", shown);
+				SetField(text, "label", NewChild(shown, "label", typeof(Candlelight.UI.HyperText), 0)); // shown with it
 			}
 			// The mouse pointer and its cursors.
 			Add("MousePointer", "Game.MousePointer", "pointers", new[] { "Normal", "Interactable" }.Select(id => Data(TypeNamed("Game.MousePointerData"), "id", id, "texture", Asset<Texture2D>(id))).ToList());
@@ -677,7 +696,7 @@ namespace Host {
 			"ExpelActionResolverView", "StaffActionToggleDisplay", "ExtraMoveActionResolverView", "StaffActionToggleDisplay",
 			"FabricateActionResolverView", "StaffActionToggleDisplay", "FundsDepletedNotificationOpenerView", "SwarmItem", "FundsOverlayView", "SwarmItem",
 			"FundsTokenView", "SwarmItem", "GameMenuHandler", "SignalIntegrityHandler", "GiftActionResolverView", "StaffActionToggleDisplay",
-			"HoverTextEventTrigger", "HoverTextDispatcher", "HudPanelOpenerBehaviour", "SignalIntegrityHandler",
+			"HoverTextEventTrigger", "HoverTextDispatcher", "HoverTextDispatcher", "HoverTextEventTrigger", "HudPanelOpenerBehaviour", "SignalIntegrityHandler",
 			"InfluentialNotificationOpenerView", "SwarmItem", "InspireActionResolverView", "StaffActionToggleDisplay",
 			"InvestigateActionResolverView", "StaffActionToggleDisplay", "KapitanRelationshipResultView", "SwarmItem",
 			"LeadingNotificationOpenerView", "SwarmItem", "LostSupportNotificationOpenerView", "SwarmItem", "MainInfoGridEntryView", "GridRow SwarmItem",
@@ -820,7 +839,9 @@ namespace Host {
 				SetField(dispatcher, "signalOnFalse", GameSignals.HasSignal(close) ? close : "CloseDistrictSelection");
 				if (ActionToggles[i + 1].Length == 0) continue;
 				Component resolver = (Component)Member(resolvers, ActionToggles[i + 1]);
-				SetField(resolver as StaffActionToggleDisplay ?? resolver.GetComponent<StaffActionToggleDisplay>(), "toggle", toggle);
+				StaffActionToggleDisplay display = resolver as StaffActionToggleDisplay ?? resolver.GetComponent<StaffActionToggleDisplay>();
+				SetField(display, "toggle", toggle);
+				SetField(display, "originalTextId", "ActionDescriptions/" + ActionToggles[i + 2].Replace("Terrorize", "Threaten") + "Description"); // its hover text
 				if (ActionToggles[i].Length > 0) actions.Add(toggle);
 			}
 			SetField(panel, "actionButtons", actions);
@@ -1590,6 +1611,13 @@ namespace Host {
 			GameObject holder = prefab ? Prefabs : owner.gameObject;
 			if (ft == typeof(GameObject)) return NewChild(holder, name).gameObject;
 			if (typeof(Transform).IsAssignableFrom(ft)) return NewChild(owner.gameObject, name).transform;
+			if (ft.Name == "HoverTextDispatcher") {
+				// a hover text's dispatcher sits on what it tells about: the owner's "xButton" for its "xButtonHover", else
+				// the owner's own object (a display: a patron's tab, an avatar, an icon)
+				int hover = name.IndexOf("Hover");
+				GameObject on = ((hover > 0 ? Member(owner, name.Substring(0, hover)) as Component : null) ?? owner).gameObject;
+				return on.GetComponent(ft) ?? on.AddComponent(ft);
+			}
 			if (typeof(Component).IsAssignableFrom(ft)) {
 				Component existing = owner.GetComponent(ft);
 				if (existing != null && existing != owner) return existing;

@@ -237,6 +237,19 @@ public class EndAndPresentationJobs {
 	}
 
 	[Fact]
+	public void I4_TheHoverTextOfTheWidgetThePointerIsOnShowsTillItLeaves() {
+		Play play = Play.HumanTurn();
+		Component hover = play.Scene.Get("TextContext");
+		play.Send("SelectStaff StaffViewModel=1");
+		play.Send("Hover RequestRally"); // an action's toggle: its display's hover text
+		Assert.Contains("[MainScene/HoverText]\n    " + LocalizationCenter.GetTranslation("ActionDescriptions/RallyDescription"), Play.Log(Host.Program.Look));
+		play.Send("Hover MainInfoHudView.candidateAvatarIcons[1]"); // the HUD's avatar of the opponent
+		Assert.Equal(play.Ai.Name, Play.Field<Text>(hover, "label").text);
+		play.Send("Hover OpenGameMenu"); // no hover text: the avatar's closes
+		Assert.False(Play.Field<GameObject>(hover, "displayRoot").activeSelf);
+	}
+
+	[Fact]
 	public void I5_TheMenusLanguageChangesTheViewsTextsAndHoldsAtTheNextStart() {
 		Play play = Play.HumanTurn();
 		DistrictViewModel d = play.ModelCenter.DistrictsManager.CurrentMapDistricts.Last();
