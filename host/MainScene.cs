@@ -96,8 +96,8 @@ namespace Host {
 			object held = named ? Widget(line) : Member(Active(line.Substring(0, dot)), line.Substring(dot + 1));
 			Component widget = held as Component ?? (held as GameObject)?.transform;
 			if (widget == null) return named ? false : Says("No " + line + " shows now; nothing done.");
+			if (!widget.gameObject.activeInHierarchy || (CoveredBy(widget) == null && !Shown(widget))) return Says(line + " is hidden now; nothing done.");
 			if (CoveredBy(widget) != null) return Says(line + " is covered by " + CoveredBy(widget) + " (shown over it); nothing done.");
-			if (!Shown(widget)) return Says(line + " is hidden now; nothing done.");
 			GameObject[] now = Pointed(widget).ToArray();
 			foreach (GameObject left in pointed.Where(o => o != null).Except(now)) {
 				foreach (UnityEngine.EventSystems.IPointerExitHandler exit in left.GetComponents<UnityEngine.EventSystems.IPointerExitHandler>()) exit.OnPointerExit(new UnityEngine.EventSystems.PointerEventData());
