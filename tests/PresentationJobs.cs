@@ -29,6 +29,8 @@ public class EndAndPresentationJobs {
 		int from = play.Signals.Count;
 		play.Send("LastDaySettingsView.OnClickGo"); // the last-day panel's Go
 		Assert.Equal(new[] { "ClearAllDialog", "OpenElectionPanel" }, play.Signals.Skip(from).Where(s => s == "ClearAllDialog" || s == "OpenElectionPanel"));
+		HostLoop.RunUntil(() => Play.Field<string>(play.Scene.Get("ElectionView"), "currentState") == "ShowContinue", 30 * 300); // the count done
+		Assert.False(Host.Program.Type(play.Scene, "EndTurnRequested")); // the End Turn button went with the HUD
 	}
 
 	[Fact]
@@ -166,6 +168,12 @@ public class EndAndPresentationJobs {
 		play.Dispatch(GameSignals.NEGATIVE_EVENT);
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name == "NegativeEvent" && a.isPlaying);
 		play.Send("GameMenuHandler.musicVolumeSlider=0.6");
+		// a slider typed with no number, a list's entry past its end (three salary rows): one line each, nothing done
+		foreach (string wrong in new[] { "GameMenuHandler.musicVolumeSlider=abc", "StaffPaySalaryDisplay[3].yesToggle=false" }) {
+			int errors = play.Errors.ToString().Length;
+			Assert.Single(Play.Log(() => Assert.False(Host.Program.Type(play.Scene, wrong))).Trim().Split('\n'));
+			Assert.Equal(errors, play.Errors.ToString().Length);
+		}
 		play.Send("CloseGameMenu"); // the world goes on
 		play.Dispatch(GameSignals.CHANGE_MUSIC_CORRUPT); // as the corruption meter does
 		play.Seconds(1); // the old music fades out
@@ -229,6 +237,19 @@ public class EndAndPresentationJobs {
 		play.Until("OpenTitleScreen", 10);
 		play.Send("QuitApplication"); // the title's Quit
 		Assert.True(HostLoop.QuitRequested);
+	}
+
+	[Fact]
+	public void I4_TheHoverTextOfTheWidgetThePointerIsOnShowsTillItLeaves() {
+		Play play = Play.HumanTurn();
+		Component hover = play.Scene.Get("TextContext");
+		play.Send("SelectStaff StaffViewModel=1");
+		play.Send("Hover RequestRally"); // an action's toggle: its display's hover text
+		Assert.Contains("[MainScene/HoverText]\n    " + LocalizationCenter.GetTranslation("ActionDescriptions/RallyDescription"), Play.Log(Host.Program.Look));
+		play.Send("Hover MainInfoHudView.candidateAvatarIcons[1]"); // the HUD's avatar of the opponent
+		Assert.Equal(play.Ai.Name, Play.Field<Text>(hover, "label").text);
+		play.Send("Hover OpenGameMenu"); // no hover text: the avatar's closes
+		Assert.False(Play.Field<GameObject>(hover, "displayRoot").activeSelf);
 	}
 
 	[Fact]
