@@ -283,6 +283,7 @@ public class TurnJobs {
 		IEnumerable<DistrictViewModel> island = play.ModelCenter.DistrictsManager.CurrentMapDistricts;
 		Assert.Equal(island.Sum(d => d.FindReputation(play.Human.Identifier).Value), tally.Candidate1);
 		Assert.Equal(island.Sum(d => d.Population), tally.Candidate1 + tally.Candidate2 + tally.Undecided);
+		SetupWizardJobs.NoTermIds(); // the strategy tip's text, not its term's id
 		play.Send("CloseWeekendReport");
 		play.Until("DayEnded", 30);
 	}
@@ -315,6 +316,7 @@ public class TurnJobs {
 			Play.Field<Text>(election, "statusLabel").text);
 		play.Seconds(2);
 		Assert.Contains(votes1 > votes2 ? "ElectionWon" : "ElectionLose", play.Signals);
+		SetupWizardJobs.NoTermIds(); // the newspaper's, the achievements'
 		play.Send("ElectionNewsView.OpenMainMenu"); // its main-menu button: the moral compass in a one-player game
 		play.Until("OpenMoralCompass", 10);
 	}

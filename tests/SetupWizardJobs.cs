@@ -29,9 +29,9 @@ public class SetupWizardJobs {
 	}
 
 	// No label shown reads as a term's id ("TraitDescriptions/Charismatic", "Difficulty/Moderate"): the terms have a text
-	// for every key the step looks up.
-	static void NoTermIds() {
-		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Text>(), t => Regex.IsMatch(t.text, @"^\w+/\w", RegexOptions.Multiline));
+	// for every key the step looks up (a count "1/10" is no id).
+	internal static void NoTermIds() {
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Text>(), t => Regex.IsMatch(t.text, @"^[A-Za-z]\w*/\w", RegexOptions.Multiline));
 	}
 
 	static int[] Values(CandidateViewModel candidate) { return candidate.Issues.Select(i => i.Value).ToArray(); }
