@@ -148,7 +148,7 @@ public class EndAndPresentationJobs {
 		Assert.Equal(panel.AchievementCenter.Achievements.Count(a => a.Display == 1), tabs.Count(t => t != null));
 		// the rows shown: each one's title, description and progress, earned or not
 		Assert.Contains("\n    Summer President\n    Win an election on Summer Island.\n    1/1\n", Looked("AchievementPanelViewPanel"));
-		Assert.Contains("\n    Mayor\n    Win an election.\n    0/1\n", Looked("AchievementPanelViewPanel"));
+		Assert.Contains("\n    Mayor\n    Finish an election, won or lost.\n    0/1\n", Looked("AchievementPanelViewPanel"));
 	}
 
 	[Fact]
