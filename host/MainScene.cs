@@ -449,8 +449,8 @@ namespace Host {
 
 			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia, and those holding a
 			// component's widgets: the title screen, the setup steps, the salary panel, the load panel, the game menu, the
-			// command points' question, the election and its newspaper, the moral compass, the event browser...), the modal message, the Quit
-			// button's handler.
+			// command points' question, the election and its newspaper, the moral compass, the event browser...), the modal
+			// message, the Quit button's handler.
 			foreach (string[] panel in new[] { new[] { "Credits", "OpenCredits", "CloseCredits" },
 					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" },
 					new[] { "TitleScreenView", "OpenTitleScreen", "CloseTitleScreen" },
@@ -1267,7 +1267,6 @@ namespace Host {
 			foreach (string label in news == null ? new string[0] : new[] { "candidateNameLabel", "opponentNameLabel" }) {
 				SetField(news, label, NewChild(NewChild(news.gameObject, label + "Parent"), label, typeof(Candlelight.UI.HyperText), 0));
 			}
-			// Candidate selection: the first bonus selector picks a trait, the second a flaw; each avoids the other's match.
 			// The setup's candidate card (the splash handler's, which the setup view fills as the player chooses) beside the
 			// steps, on the setup's backdrop: gone with it.
 			Component setup = Get("CandidateSetupView"), splash = Get("CandidateSetupSplashHandler");
@@ -1277,6 +1276,7 @@ namespace Host {
 				SetField(splash, "candidateDisplay", NewChild(splash.gameObject, "candidateDisplay", TypeNamed("Game.CandidateSplashDisplay"), 0));
 				SetField(setup, "candidateDisplay", Member(splash, "candidateDisplay"));
 			}
+			// Candidate selection: the first bonus selector picks a trait, the second a flaw; each avoids the other's match.
 			Component selection = Get("CandidateSelectionSetupView");
 			if (selection != null) {
 				IList selectors = Many(selection, "bonusSelectors", 2);
