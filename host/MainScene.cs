@@ -245,7 +245,7 @@ namespace Host {
 			Type type = ComponentType(typeName);
 			if (type == null) return null;
 			Component[] active = InListOrder(UnityEngine.Object.FindObjectsOfType(type));
-			return index < active.Length ? active[index] : null;
+			return index >= 0 && index < active.Length ? active[index] : null;
 		}
 
 		// The components found (in the order they were made), those under one parent in the order of its children (as the
@@ -972,7 +972,8 @@ namespace Host {
 				string[] field = part.Split('[', ']');
 				FieldInfo f = owner == null ? null : FieldNamed(owner.GetType(), field[0]);
 				owner = f == null ? null : f.GetValue(owner);
-				if (field.Length > 1 && owner != null) owner = int.Parse(field[1]) < ((IList)owner).Count ? ((IList)owner)[int.Parse(field[1])] : null; // none past the list's end
+				int n;
+				if (field.Length > 1 && owner != null) owner = int.TryParse(field[1], out n) && n >= 0 && n < ((IList)owner).Count ? ((IList)owner)[n] : null; // none past the list's ends
 			}
 			return owner;
 		}

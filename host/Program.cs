@@ -106,7 +106,12 @@ namespace Host {
 				Console.WriteLine("> " + line);
 				waitingFor = null;
 				if (line == "Quit") Application.Quit();
-				else if (line.StartsWith("Keys ")) UnityEngine.Input.Type(line.Substring(5).Split('+').Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k)).ToArray());
+				else if (line.StartsWith("Keys ")) {
+					KeyCode key;
+					string unknown = line.Substring(5).Split('+').FirstOrDefault(k => !Enum.TryParse(k, out key));
+					if (unknown != null) MainScene.Says("Keys: no key named " + unknown + " (Unity's KeyCode names, e.g. LeftShift+M); nothing done.");
+					else UnityEngine.Input.Type(line.Substring(5).Split('+').Select(k => (KeyCode)Enum.Parse(typeof(KeyCode), k)).ToArray());
+				}
 				else if (line == "Look") {
 					Look(); // no frames run
 					continue;
@@ -199,7 +204,8 @@ namespace Host {
 			if (state == "WeekendReport") return "OpenWeekendReport";
 			if (candidate.IsAiControlled()) return null;
 			if (state.StartsWith("WaitForTurn") || state == "Candidate1Turn" || state == "Candidate2Turn") return animating > 0 ? null : "the player's turn";
-			if (state.EndsWith("SalaryWait")) return "OpenStaffSalaryPanel";
+			Component pay = (Component)MainScene.Member(scene.Get("PayStaffSalaryView"), "executeButton");
+			if (state.EndsWith("Salary") && pay != null && pay.gameObject.activeInHierarchy) return "OpenStaffSalaryPanel"; // till it is paid
 			return null;
 		}
 

@@ -355,18 +355,7 @@ public class TurnJobs {
 		};
 		GameSignals.OPEN_TITLE_SCREEN.AddListener(seed);
 		GameSignals.START_AI_CONTROL.AddListener(lastDay);
-		TextReader input = System.Console.In;
-		System.Console.SetIn(new StringReader("RequestQuickPlay\nEndTurnRequested\nSpeedUpElectionTime\nOpenElectionNews\nElectionNewsView.OpenMainMenu\nMoralCompassView.OpenMainMenu\n"));
-		string log;
-		using (new Variables("EventsEnabled", "false")) // no event of the day to answer before the turn ends
-		try {
-			log = Play.Log(() => Host.Program.Main(new string[0]));
-		} finally {
-			System.Console.SetIn(input);
-			foreach (KeyValuePair<Common.Signal.Signal, List<Common.Signal.Signal.SignalListener>> heard in World.Listeners()) {
-				heard.Value.RemoveAll(l => l.Method.DeclaringType.FullName.StartsWith("Host.Program")); // the program's own
-			}
-		}
+		string log = Typed("RequestQuickPlay\nEndTurnRequested\nSpeedUpElectionTime\nOpenElectionNews\nElectionNewsView.OpenMainMenu\nMoralCompassView.OpenMainMenu\n");
 		log = log.Substring(log.IndexOf("> EndTurnRequested"));
 		// what the line ran to; the day as the HUD shows it: the last, none left (the campaign's DayNumber is one past it)
 		Assert.StartsWith("(waiting: OpenElectionPanel; " + LocalizationCenter.GetTranslation("Day") + " " + days + " ("
@@ -374,6 +363,32 @@ public class TurnJobs {
 		// the count's fast forward typed while the count goes on (the world's time sped up), then on to its Continue button
 		Assert.Contains("> SpeedUpElectionTime" + System.Environment.NewLine + "(waiting: ElectionView ShowContinue; ", log);
 		Assert.Contains("> MoralCompassView.OpenMainMenu" + System.Environment.NewLine + "(waiting: OpenTitleScreen)" + System.Environment.NewLine, log); // no campaign at the title
+	}
+
+	// What the start program prints for the lines typed, with no event of the day to answer before a turn ends.
+	static string Typed(string lines) {
+		TextReader input = System.Console.In;
+		System.Console.SetIn(new StringReader(lines));
+		using (new Variables("EventsEnabled", "false"))
+		try {
+			return Play.Log(() => Host.Program.Main(new string[0]));
+		} finally {
+			System.Console.SetIn(input);
+			foreach (KeyValuePair<Common.Signal.Signal, List<Common.Signal.Signal.SignalListener>> heard in World.Listeners()) {
+				heard.Value.RemoveAll(l => l.Method.DeclaringType.FullName.StartsWith("Host.Program")); // the program's own
+			}
+		}
+	}
+
+	// At the salary panel a mistaken line (an unknown key) is one line, nothing done, and the program still waits for the
+	// panel, till it is paid.
+	[Fact]
+	public void B22_AMistakeTypedAtTheSalaryPanelLeavesTheProgramWaitingForIt() {
+		string log = Typed("RequestQuickPlay\nEndTurnRequested\nKeys Foo\nPayStaffSalaryView.ProceedPayment\nQuit\n");
+		string nl = System.Environment.NewLine;
+		Assert.Contains(nl + "(waiting: OpenStaffSalaryPanel; ", log.Substring(log.IndexOf("> EndTurnRequested")));
+		Assert.Contains("> Keys Foo" + nl + "Keys: no key named Foo (Unity's KeyCode names, e.g. LeftShift+M); nothing done." + nl + "(waiting: OpenStaffSalaryPanel; ", log);
+		Assert.Contains("> PayStaffSalaryView.ProceedPayment" + nl + "(waiting: the player's turn; ", log);
 	}
 }
 

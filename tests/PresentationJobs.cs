@@ -168,8 +168,9 @@ public class EndAndPresentationJobs {
 		play.Dispatch(GameSignals.NEGATIVE_EVENT);
 		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.clip != null && a.clip.name == "NegativeEvent" && a.isPlaying);
 		play.Send("GameMenuHandler.musicVolumeSlider=0.6");
-		// a slider typed with no number, a list's entry past its end (three salary rows): one line each, nothing done
-		foreach (string wrong in new[] { "GameMenuHandler.musicVolumeSlider=abc", "StaffPaySalaryDisplay[3].yesToggle=false" }) {
+		// a slider typed with no number, a list's entry past its ends (three salary rows) or not a number: one line each, nothing done
+		foreach (string wrong in new[] { "GameMenuHandler.musicVolumeSlider=abc", "StaffPaySalaryDisplay[3].yesToggle=false", "StaffPaySalaryDisplay[-1].yesToggle=false",
+			"GameMenuHandler.musicVolumeSlider[x]=1", "ChoiceDisplay[-1].SelectChoice" }) {
 			int errors = play.Errors.ToString().Length;
 			Assert.Single(Play.Log(() => Assert.False(Host.Program.Type(play.Scene, wrong))).Trim().Split('\n'));
 			Assert.Equal(errors, play.Errors.ToString().Length);
