@@ -62,7 +62,7 @@ public class CandidateActionJobs {
 		Play play = Picked(StaffType.Candidate, "Expel", out candidate, out d);
 		play.Send("RequestExpel");
 		Assert.False(Host.Program.Type(play.Scene, "ExpelView.ExecuteDoExpel")); // greyed out: no opponent staff here
-		StaffViewModel target = play.Ai.StaffList.Last();
+		StaffViewModel target = play.Ai.GetCandidateStaff(); // the opponent's candidate alone here: a target as the staff are
 		target.CurrentDistrict = d.Identifier;
 		int money = play.Human.Money;
 		play.Send("CloseExpelActionPanel"); // its toggle off, and on again: the target toggles show the opponent's staff in the district, the first one on

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Game
 {
     /// <summary>
-    /// The opponent's staff (not the opponent candidate) that stand in a district, seen from a candidate.
+    /// The opponent's staff (the opponent candidate too, as the four target toggles expect) that stand in a district, seen from a candidate.
     /// </summary>
     public class StaffInDistrictInfo
     {
@@ -17,11 +17,6 @@ namespace Game
             for (int i = 0; i < opponent.StaffList.Count; i++)
             {
                 StaffViewModel staff = opponent.StaffList[i];
-                if (staff.Type == StaffType.Candidate)
-                {
-                    continue;
-                }
-
                 if (districtId.Equals(staff.CurrentDistrict))
                 {
                     opponentStaffList.Add(staff);
