@@ -458,23 +458,24 @@ namespace Host {
 					new[] { "AchievementPanelView", "OpenAchievementsPanel", "CloseAchievementsPanel" },
 					new[] { "LoadPanelView", "OpenLoadPanel", "CloseLoadPanel" },
 					new[] { "HotseatMapSelectionSetupView", "OpenHotseatMapSelectionSetup", "CloseHotseatMapSelectionSetup", "StartNewTwoPlayerGame" },
-					new[] { "MapSelectionView", "OpenMapSelectionSetup", "CloseMapSelectionSetup" },
-					new[] { "PlatformSelectionView", "OpenPlatformSelectionSetup", "ClosePlatformSelectionSetup" },
-					new[] { "StaffSelectionView", "OpenStaffSelectionSetup", "CloseStaffSelectionSetup" },
-					new[] { "DifficultySettingsView", "OpenDifficultySetup", "CloseDifficultySetup" },
-					new[] { "PayStaffSalaryView", "OpenStaffSalaryPanel", "CloseStaffSalaryPanel" },
+					new[] { "MapSelectionView", "OpenMapSelectionSetup", "CloseMapSelectionSetup", "Tutorial.CandidateGenerationHQ" },
+					new[] { "PlatformSelectionView", "OpenPlatformSelectionSetup", "ClosePlatformSelectionSetup", "Tutorial.CandidateGenerationPlatform" },
+					new[] { "StaffSelectionView", "OpenStaffSelectionSetup", "CloseStaffSelectionSetup", "Tutorial.CandidateGenerationStaff" },
+					new[] { "DifficultySettingsView", "OpenDifficultySetup", "CloseDifficultySetup", "Tutorial.Difficulty" },
+					new[] { "PayStaffSalaryView", "OpenStaffSalaryPanel", "CloseStaffSalaryPanel", "Tutorial.Salary" },
 					new[] { "UseCommandPointsHandler", "OpenUseCommandPointsPanel", "CloseUseCommandPointsPanel" },
-					new[] { "MainInfoGridView", "OpenMainInfoGrid", "CloseMainInfoGrid" },
+					new[] { "MainInfoGridView", "OpenMainInfoGrid", "CloseMainInfoGrid", "Tutorial.DistrictGrid" },
 					new[] { "GameMenuHandler", "OpenGameMenu", "CloseGameMenu" },
 					new[] { "ElectionNewsView", "OpenElectionPanel", "CloseElectionPanel" },
 					new[] { "MoralCompassView", "OpenMoralCompass", "CloseMoralCompass" },
 					new[] { "EventsMenuView", "OpenEventsMenu", "CloseEventsMenu" } }) {
 				Component handler = Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", panel[1], "closeSignal", panel[2]);
 				if (TypeOrNull(panel[0]) != null) viewPanels[panel[0]] = handler;
-				// a further signal that opens it (the title's two-player button opens the island step)
+				// its tutorial, sent as it opens, and a further signal that opens it (the title's two-player button opens the island step)
+				SetField(handler, "postOpenSignals", panel.Skip(3).Where(s => s.StartsWith(TutorialScene)).ToArray());
 				GameObject root = NewChild(handler.gameObject, "panelRoot");
 				SetField(handler, "panelRoot", root);
-				foreach (string open in panel.Skip(3)) Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", open, "closeSignal", panel[2], "panelRoot", root);
+				foreach (string open in panel.Skip(3).Where(s => !s.StartsWith(TutorialScene))) Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", open, "closeSignal", panel[2], "panelRoot", root);
 			}
 			viewPanels["ElectionView"] = viewPanels["ElectionNewsView"]; // the count's screen, under the newspaper
 			Add("ModalMessagePanel", "ModalMessagePanelHandler");

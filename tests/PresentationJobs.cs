@@ -105,10 +105,13 @@ public class EndAndPresentationJobs {
 		Assert.False(save.interactable);
 		play.CloseTutorial();
 		foreach (string step in new[] { "CandidateSelectionSetupView.DoNext", "MapSelectionView.DoNext", "PlatformSelectionView.DoRandom", "PlatformSelectionView.DoNext",
-				"StaffSelectionView.DoNext", "DifficultySettingsView.DoPlay" }) {
+				"StaffSelectionView.DoNext" }) {
 			play.Send(step);
 			play.Seconds(0.5f);
+			if (Host.MainScene.OpenTutorial() != null) play.CloseTutorial(); // the next step's, shown as it opens
 		}
+		foreach (string set in new[] { "CandidateGenerationHQ", "CandidateGenerationPlatform", "CandidateGenerationStaff", "Difficulty" }) Assert.Equal(1, tutorials.FindSet("Tutorial." + set)?.OpenCount);
+		play.Send("DifficultySettingsView.DoPlay");
 		play.Until("Tutorial.WorldMap", 30);
 		play.Seconds(1);
 		Assert.Equal("WelcomeTutorial", Play.Field<string>(play.Scene.Get("TurnSequenceManager"), "currentState"));
@@ -118,6 +121,9 @@ public class EndAndPresentationJobs {
 		play.Until("StartAiControl", 30); // the first turn
 		Assert.True(play.Dispatched("Tutorial.WorldMap.Done"));
 		Assert.Same(play.Human, play.Candidates.CurrentCandidate);
+		play.Send("OpenMainInfoGrid");
+		Assert.True(Loaded("Tutorial.DistrictGrid")); // the grid's, as it opens
+		play.CloseTutorial();
 		play.Send("OpenGameMenu");
 		play.Send("GameMenuHandler.OpenMainMenu");
 		play.Until("OpenTitleScreen", 10);
@@ -224,6 +230,7 @@ public class EndAndPresentationJobs {
 		play.CloseTutorial();
 		// the island step's concern icon: the pointer enters and leaves it (its EventTrigger calls the dispatcher)
 		play.Send("CandidateSelectionSetupView.DoNext");
+		play.CloseTutorial(); // the island step's
 		ConcernIconDisplay display = (ConcernIconDisplay)Play.Field<Array>(play.Scene.Get<MapSelectionView>(), "concernIconDisplays").GetValue(0);
 		Component icon = Play.Field<Component>(display, "hoverDispatcher"), hover = play.Scene.Get("TextContext");
 		icon.GetType().GetMethod("OnEnter").Invoke(icon, null);

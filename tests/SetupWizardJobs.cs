@@ -19,12 +19,14 @@ public class SetupWizardJobs {
 	}
 
 	// The Next buttons of these steps, in turn (each step's panel set up on the next frame; the platform's points spread
-	// at random first if the player left some: its Next is greyed out until then).
+	// at random first if the player left some: its Next is greyed out until then; the next step's tutorial closed, shown
+	// as it opens).
 	static void Next(Play play, params string[] views) {
 		foreach (string view in views) {
 			if (view == "PlatformSelectionView" && !Play.Field<Button>(play.Scene.Get<PlatformSelectionView>(), "nextButton").interactable) play.Send("PlatformSelectionView.DoRandom");
 			play.Send(view + ".DoNext");
 			play.Seconds(0.1f);
+			if (Host.MainScene.Active("TutorialPanelBehaviour") != null) play.CloseTutorial();
 		}
 	}
 
