@@ -43,6 +43,11 @@ public class CandidateActionJobs {
 		Toggle[] toggles = play.Scene.Get("ActionsPanelHandler").GetComponentsInChildren<Toggle>(true);
 		Assert.True(toggles.Single(t => t.name == "investigateButton").gameObject.activeSelf); // the candidate's unique action only
 		Assert.False(toggles.Single(t => t.name == "expelButton").gameObject.activeSelf);
+		play.Send("RequestInvestigate");
+		play.Send("Hover InvestigateView.executeButton"); // greyed out, no scandal here: its hover text says why
+		Assert.Contains("[MainScene/HoverText]\n    " + LocalizationCenter.GetTranslation("CantInvestigateNoScandals"), Play.Log(Host.Program.Look));
+		Assert.DoesNotContain("CantInvestigateNoScandals", Play.Log(Host.Program.Look)); // a term, not its id
+		play.Send("CloseInvestigateActionPanel");
 		ScandalViewModel scandal = d.FindScandal(play.Ai.Identifier);
 		scandal.TokenCount = 2; // hidden
 		int money = play.Human.Money;
