@@ -778,6 +778,8 @@ namespace Host {
 			"CampaignView", "concernToggles[0]", "set_ToggleConcern1", "CampaignView", "concernToggles[1]", "set_ToggleConcern2",
 			"GiftView", "patronTabs[0].toggle", "TogglePatronAt(0)", "GiftView", "patronTabs[1].toggle", "TogglePatronAt(1)",
 			"GiftView", "patronTabs[2].toggle", "TogglePatronAt(2)", "StaffActionBudgetHandler", "budgetSlider", "set_Budget",
+			"OpponentStaffSelectionHandler", "targetToggles[0]", "SetSelectedTarget(0)", "OpponentStaffSelectionHandler", "targetToggles[1]", "SetSelectedTarget(1)",
+			"OpponentStaffSelectionHandler", "targetToggles[2]", "SetSelectedTarget(2)", "OpponentStaffSelectionHandler", "targetToggles[3]", "SetSelectedTarget(3)",
 			"CandidateSelectionSetupView", "nameField", "set_NameValue", "StaffTypeSelector", "nameField", "set_SelectedStaffName",
 			"StaffTypeSelector", "nameField", "OnEndEditName",
 			"GameMenuHandler", "musicVolumeSlider", "set_MusicVolume", "GameMenuHandler", "soundsVolumeSlider", "set_SoundsVolume",

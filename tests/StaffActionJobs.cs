@@ -206,10 +206,11 @@ public class StaffActionJobs {
 		play.Send("RequestTerrorize");
 		Assert.True(Play.Field<Button>(panel, "executeButton").interactable);
 		int money = play.Human.Money, corrupt = play.Human.ScandalousActionCount, price = panel.Terrorize.Budget;
+		play.Send("OpponentStaffSelectionHandler.targetToggles[3]=true"); // the fourth of the opponent's candidate and staff here
 		play.Send("TerrorizeView.ExecuteDoTerrorize");
 		Assert.Equal(money - price, play.Human.Money);
 		StaffViewModel target = panel.Terrorize.TargetStaff;
-		Assert.Same(play.Ai, target.ParentCandidate);
+		Assert.Same(play.Ai.StaffList[3], target);
 		Assert.Equal(1, target.TerrorCount);
 		Assert.False(target.CanExecuteActions());
 		Assert.Equal(corrupt + 1, play.Human.ScandalousActionCount);
