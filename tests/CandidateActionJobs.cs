@@ -43,6 +43,11 @@ public class CandidateActionJobs {
 		Toggle[] toggles = play.Scene.Get("ActionsPanelHandler").GetComponentsInChildren<Toggle>(true);
 		Assert.True(toggles.Single(t => t.name == "investigateButton").gameObject.activeSelf); // the candidate's unique action only
 		Assert.False(toggles.Single(t => t.name == "expelButton").gameObject.activeSelf);
+		play.Send("RequestInvestigate");
+		play.Send("Hover InvestigateView.executeButton"); // greyed out, no scandal here: its hover text says why
+		Assert.Contains("[MainScene/HoverText]\n    " + LocalizationCenter.GetTranslation("CantInvestigateNoScandals"), Play.Log(Host.Program.Look));
+		Assert.DoesNotContain("CantInvestigateNoScandals", Play.Log(Host.Program.Look)); // a term, not its id
+		play.Send("CloseInvestigateActionPanel");
 		ScandalViewModel scandal = d.FindScandal(play.Ai.Identifier);
 		scandal.TokenCount = 2; // hidden
 		int money = play.Human.Money;
@@ -62,7 +67,7 @@ public class CandidateActionJobs {
 		Play play = Picked(StaffType.Candidate, "Expel", out candidate, out d);
 		play.Send("RequestExpel");
 		Assert.False(Host.Program.Type(play.Scene, "ExpelView.ExecuteDoExpel")); // greyed out: no opponent staff here
-		StaffViewModel target = play.Ai.StaffList.Last();
+		StaffViewModel target = play.Ai.GetCandidateStaff(); // the opponent's candidate alone here: a target as the staff are
 		target.CurrentDistrict = d.Identifier;
 		int money = play.Human.Money;
 		play.Send("CloseExpelActionPanel"); // its toggle off, and on again: the target toggles show the opponent's staff in the district, the first one on
