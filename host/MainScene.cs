@@ -768,7 +768,7 @@ namespace Host {
 		// field's end of edit if it takes nothing; "Method(1)" with that argument, "Type.Method" that scene component's,
 		// "field.Method" (a list's entry "field[i].Method") the component's field's (its button, as that one's own). The
 		// toggles of one list are a group (one on at a time). The widgets of a panel's view sit under the panel's root
-		// (PanelRoot): hidden while it is closed.
+		// (PanelRoot): hidden while it is closed; one under it already stays (a row's button goes with its row).
 		static readonly string[] WidgetEvents = {
 			"StaffPaySalaryDisplay", "yesToggle", "WillPay", "StaffPaySalaryDisplay", "yesToggle", "PayStaffSalaryView.ToggleStaffToPay",
 			"PayStaffSalaryView", "executeButton", "ProceedPayment",
@@ -909,7 +909,7 @@ namespace Host {
 					UnityEngine.UI.Selectable widget = holder == null ? (UnityEngine.UI.Selectable)member
 						: holder.GetComponent<UnityEngine.UI.Selectable>() ?? holder.AddComponent<UnityEngine.UI.Button>();
 					GameObject panel = PanelRoot(c);
-					if (panel != null) widget.transform.SetParent(panel.transform, false);
+					if (panel != null && !Under(widget.transform, panel)) widget.transform.SetParent(panel.transform, false);
 					if (widget is UnityEngine.UI.Toggle && path.Contains("[")) {
 						string list = c.GetInstanceID() + path.Substring(0, path.IndexOf('['));
 						if (!groups.ContainsKey(list)) groups[list] = c.gameObject.AddComponent<UnityEngine.UI.ToggleGroup>();

@@ -102,8 +102,11 @@ public class DeveloperToolJobs {
 			play.Send("EventsMenuView.filterField="); // the filter cleared
 			play.Send("EventsMenuView.ApplyFilter");
 			Assert.True(play.Scene.Shown(pothole)); // as Look lists it
-			play.Send("EventRowEntry[1].Load"); // the second row shown
-			Assert.Equal(rows[1].Id, events.CurrentEvent.EventId);
+			Assert.Same(rows[1].gameObject, Host.MainScene.Active("EventRowEntry[1]").gameObject); // the second row shown
+			play.Send("EventsMenuView.filterField=pothole");
+			play.Send("EventsMenuView.ApplyFilter");
+			play.Send("EventRowEntry.Load"); // the row shown, not a filtered-out one: a row's button goes with it
+			Assert.Equal("PotholeCrisis", events.CurrentEvent.EventId);
 			play.Until("CloseEventsMenu", 1); // the menu closes: its rows gone from the screen, and from the pointer
 			Assert.False(play.Scene.Shown(pothole));
 			Assert.False(Host.Program.Type(play.Scene, "EventRowEntry.Load"));
