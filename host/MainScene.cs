@@ -1316,6 +1316,13 @@ namespace Host {
 			foreach (string selector in new[] { "StartingFundsSelectionView", "CampaignLengthSelectionView" }) {
 				if (Get(selector) != null && Get("DifficultySettingsView") != null) Get(selector).transform.SetParent(Get("DifficultySettingsView").transform, false);
 			}
+			// The weekend report holds its tips, the district's and the staff's (one a staff type, what it can do): gone with it.
+			Component report = Get("WeekendReportView");
+			if (report != null) {
+				SetField(report, "root", NewChild(report.gameObject, "root"));
+				foreach (string tip in new[] { "DistrictStrategyView", "StaffStrategyView" }) Get(tip).transform.SetParent(((GameObject)Member(report, "root")).transform, false);
+			}
+			Set("StaffStrategyView", "entries", StaffTypes.Select(t => Data<StaffStrategyData>("staffType", t, "textId", "WeekendReport/WeekendReport." + t + "Staff")).ToList());
 			// The background sound (BgmHandler sets each one's volume): the music, a clip for each of the corruption meter's
 			// ChangeMusic signals, and beside it the ambient sound, a clip for each day's weather the island's effect signals.
 			Component bgm = Get("BgmHandler");
@@ -1359,7 +1366,7 @@ namespace Host {
 			// lists indexed by candidate, district or staff
 			"CandidateSelectionSetupView", "bonusSelectors", 2, "HotseatMapSelectionSetupView", "startingFundsSelectionViews", 2,
 			"CandidateInfoPanelView", "candidateIssueDisplays", 2, "DistrictInfoPanelView", "concernDisplays", 2,
-			"StaffStrategyView", "entries", 3, "ElectionView", "staffAnimations", 2, "ElectionNewsView", "districtIcons", 8, "ElectionNewsView", "mostUsedActions", 3,
+			"ElectionView", "staffAnimations", 2, "ElectionNewsView", "districtIcons", 8, "ElectionNewsView", "mostUsedActions", 3,
 			"ElectionNewsView", "expenditureDisplays", 2, "ElectionNewsView", "moseUsedActionsCountDisplays", 3, "ElectionNewsView", "scandalDisplays", 2,
 			"ElectionNewsView", "battleGroundDisplays", 3, "CandidateSplashDisplay", "staffDisplays", 3, "CampaignView", "concernToggles", 2, "SortieView", "concernDisplays", 2, "SortieView", "concernToggles", 2,
 			"ScandalNotificationView", "reputationChangeLabels", 2, "ScandalNotificationView", "patronDisplays", 3, "LeadingNotificationView", "reputationChangeLabels", 2,

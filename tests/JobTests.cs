@@ -290,9 +290,12 @@ public class TurnJobs {
 		IEnumerable<DistrictViewModel> island = play.ModelCenter.DistrictsManager.CurrentMapDistricts;
 		Assert.Equal(island.Sum(d => d.FindReputation(play.Human.Identifier).Value), tally.Candidate1);
 		Assert.Equal(island.Sum(d => d.Population), tally.Candidate1 + tally.Candidate2 + tally.Undecided);
-		SetupWizardJobs.NoTermIds(); // the strategy tip's text, not its term's id
+		SetupWizardJobs.NoTermIds(); // the strategy tips' texts, not their terms' ids
+		Text[] tips = { Play.Field<Text>(play.Scene.Get<DistrictStrategyView>(), "strategyLabel"), Play.Field<Text>(play.Scene.Get<StaffStrategyView>(), "strategyText") };
+		Assert.All(tips, tip => Assert.True(play.Scene.Shown(tip) && tip.text.Length > 0)); // in the report
 		play.Send("CloseWeekendReport");
 		play.Until("DayEnded", 30);
+		Assert.All(tips, tip => Assert.False(play.Scene.Shown(tip))); // gone with it
 	}
 
 	// The last day played to the end of the election count (the Continue button pressed).
