@@ -171,10 +171,10 @@ namespace Host {
 			return null;
 		}
 
-		// Whether the screen shows the object now: active, no view above it (or it) with its panel closed, and no panel
-		// over it (CoveredBy).
+		// Whether the screen shows the object now: active, on the screen (not moved off it, as the game slides a panel
+		// away), no view above it (or it) with its panel closed, and no panel over it (CoveredBy).
 		public bool Shown(Component c) {
-			if (!c.gameObject.activeInHierarchy || CoveredBy(c) != null) return false;
+			if (!c.gameObject.activeInHierarchy || CoveredBy(c) != null || !OnScreen(c.transform.position)) return false;
 			for (Transform t = c.transform; t != null; t = t.parent) {
 				foreach (Component each in t.GetComponents<Component>()) {
 					GameObject panel = each.GetType().Assembly == GameAssembly ? PanelRoot(each, true) : null;
@@ -182,6 +182,15 @@ namespace Host {
 				}
 			}
 			return true;
+		}
+
+		// The screen in the units the game lays its panels out in: a 1366 x 768 canvas around the scene's origin (as
+		// ElectionNewsView's preferredScreenWidth and CandidatesSplashView's hidePosition have it). What the game slides
+		// away lies past 683 or 384; the island's map lies well inside.
+		static readonly Vector2 Canvas = new Vector2(1366f, 768f);
+
+		static bool OnScreen(Vector3 at) {
+			return System.Math.Abs(at.x) <= Canvas.x / 2 && System.Math.Abs(at.y) <= Canvas.y / 2;
 		}
 
 		static bool Under(Transform t, GameObject root) {

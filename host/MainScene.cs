@@ -101,15 +101,23 @@ namespace Host {
 			if (!widget.gameObject.activeInHierarchy || (CoveredBy(widget) == null && !Shown(widget))) return Says(line + " is hidden now; nothing done.");
 			if (CoveredBy(widget) != null) return Says(line + " is covered by " + CoveredBy(widget) + " (shown over it); nothing done.");
 			GameObject[] now = Pointed(widget).ToArray();
-			foreach (GameObject left in pointed.Where(o => o != null).Except(now)) {
-				foreach (UnityEngine.EventSystems.IPointerExitHandler exit in left.GetComponents<UnityEngine.EventSystems.IPointerExitHandler>()) exit.OnPointerExit(new UnityEngine.EventSystems.PointerEventData());
-			}
+			PointerOn(widget);
 			foreach (GameObject entered in now.Except(pointed)) {
 				foreach (UnityEngine.EventSystems.IPointerEnterHandler enter in entered.GetComponents<UnityEngine.EventSystems.IPointerEnterHandler>()) enter.OnPointerEnter(new UnityEngine.EventSystems.PointerEventData());
 			}
 			pointed = now;
 			Says("The pointer: " + (Cursor.Texture == null ? "none" : Cursor.Texture.name) + ".");
 			return true;
+		}
+
+		// The pointer moved onto the widget (to hover or click it): the objects it was over and is not now hear it leave.
+		void PointerOn(Component widget) {
+			if (pointed.Length == 0) return;
+			GameObject[] now = Pointed(widget).ToArray();
+			foreach (GameObject left in pointed.Where(o => o != null).Except(now)) {
+				foreach (UnityEngine.EventSystems.IPointerExitHandler exit in left.GetComponents<UnityEngine.EventSystems.IPointerExitHandler>()) exit.OnPointerExit(new UnityEngine.EventSystems.PointerEventData());
+			}
+			pointed = pointed.Intersect(now).ToArray();
 		}
 
 		GameObject[] pointed = new GameObject[0];
@@ -157,6 +165,7 @@ namespace Host {
 			string cover = CoveredBy(touchable);
 			if (cover != null) return Says(what + " is covered by " + cover + " (shown over it); nothing done.");
 			if (touchable.GetComponents<InputProcessor>().Any(p => !p.enabled)) return Says(what + " takes no clicks now (a dialog or a selection is over the map); nothing done.");
+			PointerOn(touchable);
 			touchable.GetComponent<BoundedTouchRoutines>().NotifyTouchReleasedInside();
 			return true;
 		}
@@ -194,18 +203,20 @@ namespace Host {
 			return found;
 		}
 
-		// A click on a button or toggle, as the player's pointer gives it: false, with a line saying so, if it is hidden
-		// (its panel closed), greyed out or covered by a panel over it.
+		// A click on a button or toggle, as the player's pointer gives it (it moves onto it: PointerOn): false, with a line
+		// saying so, if it is hidden (its panel closed), greyed out or covered by a panel over it.
 		public bool Click(UnityEngine.UI.Selectable widget, string what) {
 			if (!Takes(widget, what)) return false;
+			PointerOn(widget);
 			((UnityEngine.EventSystems.IPointerClickHandler)widget).OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
 			return true;
 		}
 
-		// Typing into a text field (its edit ended, as Enter does), dragging a slider or setting a toggle: the widget's
-		// events raised as the player's would; false, with a line, if it is hidden, greyed out or covered.
+		// Typing into a text field (its edit ended, as Enter does), dragging a slider or setting a toggle (the pointer on it):
+		// the widget's events raised as the player's would; false, with a line, if it is hidden, greyed out or covered.
 		public bool Enter(UnityEngine.UI.Selectable widget, string value, string what) {
 			if (!Takes(widget, what)) return false;
+			PointerOn(widget);
 			UnityEngine.UI.InputField field = widget as UnityEngine.UI.InputField;
 			float number;
 			bool on;
@@ -1012,14 +1023,27 @@ namespace Host {
 		readonly Dictionary<string, Component> viewPanels = new Dictionary<string, Component>();
 
 		// Displays shown inside a root the game shows and hides: the turn intermission's cards (each display in its card's
-		// graphic), and the district overlays' figures (an overlay hides through its rootView).
+		// graphic), and the district overlays' figures and the count's district bars (each hides through its rootView).
 		void PlaceDisplays(GameObject root) {
 			foreach (Component c in root.GetComponentsInChildren<Component>(true)) {
 				if (c.GetType().Name == "TurnIntermissionHandler") {
 					IList displays = (IList)Member(c, "displays");
 					for (int i = 0; i < displays.Count; i++) ((Component)displays[i]).transform.SetParent((Transform)Member(c, "intermissions[" + i + "].graphicRoot"), false);
 				}
-				GameObject shown = c.GetType().Name.EndsWith("OverlayView") || c.GetType().Name == "CommandRequirementView" ? Member(c, "rootView") as GameObject : null;
+				// the newspaper slides in and out whole (ElectionNewsView moves its displayRoot): the paper in its panel, what
+				// the view shows on it (its labels too, placed in the panel)
+				if (c.GetType().Name == "ElectionNewsView") {
+					Transform paper = (Transform)Member(c, "displayRoot"), panel = PanelRoot(c).transform;
+					paper.SetParent(panel, false);
+					List<Transform> onPaper = c.transform.Cast<Transform>().ToList();
+					foreach (FieldInfo f in SerializedFields(c.GetType(), typeof(MonoBehaviour))) {
+						foreach (Component own in f.GetValue(c) as Component[] ?? new[] { f.GetValue(c) as Component }) {
+							if (own != null && own.transform != paper && own.transform.parent == panel) onPaper.Add(own.transform);
+						}
+					}
+					onPaper.ForEach(t => t.SetParent(paper, false));
+				}
+				GameObject shown = c.GetType().Name.EndsWith("OverlayView") || c.GetType().Name == "CommandRequirementView" || c.GetType().Name == "DistrictVoteCountingDisplay" ? Member(c, "rootView") as GameObject : null;
 				foreach (FieldInfo f in shown == null ? new FieldInfo[0] : SerializedFields(c.GetType(), typeof(MonoBehaviour))) {
 					Component own = f.GetValue(c) as Component;
 					if (own != null && own.transform.parent == c.transform) own.transform.SetParent(shown.transform, false);
@@ -1087,7 +1111,8 @@ namespace Host {
 		static readonly string[][] Pools = {
 			new[] { "ActionResultHandler", "pool", "ActionResultView", "ReputationResultDisplay", "CampaignResultView", "KapitanRelationshipResultView",
 				"StaffStatusResultView", "CandidateScandalsStatusResultView:StaffStatusResultView", "TargettedStaffStatusResultView", "CandidateStatusResultView",
-				"DistrictStatusResultView", "FundsResultView", "LogisticsResultView:LogisticsResultDisplay", "ScandalStatusView" },
+				"DistrictStatusResultView", "FundsResultView:FundsResultView TimedRecycle", "LogisticsResultView:LogisticsResultDisplay TimedRecycle",
+				"ScandalStatusView:ScandalStatusView TimedRecycle" }, // (the last three put back by a TimedRecycle on them: their timedRecycle)
 			new[] { "ReputationDecayScreen", "pool", "ThreeBarReputationResultDisplay" },
 			new[] { "EffectsManager", "effectPool", "BribeCoins:TimedRecycle ParticleSystem", "Megaphones:TimedRecycle ParticleSystem", "GiftHearts:TimedRecycle ParticleSystem",
 				"RaiseFundsBills:TimedRecycle ParticleSystem", "BlockadeSmoke:TimedRecycle ParticleSystem", "FabricateSpeech:TimedRecycle ParticleSystem",
@@ -1267,6 +1292,10 @@ namespace Host {
 			foreach (string label in news == null ? new string[0] : new[] { "candidateNameLabel", "opponentNameLabel" }) {
 				SetField(news, label, NewChild(NewChild(news.gameObject, label + "Parent"), label, typeof(Candlelight.UI.HyperText), 0));
 			}
+			// The achievement notice (100 high) hangs from the top of the screen: off it once slid up 100
+			// (AchievementsNotificationHandler).
+			Component notices = Get("AchievementsNotificationHandler");
+			if (notices != null) notices.transform.localPosition = new Vector3(0f, Canvas.y / 2 - 50f, 0f);
 			// The setup's candidate card (the splash handler's, which the setup view fills as the player chooses) beside the
 			// steps, on the setup's backdrop: gone with it.
 			Component setup = Get("CandidateSetupView"), splash = Get("CandidateSetupSplashHandler");

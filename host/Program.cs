@@ -317,8 +317,9 @@ namespace Host {
 			}
 		}
 
-		// "Look": the labels the screen shows now (the active Text, HyperText and tk2dTextMesh whose view's panel is open and
-		// not covered: MainScene.Shown; empty ones left out), under a heading for each object of a scene's root they sit in.
+		// "Look": the labels the screen shows now (the active Text, HyperText and tk2dTextMesh on the screen whose view's panel
+		// is open and not covered: MainScene.Shown; empty ones left out), under a heading for each object of a scene's root
+		// they sit in.
 		public static void Look() {
 			foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)) {
 				foreach (Transform panel in root) {

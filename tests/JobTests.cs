@@ -307,6 +307,9 @@ public class TurnJobs {
 		election = play.Scene.Get<ElectionView>();
 		Button next = Play.Field<Button>(election, "continueButton");
 		Assert.True(HostLoop.RunUntil(() => next.gameObject.activeSelf, 30 * 300)); // the districts counted
+		// the last district's bars gone with their display, the newspaper still off the screen (as it was set up)
+		Assert.False(play.Scene.Shown((Text)Host.MainScene.Member(election, "countingDisplay.reputationDisplay.candidateDisplay1.valueLabel")));
+		Assert.False(play.Scene.Shown(Play.Field<Text>(play.Scene.Get<ElectionNewsView>(), "articleTitle")));
 		play.Send("OpenElectionNews"); // Continue
 		play.Until("ElectionCountDone", 30);
 		return play;
@@ -326,7 +329,13 @@ public class TurnJobs {
 			Play.Field<Text>(election, "statusLabel").text);
 		play.Seconds(2);
 		Assert.Contains(votes1 > votes2 ? "ElectionWon" : "ElectionLose", play.Signals);
+		Assert.True(play.Scene.Shown(Play.Field<Text>(play.Scene.Get<ElectionNewsView>(), "articleTitle"))); // the newspaper slid in
 		SetupWizardJobs.NoTermIds(); // the newspaper's, the achievements'
+		Text toast = (Text)Host.MainScene.Member(play.Scene.Get("AchievementsNotificationHandler"), "achievementNotification.titleLabel");
+		play.Seconds(1);
+		Assert.True(play.Scene.Shown(toast) && toast.text.Length > 0); // an election's achievement's notice came down
+		play.Seconds(6);
+		Assert.False(play.Scene.Shown(toast)); // and slid up off the screen
 		play.Send("ElectionNewsView.OpenMainMenu"); // its main-menu button: the moral compass in a one-player game
 		play.Until("OpenMoralCompass", 10);
 	}

@@ -246,6 +246,8 @@ public class EndAndPresentationJobs {
 		play.Send("SelectStaff StaffViewModel=1");
 		play.Send("Hover RequestRally"); // an action's toggle: its display's hover text
 		Assert.Contains("[MainScene/HoverText]\n    " + LocalizationCenter.GetTranslation("ActionDescriptions/RallyDescription"), Play.Log(Host.Program.Look));
+		play.Send("OpenCandidateInfoPanel"); // a click elsewhere: the pointer leaves the toggle, its hover text closes
+		Assert.False(Play.Field<GameObject>(hover, "displayRoot").activeSelf);
 		play.Send("Hover MainInfoHudView.candidateAvatarIcons[1]"); // the HUD's avatar of the opponent
 		Assert.Equal(play.Ai.Name, Play.Field<Text>(hover, "label").text);
 		play.Send("Hover OpenGameMenu"); // no hover text: the avatar's closes
@@ -305,6 +307,11 @@ public class EndAndPresentationJobs {
 		string shown = rally.text;
 		Assert.StartsWith("  [MainScene/ActionResultHandler]\n    " + shown + "\n", Looked("ActionResultHandler"));
 		play.Seconds(8); // the result shown, then gone
+		Assert.Null(Looked("ActionResultHandler"));
+		play.Send("SelectStaff StaffViewModel=0"); // a fundraiser's result as well
+		play.Send("RequestRaiseFunds");
+		play.Send("RaiseFundsView.ExecuteDoRaiseFunds");
+		play.Seconds(8);
 		Assert.Null(Looked("ActionResultHandler"));
 		Assert.Equal(shown, rally.text); // hidden, its text kept
 	}
