@@ -35,6 +35,13 @@ namespace Host {
 			"UseCommandPointsHandler", "", "ConfirmUseCommandPoints", "UseCommandPointsHandler", "", "DeclineUseCommandPoints",
 			"StandardEventRenderer", "", "MinimizeEventWindow", "WeekendReportView", "", "CloseWeekendReport",
 			"ElectionView", "continueButton", "OpenElectionNews", "GameMenuHandler", "", "CloseGameMenu", "TutorialPanelBehaviour", "", "CloseTutorial",
+			// the notification centre's details windows' close buttons
+			"ScandalNotificationView", "", "HideScandalNotificationDetails", "DistrictAcquisitionNotificationView", "", "HideDistrictAcquisitionNotificationDetails",
+			"FundsDepletedNotificationView", "", "HideFundsDepletedNotificationDetails", "LeadingNotificationView", "", "HideLeadingNotificationDetails",
+			"PopularNotificationView", "", "HidePopularNotificationDetails", "InfluentialNotificationView", "", "HideInfluentialNotificationDetails",
+			"CapturedNotificationView", "", "HideCapturedNotificationDetails", "LostSupportNotificationView", "", "HideLostSupportNotificationDetails",
+			"AchievementNotificationView", "", "HideAchievementNotificationDetails", "EnemyActionNotificationView", "", "HideEnemyActionNotificationDetails",
+			"OpponentEventNotificationView", "", "HideOpponentEventNotificationDetails",
 		};
 
 		// The HUD's toggles that send "Open" and the name when switched on, "Close" and the name when switched off: its info

@@ -78,8 +78,8 @@ namespace Host {
 			}
 			UnityEngine.UI.Selectable button = Button(line);
 			int dot = line.LastIndexOf('.', Math.Max(line.IndexOf('('), 0) > 0 ? line.IndexOf('(') : line.Length - 1);
-			if (button == null && dot > 0 && line.Substring(0, dot).EndsWith("]") && ComponentType(line.Substring(0, dot).Split('[')[0]) != null && Active(line.Substring(0, dot)) == null) {
-				Says("No " + line.Substring(0, dot) + " shows now; nothing done."); // a list's row past those shown
+			if (button == null && dot > 0 && (line.Substring(0, dot).EndsWith("]") || WidgetEvents.Contains(line.Substring(0, dot))) && ComponentType(line.Substring(0, dot).Split('[')[0]) != null && Active(line.Substring(0, dot)) == null) {
+				Says("No " + line.Substring(0, dot) + " shows now; nothing done."); // a list's row past those shown, or none made yet (a notification's icon)
 			} else if (button == null && dot > 0 && calls.Keys.Any(k => k.Item1.GetType().Name == line.Substring(0, dot).Split('[')[0] && k.Item2 == line.Substring(dot + 1))) {
 				Says(line + " is hidden now; nothing done."); // none of the type's is shown
 			} else if (button == null) {
@@ -449,8 +449,8 @@ namespace Host {
 
 			// Panels opened and closed by their signals (the credits, the tutorial encyclopedia, and those holding a
 			// component's widgets: the title screen, the setup steps, the salary panel, the load panel, the game menu, the
-			// command points' question, the election and its newspaper, the moral compass, the event browser...), the modal
-			// message, the Quit button's handler.
+			// command points' question, the election and its newspaper, the moral compass, the event browser, the status of a
+			// staff member who can't act...), the modal message, the Quit button's handler.
 			foreach (string[] panel in new[] { new[] { "Credits", "OpenCredits", "CloseCredits" },
 					new[] { "TutorialEncyclopedia", "OpenTutorialEncyclopediaScreen", "CloseTutorialEncyclopediaScreen" },
 					new[] { "TitleScreenView", "OpenTitleScreen", "CloseTitleScreen" },
@@ -468,7 +468,8 @@ namespace Host {
 					new[] { "GameMenuHandler", "OpenGameMenu", "CloseGameMenu" },
 					new[] { "ElectionNewsView", "OpenElectionPanel", "CloseElectionPanel" },
 					new[] { "MoralCompassView", "OpenMoralCompass", "CloseMoralCompass" },
-					new[] { "EventsMenuView", "OpenEventsMenu", "CloseEventsMenu" } }) {
+					new[] { "EventsMenuView", "OpenEventsMenu", "CloseEventsMenu" },
+					new[] { "StaffStatusPanel", "OpenStaffStatusPanel", "CloseStaffStatusPanel" } }) {
 				Component handler = Add(panel[0] + "Panel", "SignalledGuiPanelHandler", "openSignal", panel[1], "closeSignal", panel[2]);
 				if (TypeOrNull(panel[0]) != null) viewPanels[panel[0]] = handler;
 				// a further signal that opens it (the title's two-player button opens the island step)
@@ -828,6 +829,8 @@ namespace Host {
 			"TutorialSetPanel", "nextButton", "Next", "TutorialSetPanel", "", "Previous",
 			// the developer's event browser
 			"EventsMenuView", "", "ApplyFilter", "EventRowEntry", "", "Load",
+			// the notification centre's: a notification's icon opens its details, its dismiss button removes it
+			"NotificationOpenerBehaviour", "", "Open", "NotificationOpenerBehaviour", "", "Remove",
 		};
 
 		// The actions panel's toggles (ActionsPanelHandler's fields, under its view, in its group: one on at a time, a click
@@ -1007,6 +1010,13 @@ namespace Host {
 			"SavePanelView", "root", "ReplaceStaffView", "root", "WeekendReportView", "root", "MainInfoHudView", "viewRoots[0]",
 			"CandidateSetupView", "background", "CandidateInfoPanelView", "rootView", "DistrictInfoPanelView", "rootView",
 			"StandardEventRenderer", "root", "CandidatesSplashView", "rootDisplay", "TitleScreenView", "inputCover",
+			// the notification centre's details windows (NotificationWindowBehaviour's)
+			"ScandalNotificationView", "behaviour.windowRoot", "DistrictAcquisitionNotificationView", "behaviour.windowRoot",
+			"FundsDepletedNotificationView", "behaviour.windowRoot", "LeadingNotificationView", "behaviour.windowRoot",
+			"PopularNotificationView", "behaviour.windowRoot", "InfluentialNotificationView", "behaviour.windowRoot",
+			"CapturedNotificationView", "behaviour.windowRoot", "LostSupportNotificationView", "behaviour.windowRoot",
+			"AchievementNotificationView", "behaviour.windowRoot", "EnemyActionNotificationView", "behaviour.windowRoot",
+			"OpponentEventNotificationView", "behaviour.windowRoot",
 		};
 
 		readonly Dictionary<string, Component> viewPanels = new Dictionary<string, Component>();
@@ -1267,6 +1277,12 @@ namespace Host {
 			foreach (string label in news == null ? new string[0] : new[] { "candidateNameLabel", "opponentNameLabel" }) {
 				SetField(news, label, NewChild(NewChild(news.gameObject, label + "Parent"), label, typeof(Candlelight.UI.HyperText), 0));
 			}
+			// The notification centre's details windows: each closes on its hide signal (HideScandalNotificationDetails...),
+			// which its close button sends.
+			foreach (string window in SceneViews.Where(view => view.EndsWith("NotificationView") && Get(view) != null)) {
+				SetField(Get(window), "behaviour", NewChild(Get(window).gameObject, "behaviour", TypeNamed("Game.NotificationWindowBehaviour"), 0));
+				SetField(Member(Get(window), "behaviour"), "hideSignal", "Hide" + window.Replace("View", "Details"));
+			}
 			// The setup's candidate card (the splash handler's, which the setup view fills as the player chooses) beside the
 			// steps, on the setup's backdrop: gone with it.
 			Component setup = Get("CandidateSetupView"), splash = Get("CandidateSetupSplashHandler");
@@ -1362,11 +1378,11 @@ namespace Host {
 			"StaffStrategyView", "entries", 3, "ElectionView", "staffAnimations", 2, "ElectionNewsView", "districtIcons", 8, "ElectionNewsView", "mostUsedActions", 3,
 			"ElectionNewsView", "expenditureDisplays", 2, "ElectionNewsView", "moseUsedActionsCountDisplays", 3, "ElectionNewsView", "scandalDisplays", 2,
 			"ElectionNewsView", "battleGroundDisplays", 3, "CandidateSplashDisplay", "staffDisplays", 3, "CampaignView", "concernToggles", 2, "SortieView", "concernDisplays", 2, "SortieView", "concernToggles", 2,
-			"ScandalNotificationView", "reputationChangeLabels", 2, "ScandalNotificationView", "patronDisplays", 3, "LeadingNotificationView", "reputationChangeLabels", 2,
-			"PopularNotificationView", "reputationChangeLabels", 2, "PopularNotificationView", "patronDisplays", 3,
-			"InfluentialNotificationView", "reputationChangeLabels", 2, "InfluentialNotificationView", "patronDisplays", 3,
-			"CapturedNotificationView", "reputationChangeLabels", 2, "CapturedNotificationView", "patronDisplays", 3,
-			"LostSupportNotificationView", "reputationChangeLabels", 2, "LostSupportNotificationView", "patronDisplays", 3,
+			"ScandalNotificationView", "reputationChangeLabels", 3, "ScandalNotificationView", "patronDisplays", 3, "LeadingNotificationView", "reputationChangeLabels", 3,
+			"PopularNotificationView", "reputationChangeLabels", 3, "PopularNotificationView", "patronDisplays", 3,
+			"InfluentialNotificationView", "reputationChangeLabels", 3, "InfluentialNotificationView", "patronDisplays", 3,
+			"CapturedNotificationView", "reputationChangeLabels", 3, "CapturedNotificationView", "patronDisplays", 3,
+			"LostSupportNotificationView", "reputationChangeLabels", 3, "LostSupportNotificationView", "patronDisplays", 3,
 			"TurnIntermissionHandler", "intermissions", 2, "TurnIntermissionHandler", "displays", 2, "ReplaceStaffView", "staffDisplays", 3,
 			"StaffSelectionManagerHudView", "staffSelectButtons", 4, "MapSelectionView", "mapSelectionButtons", 2,
 			"BlockadeView", "worldCharacters", 4, "BlockadeView", "worldCharactersRoot", 4, // the opponent's staff, the candidate included

@@ -12,7 +12,8 @@ using Xunit;
 // A quick game's first day and the start of the second, with what the day's jobs leave behind at each step:
 //  - day 1, the human's turn: a scandal about to be found (9 tokens, 1 unchecked) in district S; a bribe at HQ (corruption);
 //    a gift at HQ that brings its patrons to 80 (capture); the AI left without command points (its turn only raises funds);
-//  - the AI's turn (its day-1 event), the end of the day, day 2: the human's salary, start of turn, then the AI's salary.
+//  - the AI's turn (its day-1 event), the end of the day, day 2: the human's salary, start of turn (the scandal's notification
+//    read, the AI's event's dismissed), then the AI's salary.
 public sealed class CampaignDay {
 	internal readonly Play Play;
 	public readonly DistrictViewModel Hq, S;
@@ -35,6 +36,8 @@ public sealed class CampaignDay {
 	public int HumanCommandPoints, ExpectedCommandPoints, DayCountOnDay2, DayNumberOnDay2, HumanUncheckedOnDay2;
 	public int[] ScandalOnDay2;
 	public int HumanSignalsFrom, Day2From;
+	public string StatusAfterBribe, ScandalDetails, LookAfterDetails;
+	public bool StatusShownAfterGiverSelected, AiEventKeptAfterRemove, AiEventShownAfterRemove;
 
 	public CampaignDay() {
 		Play = Play.HumanTurn();
@@ -65,11 +68,16 @@ public sealed class CampaignDay {
 		Signal.SignalListener corruption = p => CorruptionSent = (int)p.GetParameter("Value");
 		GameSignals.CORRUPTION_CHANGED.AddListener(corruption);
 		Play.Seconds(4); // the bribe's animation
+		// the briber selected again: the status panel says the turn is over, till another member is selected (the giver)
+		Play.Send("SelectStaff StaffViewModel=" + human.StaffList.First(s => s.Type != StaffType.Candidate).Identifier);
+		Text status = Play.Field<Text>(Play.Scene.Get("StaffStatusPanel"), "statusLabel");
+		StatusAfterBribe = Play.Scene.Shown(status) ? status.text : null;
 
 		// The gift at HQ: patrons at 78, the funds patron's gift enough for an average of 80.
 		Relationships(Hq, 78);
 		StaffViewModel giver = human.StaffList.Last(s => s.Type != StaffType.Candidate);
 		Play.Send("SelectStaff StaffViewModel=" + giver.Identifier);
+		StatusShownAfterGiverSelected = Play.Scene.Shown(status);
 		Play.Send("RequestGift");
 		GiftView gift = Play.Scene.Get<GiftView>();
 		Play.Send("GiftView.TogglePatronAt(" + Hq.Patrons.IndexOf(Hq.FindPatronByType(PatronType.Funds)) + ")");
@@ -129,6 +137,15 @@ public sealed class CampaignDay {
 		ScandalFound = news.Scandals.FirstOrDefault(n => n.DistrictId == S.Identifier);
 		ScandalShownOnDay2 = Shown(ScandalFound);
 		AiEventShownOnDay2 = Shown(AiEvent);
+		// the scandal's notification opened (its icon), read and closed; the AI's event's dismissed
+		Play.Send("NotificationOpenerBehaviour[" + Opener(ScandalFound) + "].Open");
+		ScandalDetails = Play.Log(Host.Program.Look);
+		Play.Send("HideScandalNotificationDetails");
+		LookAfterDetails = Play.Log(Host.Program.Look);
+		Play.Send("NotificationOpenerBehaviour[" + Opener(AiEvent) + "].Remove");
+		Play.Seconds(0.1f); // its icon destroyed at the frame's end
+		AiEventKeptAfterRemove = news.OpponentEventNotifs.Contains(AiEvent);
+		AiEventShownAfterRemove = Shown(AiEvent);
 
 		// The AI's salary, at the start of its second turn.
 		Play.EndTurn();
@@ -158,6 +175,12 @@ public sealed class CampaignDay {
 	bool Shown(ViewModel notification) {
 		NotificationCenterView centre = Play.Scene.Get<NotificationCenterView>();
 		return notification != null && centre.GetComponentsInChildren<ViewBase>().Any(v => v != centre && v.ViewModelObject == notification);
+	}
+
+	// The place of the notification's icon among those shown (NotificationOpenerBehaviour[i]).
+	int Opener(ViewModel notification) {
+		ViewBase opener = Play.Scene.Get<NotificationCenterView>().GetComponentsInChildren<ViewBase>().First(v => v.ViewModelObject == notification);
+		return Enumerable.Range(0, 30).First(i => Host.MainScene.Active("NotificationOpenerBehaviour[" + i + "]") == Play.Field<Component>(opener, "behaviour"));
 	}
 
 	// The active copy of a pooled prefab under that object (null if none is out).
@@ -194,6 +217,8 @@ public class FlowJobs : IClassFixture<CampaignDay> {
 	public void B7_BribeSpendsTheBudgetSetOnThePanel() {
 		Assert.Equal(3000, day.BribeSpent);
 		Assert.True(play.Dispatched("BribeExecuted"));
+		Assert.Equal(string.Format(LocalizationCenter.GetTranslation("HasFinishedTurn"), play.Human.StaffList.First(s => s.Type != StaffType.Candidate).Name), day.StatusAfterBribe);
+		Assert.False(day.StatusShownAfterGiverSelected);
 	}
 
 	[Fact]
@@ -268,6 +293,16 @@ public class FlowJobs : IClassFixture<CampaignDay> {
 		Assert.Contains("NotificationAdded", play.Signals.Skip(day.Day2From));
 		Assert.False(day.ScandalKeptAfterDay2);
 		Assert.False(day.ScandalShownAfterDay2);
+	}
+
+	[Fact]
+	public void D3_ANotificationOpensItsDetailsWhichCloseAndAnotherIsDismissed() {
+		string headline = string.Format(LocalizationCenter.GetTranslation("CandidateCaughtInHugeScandal"), play.Human.Name);
+		Assert.Contains("[MainScene/ScandalNotificationView]\n    " + headline, day.ScandalDetails);
+		Assert.Contains("\n    -" + day.ScandalFound.ReputationPenalty + "\n", day.ScandalDetails);
+		Assert.DoesNotContain(headline, day.LookAfterDetails);
+		Assert.False(day.AiEventKeptAfterRemove);
+		Assert.False(day.AiEventShownAfterRemove);
 	}
 
 	[Fact]
