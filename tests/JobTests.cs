@@ -377,8 +377,11 @@ public class TurnJobs {
 		Assert.Contains("> MoralCompassView.OpenMainMenu" + System.Environment.NewLine + "(waiting: OpenTitleScreen)" + System.Environment.NewLine, log); // no campaign at the title
 	}
 
-	// What the start program prints for the lines typed, with no event of the day to answer before a turn ends.
+	// What the start program prints for the lines typed, with no event of the day to answer before a turn ends. An earlier
+	// test's scene is gone first, with the listeners its objects left, as a new program has none.
 	static string Typed(string lines) {
+		UnityEngine.HostLoop.Reset();
+		World.ForgetDestroyedListeners();
 		TextReader input = System.Console.In;
 		System.Console.SetIn(new StringReader(lines));
 		using (new Variables("EventsEnabled", "false"))
