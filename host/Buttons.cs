@@ -222,9 +222,25 @@ namespace Host {
 		}
 
 		// How far a widget takes the pointer, of several that name the same input: shown and not covered (2), shown (1).
-		int Reach(Selectable widget) {
+		int Reach(Component widget) {
 			if (widget == null) return -1;
-			return !widget.IsActive() ? 0 : CoveredBy(widget) == null ? 2 : 1;
+			return !(widget is Behaviour ? ((Behaviour)widget).isActiveAndEnabled : widget.gameObject.activeInHierarchy) ? 0 : CoveredBy(widget) == null ? 2 : 1;
+		}
+
+		// What "Type.path" names (a field path, as Member takes it) and its owner: the i-th active component's with an index,
+		// without one the shown one's of the type's (as Button takes it); null if none is active.
+		public object Held(string typeName, string path, out Component owner) {
+			owner = Active(typeName);
+			object held = Member(owner, path);
+			for (int i = 1; !typeName.EndsWith("]") && Active(typeName + "[" + i + "]") != null; i++) {
+				Component each = Active(typeName + "[" + i + "]");
+				object other = Member(each, path);
+				if (Reach(other as Component ?? (other as GameObject)?.transform) > Reach(held as Component ?? (held as GameObject)?.transform)) {
+					owner = each;
+					held = other;
+				}
+			}
+			return held;
 		}
 
 		// The modal's button whose choice (as it was last opened) is the signal.

@@ -95,7 +95,8 @@ namespace Host {
 		public bool Hover(string line) {
 			int dot = line.IndexOf('.');
 			bool named = GameSignals.HasSignal(line) || Button(line) != null || dot < 0;
-			object held = named ? Widget(line) : Member(Active(line.Substring(0, dot)), line.Substring(dot + 1));
+			Component owner;
+			object held = named ? Widget(line) : Held(line.Substring(0, dot), line.Substring(dot + 1), out owner);
 			Component widget = held as Component ?? (held as GameObject)?.transform;
 			if (widget == null) return named ? false : Says("No " + line + " shows now; nothing done.");
 			if (!widget.gameObject.activeInHierarchy || (CoveredBy(widget) == null && !Shown(widget))) return Says(line + " is hidden now; nothing done.");

@@ -390,10 +390,10 @@ namespace Host {
 				if (equals > 0 && line.IndexOf('.') > 0 && line.IndexOf('.') < equals && (paren < 0 || paren > equals)) {
 					// only a text field, slider or toggle the component holds (its field, a list's entry, a field's field)
 					int dot = line.IndexOf('.');
-					Component target = MainScene.Active(line.Substring(0, dot));
-					if (target == null) return MainScene.Says("No " + line.Substring(0, dot) + " shows now (a game's or Unity's component type; Type[i] the i-th from 0); nothing done.");
+					Component target;
 					string name = line.Substring(dot + 1, equals - dot - 1).Trim();
-					UnityEngine.UI.Selectable widget = MainScene.Member(target, name) as UnityEngine.UI.Selectable;
+					UnityEngine.UI.Selectable widget = scene.Held(line.Substring(0, dot), name, out target) as UnityEngine.UI.Selectable;
+					if (target == null) return MainScene.Says("No " + line.Substring(0, dot) + " shows now (a game's or Unity's component type; Type[i] the i-th from 0); nothing done.");
 					if (widget is UnityEngine.UI.InputField || widget is UnityEngine.UI.Slider || widget is UnityEngine.UI.Toggle) return scene.Enter(widget, line.Substring(equals + 1).Trim(), line);
 					return MainScene.Says(target.GetType().Name + " has no text field, slider or toggle " + name + " (e.g. inputField, budgetHandler.budgetSlider, concernToggles[1]); nothing done.");
 				}

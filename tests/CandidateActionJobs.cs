@@ -67,14 +67,17 @@ public class CandidateActionJobs {
 		Play play = Picked(StaffType.Candidate, "Expel", out candidate, out d);
 		play.Send("RequestExpel");
 		Assert.False(Host.Program.Type(play.Scene, "ExpelView.ExecuteDoExpel")); // greyed out: no opponent staff here
-		StaffViewModel target = play.Ai.GetCandidateStaff(); // the opponent's candidate alone here: a target as the staff are
-		target.CurrentDistrict = d.Identifier;
+		StaffViewModel target = play.Ai.GetCandidateStaff(), staff = play.Ai.StaffList.First(s => s != target);
+		target.CurrentDistrict = staff.CurrentDistrict = d.Identifier; // the opponent's candidate and a staff here: two listed, as the opponent's list holds them
+		StaffViewModel first = play.Ai.StaffList.First(s => s == target || s == staff), second = first == target ? staff : target;
 		int money = play.Human.Money;
 		play.Send("CloseExpelActionPanel"); // its toggle off, and on again: the target toggles show the opponent's staff in the district, the first one on
 		play.Send("RequestExpel");
 		int price = play.Scene.Get<ExpelView>().Expel.Budget;
+		play.Send("OpponentStaffSelectionHandler.targetToggles[1]=true"); // the README's line (the Terrorize panel's handler is closed)
 		play.Send("ExpelView.ExecuteDoExpel");
-		Assert.Contains(target.CurrentDistrict, d.Neighbors);
+		Assert.Contains(second.CurrentDistrict, d.Neighbors);
+		Assert.Equal(d.Identifier, first.CurrentDistrict);
 		Assert.Equal(money - price, play.Human.Money);
 		Assert.True(play.Dispatched("ShowTargettedStaffStatus"));
 	}
