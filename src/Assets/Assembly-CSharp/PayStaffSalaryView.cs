@@ -31,6 +31,7 @@ public class PayStaffSalaryView : PayStaffSalaryViewViewBase {
 	private const float WAIT_DURATION = 0.2f;
 
 	private int index;
+	private int staffCount;
 
 	public override void Awake() {
 		base.Awake();
@@ -82,7 +83,7 @@ public class PayStaffSalaryView : PayStaffSalaryViewViewBase {
 
 	private void DoPay(FsmState owner) {
 
-		if (index >= staffPaySalaryDisplay.Length) {
+		if (index >= staffPaySalaryDisplay.Length || index >= staffCount) {
 			owner.SendEvent(DONE);
 			return;
 		}
@@ -157,13 +158,14 @@ public class PayStaffSalaryView : PayStaffSalaryViewViewBase {
 			staffPaySalaryDisplay[index].UpdateDisplay(staff);
 			index++;
 		}
+		staffCount = index;
 		currentLabel.text = string.Format("<quad class=\"funds\"> {0}", TextUtils.AsCommaSeparated(candidate.Money));
 		RecomputeNumbers();
 	}
 
 	private void RecomputeNumbers() {
 		int total = 0;
-		for (int i = 0; i < staffPaySalaryDisplay.Length; i++) {
+		for (int i = 0; i < staffCount; i++) {
 			if (staffPaySalaryDisplay[i].IsPaying) {
 				total += staffModels[i].DailySalary;
 			}
