@@ -196,6 +196,7 @@ namespace Game
 			other.MinPlatformPoints = MinPlatformPoints;
 			other.Text = Text;
 			other.ResultText = ResultText;
+			other.ChildEvent = ChildEvent;
 
 			other.actions.Clear ();
 			for (int i = 0; i < actions.Count; ++i)
