@@ -76,6 +76,7 @@ namespace Game
 			return new NameEntry
 			{
 				name = name,
+				properties = properties != null ? new List<Common.Property>(properties) : new List<Common.Property>(),
 			};
 		}
 	}
