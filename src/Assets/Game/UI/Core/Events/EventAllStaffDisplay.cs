@@ -45,7 +45,7 @@ namespace Game
 		private void OnStaffChanged (ISignalParameters parameters)
 		{
 			var staff = parameters.GetParameter ("StaffViewModel") as StaffViewModel;
-			if (staff.DisableCount > 0)
+			if (staff.DisableCount > 0 && candidate.StaffList.Contains (staff))
 			{
 				var display = staffDisplays [GetIndex (staff)];
 
