@@ -81,7 +81,7 @@ public class InspireController : InspireControllerBase
             }
         }
 
-        return 0;
+        return logisticsTable.Length + 1 + bonus;
     }
     #endregion
 
