@@ -51,6 +51,9 @@ public class BonusOverlayView : BonusOverlayViewViewBase {
         if (visualElements == null) {
             ResolveVisualElements();
         }
+        if (visualElements == null) {
+            return;
+        }
         if (visualElements.OverlaySlot == null) {
 			cachedTransform.position = visualElements.WorldPosition;
 		} else {
