@@ -113,6 +113,12 @@ public class ElectionView : ElectionViewViewBase
 
             if (AiOptimization.IsAiOptimizationMode())
             {
+                while (electionCountManager.HasMore)
+                {
+                    DistrictVotingHandler handler = electionCountManager.GetNextVotingHandler();
+                    totalCandidateVotes[0] += handler.Candidate1Votes;
+                    totalCandidateVotes[1] += handler.Candidate2Votes;
+                }
                 owner.SendEvent(FORCE_END);
             }
             else
