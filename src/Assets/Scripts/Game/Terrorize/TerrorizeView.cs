@@ -66,6 +66,8 @@ public class TerrorizeView : TerrorizeViewViewBase
     private void UpdateBudgetRow()
     {
         Terrorize.Budget = TerrorizeController.ResolveBudget(Terrorize, currentNumberOfTurns);
+
+        executeButton.interactable = Terrorize.Staff.ParentCandidate.CanAfford(Terrorize.Budget) && (staffSelectionHandler.OpponentStaffCount > 0);
     }
 
     public override void ExecuteDoTerrorize()
