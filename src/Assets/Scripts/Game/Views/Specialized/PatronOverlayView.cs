@@ -58,6 +58,8 @@ public class PatronOverlayView : PatronOverlayViewViewBase
         {
             var currentCandidate = District.ParentDistrictsManager
                 .ParentModelCenter.CandidatesManager.CurrentCandidate;
+            if (currentCandidate.IsAiControlled())
+                currentCandidate = currentCandidate.Opponent;
 
             var relationship = updatedPatron.FindRelationship(currentCandidate.Identifier);
             patronTab.AnimateDisplay(patronType, relationship.PreviousValue, relationship.Value, 2.0f);
@@ -70,6 +72,9 @@ public class PatronOverlayView : PatronOverlayViewViewBase
 
         if (visualElements == null)
             ResolveVisualElements();
+
+        if (visualElements == null)
+            return;
 
         if (visualElements.OverlaySlot == null)
             cachedTransform.position = visualElements.WorldPosition;
