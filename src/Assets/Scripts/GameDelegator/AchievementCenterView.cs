@@ -513,7 +513,8 @@ public class AchievementCenterView : AchievementCenterViewViewBase
 		string sql = string.Format("UPDATE achievements SET {2}='{1}' WHERE name='{0}'", "Explorer", accomplished, "value");
 		ExecuteNonQuery(fullDatabasePath, sql);
 
-		for (int i = 0; i < accomplished; i++)
+		AchievementViewModel explorer = AchievementCenterController.GetAchievement(AchievementCenter, "Explorer");
+		for (int i = explorer != null ? explorer.Value : 0; i < accomplished; i++)
 		{
 			var signal = GameSignals.TRACK_ACHIEVEMENTS;
 			signal.ClearParameters();
