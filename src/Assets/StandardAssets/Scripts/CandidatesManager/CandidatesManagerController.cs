@@ -155,6 +155,7 @@ public class CandidatesManagerController : CandidatesManagerControllerBase
             for(int i = 0; i < candidatesManager.LoadedCandidates.Count; i++)
             {
                 CandidateViewModel candidate = candidatesManager.LoadedCandidates[i];
+                data = (i == PLAYER_INDEX) ? candidateDataSource.GetCandidate1() : candidateDataSource.GetCandidate2();
                 SetCharacterData(candidate, candidate.CharacterId);
                 candidatesManager.Candidates.Add( candidate );
 
