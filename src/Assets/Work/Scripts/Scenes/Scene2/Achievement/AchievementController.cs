@@ -9,6 +9,7 @@ public class AchievementController : AchievementControllerBase
     {
         achievement.Name = name;
         achievement.Description = description;
+        achievement.Display = display;
         achievement.MaxValue = maxValue;
         achievement.ApiName = apiName;
     }
