@@ -38,6 +38,8 @@ namespace Velnotra
 
 		    QueryReader reader = conn.ExecuteQuery( sb.ToString() );
 
+		    try
+		    {
 		    if( reader.Read() )
 		    {
 			    record.CopyFieldValues( reader );
@@ -45,6 +47,11 @@ namespace Velnotra
 		    else
 		    {
 			    Assertion.Assert( false, "Can't find record." );
+		    }
+		    }
+		    finally
+		    {
+			    reader.Dispose();
 		    }
 	    }
     }
