@@ -31,6 +31,8 @@ namespace Velnotra
 
 		    QueryReader reader = conn.ExecuteQuery( sb.ToString() );
 
+		    try
+		    {
 		    if( reader.Read() )
 		    {
 			    record.CopyFieldValues( reader );
@@ -43,6 +45,11 @@ namespace Velnotra
 		    if( reader.Read() )
 		    {
 			    Assertion.Assert( false, "There are more than one records found." );
+		    }
+		    }
+		    finally
+		    {
+			    reader.Dispose();
 		    }
 	    }
     }
