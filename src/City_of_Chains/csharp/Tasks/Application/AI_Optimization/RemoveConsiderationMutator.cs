@@ -43,6 +43,10 @@ namespace Game
 		{
 			int considerationIndex = -1;
 			bool removed           = false;
+			if (!Enumerable.Range(0, scorer.ConsiderationCount).Any(j => CanRemove(scorer.GetConsiderationAt(j).Name)))
+			{
+				return;
+			}
 			while (!removed)
 			{
 				considerationIndex = UnityEngine.Random.Range(0, scorer.ConsiderationCount);
