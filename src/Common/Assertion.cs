@@ -41,7 +41,7 @@ namespace Common {
 
 			// a destroyed Unity object compares equal to null through its own operator
 			UnityEngine.Object unityObject = obj as UnityEngine.Object;
-			if(unityObject != null) {
+			if((object)unityObject != null) {
 				return unityObject == null;
 			}
 
