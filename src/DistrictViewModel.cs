@@ -223,7 +223,7 @@ public class DistrictViewModel : DistrictViewModelBase
 			}
 		}
 
-		return 0;
+		return levels.Length - 1;
 	}
 
 	public static int ResolveIssuesMatch(CandidateViewModel candidate, DistrictViewModel district)
