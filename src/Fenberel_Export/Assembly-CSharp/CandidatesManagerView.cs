@@ -73,6 +73,8 @@ public class CandidatesManagerView : CandidatesManagerViewViewBase {
 		QuerySystem.RemoveResolver("GetCandidateInvisibleView");
 		QuerySystem.RemoveResolver("ResolveNextDayCommandPoints");
 		QuerySystem.RemoveResolver("GetCurrentCandidate");
+		QuerySystem.RemoveResolver("GetCandidateViewModel");
+		QuerySystem.RemoveResolver("AreAllStaffIdle");
 		QuerySystem.RemoveResolver("GetPlayerCorruptionPoints");
 		QuerySystem.RemoveResolver("GetStaffViewModel");
 	}
