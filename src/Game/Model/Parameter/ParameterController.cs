@@ -9,7 +9,7 @@ public class ParameterController : ParameterControllerBase
 
     public static float ValueAsFloat(ParameterViewModel parameter)
     {
-        return float.Parse(parameter.Value);
+        return float.Parse(parameter.Value, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static int ValueAsInt(ParameterViewModel parameter)
