@@ -52,6 +52,7 @@ namespace Game
             patronType = patron.Type;
             avatarImage.sprite = SpritePool.ResolveSprite(spriteQueryId, patron.AvatarId);
             hoverText.ExplicitText = patron.LocalizedName;
+            displayValue = -1;
             UpdateRelationshipValue(relationshipValue);
         }
 
