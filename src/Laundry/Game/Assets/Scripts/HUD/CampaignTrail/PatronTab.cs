@@ -119,9 +119,15 @@ namespace Game
 
         public void ChangeMaterial(bool flag)
         {
-            patronAvatar.material = flag ? null : grayscale;
-            var effectHyperText = effectLabel.GetComponent<HyperText>();
-            effectHyperText.QuadMaterial = flag ? null : grayscale;
+            if(patronAvatar != null)
+			{
+				patronAvatar.material = flag ? null : grayscale;
+			}
+            if(effectLabel != null)
+			{
+				var effectHyperText = effectLabel.GetComponent<HyperText>();
+				effectHyperText.QuadMaterial = flag ? null : grayscale;
+			}
             if(relationshipBackground != null)
 			{
 				relationshipBackground.color = flag ? GREEN : GREY;
