@@ -119,6 +119,7 @@ namespace Game
 			{
 				activeReputationDisplays[i].Recycle();
 			}
+			activeReputationDisplays.Clear();
 		}
 
 		/// <summary> Shows the rally result. </summary>
@@ -220,7 +221,7 @@ namespace Game
 			CandidateViewModel candidateViewModel= parameters.GetParameter("CandidateViewModel") as CandidateViewModel;
 			string statusText = (string)parameters.GetParameter("StatusText");
 
-            GameObject go = pool.Request(TARGETTED_STAFF_STATUS_RESULT_PREFAB);
+            GameObject go = pool.Request(CANDIDATE_STATUS_RESULT_PREFAB);
             RectTransform rectTransform = go.transform as RectTransform;
             rectTransform.anchoredPosition3D = ACTION_RESULT_POSITION;
             CandidateStatusResultView candidateStatusResultView = go.GetComponent<CandidateStatusResultView>();
