@@ -38,6 +38,11 @@ public class UndecidedOverlayView : UndecidedOverlayViewViewBase
             ResolveVisualElements();
         }
 
+        if (visualElements == null)
+        {
+            return;
+        }
+
         // Fix depth
         if (visualElements.OverlaySlot == null)
         {
