@@ -379,6 +379,8 @@ public class MapSelectionView : MapSelectionViewViewBase
 	public void DoNextDistrict()
 	{
 		selectedDistrictIndex = (selectedDistrictIndex + 1) % currentDistrictSet.Count;
+		if (currentDistrictSet.GetAt(selectedDistrictIndex).Id.Equals(ModelCenter.CandidatesManager.CandidateForSetup.Opponent.StartingDistrict))
+			selectedDistrictIndex = (selectedDistrictIndex + 1) % currentDistrictSet.Count;
 		UpdateSelectedDistrict();
 	}
 	
@@ -386,6 +388,11 @@ public class MapSelectionView : MapSelectionViewViewBase
 	{
 		int preIndex = selectedDistrictIndex - 1;
 		selectedDistrictIndex = preIndex < 0 ? currentDistrictSet.Count - 1 : preIndex;
+		if (currentDistrictSet.GetAt(selectedDistrictIndex).Id.Equals(ModelCenter.CandidatesManager.CandidateForSetup.Opponent.StartingDistrict))
+		{
+			preIndex = selectedDistrictIndex - 1;
+			selectedDistrictIndex = preIndex < 0 ? currentDistrictSet.Count - 1 : preIndex;
+		}
 		UpdateSelectedDistrict();
 	}
 	
@@ -482,6 +489,10 @@ public class MapSelectionView : MapSelectionViewViewBase
 	{
 		ResolveCurrentDistrictSet();
 		ResolveCurrentDistrict();
+		if (currentDistrictData.Id.Equals(ModelCenter.CandidatesManager.CandidateForSetup.Opponent.StartingDistrict))
+		{
+			DoNextDistrict();
+		}
 		
 		ExecuteSetCandidateForSetupStartingDistrict(currentDistrictData.Id);
 
