@@ -26,7 +26,7 @@ namespace MultiFrameGeneticAlgorithm
 		    {
 			    Individual individual = population.GetAt( i );
 			    float tempFitness = Common.Comparison.TolerantEquals( individual.Fitness, 0f ) ? 0.001f : individual.Fitness;
-			    roulette.Add( individual, tempFitness / totalFitness );
+			    roulette.Add( individual, Common.Comparison.TolerantEquals( totalFitness, 0f ) ? 1f / population.Count : tempFitness / totalFitness );
 		    }
 	    }
 
