@@ -21,6 +21,7 @@ namespace Game
                 return;
             }
 
+            accessibleDistricts.Clear();
             CoreUtils.PopulateAccessibleDistricts(agent.CurrentDistrict, accessibleDistricts);
 
             foreach (DistrictViewModel district in accessibleDistricts.Items)
