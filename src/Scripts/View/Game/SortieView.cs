@@ -126,8 +126,6 @@ namespace Game {
 				reputation1, reputation2, 
 				district.Population
 			);
-
-			CandidateViewModel candidate = staffRequester.Staff.ParentCandidate;
         }
 
 		private void UpdatePatronRow (DistrictViewModel district) {
