@@ -138,6 +138,8 @@ public class StaffActionsManagerView : StaffActionsManagerViewViewBase
         report.actionToggle.UpdateDisplay(false, ReportController.ResolveReportLogistics(staff));
         peoplePower.actionToggle.UpdateDisplay(false, PeoplePowerController.ResolvePeoplePowerLogistics(staff));
         inspire.actionToggle.UpdateDisplay(false, InspireController.ResolveInspireLogistics(staff));
+        powerInterruptionToggleDisplay.UpdateDisplay(false, ResolveLogistics(staff, "PowerInterruptionLogistics"));
+        distractVotersToggleDisplay.UpdateDisplay(false, ResolveLogistics(staff, "DistractVotersLogistics"));
     }
 
     private static int ResolveLogistics(StaffViewModel staff, string logisticsVariableName)
