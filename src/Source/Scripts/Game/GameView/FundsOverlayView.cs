@@ -42,6 +42,10 @@ public class FundsOverlayView : FundsOverlayViewViewBase
         {
             ResolveVisualElements();
         }
+        if(visualElements == null)
+        {
+            return;
+        }
         if(visualElements.OverlaySlot == null)
         {
             cachedTransform.position = visualElements.WorldPosition;
