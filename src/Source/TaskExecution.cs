@@ -23,7 +23,7 @@ namespace Game
             int budget = (int)task.GetParameter("Budget");
             int quantizedBudget = BlockadeController.ResolveBudget(1);
             CandidateViewModel candidate = actor.Staff.ParentCandidate;
-            if (!candidate.CanAfford(quantizedBudget))
+            if (!candidate.CanAfford(budget))
             {
                 budget = actor.Staff.ParentCandidate.Money;
             }
