@@ -63,7 +63,7 @@ namespace Game
         void UpdateByRate(FsmState owner)
         {
             int sign = value > displayValue ? 1 : -1;
-            int drop = Mathf.FloorToInt(updateRate * timeReference.DeltaTime) * sign;
+            int drop = Mathf.CeilToInt(updateRate * timeReference.DeltaTime) * sign;
             if (sign > 0)
             {
                 displayValue += drop;
