@@ -54,6 +54,7 @@ namespace Game {
         private void OnDestroy() {
             QuerySystem.RemoveResolver("GetStaffStaticData");
             QuerySystem.RemoveResolver("GetAllStaffStaticData");
+            QuerySystem.RemoveResolver("GetRandomStaffStaticData");
         }
 
         private StaffStaticData Find(string id) {
