@@ -28,6 +28,12 @@ public class CommandPointsView : CommandPointsViewViewBase
     GameSignals.COMMAND_POINTS_CHANGED.AddListener(OnCommandPointsChanged);
   }
 
+  public override void OnDestroy()
+  {
+    base.OnDestroy();
+    GameSignals.COMMAND_POINTS_CHANGED.RemoveListener(OnCommandPointsChanged);
+  }
+
   public override void CurrentCandidateChanged(CandidateViewModel currentCandidate)
   {
     base.CurrentCandidateChanged(currentCandidate);
