@@ -61,7 +61,7 @@ namespace Game
 		/// </summary>
 		private void UpdateVariables(ConsiderationData consideration)
 		{
-			if (consideration.VariableCount == 0)
+			if (consideration.VariableCount == 0 || IsInExceptions(consideration.Name))
 			{
 				return;
 			}
