@@ -637,7 +637,7 @@ public class CandidateViewModel : CandidateViewModelBase
         RaiseFundsAmount = stream.DeserializeInt("RaiseFundsAmount");
         ScandalThreshold = stream.DeserializeInt("ScandalThreshold");
         SetupStage = stream.DeserializeInt("SetupStage");
-        if (stream.DeepSerialize) { StaffList.Clear(); StaffList.AddRange(stream.DeserializeObjectArray<StaffViewModel>("StaffList")); }
+        if (stream.DeepSerialize) { candidateStaff = null; StaffList.Clear(); StaffList.AddRange(stream.DeserializeObjectArray<StaffViewModel>("StaffList")); }
         if (stream.DeepSerialize) { Issues.Clear(); Issues.AddRange(stream.DeserializeObjectArray<IssueViewModel>("Issues")); }
         if (stream.DeepSerialize) { Bonuses.Clear(); Bonuses.AddRange(stream.DeserializeObjectArray<CandidateBonusViewModel>("Bonuses")); }
         if (stream.DeepSerialize) { StaffHistory.Clear(); StaffHistory.AddRange(stream.DeserializeObjectArray<StaffViewModel>("StaffHistory")); }
