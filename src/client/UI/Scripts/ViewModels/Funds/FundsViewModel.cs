@@ -55,7 +55,7 @@ public class FundsViewModel : FundsViewModelBase
 
     public float AvailableRatio
     {
-        get { return Available / (float)Limit; }
+        get { return Limit == 0 ? 0f : Available / (float)Limit; }
     }
 
     #endregion
