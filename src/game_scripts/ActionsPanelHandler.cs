@@ -560,6 +560,11 @@ namespace Game
 
 		private void OnCommandPointsChanged(ISignalParameters parameters)
 		{
+			if (this.currentStaffRequester == null || !this.view.activeSelf)
+			{
+				return;
+			}
+
 			Signal signal = GameSignals.OPEN_ACTIONS_PANEL_NO_PARAMETERS;
 			signal.ClearParameters();
 			signal.Dispatch();
