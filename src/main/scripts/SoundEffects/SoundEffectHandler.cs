@@ -33,7 +33,7 @@ namespace Game
             for (int i = 0; i < mappingEntries.Length; ++i)
             {
                 SignalMappedSoundEntry entry = mappingEntries[i];
-                GameSignals.GetSignal(entry.SignalName).AddListener((ISignalParameters parameters) => { Play(entry.SoundClipId); });
+                GameSignals.GetSignal(entry.SignalName).AddListener((ISignalParameters parameters) => { if (this != null) { Play(entry.SoundClipId); } });
             }
 
             GameSignals.SET_SOUNDS_VOLUME.AddListener(SetLocalVolume);
