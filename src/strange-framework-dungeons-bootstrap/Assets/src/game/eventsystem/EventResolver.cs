@@ -143,6 +143,12 @@ namespace Game
 				
 				if (!IsSuitableRandomEvent(eventData))
 				{
+					iterations++;
+					if (iterations >= MAX_ITERATIONS)
+					{
+						Assertion.Assert(false, "There seems to be no more events where conditions are met.");
+						return;
+					}
 					continue;
 				}
 				
