@@ -28,7 +28,7 @@ namespace Game
 			int iterations = 0;
 			while (string.IsNullOrEmpty(staffId))
 			{
-				int randomIndex = (int)(randomGenerator.Value * (candidate.StaffList.Count - 1));
+				int randomIndex = randomGenerator.Range(0, candidate.StaffList.Count);
 				Assertion.Assert(randomIndex >= 0);
 				
 				StaffViewModel staff = candidate.StaffList[randomIndex];
