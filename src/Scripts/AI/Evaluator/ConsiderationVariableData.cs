@@ -32,7 +32,7 @@ namespace Game
 
         public float ValueAsFloat
         {
-            get { return float.Parse(Value); }
+            get { return float.Parse(Value, System.Globalization.CultureInfo.InvariantCulture); }
         }
 
         public int ValueAsInt

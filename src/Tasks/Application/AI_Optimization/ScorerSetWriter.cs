@@ -47,7 +47,7 @@ namespace Game
 		{
 			writer.WriteStartElement("ScorerSet");
 			writer.WriteAttributeString("id", scorerSet.Id);
-			writer.WriteAttributeString("fitness", scorerSet.Fitness.ToString());
+			writer.WriteAttributeString("fitness", scorerSet.Fitness.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			writer.WriteAttributeString("timestamp", timestamp);
 
 			for (int i = 0; i < scorerSet.ScorerCount; ++i)

@@ -103,7 +103,7 @@ namespace Game
 				{
 					value = Mathf.Clamp(value, range.StartValue, range.EndValue);
 				}
-				variable.Value = value.ToString();
+				variable.Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace Game
                 int toState = int.Parse(reader.GetString(2));
                 string toStateText = reader.GetString(3);
                 string action = reader.GetString(4);
-                float rewardValue = float.Parse(reader.GetString(5));
+                float rewardValue = float.Parse(reader.GetString(5), System.Globalization.CultureInfo.InvariantCulture);
 
                 Prepare(fromState, fromStateText, toState, toStateText, action, rewardValue);
             }

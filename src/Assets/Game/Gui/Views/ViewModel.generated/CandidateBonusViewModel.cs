@@ -66,7 +66,7 @@ public class CandidateBonusViewModel : CandidateBonusViewModelBase
 		var value = GetParameter(key);
 		if (!string.IsNullOrEmpty(value))
 		{
-			return float.Parse(value);
+			return float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		Assertion.Assert(false, string.Format("Can't find parameter with key \"{0}\".", key));
 		return float.NaN;

@@ -171,7 +171,7 @@ namespace Game
 					value = UnityEngine.Random.Range(range.StartValue, range.EndValue);
 				}
 
-				variable.Value = value.ToString();
+				variable.Value = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 	}

@@ -58,7 +58,7 @@ namespace Game
                     while (reader.Read()) {
                         string stateTextId = reader.GetString( 0 );
                         string action = reader.GetString( 1 );
-                        float value = float.Parse( reader.GetString( 2 ) );
+                        float value = float.Parse( reader.GetString( 2 ), System.Globalization.CultureInfo.InvariantCulture );
 
                         QTableNeuralData ndata = new QTableNeuralData( stateTextId, action, value );
                         dataList.Add( ndata );
