@@ -49,6 +49,7 @@ namespace Game
             {
                 Log(string.Format("Queried [{0}, {1}]", reader.GetString(0), reader.GetString(1)));
             }
+            reader.Dispose();
         }
 
         private void Log(string text)

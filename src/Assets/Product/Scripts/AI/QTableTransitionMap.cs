@@ -49,6 +49,7 @@ namespace Game
 
                 Prepare(fromState, fromStateText, toState, toStateText, action, rewardValue);
             }
+            reader.Dispose();
         }
 
         private void Prepare(int fromState, string fromStateText, int toState, string toStateText, string action, float qValue)
