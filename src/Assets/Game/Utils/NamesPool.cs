@@ -45,6 +45,7 @@ namespace Game
 
 		private void OnDestroy()
 		{
+			QuerySystem.RemoveResolver("GetNewName");
 			QuerySystem.RemoveResolver("GetNewNameWithProperty");
 		}
 

@@ -57,6 +57,8 @@ public class FinalSetupView : FinalSetupViewViewBase
         base.OnDestroy();
         GameSignals.BEGIN_SETUP.RemoveListener(OnBeginSetup);
         GameSignals.EXECUTE_FINAL_SETUP.RemoveListener(ExecuteFinalSetup);
+
+        QuerySystem.RemoveResolver("IsGameSetupFinished");
     }
 
     private void PrepareFsm()
