@@ -42,6 +42,10 @@ public class CommandRequirementView : CommandRequirementViewViewBase
         {
             ResolveVisualElements();
         }
+        if(visualElements == null)
+        {
+            return;
+        }
         if(visualElements.OverlaySlot == null)
         {
             cachedTransform.position = visualElements.WorldPosition;

@@ -59,6 +59,10 @@ public class ConcernsOverlayView : ConcernsOverlayViewViewBase
         {
             ResolveVisualElements();
         }
+        if(visualElements == null)
+        {
+            return;
+        }
         if(visualElements.OverlaySlot == null)
         {
             cachedTransform.position = visualElements.WorldPosition;

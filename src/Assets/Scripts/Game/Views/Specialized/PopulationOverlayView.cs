@@ -34,6 +34,9 @@ public class PopulationOverlayView : PopulationOverlayViewViewBase
         if (visualElements == null)
             ResolveVisualElements();
 
+        if (visualElements == null)
+            return;
+
         if (visualElements.OverlaySlot == null)
             cachedTransform.position = visualElements.WorldPosition;
         else

@@ -49,6 +49,9 @@ public class ReputationOverlayView : ReputationOverlayViewViewBase
         if (visualElements == null)
             ResolveVisualElements();
 
+        if (visualElements == null)
+            return;
+
         if (visualElements.OverlaySlot == null)
             cachedTransform.position = visualElements.WorldPosition;
         else
