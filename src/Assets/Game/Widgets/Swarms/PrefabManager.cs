@@ -42,6 +42,7 @@ namespace Game
 			Assertion.Assert(prefabMap.TryGetValue(prefabName, out prefab), "PrefabManager " + name + " has no prefab named " + prefabName);
 
 			Stack<SwarmItem> inactive = inactiveMap[prefabName];
+			while (inactive.Count > 0 && inactive.Peek() == null) inactive.Pop(); // destroyed with the object it was placed under
 			SwarmItem item = inactive.Count > 0 ? inactive.Pop() : CreateCopy(prefab);
 			item.gameObject.SetActive(true);
 			return item.gameObject;
