@@ -166,6 +166,19 @@ public class CandidateActionJobs {
 	}
 
 	[Fact]
+	public void B21_AStaffWhoseActionIsUsedCanNeitherDistractVotersNorCutThePower() {
+		StaffViewModel candidate;
+		DistrictViewModel d;
+		Play play = Picked(StaffType.Candidate, null, out candidate, out d);
+		play.Send("RequestRaiseFunds");
+		play.Send("RaiseFundsView.ExecuteDoRaiseFunds"); // the day's action used
+		Assert.False(candidate.CanExecuteActions());
+		play.Send("SelectStaff StaffViewModel=" + candidate.Identifier);
+		Assert.False(Host.Program.Type(play.Scene, "RequestDistractVoters")); // greyed out, as the other actions
+		Assert.False(Host.Program.Type(play.Scene, "RequestPowerInterruption"));
+	}
+
+	[Fact]
 	public void B23_ReplacingAStaffMemberHiresTheChosenTypeForTwiceItsDailySalary() {
 		Play play = Play.HumanTurn();
 		StaffViewModel staff = play.Human.StaffList[1];

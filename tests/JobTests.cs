@@ -126,6 +126,17 @@ public class AchievementJobs {
 		World.Ctl<AchievementCenterController>().PrepareAchievements(next, Path.Combine(Application.persistentDataPath, "PoliticalAnimalsAchievements.velnotra"));
 		Assert.Equal(kickback.MaxValue, next.Achievements.First(a => a.Name == "Kickback").Value);
 	}
+
+	[Fact]
+	public void H1_ExplorerCountsEachIslandPlayedOnOnce() {
+		Play play = Play.Title();
+		AchievementViewModel explorer = QuerySystem.Query<ModelCollection<AchievementViewModel>>("GetAchievementViewModel").First(a => a.Name == "Explorer");
+		foreach (string island in new[] { "Explorer_North", "Explorer_East" }) { // as the election's achievements handler does after a game there
+			play.Dispatch(GameSignals.TRACK_ACHIEVEMENTS, "Name", island);
+			play.Dispatch(GameSignals.TRACK_MAP_ACHIEVEMENTS);
+		}
+		Assert.Equal(2, explorer.Value);
+	}
 }
 
 public class DeveloperJobs {

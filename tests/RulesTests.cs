@@ -47,6 +47,27 @@ public class ActionRules {
 	}
 
 	[Fact]
+	public void BonusRatesReadAsTheDataWritesThemOnAComputerWithADecimalComma() {
+		System.Globalization.CultureInfo was = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try {
+			World w = World.New().WithoutBonuses();
+			StaffViewModel staff = World.Staff(w.Human, StaffType.Agent);
+			DistrictViewModel d = w.District("District2");
+			d.Population = 2000;
+			w.Reputations("District2", 900, 900);
+			d.BribePrice = 1500;
+			d.DecidedBribePrice = 3000;
+			w.Human.Bonuses.Add(World.Bonus(CandidateBonusType.BRIBE_RESULT, "BonusRate", "0.5"));
+			Assert.Equal(450, BribeController.ComputeMaxReputationGain(staff, d, 30000)); // as in any other language
+			CandidateBonusData charismatic = World.Query<BonusEntryData>("GetBonusEntry", "Id", "Charismatic").Bonus; // a trait, 0.2
+			Assert.StartsWith("+20% ", CandidateBonusType.NON_CONCERN_RALLY_RESULT.GenerateDisplay(charismatic, true));
+		} finally {
+			System.Globalization.CultureInfo.CurrentCulture = was;
+		}
+	}
+
+	[Fact]
 	public void BribeSpendsCommandsGainsReputationRaisesPricesAndMayCauseAScandal() {
 		World w = World.New().WithoutBonuses();
 		StaffViewModel staff = World.Staff(w.Human, StaffType.Agent);
@@ -382,5 +403,27 @@ public class AiRules {
 		scorer.Add(new Consideration { Rank = 9, Bonus = 9, Multiplier = 0, Reason = "Unreachable" });
 		scorer.AssignUtilityValues(assignment);
 		Assert.Equal(new object[] { 0, 0f, 0f, "Unreachable" }, new object[] { assignment.MaxRank, assignment.TotalBonus, assignment.FinalMultiplier, assignment.Reason });
+	}
+}
+
+public class EventRules {
+	// An event's random staff of the current candidate or of his opponent: the last one listed, the only one who can act.
+	[Fact]
+	public void AnEventsRandomStaffCanBeTheLastOneListed() {
+		World w = World.New();
+		EventsSystemViewModel events = World.Make<EventsSystemViewModel>();
+		events.CurrentCandidate = w.Human;
+		foreach (string type in new[] { "Game.GetRandomStaff", "Game.GetOpponentRandomStaff" }) {
+			CandidateViewModel owner = type == "Game.GetRandomStaff" ? w.Human : w.Ai;
+			foreach (StaffViewModel s in owner.StaffList) s.DisableCount = 1;
+			owner.StaffList[owner.StaffList.Count - 1].DisableCount = 0;
+			EventData data = new EventData();
+			data.Variables.Add(new Common.NamedString { Name = "Staff" });
+			EventNonChoiceAction action = (EventNonChoiceAction)Activator.CreateInstance(typeof(EventNonChoiceAction).Assembly.GetType(type)); // internal
+			action.GetType().GetProperty("result").SetValue(action, new Common.NamedString { OtherHolderName = "Staff" });
+			action.Container = GameManager.Container;
+			action.Execute(events, data);
+			Assert.Equal(owner.StaffList[owner.StaffList.Count - 1].Identifier, data.Variables.Strings.Get("Staff").Value);
+		}
 	}
 }

@@ -270,4 +270,23 @@ public class SetupWizardJobs {
 		Assert.Equal(SetupMode.TwoPlayer, play.ModelCenter.SetupMode);
 		Assert.All(second.StaffList.Where(s => s.Type != StaffType.Candidate), s => Assert.EndsWith("2", s.Avatar)); // the second player's portraits
 	}
+
+	[Fact]
+	public void A9_TheSecondPlayersHqArrowsStepPastTheFirstPlayersHq() {
+		Play play = Play.Title();
+		play.Send("StartNewTwoPlayerGame");
+		play.Until("StartUiSetup", 10);
+		play.CloseTutorial();
+		play.Send("HotseatMapSelectionSetupView.GoToNextSetup");
+		play.Seconds(0.1f);
+		Next(play, "CandidateSelectionSetupView", "MapSelectionView", "PlatformSelectionView", "StaffSelectionView", "CandidateSelectionSetupView");
+		CandidateViewModel second = play.Candidates.Candidate2;
+		DistrictSetData set = World.Query<DistrictSetData>("GetDistrictSetDataById", "Id", play.ModelCenter.DistrictsManager.SelectedDistrictSet);
+		foreach (string arrow in new[] { "MapSelectionView.DoNextDistrict", "MapSelectionView.DoPreviousDistrict" }) {
+			for (int i = 0; i < set.Count; i++) {
+				play.Send(arrow);
+				Assert.NotEqual(play.Human.StartingDistrict, second.StartingDistrict);
+			}
+		}
+	}
 }

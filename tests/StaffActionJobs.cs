@@ -218,6 +218,25 @@ public class StaffActionJobs {
 	}
 
 	[Fact]
+	public void B12_ThreatenGreysOutGoOnceMoreDaysCostMoreThanTheFunds() {
+		StaffViewModel staff;
+		Play play = Picked(StaffType.Thug, out staff);
+		staff.CurrentDistrict = play.Ai.StartingDistrict;
+		play.Send("SelectStaff StaffViewModel=" + staff.Identifier);
+		TerrorizeView panel = play.Scene.Get<TerrorizeView>();
+		play.Send("RequestTerrorize");
+		play.Human.Money = panel.Terrorize.Budget; // one day's price, no more
+		play.Send("CloseTerrorizeActionPanel");
+		play.Send("RequestTerrorize");
+		Button go = Play.Field<Button>(panel, "executeButton");
+		Assert.True(go.interactable);
+		play.Send("TerrorizeView.IncreaseBudget"); // two days: too dear
+		Assert.False(go.interactable);
+		play.Send("TerrorizeView.DecreaseBudget");
+		Assert.True(go.interactable);
+	}
+
+	[Fact]
 	public void B13_TheSettlePanelPricesTheDistrictsScandalsAndGoSettlesThem() {
 		StaffViewModel staff;
 		Play play = Picked(StaffType.Lawyer, out staff);
