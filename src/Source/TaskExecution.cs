@@ -21,7 +21,6 @@ namespace Game
             Signal exec = GameSignals.EXECUTE_BLOCKADE;
             exec.ClearParameters();
             int budget = (int)task.GetParameter("Budget");
-            int quantizedBudget = BlockadeController.ResolveBudget(1);
             CandidateViewModel candidate = actor.Staff.ParentCandidate;
             if (!candidate.CanAfford(budget))
             {
