@@ -261,6 +261,13 @@ public class SetupWizardJobs {
 		Assert.NotEqual(play.Human.CharacterId, second.CharacterId);
 		Next(play, "CandidateSelectionSetupView");
 		Assert.Equal(island, play.ModelCenter.DistrictsManager.SelectedDistrictSet);
+		DistrictSetData set = World.Query<DistrictSetData>("GetDistrictSetDataById", "Id", island);
+		foreach (string arrow in new[] { "MapSelectionView.DoNextDistrict", "MapSelectionView.DoPreviousDistrict" }) {
+			for (int i = 0; i < set.Count; i++) { // the arrows step past the first player's HQ
+				play.Send(arrow);
+				Assert.NotEqual(play.Human.StartingDistrict, second.StartingDistrict);
+			}
+		}
 		string hq = second.StartingDistrict;
 		Assert.NotEqual(play.Human.StartingDistrict, hq);
 		Next(play, "MapSelectionView", "PlatformSelectionView", "StaffSelectionView");
@@ -269,24 +276,5 @@ public class SetupWizardJobs {
 		Assert.Equal(hq, second.StartingDistrict);
 		Assert.Equal(SetupMode.TwoPlayer, play.ModelCenter.SetupMode);
 		Assert.All(second.StaffList.Where(s => s.Type != StaffType.Candidate), s => Assert.EndsWith("2", s.Avatar)); // the second player's portraits
-	}
-
-	[Fact]
-	public void A9_TheSecondPlayersHqArrowsStepPastTheFirstPlayersHq() {
-		Play play = Play.Title();
-		play.Send("StartNewTwoPlayerGame");
-		play.Until("StartUiSetup", 10);
-		play.CloseTutorial();
-		play.Send("HotseatMapSelectionSetupView.GoToNextSetup");
-		play.Seconds(0.1f);
-		Next(play, "CandidateSelectionSetupView", "MapSelectionView", "PlatformSelectionView", "StaffSelectionView", "CandidateSelectionSetupView");
-		CandidateViewModel second = play.Candidates.Candidate2;
-		DistrictSetData set = World.Query<DistrictSetData>("GetDistrictSetDataById", "Id", play.ModelCenter.DistrictsManager.SelectedDistrictSet);
-		foreach (string arrow in new[] { "MapSelectionView.DoNextDistrict", "MapSelectionView.DoPreviousDistrict" }) {
-			for (int i = 0; i < set.Count; i++) {
-				play.Send(arrow);
-				Assert.NotEqual(play.Human.StartingDistrict, second.StartingDistrict);
-			}
-		}
 	}
 }
