@@ -41,8 +41,14 @@ public class QLearningJobs {
 			Assert.NotEqual(written, File.ReadAllText(file));
 			Assert.NotEqual(Outputs(untrained, play.Human, d), Outputs(harass, play.Human, d));
 
-			Act("Rally", play.Human, d); // learnt after the save: kept when the game quits
+			// learnt after the save: kept when the game quits. The opponent's reputation here rises during the action, where it
+			// was low before each action learnt: the network learns from the states before, its weights on it stay as they are
+			float[] opponentReputationWeights = FirstLayerWeights(harass, 2);
+			CoreUtils.DispatchExecutionSignal(GameSignals.BEFORE_ACTION_EXECUTION, "Rally", play.Human, d);
+			d.FindReputation(play.Human.Opponent.Identifier).Value = d.Population / 2;
+			CoreUtils.DispatchExecutionSignal(GameSignals.AFTER_ACTION_EXECUTION, "Rally", play.Human, d);
 			Drain();
+			Assert.Equal(opponentReputationWeights, FirstLayerWeights(harass, 2));
 			Application.Quit();
 			HostLoop.Frame();
 			NeuralNetwork loaded = World.Query<NeuralNetwork>("GetActionsQNetworkFromFile", "Name", "Harass");
@@ -156,6 +162,12 @@ public class QLearningJobs {
 		GameType("QNetworkTrainer").GetMethod("SetToInput").Invoke(null, new object[] { QStateResolver.ResolveState(candidate, district), input });
 		network.Forward(input);
 		return Enumerable.Range(0, network.LastOutputLayer.NeuronCount).Select(i => network.LastOutputLayer.GetNeuronAt(i).ForwardUnit.Value).ToArray();
+	}
+
+	// The first layer's weights on one of the network's inputs.
+	static float[] FirstLayerWeights(NeuralNetwork network, int input) {
+		Layer first = Play.Field<List<Layer>>(network, "layers")[0];
+		return Enumerable.Range(0, first.NeuronCount).Select(n => Play.Field<Unit[]>(first.GetNeuronAt(n), "weights")[input].Value).ToArray();
 	}
 
 	// The work queued on the game's background queue done.

@@ -92,8 +92,8 @@ namespace Game
 
         private void Learn(QNetworkTrainingReplay replay)
         {
-            float currentQValue = GetQValue(replay.CurrentState, replay.Action);
             float maxNextQValue = GetMaxQValue(replay.NextState);
+            float currentQValue = GetQValue(replay.CurrentState, replay.Action);
             float targetQValue = ((1 - learningRate) * currentQValue) + (learningRate * (replay.Reward + (discountRate * maxNextQValue)));
             UpdateQValue(replay.CurrentState, currentQValue, replay.Action, targetQValue);
         }
