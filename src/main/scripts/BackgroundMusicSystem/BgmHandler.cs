@@ -30,7 +30,7 @@ namespace Game
         public float LocalVolume
         {
             get { return localVolume; }
-            set { localVolume = value; }
+            set { localVolume = value; SetVolume(); }
         }
 
         private void SetLocalVolume(ISignalParameters parameters)

@@ -48,7 +48,7 @@ namespace Game
             for(int i=0; i < mappingEntries.Length; ++i)
             {
                 SignalMappedSoundEntry entry = mappingEntries[i];
-                GameSignals.GetSignal(entry.SignalName).AddListener((ISignalParameters parameters) => { ChangeMusic(entry.SoundClipId); });
+                GameSignals.GetSignal(entry.SignalName).AddListener((ISignalParameters parameters) => { if (this != null) { ChangeMusic(entry.SoundClipId); } });
             }
         }
 
